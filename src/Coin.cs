@@ -1,0 +1,114 @@
+using UnityEngine;
+using System.Collections; 
+using System.Collections.Generic;
+using AssemblyCSharp;
+/// <summary>
+/// Moves the coin in a straight line from PosCoin to a target in 15 steps and then destroys it.
+/// </summary>
+public class Coin : MonoBehaviour  
+{
+	public UISprite coin;
+
+    public Vector3 PosCoin; 
+
+	public int PlayerID;
+
+    private CoinState fun = CoinState.Nuthing;	
+	
+	private List<float> point = new List<float>(); 
+	
+    private float b;  
+	
+    private float a;
+	
+    public enum CoinState
+    {
+        Nuthing,
+        start,
+        run,
+        stop,
+        stopRun,
+        run1,
+    }
+	
+    void Start()
+    {
+
+    }
+    void FixedUpdate()
+    {
+		
+        if (fun == CoinState.start)
+        { 
+            coin.transform.localPosition = new Vector3(PosCoin.x,PosCoin.y,PosCoin.z);
+            coin.enabled = true;	
+            fun = CoinState.run;			
+        } 
+		
+        if (fun == CoinState.run)
+        {
+            StartCoroutine(Do());
+            fun = CoinState.run1;
+        }
+    }
+	
+    /// <summary>
+    /// Slope a and intercept b of the line through PosCoin and (x, y). A vertical move (x equal to
+    /// PosCoin.x) divides by zero.
+    /// </summary>
+    public void goTo(float x, float y)
+    {
+        this.a = (y - PosCoin.y) / (x - PosCoin.x);
+        this.b = (x * PosCoin.y - PosCoin.x * y) / (x - PosCoin.x);
+        
+        
+        // Fourteen points 1/15 apart, from the start up to 13/15 of the way, then x itself. From 0
+        // to 150 this gives 0,10,…,130,150, so the last step is twice as long.
+        float c = (x - PosCoin.x)  / 15;
+        for (int i = 0; i < 14; i++ )
+        {            
+                float m = i*c + PosCoin.x;
+                point.Add(m);                	
+        }        		
+		point.Add(x);
+		fun = CoinState.start;			
+    }
+	
+    IEnumerator Do()
+    {    		          
+        float timeRuont = Time.realtimeSinceStartup;
+		        
+        while (point.Count > 0)
+        {	        
+			// Moves at most every 0.03 s of real time, so game time scaling does not slow the
+			// flight.
+			if(timeRuont < Time.realtimeSinceStartup)
+			{
+                timeRuont = Time.realtimeSinceStartup + 0.03f;
+                
+                float x = point[0];
+                
+                point.RemoveAt(0);
+                
+
+                
+                float y = (float)x * a + b; 
+                
+                
+                coin.transform.localPosition = new Vector3(x,y,this.PosCoin.z);
+
+                yield return new WaitForSeconds(0.02f); 
+            }
+        } 
+        
+        
+        coin.transform.localPosition = new Vector3(PosCoin.x,PosCoin.y,PosCoin.z);
+        
+        coin.enabled = false;
+        
+        fun = CoinState.stop;
+        
+		// The coin object is destroyed, so goTo cannot be used again afterwards.
+		NGUITools.DestroyImmediate(coin.gameObject);
+    }
+}

@@ -1,0 +1,490 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using SimpleJSON;
+using AssemblyCSharp;
+using System;
+
+/// <summary>
+/// Loading screen for a machine. It fills Globals.client.newUser with level data from the server,
+/// or from built-in tutorial data, then loads the artwork and adds BlankScene.
+/// </summary>
+public class LoadingLevel : MonoBehaviour
+{
+    public bool finishupload, notneed;
+    public delegate void GetWWW(string resolt);
+
+    public UISprite ShowLoader;
+    public float FPS;
+    public float secondToWait;
+    public bool Loop;
+    private int currentFrame;
+    public UISprite BackgroundPro;
+    public UISprite ForegroundPro;
+    public UISprite SpritePro;
+    bool isSocketID;
+
+    string urlSocketID;
+    private readonly object objLock = new object();
+    public int start;
+    /// <summary>
+    /// Shows one logo frame every secondToWait seconds by restarting itself each time. With Loop
+    /// off, it stops after the frame that follows the counter reaching 4.
+    /// </summary>
+    IEnumerator Animate()
+    {
+        bool stop = false;
+        if (currentFrame >= 4)
+        {
+            if (Loop == false)
+            {
+                stop = true;
+            }
+            else
+            {
+                currentFrame = 1;
+            }
+        }
+        yield return new WaitForSeconds(secondToWait);
+        ShowLoader.spriteName = "logoAnim0" + currentFrame + "@2x~iphone";
+        currentFrame++;
+        // The modulo keeps the counter inside 1..7, because 0 is bumped to 1. For example 7 → 8 →
+        // 0 → 1.
+        currentFrame = currentFrame % 8;      
+        if (currentFrame == 0)
+        {
+            currentFrame = 1;
+        }
+        if (!stop)
+        {
+            StartCoroutine(Animate());
+        }
+    }
+
+    void Start()
+    {
+        Globals.isMenu = false;
+        currentFrame = 1;
+        // FPS must be non-zero. At 0 this becomes Infinity and the first wait never ends.
+        secondToWait = 1f / FPS;
+        StartCoroutine(Animate());
+        // When Tototurial is not 1, built-in data is used and no socket is needed. Otherwise the
+        // coroutine waits for a socket id before asking the server for the level.
+        if (Globals.Tototurial != 1)
+        {
+            GoToLevelGroupSlot();
+        }
+        else
+        {
+            // This handler removes itself in SocketID, so the level request runs once per socket
+            // event.
+            Globals.client.GameSocketID += new Client.eventHandlerSocketID(SocketID);
+            getIpAndPort(Globals.client.uGameBO.Session.ToString());
+        }
+       
+    }
+
+   
+    public void getIpAndPort(string session)
+    {
+        string url = "https://game-server.example/webservice/SocketHandler.ashx?Op=getIpAndPort&Session=" + session;
+        StartCoroutine(Globals.client.getUrL(url, Globals.client.getIpANdPortResult));
+    }
+
+    /// <summary>
+    /// Called from the client's event, possibly off the main thread. It only builds the URL and
+    /// sets a flag, and Update starts the coroutine on the main thread.
+    /// </summary>
+    public void SocketID(int socketid)
+    {
+        urlSocketID = "https://game-server.example/webservice/SocketHandler.ashx?Op=SetSocketID&Session=" +
+            Globals.client.Session.ToString() + "&SocketID=" + socketid;
+
+        isSocketID = true;
+        Globals.client.GameSocketID -= new Client.eventHandlerSocketID(SocketID);
+    }
+
+    /// <summary>
+    /// Callback for the SetSocketID reply. The reply text is ignored, and any non-empty answer
+    /// moves on to the level request.
+    /// </summary>
+    void NewMethod(string gar)
+    {
+        GoToLevelGroupSlot();
+    }
+
+    void Update()
+    {
+        // Resets the bar once, on the first frame. After that it grows by 0.001 per frame, so a
+        // full bar takes about 1000 frames.
+        if(start==0){
+            start++;
+            ForegroundPro.fillAmount = 0;
+        }
+        if (ForegroundPro.fillAmount <= 1f)
+        {
+            ForegroundPro.fillAmount += .001f;
+        }
+        if (isSocketID)
+        {
+            isSocketID = false;
+            StartCoroutine(Globals.client.getUrL(urlSocketID, NewMethod));
+        }
+
+        // Both flags are cleared before loading, so BlankScene is added only once per signal.
+        if (finishupload || notneed)
+        {
+            finishupload = false;
+            notneed = false;
+            StartCoroutine(waitToloadLevel());
+        }
+    }
+    /// <summary>
+    /// Downloads Url and passes the body to Callback. The callback is skipped when the request
+    /// fails or returns an empty body, so the caller gets no call at all.
+    /// </summary>
+    public IEnumerator getUrL(string Url, GetWWW Callback)
+    {
+        string temp = string.Empty;
+        GetWWW Callback1;
+        lock (objLock)
+        {
+            Callback1 = Callback;
+            WWW www = new WWW(Url);
+            while (!www.isDone)
+            {
+                yield return www;
+            }
+
+            if (www.error == null)
+            {
+                temp = www.text;
+            }
+            www.Dispose();
+
+        }
+        if (temp != string.Empty && Callback1 != null)
+        {
+            Callback1(temp);
+        }
+    }
+
+    /// <summary>
+    /// Pick the level: a friend's level first, then the player's own, then the chosen one. Each
+    /// one-shot flag is cleared once used.
+    /// </summary>
+    void GoToLevelGroupSlot()
+    {
+        string level = string.Empty;
+        if (Globals.isFriendLevel)
+        {
+            Globals.isFriendLevel = false;
+            level = Globals.LevelFriend.ToString();
+        }
+        else if (Globals.isMyLevel)
+        {
+            Globals.isMyLevel = false;
+            level = Globals.MyLevel.ToString();
+        }
+        else
+        {
+            level = Globals.ChoosingLevel.ToString();
+        }
+        Globals.levelofslots = level;
+        // Tutorial path. The real user id is saved and replaced by 1 so it matches the "Guest"
+        // entry with UserID 1 in the built-in data.
+        if (Globals.Tototurial != 1)
+        {
+            Globals.ToturialIUserIDOriginal = Globals.client.uGameBO.UserId;
+            Globals.client.uGameBO.UserId = 1;
+            string tempToturial = "{\"ExtensionData\":{},\"BeginMatrix\":{\"ExtensionData\":{},\"_line\":[{\"ExtensionData\":{},\"_cell\":5,\"_line\":[4,12,6,2,6]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[2,13,8,7,11]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[13,6,2,10,9]}],\"_lines\":3},\"BetFree\":100,\"BetLevel\":30,\"BonosTurnTime\":15,\"Cell\":5,\"CurrentState\":8,\"ExceptionId\":0,\"Exp\":\"\",\"GroupSlotId\":1,\"Jackpot\":0,\"JackpotBuyIn\":100,\"Level\":1,\"Lines\":3,\"MaxPlayer\":6,\"NumberLineBet\":4,\"NumberOfPictures\":14,\"NumberOfPossibleLines\":25,\"PercentBetToHome\":0,\"PercentJackpotToHome\":0,\"Player\":[{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":0,\"PictureUrl\":\"\",\"PointsToTheNextStar\":5000,\"StarCurrentPoints\":2518,\"Stars\":1,\"TotalCash\":614200,\"UserID\":1,\"UserName\":\"Guest\"},{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":1,\"PictureUrl\":\"\",\"PointsToTheNextStar\":40000,\"StarCurrentPoints\":8960,\"Stars\":2,\"TotalCash\":3000,\"UserID\":111988,\"UserName\":\"Ivory\"}],\"TurnTime\":10,\"TurnTimeBuffuer\":5}";
+            GoToLevelGroupSlotResolt(tempToturial);
+        }
+        else
+        {
+            string url = "https://game-server.example/webservice/GroupSlotHandler.ashx?Op=GoToLevelGroupSlot&Session=" + Globals.client.Session.ToString() + "&level=" + level;
+            StartCoroutine(getUrL(url, GoToLevelGroupSlotResolt));
+        }
+    }
+
+    /// <summary>
+    /// Builds newUser from either the built-in JSON (Tototurial != 1) or the server reply
+    /// (Tototurial == 1). The reply is also parsed into root for the player merge below.
+    /// </summary>
+    public void GoToLevelGroupSlotResolt(string temp)
+    {
+
+        var root = JSON.Parse(temp);
+        //start of returning
+        string tempToturial = "{\"ExtensionData\":{},\"BeginMatrix\":{\"ExtensionData\":{},\"_line\":[{\"ExtensionData\":{},\"_cell\":5,\"_line\":[4,12,6,2,6]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[2,13,8,7,11]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[13,6,2,10,9]}],\"_lines\":3},\"BetFree\":100,\"BetLevel\":30,\"BonosTurnTime\":15,\"Cell\":5,\"CurrentState\":8,\"ExceptionId\":0,\"Exp\":\"\",\"GroupSlotId\":1,\"Jackpot\":0,\"JackpotBuyIn\":100,\"Level\":1,\"Lines\":3,\"MaxPlayer\":6,\"NumberLineBet\":4,\"NumberOfPictures\":14,\"NumberOfPossibleLines\":25,\"PercentBetToHome\":0,\"PercentJackpotToHome\":0,\"Player\":[{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":0,\"PictureUrl\":\"\",\"PointsToTheNextStar\":5000,\"StarCurrentPoints\":2518,\"Stars\":1,\"TotalCash\":614200,\"UserID\":1,\"UserName\":\"Guest\"},{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":1,\"PictureUrl\":\"\",\"PointsToTheNextStar\":40000,\"StarCurrentPoints\":8960,\"Stars\":2,\"TotalCash\":3000,\"UserID\":111988,\"UserName\":\"Ivory\"}],\"TurnTime\":10,\"TurnTimeBuffuer\":5}";
+        SimpleJSON.JSONNode N = SimpleJSON.JSON.Parse(tempToturial);
+
+        if (Globals.Tototurial != 1)
+        {
+            N = SimpleJSON.JSON.Parse(tempToturial);
+        }
+        else
+        {
+            N = SimpleJSON.JSON.Parse(temp);
+        }
+
+
+
+        Globals.client.newUser = new NewUserGroupSlot();
+
+
+        int Cell = N["Cell"].AsInt;
+
+        int Lines = N["Lines"].AsInt;
+
+
+        // The matrix is Lines rows by Cell columns. setLine takes the column first and the row
+        // second.
+        Globals.client.newUser.BeginMatrix = new MatrixGame(Lines, Cell);
+        for (int i = 0; i < Lines; i++)
+        {
+            for (int j = 0; j < Cell; j++)
+            {
+                Globals.client.newUser.BeginMatrix.setLine(j, i, N["BeginMatrix"]["_line"][i]["_line"][j].AsInt);
+            }
+        }
+
+
+        Globals.client.newUser.BetFree = N["BetFree"].AsInt;
+
+        Globals.client.newUser.BonosTurnTime = N["BonosTurnTime"].AsInt;
+
+        Globals.client.newUser.BetLevel = N["BetLevel"].AsInt;
+
+        Globals.client.newUser.CurrentState = (NewUserGroupSlot.GameState)N["CurrentState"].AsInt;
+
+        Globals.client.newUser.MaxPlayer = N["MaxPlayer"].AsInt;
+
+        Globals.client.newUser.NumberLineBet = N["NumberLineBet"].AsInt;
+
+        Globals.client.newUser.NumberOfPictures = N["NumberOfPictures"].AsInt;
+
+
+        Globals.client.newUser.NumberOfPossibleLines = N["NumberOfPossibleLines"].AsInt;
+
+
+        JSONNode ivory = N["Player"];
+        int count = ivory.Count;
+        List<Player> listaStrings = new List<Player>();
+        for (int i = 0; i < count; i++)
+        {
+            Player gar = new Player();
+            gar.FacebookID = (string)N["Player"][i]["FacebookID"];
+            gar.PictureUrl = (string)N["Player"][i]["PictureUrl"];
+            gar.Location = N["Player"][i]["Location"].AsInt;
+            // These numbers are read as strings and given to long.Parse. A missing key or
+            // non-numeric text throws, and the screen stops here.
+            gar.StarCurrentPoints = long.Parse((string)N["Player"][i]["StarCurrentPoints"]);
+            gar.PointsToTheNextStar = long.Parse((string)N["Player"][i]["PointsToTheNextStar"]);
+            gar.Stars = N["Player"][i]["Stars"].AsInt;
+            gar.TotalCash = long.Parse((string)N["Player"][i]["TotalCash"]);
+            gar.UserID = long.Parse((string)N["Player"][i]["UserID"]);
+            gar.UserName = (string)N["Player"][i]["UserName"];
+            int line = ivory[i]["BetLines"].Count;
+
+            gar.BetLines = new List<int>();
+
+            for (int j = 0; j < line; j++)
+            {
+                gar.BetLines.Add(N["Player"][i]["BetLines"][j].AsInt);
+            }
+
+            listaStrings.Add(gar);
+        }
+        Globals.client.newUser.Player = listaStrings;
+        Globals.client.newUser.TurnTime = N["TurnTime"].AsInt;
+        Globals.client.newUser.TurnTimeBuffuer = N["TurnTimeBuffuer"].AsInt;
+
+        Globals.client.newUser.Jackpot = N["Jackpot"].AsInt;
+        Globals.client.newUser.JackpotBuyIn = N["JackpotBuyIn"].AsInt;
+        Globals.client.newUser.PercentBetToHome = N["PercentBetToHome"].AsInt;
+        Globals.client.newUser.PercentJackpotToHome = N["PercentJackpotToHome"].AsInt;
+
+        // Only on the tutorial path. It finds the player whose UserID equals the current id (1
+        // here) in root and copies that player's stars into slot 0, along with the local name,
+        // picture and cash.
+        if (Globals.Tototurial != 1)
+        {
+
+            JSONNode ivory1 = root["Player"];
+            int count1 = ivory1.Count;
+            List<Player> listaStrings1 = new List<Player>();
+            for (int i = 0; i < count1; i++)
+            {
+                Player gar = new Player();
+                gar.FacebookID = (string)root["Player"][i]["FacebookID"];
+                gar.PictureUrl = (string)root["Player"][i]["PictureUrl"];
+                gar.Location = root["Player"][i]["Location"].AsInt;
+                gar.StarCurrentPoints = long.Parse((string)root["Player"][i]["StarCurrentPoints"]);
+                gar.PointsToTheNextStar = long.Parse((string)root["Player"][i]["PointsToTheNextStar"]);
+                gar.Stars = root["Player"][i]["Stars"].AsInt;
+                gar.TotalCash = long.Parse((string)root["Player"][i]["TotalCash"]);
+                gar.UserID = long.Parse((string)root["Player"][i]["UserID"]);
+                gar.UserName = (string)root["Player"][i]["UserName"];
+                int line1 = ivory1[i]["BetLines"].Count;
+                gar.BetLines = new List<int>();
+                for (int j = 0; j < line1; j++)
+                {
+                    gar.BetLines.Add(root["Player"][i]["BetLines"][j].AsInt);
+                }
+                listaStrings1.Add(gar);
+
+            }
+
+            for (int i = 0; i < listaStrings1.Count; i++)
+            {
+                string username = string.Empty;
+                // Uses the Facebook name when one is known, and "Guest" otherwise.
+                if (Globals.facebookName != string.Empty)
+                {
+                    username = Globals.facebookName;
+                }
+                else
+                {
+                    username = "Guest";
+                }
+                if (listaStrings1[i].UserID == Globals.client.uGameBO.UserId)
+                {
+                    Globals.client.newUser.Player[0].FacebookID = listaStrings1[i].FacebookID;
+                    Globals.client.newUser.Player[0].PictureUrl = Globals.facebookPicture;
+                    Globals.client.newUser.Player[0].Location = 0;
+                    Globals.client.newUser.Player[0].StarCurrentPoints = listaStrings1[i].StarCurrentPoints;
+                    Globals.client.newUser.Player[0].PointsToTheNextStar = listaStrings1[i].PointsToTheNextStar;
+                    Globals.client.newUser.Player[0].Stars = listaStrings1[i].Stars;
+                    // Cash comes from Globals.originalCash, not the reply, so the local balance is
+                    // kept. The write-back on 319 leaves it unchanged.
+                    Globals.client.newUser.Player[0].TotalCash = Globals.originalCash;
+                    Globals.client.newUser.Player[0].UserID = listaStrings1[i].UserID;
+                    Globals.client.newUser.Player[0].UserName = username;
+                    Globals.client.newUser.Player[0].BetLines = listaStrings1[i].BetLines;
+                    Globals.originalCash = Globals.client.newUser.Player[0].TotalCash;
+                }
+            }
+        }
+        //start loading level
+        if (Globals.MachineTypeIDentification == "Atlasp" || Globals.MachineTypeIDentification == "Atlasw")
+        {
+            StartCoroutine(waitToloadLevel());
+        }
+        else
+        {
+            getlevels();
+        }
+
+    }
+
+    public void getlevels()
+    {
+        StartCoroutine(GetTexture(Globals.MachineTypeIDentification));
+    }
+    /// <summary>
+    /// Downloads the machine atlas texture and then the bonus atlas texture. Each is bound to a
+    /// UIAtlas from Resources. When simulate4G is set, the "4" variants of both file and resource
+    /// are used.
+    /// </summary>
+    IEnumerator GetTexture(string MachineTypeIDentification)
+    {
+        string url1 = string.Empty;
+        if (!Globals.simulate4G)
+        {
+            url1 = "https://game-server.example/groupslot/" + MachineTypeIDentification + ".png";
+        }
+        else
+        {
+            url1 = "https://game-server.example/groupslot/" + MachineTypeIDentification + "4.png";
+        }
+        WWW url = new WWW(url1);
+
+        print("Retrieving Facebook Texture");
+        yield return url;
+        print("Facebook Texture Retrieved");
+
+        Texture2D texture = url.texture;
+        url.Dispose();
+
+        Shader shader = Shader.Find("Unlit/Transparent Colored");
+
+        if (shader != null)
+        {
+
+            Material material = new Material(shader);
+            material.mainTexture = texture;
+
+            if (!Globals.simulate4G)
+            {
+                Globals.atlas = Resources.Load("Levels/" + Globals.MachineTypeIDentification, typeof(UIAtlas)) as UIAtlas;
+            }
+            else
+            {
+                Globals.atlas = Resources.Load("Levels/" + Globals.MachineTypeIDentification + "4", typeof(UIAtlas)) as UIAtlas;
+            }
+            // This fails if Resources has no atlas under that name.
+            Globals.atlas.spriteMaterial = material;
+        }
+
+        // The machine type must be selected before getInitialParameters is read, because it
+        // supplies the bonus atlas name.
+        MonoSingleton<Globals>.Instance.SelectMachineType(Globals.MachineTypeIDentification);
+        Globals.InitialParameters parameters = MonoSingleton<Globals>.Instance.getInitialParameters(Globals.MachineTypeIDentification);
+
+        url1 = string.Empty;
+        if (!Globals.simulate4G)
+        {
+            url1 = "https://game-server.example/groupslot/" + parameters.nameOfBonusAtlas + ".png";
+        }
+        else
+        {
+            url1 = "https://game-server.example/groupslot/" + parameters.nameOfBonusAtlas + "4.png";
+        }
+        WWW url2 = new WWW(url1);
+        print("Retrieving Facebook Texture");
+        yield return url2;
+        print("Facebook Texture Retrieved");
+
+        Texture2D texture1 = url2.texture;
+        url2.Dispose();
+
+        Shader shader1 = Shader.Find("Unlit/Transparent Colored");
+
+        if (shader1 != null)
+        {
+
+            Material material = new Material(shader1);
+            material.mainTexture = texture1;
+
+            if (!Globals.simulate4G)
+            {
+                Globals.atlasBonus = Resources.Load("Bonus/" + parameters.nameOfBonusAtlas, typeof(UIAtlas)) as UIAtlas;
+            }
+            else
+            {
+                Globals.atlasBonus = Resources.Load("Bonus/" + parameters.nameOfBonusAtlas + "4", typeof(UIAtlas)) as UIAtlas;
+            }
+            Globals.atlasBonus.spriteMaterial = material;
+
+
+
+            // Set only when the shader is found. Without it, the loading screen never moves on.
+            finishupload = true;
+        }
+    }
+
+    /// <summary>
+    /// The short wait lets the current frame finish. Unused assets are then released before
+    /// BlankScene is added on top.
+    /// </summary>
+    IEnumerator waitToloadLevel()
+    {
+        yield return new WaitForSeconds(.01f);
+        GC.Collect();
+        Resources.UnloadUnusedAssets();
+        Application.LoadLevelAdditive("BlankScene");
+    }
+
+
+}

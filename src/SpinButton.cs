@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SpinButton : MonoBehaviour {
+
+    public SlotMachine Machine;
+
+    void OnClick()
+    {
+    }
+}
