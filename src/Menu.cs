@@ -14,6 +14,13 @@ using Facebook;
 /// </summary>
 public class Menu : MonoBehaviour {
 
+	/// <summary>
+	/// The types of ActionButton requests the lobby's other buttons send.
+	/// </summary>
+	public static class otherbuttonstatus
+	{
+		public const int sentgifts = 20;
+	}
 
 	public UILabel ProgressBar;
 	public UIFilledSprite Foreground;

@@ -28,6 +28,8 @@ public class Popup : MonoBehaviour
 
 	public Menu Menu;
 
+	public BuyItemPopUp BuyItemPopUp;
+
 	public GiftStep1 GiftStep1;
 
 	public GiftStep2 GiftStep2;

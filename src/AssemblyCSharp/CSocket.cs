@@ -28,7 +28,7 @@ namespace AssemblyCSharp
         protected Client client;
 
         // Lock to make sure that at a time only one thread is processing received data
-        protected object lockSocket = new Object(); 
+        protected object lockSocket = new object(); 
         protected bool isAcceptCallback = true;
         protected StringBuilder sb = new StringBuilder();
         readonly string endMsgString = "ENDMSG";

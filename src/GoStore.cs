@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens the store from a lobby message.
+/// </summary>
+public class GoStore : MonoBehaviour
+{
+	public void OnClick()
+	{
+		Globals.mutedOn1 = Globals.MutedOn;
+		Application.LoadLevelAsync("Store");
+	}
+}
