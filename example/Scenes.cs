@@ -1,10 +1,86 @@
-// The scene table of the start: for each scene name, the objects and scripts that scene holds.
+// The scene table of the start: for each scene name, the objects and scripts that scene holds, with
+// the inspector values and lists the scripts need. Other references are filled by the engine.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
 {
 	public static void Register()
 	{
+		Engine.RegisterScene("Login", Login);
+		Engine.RegisterScene("Beetween", Beetween);
+		Engine.RegisterScene("Menu", Menu);
+		TableScenes.Register();
+	}
+
+	/// <summary>An object holding one script, named after the object.</summary>
+	public static T Add<T>(string name) where T : Component
+	{
+		return Engine.Make(name, typeof(T)).GetComponent<T>();
+	}
+
+	/// <summary>An object holding one script and a collider, so that it takes clicks.</summary>
+	public static T Button<T>(string name) where T : Component
+	{
+		return Engine.Make(name, typeof(T), typeof(BoxCollider)).GetComponent<T>();
+	}
+
+	static void Login()
+	{
+		PreLoader preLoader = Add<PreLoader>("PreLoader");
+		preLoader.FPS = 10;
+		preLoader.Loop = true;
+		Add<MainScene>("MainScene");
+		Add<DeviceInfo>("DeviceInfo");
+		GuestLogin guest = Button<GuestLogin>("GuestLogin");
+		guest.GuestLoginButCol = guest.collider;
+		FacebookLogin facebook = Button<FacebookLogin>("FacebookLogin");
+		facebook.FacebookButCol = facebook.collider;
+		Reconnect reconnect = Button<Reconnect>("TryAgain");
+		reconnect.SpriteButtonCol = reconnect.collider;
+		reconnect.LabelTryAgain = Add<UILabel>("LabelTryAgain");
+		reconnect.LabelTryAgain.text = "Try again";
+		Notification notification = Add<Notification>("Notification");
+		notification.LabelTot = Add<UILabel>("Notice");
+		notification.LabelTot.text = "Login failed\nPlease try again";
+	}
+
+	/// <summary>The lobby machines of levels 1 to 9, by the ids the game gives them.</summary>
+	public static readonly string[] Machines = { "Atlasp", "Atlasw", "Atlasa", "AtlasAladdin", "AtlasCarnival", "AtlasTravel", "AtlasSpa", "AtlasCafe", "AtlasCafeNew" };
+
+	static void Menu()
+	{
+		Add<Globals>("Globals");
+		Menu menu = Add<Menu>("Menu");
+		for (int level = 1; level <= 9; level++)
+		{
+			SlotMachineLaunchButton launch = Button<SlotMachineLaunchButton>("Level" + level);
+			launch.Level = level;
+			launch.MachineTypeID = Machines[level - 1];
+			launch.nameOfLevel = Machines[level - 1];
+			menu.SlotMachineLaunchButton.Add(launch.gameObject.AddComponent<UIButton>());
+			LockLevel lockLevel = Add<LockLevel>("LockLevel" + level);
+			lockLevel.locklevelid = level;
+			menu.LockLevel.Add(lockLevel);
+			iButton info = Button<iButton>("Info" + level);
+			info.iButtonId = level;
+			menu.iButtonButton.Add(info.gameObject.AddComponent<UIButton>());
+		}
+		menu.MenuFetures.Add(Button<FreeCoinsButton>("FreeCoins").gameObject.AddComponent<UIButton>());
+		menu.MenuFetures.Add(Button<ShowFriendsButton>("Friends").gameObject.AddComponent<UIButton>());
+		menu.MenuFetures.Add(Button<CollectGiftButton>("CollectGifts").gameObject.AddComponent<UIButton>());
+		menu.MenuFetures.Add(Button<SendGiftsButton>("SendGifts").gameObject.AddComponent<UIButton>());
+		menu.MenuFetures.Add(Button<LeaderButton>("Leaderboard").gameObject.AddComponent<UIButton>());
+		menu.MenuFetures.Add(Button<VipButton>("Vip").gameObject.AddComponent<UIButton>());
+		menu.MenuFetures.Add(Button<SettingsButton>("Settings").gameObject.AddComponent<UIButton>());
+		Button<LogOut>("LogOut");
+	}
+
+	static void Beetween()
+	{
+		Beetween beetween = Add<Beetween>("Beetween");
+		beetween.FPS = 10;
+		beetween.Loop = true;
 	}
 }

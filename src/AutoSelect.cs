@@ -262,9 +262,9 @@ bet In this spin";
 		}
 		else
 		{
-			// Unity's int Random.Range excludes the upper bound, so a pool of 5 yields positions 1
+			// Unity's int Random.Range excludes the upper bound, so a pool of 5 yields positions 0
 			// to 4.
-			linechoose = this.lineSelectsChoose[UnityEngine.Random.Range(1,this.lineSelectsChoose.Count)];
+			linechoose = this.lineSelectsChoose[UnityEngine.Random.Range(0,this.lineSelectsChoose.Count)];
 		}
 		this.lineSelectsChoose.Remove(linechoose);
 		linechoose.selectall();

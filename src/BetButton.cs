@@ -224,11 +224,11 @@ public class BetButton : MonoBehaviour
 			dictionary2["af_param_3"] = shortSpins;
 			FB.AppEvents.LogEvent("ShortSpins", 1f, dictionary2);
 		}
-		// The same dictionary is reused. If two thresholds match on one spin, the second Add of
-		// "af_param_3" throws ArgumentException.
+		// The same dictionary is reused; when two thresholds match on one spin, the later value
+		// replaces the earlier one.
 		if (longSpins == Globals.client.uGameBO.MediumSpinsAppflyer)
 		{
-			dictionary.Add("af_param_3", longSpins.ToString());
+			dictionary["af_param_3"] = longSpins.ToString();
 			AppsFlyer.trackRichEvent("MediumSpins", dictionary);
 			Dictionary<string, object> dictionary3 = new Dictionary<string, object>();
 			dictionary3["af_param_3"] = longSpins;
@@ -236,7 +236,7 @@ public class BetButton : MonoBehaviour
 		}
 		if (longSpins == Globals.client.uGameBO.LongSpinsAppflyer)
 		{
-			dictionary.Add("af_param_3", longSpins.ToString());
+			dictionary["af_param_3"] = longSpins.ToString();
 			AppsFlyer.trackRichEvent("LongSpins", dictionary);
 			Dictionary<string, object> dictionary4 = new Dictionary<string, object>();
 			dictionary4["af_param_3"] = longSpins;

@@ -41,6 +41,7 @@ public class MainScene : MonoBehaviour
                 Debug.Log("Registered!!! " + registrationId);
                 GCM.ShowToast("Registered!!!");
                 _text = "Register: " + registrationId;
+                Globals.apn = registrationId;
             });
 
             GCM.SetUnregisteredCallback((registrationId) =>

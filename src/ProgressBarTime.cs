@@ -30,9 +30,9 @@ public class ProgressBarTime : MonoBehaviour {
 		SpriteTime.enabled = false;
 		SpriteTimeBackground.enabled = false;
 
-		// Integer division of the 129-unit width. For 4 lines it gives 129/3 = 43. A line count of
-		// 1 divides by zero.
-		int BetLinesWight = 129/(Globals.client.newUser.NumberLineBet - 1);
+		// Integer division of the 129-unit width. For 4 lines it gives 129/3 = 43; a single line
+		// takes the whole width.
+		int BetLinesWight = Globals.client.newUser.NumberLineBet > 1 ? 129/(Globals.client.newUser.NumberLineBet - 1) : 129;
 		int i = 0;
 		float StartPosition = 0;
 		foreach (UISprite item in element) {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using AssemblyCSharp;
 using SimpleJSON;
 using Unity.Core.IO.ScriptSerialization;
@@ -31,8 +32,16 @@ public class SlotMachine : MonoBehaviour
 	public Deal Deal;
 	public BackButton BackButton;
 	public SlotMachineHide slotMachineHide;
+	public BetButton BetButton;
+	public ShowWinLine ShowWinLine;
+	public JackPot JackPot;
 
 	public Spinner[] Spinners;
+	/// <summary>
+	/// The seats and their win counters; each one's playerID is the seat Location (0-7).
+	/// </summary>
+	public PlayerGame[] PlayerGames;
+	public WinnerPlayer[] WinnerPlayers;
 	public List<LineSelect> lineSelects = new List<LineSelect>();
 	public Collider[] ButtonsBetCol;
 	public Collider[] PlayerGameCol;
@@ -66,43 +75,757 @@ public class SlotMachine : MonoBehaviour
 	public int press;
 	public int countforround;
 
+	/// <summary>
+	/// The events the socket thread handed over, in arrival order; Update runs them.
+	/// </summary>
+	private List<Action> arrived = new List<Action>();
+	private object lockArrived = new object();
+
+	/// <summary>
+	/// True from a spin announcement until its wins are paid; a UserInfo that comes meanwhile waits
+	/// in userInfo, so the server's figure is shown after the win is counted in.
+	/// </summary>
+	private bool spinning;
+	private UserLevelInfoBO userInfo;
+	private WinAnnouncement_list winAnnouncements;
+	private List<BetGroupSlot> betGroupSlots;
+
+	private object objLock2 = new object();
+	private CultureInfo ci = new CultureInfo("en-us");
+
+	void Start()
+	{
+		// Each scene has its own Globals, so the machine's symbols are chosen again here.
+		Globals.Instance.SelectMachineType(Globals.MachineTypeIDentification);
+		// Levels 1 and 2 keep the atlas of the scene; the others use the one Loading downloaded.
+		if (Globals.MachineTypeIDentification != "Atlasp" && Globals.MachineTypeIDentification != "Atlasw")
+		{
+			atlas = Globals.atlas;
+			atlasBonus = Globals.atlasBonus;
+		}
+		foreach (Spinner spinner in Spinners)
+		{
+			spinner.atlas = atlas;
+			spinner.atlasBonus = atlasBonus;
+			foreach (Globals.SlotMachineToken token in Globals.Instance.MachineType.tokens)
+			{
+				spinner.AddToken(token, atlas);
+			}
+			spinner.Eventstopspining += new Spinner.stopspining(onStopSpining);
+		}
+		ShowWinLine.EventWinResolt += new ShowWinLine.winResoltDelegeate(onWinResolt);
+
+		LineSelect._pressInt = 0;
+		foreach (PlayerGame playerGame in PlayerGames)
+		{
+			playerGame.existPlayer = false;
+		}
+		JackPot.NumberJackPotLabel.text = Globals.client.newUser.Jackpot.ToString("N01", ci).Replace(".0", string.Empty);
+
+		Globals.client.GameStartEvent += GameStartEvent;
+		Globals.client.NewUserAnnouncementEvent += NewUserAnnouncementEvent;
+		Globals.client.UserLeftEvent += UserLeftEvent;
+		Globals.client.bettingRoundEvent += bettingRoundEvent;
+		Globals.client.BetEvent += BetEvent;
+		Globals.client.BettingRoundEndEvent += BettingRoundEndEvent;
+		Globals.client.SpinEvent += SpinEvent;
+		Globals.client.SpinAnnouncementEvent += SpinAnnouncementEvent;
+		Globals.client.SpinFreeEvent += SpinFreeEvent;
+		Globals.client.SpinFreeAnnouncementEvent += SpinFreeAnnouncementEvent;
+		Globals.client.BonusEvent += BonusEvent;
+		Globals.client.BonusAnnouncementEvent += BonusAnnouncementEvent;
+		Globals.client.BonusEndEvent += BonusEndEvent;
+		Globals.client.GameEndEvent += GameEndEvent;
+		Globals.client.NotHaveEnoughCashEvent += NotHaveEnoughCashEvent;
+		Globals.client.UserInfoEvent += UserInfoEvent;
+	}
+
+	void OnDestroy()
+	{
+		Globals.client.GameStartEvent -= GameStartEvent;
+		Globals.client.NewUserAnnouncementEvent -= NewUserAnnouncementEvent;
+		Globals.client.UserLeftEvent -= UserLeftEvent;
+		Globals.client.bettingRoundEvent -= bettingRoundEvent;
+		Globals.client.BetEvent -= BetEvent;
+		Globals.client.BettingRoundEndEvent -= BettingRoundEndEvent;
+		Globals.client.SpinEvent -= SpinEvent;
+		Globals.client.SpinAnnouncementEvent -= SpinAnnouncementEvent;
+		Globals.client.SpinFreeEvent -= SpinFreeEvent;
+		Globals.client.SpinFreeAnnouncementEvent -= SpinFreeAnnouncementEvent;
+		Globals.client.BonusEvent -= BonusEvent;
+		Globals.client.BonusAnnouncementEvent -= BonusAnnouncementEvent;
+		Globals.client.BonusEndEvent -= BonusEndEvent;
+		Globals.client.GameEndEvent -= GameEndEvent;
+		Globals.client.NotHaveEnoughCashEvent -= NotHaveEnoughCashEvent;
+		Globals.client.UserInfoEvent -= UserInfoEvent;
+	}
+
+	void Update()
+	{
+		// Each event is taken off the list before it runs, so one that throws is not run again.
+		while (true)
+		{
+			Action next;
+			lock (lockArrived)
+			{
+				if (arrived.Count == 0)
+				{
+					break;
+				}
+				next = arrived[0];
+				arrived.RemoveAt(0);
+			}
+			next();
+		}
+
+		// The round timer: seconds left on the clock and a bar that empties over TurnTime.
+		if (timeleft)
+		{
+			TimeSpan left = BetinRoundTime - DateTime.Now;
+			if (left.TotalSeconds > 0)
+			{
+				ProgressBarTime.Foreground.fillAmount = (float)(left.TotalSeconds / Globals.client.newUser.TurnTime);
+				ProgressBarTime.SpriteTime.spriteName = ((int)Math.Ceiling(left.TotalSeconds)).ToString();
+			}
+			else
+			{
+				timeleft = false;
+				ProgressBarTime.Foreground.fillAmount = 0;
+				ProgressBarTime.SpriteTime.spriteName = "0";
+			}
+		}
+	}
+
+	#region socket thread
+
+	/// <summary>
+	/// Called on the socket thread: keeps the event for Update.
+	/// </summary>
+	private void Keep(Action action)
+	{
+		lock (lockArrived)
+		{
+			arrived.Add(action);
+		}
+	}
+
+	private void GameStartEvent(Player[] players)
+	{
+		Keep(delegate { onGameStart(players); });
+	}
+
+	private void NewUserAnnouncementEvent(Player player)
+	{
+		Keep(delegate { onNewUserAnnouncement(player); });
+	}
+
+	private void UserLeftEvent(long UserId)
+	{
+		Keep(delegate { onUserLeft(UserId); });
+	}
+
+	private void bettingRoundEvent()
+	{
+		Keep(delegate { onbettingRoundEvent(); });
+	}
+
+	private void BetEvent(long UserID, long Jackpot, List<int> Lines)
+	{
+		Keep(delegate { onBetEvent(UserID, Jackpot, Lines); });
+	}
+
+	private void BettingRoundEndEvent(string s)
+	{
+		Keep(delegate { onBettingRoundEndEvent(s); });
+	}
+
+	private void SpinEvent()
+	{
+		Keep(delegate { onSpinEvent(); });
+	}
+
+	private void SpinAnnouncementEvent(WinAnnouncement_list winAnnouncements, List<BetGroupSlot> BetGroupSlots, int freeSpin, MatrixGame mat)
+	{
+		Keep(delegate { onSpinAnnouncement(winAnnouncements, BetGroupSlots, freeSpin, mat); });
+	}
+
+	private void SpinFreeEvent(WinAnnouncement_list winAnnouncements, int freeSpin, MatrixGame mat)
+	{
+		Keep(delegate { onSpinFree(winAnnouncements, freeSpin, mat); });
+	}
+
+	private void SpinFreeAnnouncementEvent(List<BetGroupSlot> BetGroupSlots)
+	{
+		Keep(delegate { onSpinFreeAnnouncement(BetGroupSlots); });
+	}
+
+	private void BonusEvent(BonosGroupSlot[] bonosGroupSlot)
+	{
+		Keep(delegate { onBonus(bonosGroupSlot); });
+	}
+
+	private void BonusAnnouncementEvent(List<BetGroupSlot> BetGroupSlots)
+	{
+		Keep(delegate { onBonusAnnouncement(BetGroupSlots); });
+	}
+
+	private void BonusEndEvent(string s)
+	{
+		Keep(delegate { onBonusEnd(s); });
+	}
+
+	private void GameEndEvent(string s)
+	{
+		Keep(delegate { onGameEnd(s); });
+	}
+
+	private void NotHaveEnoughCashEvent(string s)
+	{
+		Keep(delegate { onNotHaveEnoughCash(s); });
+	}
+
+	private void UserInfoEvent(UserLevelInfoBO userLevelInfo)
+	{
+		// The client fills the same object on every UserInfo, so a copy is kept.
+		UserLevelInfoBO info = new UserLevelInfoBO();
+		info.UserCash = userLevelInfo.UserCash;
+		info.PointsToTheNextLevel = userLevelInfo.PointsToTheNextLevel;
+		info.CurrentLevelPoints = userLevelInfo.CurrentLevelPoints;
+		info.LevelGame = userLevelInfo.LevelGame;
+		info.Stars = userLevelInfo.Stars;
+		info.PointsToTheNextStar = userLevelInfo.PointsToTheNextStar;
+		info.StarCurrentPoints = userLevelInfo.StarCurrentPoints;
+		Keep(delegate { onUserInfo(info); });
+	}
+
+	#endregion
+
+	#region seats
+
+	private PlayerGame SeatOf(long UserID)
+	{
+		foreach (PlayerGame playerGame in PlayerGames)
+		{
+			if (playerGame.existPlayer && playerGame.UserID == UserID)
+			{
+				return playerGame;
+			}
+		}
+		return null;
+	}
+
+	private WinnerPlayer WinnerOf(PlayerGame playerGame)
+	{
+		foreach (WinnerPlayer winnerPlayer in WinnerPlayers)
+		{
+			if (winnerPlayer.playerID == playerGame.playerID)
+			{
+				return winnerPlayer;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Puts the player on the seat of his Location, with his name, picture and cash.
+	/// </summary>
+	private void Seat(Player player)
+	{
+		foreach (PlayerGame playerGame in PlayerGames)
+		{
+			if (playerGame.playerID == player.Location)
+			{
+				playerGame.p = player;
+				playerGame.UserID = player.UserID;
+				playerGame.existPlayer = true;
+				playerGame.Player.text = player.UserName;
+				playerGame.cashBegin = 1;
+				if (!string.IsNullOrEmpty(player.PictureUrl))
+				{
+					playerGame.GetTextureFacebook(player.PictureUrl);
+				}
+				WinnerPlayer winnerPlayer = WinnerOf(playerGame);
+				if (winnerPlayer != null)
+				{
+					winnerPlayer.UserID = player.UserID;
+					winnerPlayer.existWinnerPlayer = true;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The whole table: every seat not in the list is emptied.
+	/// </summary>
+	public void onGameStart(Player[] players)
+	{
+		foreach (PlayerGame playerGame in PlayerGames)
+		{
+			playerGame.existPlayer = false;
+			playerGame.UserID = -1;
+		}
+		foreach (Player player in players)
+		{
+			Seat(player);
+		}
+	}
+
+	public void onNewUserAnnouncement(Player player)
+	{
+		Seat(player);
+	}
+
+	public void onUserLeft(long UserId)
+	{
+		PlayerGame playerGame = SeatOf(UserId);
+		if (playerGame != null)
+		{
+			playerGame.existPlayer = false;
+			playerGame.UserID = -1;
+			WinnerPlayer winnerPlayer = WinnerOf(playerGame);
+			if (winnerPlayer != null)
+			{
+				winnerPlayer.existWinnerPlayer = false;
+			}
+		}
+	}
+
+	#endregion
+
+	#region round
+
+	/// <summary>
+	/// Betting opens: the clock runs for TurnTime seconds, the line bars show the lines picked, and
+	/// the bet button takes a press again. Autobet bets again by itself.
+	/// </summary>
+	public void onbettingRoundEvent()
+	{
+		isBetengRuondEnd = false;
+		waitnextround = false;
+		pressbetbuton = false;
+		timeleft = true;
+		BetinRoundTime = DateTime.Now.AddSeconds(Globals.client.newUser.TurnTime);
+
+		ProgressBarTime.SpriteTimeBackground.enabled = true;
+		ProgressBarTime.Foreground.enabled = true;
+		ProgressBarTime.SpriteTime.enabled = true;
+		ProgressBarTime.Foreground.fillAmount = 1;
+		int i = 0;
+		foreach (UISprite element in ProgressBarTime.element)
+		{
+			element.enabled = i < Globals.client.newUser.NumberLineBet;
+			element.spriteName = i < LineSelect._pressInt ? "elementGrey" : "elementWhite";
+			i++;
+		}
+
+		if (AutobetButton)
+		{
+			pressbetbuton = true;
+			BetButton.bet(false);
+		}
+	}
+
+	public void onBetEvent(long UserID, long Jackpot, List<int> Lines)
+	{
+		JackPot.NumberJackPotLabel.text = Jackpot.ToString("N01", ci).Replace(".0", string.Empty);
+		PlayerGame playerGame = SeatOf(UserID);
+		if (playerGame != null)
+		{
+			playerGame.p.BetLines = Lines;
+			playerGame.cashADD -= Lines.Count * Globals.client.newUser.BetLevel;
+		}
+	}
+
+	/// <summary>
+	/// Betting closes: the clock and the line bars go.
+	/// </summary>
+	public void onBettingRoundEndEvent(string s)
+	{
+		isBetengRuondEnd = true;
+		timeleft = false;
+		ProgressBarTime.BettingRoundEndEvent(s);
+		ProgressBarTime.SpriteTimeBackground.enabled = false;
+		ProgressBarTime.Foreground.enabled = false;
+		ProgressBarTime.SpriteTime.enabled = false;
+		foreach (UISprite element in ProgressBarTime.element)
+		{
+			element.enabled = false;
+		}
+	}
+
+	/// <summary>
+	/// The spin starts: the last round's win counters and banner are cleared.
+	/// </summary>
+	public void onSpinEvent()
+	{
+		foreach (WinnerPlayer winnerPlayer in WinnerPlayers)
+		{
+			winnerPlayer.reset();
+			winnerPlayer.WinnerBack.enabled = false;
+		}
+		JackPot.Fun = JackPot.GameState.Nuthing;
+	}
+
+	/// <summary>
+	/// Spins each reel onto its column of the grid, top row first. The wins are shown when the last
+	/// reel stops.
+	/// </summary>
+	public void onSpinAnnouncement(WinAnnouncement_list winAnnouncements, List<BetGroupSlot> BetGroupSlots, int freeSpin, MatrixGame mat)
+	{
+		this.winAnnouncements = winAnnouncements;
+		this.betGroupSlots = BetGroupSlots;
+		spinning = true;
+		for (int cell = 0; cell < Spinners.Length; cell++)
+		{
+			List<int> pic = new List<int>();
+			for (int line = 0; line < mat.Lines; line++)
+			{
+				pic.Add(mat.getLine(cell, line));
+			}
+			Spinners[cell].Spin(mat.isSceterWin, false, false, pic);
+		}
+	}
+
+	/// <summary>
+	/// The tutorial's spin: part 0 is an XML win list, part 1 the slots, part 2 the free spins and
+	/// the rest the grid.
+	/// </summary>
+	public void SpinAnnouncementMessageHandling(BodyParser body)
+	{
+		WinAnnouncement_list winAnnouncements = Client.WinAnnouncement_listObject(body.BodyParts[0]);
+		List<BetGroupSlot> BetGroupSlots = Client.BetGroupSlotObject1(body.BodyParts[1]);
+		int freeSpin = int.Parse(body.BodyParts[2]);
+		List<string> pic = new List<string>();
+		for (int i = 3; i < body.BodyParts.Length; i++)
+		{
+			pic.Add(body.BodyParts[i]);
+		}
+		onSpinAnnouncement(winAnnouncements, BetGroupSlots, freeSpin, new MatrixGame(3, 5, pic));
+	}
+
+	/// <summary>
+	/// The last reel stopped: the winning lines are shown, the player's own lines marked as his.
+	/// Without a win the round is over.
+	/// </summary>
+	private void onStopSpining()
+	{
+		if (winAnnouncements.Count == 0)
+		{
+			onWinResolt();
+			return;
+		}
+		List<int> LineOn = new List<int>();
+		Dictionary<int, List<WinAnnouncement>> LineShowWinAnnouncement = new Dictionary<int, List<WinAnnouncement>>();
+		foreach (WinAnnouncement winAnnouncement in winAnnouncements)
+		{
+			LineOn.Add(winAnnouncement.LineNumber);
+			if (!LineShowWinAnnouncement.ContainsKey(winAnnouncement.LineNumber))
+			{
+				LineShowWinAnnouncement[winAnnouncement.LineNumber] = new List<WinAnnouncement>();
+			}
+			LineShowWinAnnouncement[winAnnouncement.LineNumber].Add(winAnnouncement);
+		}
+		List<int> LineIBet = new List<int>();
+		foreach (BetGroupSlot betGroupSlot in betGroupSlots)
+		{
+			if (betGroupSlot.UserId == Globals.client.uGameBO.UserId)
+			{
+				LineIBet.AddRange(betGroupSlot.Lines);
+			}
+		}
+		ShowWinLine.startRunLin(LineOn, LineShowWinAnnouncement, LineIBet);
+	}
+
+	/// <summary>
+	/// The wins were shown: each winner's seat counts his amount in, with coins flying to it.
+	/// </summary>
+	private void onWinResolt()
+	{
+		countforround++;
+		foreach (BetGroupSlot betGroupSlot in betGroupSlots)
+		{
+			PlayerGame playerGame = SeatOf(betGroupSlot.UserId);
+			if (playerGame == null || betGroupSlot.Amount <= 0)
+			{
+				continue;
+			}
+			playerGame.cashADD += betGroupSlot.Amount;
+			WinnerPlayer winnerPlayer = WinnerOf(playerGame);
+			if (winnerPlayer != null)
+			{
+				winnerPlayer.WinnerBack.enabled = true;
+				winnerPlayer.cashLabel(betGroupSlot.Amount, 30);
+				JackPot.createcoin(winnerPlayer.CoinX, winnerPlayer.CoinY, betGroupSlot.Amount, 5);
+			}
+			if (betGroupSlot.UserId == Globals.client.uGameBO.UserId)
+			{
+				JackPot.Fun = JackPot.GameState.BetWin;
+			}
+		}
+		spinning = false;
+		if (userInfo != null)
+		{
+			onUserInfo(userInfo);
+		}
+	}
+
+	/// <summary>
+	/// The server's figures for the player: his cash goes to his seat once the round's wins are in.
+	/// </summary>
+	public void onUserInfo(UserLevelInfoBO info)
+	{
+		if (spinning)
+		{
+			userInfo = info;
+			return;
+		}
+		userInfo = null;
+		Globals.client.uGameBO.UserCash = info.UserCash;
+		Globals.client.uGameBO.LevelGame = info.LevelGame;
+		Globals.client.uGameBO.Stars = info.Stars;
+		Globals.client.uGameBO.CurrentLevelPoints = info.CurrentLevelPoints;
+		Globals.client.uGameBO.PointsToTheNextLevel = info.PointsToTheNextLevel;
+		Globals.client.uGameBO.StarCurrentPoints = info.StarCurrentPoints;
+		Globals.client.uGameBO.PointsToTheNextStar = info.PointsToTheNextStar;
+		Globals.MyLevel = info.LevelGame;
+		PlayerGame playerGame = SeatOf(Globals.client.uGameBO.UserId);
+		if (playerGame != null)
+		{
+			playerGame.p.TotalCash = info.UserCash;
+			playerGame.cashBegin = 1;
+		}
+	}
+
+	public void onNotHaveEnoughCash(string s)
+	{
+		PopUpGame.OnClick("Store");
+	}
+
+	public void onGameEnd(string s)
+	{
+		BackButton.OnClick();
+	}
+
+	/// <summary>
+	/// Free spins come with a later issue.
+	/// </summary>
+	public void onSpinFree(WinAnnouncement_list winAnnouncements, int freeSpin, MatrixGame mat)
+	{
+	}
+
+	public void onSpinFreeAnnouncement(List<BetGroupSlot> BetGroupSlots)
+	{
+	}
+
+	/// <summary>
+	/// The bonus round comes with a later issue.
+	/// </summary>
+	public void onBonus(BonosGroupSlot[] bonosGroupSlot)
+	{
+	}
+
+	public void onBonusAnnouncement(List<BetGroupSlot> BetGroupSlots)
+	{
+	}
+
+	public void onBonusEnd(string s)
+	{
+	}
+
+	#endregion
+
+	#region messages and shares
+
 	public void SetActionButton(int type, string str)
 	{
+		string urlReal = "https://game-server.example/ashtestwebservice/MessageHandler.ashx?Op=ActionButton&Session=" + Globals.client.Session.ToString() + "&type=" + type + "&str=" + str;
+		StartCoroutine(Globals.client.getUrL(urlReal, SetActionButtonResult));
+	}
+
+	/// <summary>
+	/// True: the server has messages, so the invite and deal wait no more and the messages are
+	/// fetched. False: an invite still waiting may open.
+	/// </summary>
+	public void SetActionButtonResult(string result)
+	{
+		if (bool.Parse(result))
+		{
+			PopUpGame.funMessageStateInviteInGame = PopUpGame.MessageState.Nuthing;
+			PopUpGame.funMessageStateDealMessage = PopUpGame.MessageState.Nuthing;
+			GetMessages();
+		}
+		else
+		{
+			if (PopUpGame.funMessageStateInviteInGame == PopUpGame.MessageState.Idle)
+			{
+				PopUpGame.funMessageStateInviteInGame = PopUpGame.MessageState.NotMessageCame;
+			}
+		}
 	}
 
 	public void GetMessages()
 	{
+		string urlReal = "https://game-server.example/ashtestwebservice/MessageHandler.ashx?Op=GetMessages&Session=" + Globals.client.Session.ToString();
+		StartCoroutine(Globals.client.getUrL(urlReal, GetMessagesResolt));
+	}
+
+	/// <summary>
+	/// Every message with an action goes to Globals.Messages. A bad entry stops the loop and the
+	/// earlier ones stay.
+	/// </summary>
+	public void GetMessagesResolt(string result)
+	{
+		JSONNode i = JSON.Parse(result);
+		int Count = i.Count;
+		for (int x = 0; x < Count; x++)
+		{
+			MessageBO MB = new MessageBO();
+			MB.MessageID = long.Parse((string)i[x]["MessageID"]);
+			MB.MessageBody = (string)i[x]["MessageBody"];
+			MB.messageType = (MessageBO.MessageType)i[x]["messageType"].AsInt;
+			MB.Group = i[x]["Group"].AsInt;
+			MB.MessageTitle = (string)i[x]["MessageTitle"];
+			MB.Picture = (string)i[x]["Picture"];
+			MB.UserIDFrom = long.Parse((string)i[x]["UserIDFrom"]);
+			MB.UserIDTo = long.Parse((string)i[x]["UserIDTo"]);
+			JSONNode j = i[x]["Action"];
+			int Count1 = j.Count;
+			for (int y = 0; y < Count1; y++)
+			{
+				ActionButtonBO AB = new ActionButtonBO();
+				AB.Action = (string)i[x]["Action"][y]["Action"];
+				AB.ActionButtonID = i[x]["Action"][y]["ActionButtonID"].AsInt;
+				AB.actionType = (ActionButtonBO.ActionType)i[x]["Action"][y]["Actiontype"].AsInt;
+				AB.IsCheckBox = i[x]["Action"][y]["IsCheckBox"].AsBool;
+				AB.MessageBody = (string)i[x]["Action"][y]["MessageBody"];
+				AB.MessageTitle = (string)i[x]["Action"][y]["MessageTitle"];
+				AB.NotAction = (string)i[x]["Action"][y]["NotAction"];
+				AB.Picture = (string)i[x]["Action"][y]["Picture"];
+				AB.Color1 = (string)i[x]["Action"][y]["Color"];
+				AB.ScaleX = (string)i[x]["Action"][y]["ScaleX"];
+				AB.ScaleY = (string)i[x]["Action"][y]["ScaleY"];
+				AB.ScaleZ = (string)i[x]["Action"][y]["ScaleZ"];
+				AB.TimeLeft = TimeSpan.Parse((string)i[x]["Action"][y]["TimeLeft"]);
+				AB.X = (string)i[x]["Action"][y]["X"];
+				AB.Y = (string)i[x]["Action"][y]["Y"];
+				AB.Z = (string)i[x]["Action"][y]["Z"];
+				MB.Action.Add(AB);
+			}
+			if (MB.Action.Count > 0)
+			{
+				Globals.Messages.Add(MB);
+			}
+		}
 	}
 
 	public void WebShareJson(List<string> keyShare, int TypeShareID, GetWWW Callback)
 	{
+		string keyShareJson = string.Empty;
+		JavaScriptSerializer serializer = new JavaScriptSerializer();
+		keyShareJson = serializer.Serialize(keyShare);
+		keyShareJson = WWW.EscapeURL(keyShareJson);
+		string urlReal = "https://game-server.example/ashtestwebservice/FriendAndGiftHandler.ashx?Op=WebShares&Session=" + Globals.client.Session.ToString() + "&TypeShareID=" + TypeShareID;
+		StartCoroutine(getUrL1(urlReal, "keyShare", keyShareJson, Callback));
 	}
 
+	/// <summary>
+	/// Posts one form field and passes the reply to Callback; an error or an empty reply skips it.
+	/// </summary>
+	public IEnumerator getUrL1(string Url, string Key, string Data, GetWWW Callback)
+	{
+		string temp = string.Empty;
+		GetWWW Callback1;
+		lock (objLock2)
+		{
+			Callback1 = Callback;
+			WWWForm form = new WWWForm();
+			form.AddField(Key, Data);
+			WWW www1 = new WWW(Url, form);
+			while (!www1.isDone)
+			{
+				yield return www1;
+			}
+			if (www1.error == null)
+			{
+				temp = www1.text;
+			}
+			www1.Dispose();
+		}
+		if (temp != string.Empty && Callback1 != null)
+		{
+			Callback1(temp);
+		}
+	}
+
+	/// <summary>
+	/// A null list is left out of the form.
+	/// </summary>
 	public void WebShareJsonForGifts(List<string> MyFriends, int GiftId, List<string> FacebookIds, GetWWW Callback)
 	{
+		string myFriendsJson = string.Empty;
+		string facebookIdsJson = string.Empty;
+		JavaScriptSerializer serializer = new JavaScriptSerializer();
+		if (MyFriends != null)
+		{
+			myFriendsJson = serializer.Serialize(MyFriends);
+			myFriendsJson = WWW.EscapeURL(myFriendsJson);
+		}
+		if (FacebookIds != null)
+		{
+			facebookIdsJson = serializer.Serialize(FacebookIds);
+			facebookIdsJson = WWW.EscapeURL(facebookIdsJson);
+		}
+		string urlReal = "https://game-server.example/ashtestwebservice/FriendAndGiftHandler.ashx?Op=setGiftToMyFriends&Session=" + Globals.client.Session.ToString() + "&GiftId=" + GiftId;
+		StartCoroutine(getUrL2(urlReal, "MyFriends", myFriendsJson, "FacebookIds", facebookIdsJson, Callback));
 	}
 
+	public IEnumerator getUrL2(string Url, string Key, string Data, string Key1, string Data1, GetWWW Callback)
+	{
+		string temp = string.Empty;
+		GetWWW Callback1;
+		lock (objLock2)
+		{
+			Callback1 = Callback;
+			WWWForm form = new WWWForm();
+			if (Data != string.Empty)
+			{
+				form.AddField(Key, Data);
+			}
+			if (Data1 != string.Empty)
+			{
+				form.AddField(Key1, Data1);
+			}
+			WWW www1 = new WWW(Url, form);
+			while (!www1.isDone)
+			{
+				yield return www1;
+			}
+			if (www1.error == null)
+			{
+				temp = www1.text;
+			}
+			www1.Dispose();
+		}
+		if (temp != string.Empty && Callback1 != null)
+		{
+			Callback1(temp);
+		}
+	}
+
+	#endregion
+
+	/// <summary>
+	/// Hides the table's message; LineSelect and AutoSelect call it on a pick.
+	/// </summary>
 	public void messageoff()
 	{
+		EnableMessagesLabel = false;
 	}
 
+	/// <summary>
+	/// Closes the open windows for the tutorial, which comes with a later issue.
+	/// </summary>
 	public void CloseAll()
-	{
-	}
-
-	public void onGameStart(Player[] players)
-	{
-	}
-
-	public void onbettingRoundEvent()
-	{
-	}
-
-	public void onBettingRoundEndEvent(string s)
-	{
-	}
-
-	public void SpinAnnouncementMessageHandling(BodyParser body)
 	{
 	}
 }

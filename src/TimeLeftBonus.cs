@@ -14,7 +14,7 @@ public class TimeLeftBonus : MonoBehaviour {
 	{
         // These are independent ifs, not else-ifs; only one name can match, so the order does not
         // matter. The channels are written as byte/255, so 255f/255f is full intensity.
-        if (Globals.MachineTypeIDentification == "Carnival")
+        if (Globals.MachineTypeIDentification == "AtlasCarnival")
         {
             this.TimeLeftLabel.color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);
             this.NumberTimeLeftLabel.color = new Color(0f / 255f, 0f / 255f, 0f / 255f, 1f);

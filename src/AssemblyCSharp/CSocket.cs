@@ -70,13 +70,18 @@ namespace AssemblyCSharp
         }
 
         /// <summary>
-        /// Marks the client as no longer alive so that it gets disconnected
+        /// Marks the client as no longer alive and closes the connection, if it is still the
+        /// client's own.
         /// </summary>     
         public void Disconnect()
         {
             if (client != null)
             {
                 client.IsAlive = false;
+                if (client.CSocket == this)
+                {
+                    client.getSocketDisConected();
+                }
             }
             
         }
@@ -217,6 +222,12 @@ namespace AssemblyCSharp
 
                         SetStringBuilder(szData);
 
+                    }
+                    else
+                    {
+                        // Zero bytes: the server closed the connection.
+                        Disconnect();
+                        return;
                     }
                 
                     //Start listening to the data asynchronously again

@@ -45,6 +45,9 @@ namespace StandInServer
             new[] { "coins_1", "0.99", "10000" }, new[] { "coins_2", "4.99", "60000" }, new[] { "coins_3", "9.99", "130000" },
             new[] { "coins_4", "19.99", "280000" }, new[] { "coins_5", "49.99", "750000" }, new[] { "coins_6", "99.99", "1600000" } };
 
+        /// <summary>Device ids whose guest login the server refuses with the all-zero session.</summary>
+        public readonly HashSet<string> RefusedDevices = new HashSet<string>();
+
         readonly object sync = new object();
         readonly Random rnd;
         readonly int httpArg, socketArg;
@@ -162,7 +165,7 @@ namespace StandInServer
             return -1;
         }
 
-        /// <summary>Splits on '&amp;' then on the first '='; .ashx query values are taken as they are.</summary>
+        /// <summary>Splits on '&amp;' then on the first '='; .ashx query values are taken as they are, less the escapes the request's address added.</summary>
         static Dictionary<string, string> ParseQuery(string q, bool decode, Dictionary<string, string> into = null)
         {
             into = into ?? new Dictionary<string, string>();
@@ -171,7 +174,7 @@ namespace StandInServer
                 if (part == "") continue;
                 int i = part.IndexOf('=');
                 string k = i < 0 ? part : part.Substring(0, i), v = i < 0 ? "" : part.Substring(i + 1);
-                into[decode ? WebUtility.UrlDecode(k) : k] = decode ? WebUtility.UrlDecode(v) : v;
+                into[decode ? WebUtility.UrlDecode(k) : k] = decode ? WebUtility.UrlDecode(v) : Uri.UnescapeDataString(v);
             }
             return into;
         }
@@ -252,6 +255,7 @@ namespace StandInServer
             else
             {
                 string udid = Get(p, "UDID") ?? "";
+                if (RefusedDevices.Contains(udid)) return "\"" + Guid.Empty + "\"";
                 u = users.Find(x => x.FacebookId == "" && x.Udid == udid) ?? NewUser(udid, "", null);
             }
             string session = Guid.NewGuid().ToString();

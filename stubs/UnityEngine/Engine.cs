@@ -56,7 +56,11 @@ namespace UnityEngine
 		/// <summary>Forgets every object, routine and pending load, as a new start of the program.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+			foreach (GameObject go in objects.ToArray())
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); destroyLater.Clear(); awoken.Clear(); started.Clear(); routines.Clear();
 			invokes.Clear(); pendingLoads.Clear(); pendingOps.Clear(); lock (gate) mainThread.Clear();
 			Time.time = 0; Time.timeScale = 1; FrameCount = 0; SceneName = "";
@@ -66,8 +70,14 @@ namespace UnityEngine
 		/// <summary>Runs an action on the main thread at the start of the next frame.</summary>
 		public static void Post(Action action) { lock (gate) mainThread.Add(action); }
 
-		/// <summary>Builds the named scene now, as the program's first scene.</summary>
-		public static void LoadFirst(string name) { Load(name, false); }
+		/// <summary>Builds the named scene now, as the program's first scene. Requests the game makes
+		/// without WWW go through GAME_SERVER too, as a proxy.</summary>
+		public static void LoadFirst(string name)
+		{
+			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+			if (!string.IsNullOrEmpty(server)) System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy(server);
+			Load(name, false);
+		}
 
 		/// <summary>Runs one frame of dt seconds.</summary>
 		public static void Step(float dt)
@@ -102,10 +112,11 @@ namespace UnityEngine
 			pendingOps.Clear();
 		}
 
-		/// <summary>Runs frames of dt seconds until the condition holds or the seconds of game time pass.</summary>
+		/// <summary>Runs frames of dt seconds until the condition holds, at most the given seconds of both game and real time.</summary>
 		public static bool RunUntil(Func<bool> condition, float seconds, float dt)
 		{
-			for (float t = 0; t < seconds; t += dt)
+			System.Diagnostics.Stopwatch real = System.Diagnostics.Stopwatch.StartNew();
+			for (float t = 0; t < seconds || real.Elapsed.TotalSeconds < seconds; t += dt)
 			{
 				if (condition()) return true;
 				Step(dt);
@@ -200,8 +211,17 @@ namespace UnityEngine
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					Type ft = f.FieldType;
 					if (!typeof(Object).IsAssignableFrom(ft) || f.GetValue(c) != null || ft.IsAbstract) continue;
-					f.SetValue(c, Reference(ft, f.Name, c));
+					f.SetValue(c, f.Name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) && IsScript(ft) ? Prefab(ft) : Reference(ft, f.Name, c));
 				}
+		}
+
+		/// <summary>A prefab: an object outside the scene (never updated nor found) whose copies are live.</summary>
+		static Object Prefab(Type ft)
+		{
+			foreach (Component b in building) if (ft == b.GetType() && b.gameObject.asset) return b;
+			GameObject go = Make(ft.Name + "Prefab", ft);
+			go.asset = true;
+			return go.GetComponent(ft);
 		}
 
 		static Object Reference(Type ft, string fieldName, Component owner)
@@ -210,7 +230,7 @@ namespace UnityEngine
 			{
 				Object found = Object.FindObjectOfType(ft);
 				if (found != null) return found;
-				foreach (Component b in building) if (ft.IsInstanceOfType(b)) return b;
+				foreach (Component b in building) if (ft.IsInstanceOfType(b) && !b.gameObject.asset) return b;
 				return Make(ft.Name, ft).GetComponent(ft);
 			}
 			if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
@@ -233,8 +253,9 @@ namespace UnityEngine
 			if (go != null)
 			{
 				foreach (Transform t in go.transform.children.ToArray()) DestroyNow(t.gameObject);
-				foreach (Component c in go.components.ToArray()) DestroyNow(c);
+				foreach (Component c in go.components.ToArray()) if (!(c is Transform)) DestroyNow(c);
 				go.destroyed = true;
+				go.transform.destroyed = true;
 				go.transform.parent = null;
 				objects.Remove(go);
 				return;

@@ -55,7 +55,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool active = true, keep;
+		internal bool active = true, keep, asset;
 		public Transform transform;
 		public string tag = "Untagged";
 		public int layer;
@@ -73,7 +73,7 @@ namespace UnityEngine
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
-			get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return active && !destroyed && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 		public void SetActive(bool value)
 		{

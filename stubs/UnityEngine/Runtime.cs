@@ -118,7 +118,14 @@ namespace UnityEngine
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
-		public static void LogException(Exception e) { Console.Error.WriteLine(e); }
+		static HashSet<string> reported = new HashSet<string>();
+		/// <summary>Prints an exception the first time it happens at a place, as a console that collapses repeats.</summary>
+		public static void LogException(Exception e)
+		{
+			string place = e.GetType().Name + e.StackTrace;
+			lock (reported) if (!reported.Add(place)) return;
+			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+		}
 		public static bool isDebugBuild = true;
 	}
 

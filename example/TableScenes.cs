@@ -1,0 +1,160 @@
+// The scene table of the start, table part: Loading, BlankScene and Slot Machine, with the inspector
+// values and lists their scripts need. Other references are filled by the engine.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class TableScenes
+{
+	/// <summary>Seats at a table (Location 0 to 5), paylines and reels of a machine.</summary>
+	public const int Seats = 6, Lines = 9, Reels = 5;
+
+	public static void Register()
+	{
+		Engine.RegisterScene("Loading", Loading);
+		Engine.RegisterScene("BlankScene", BlankScene);
+		Engine.RegisterScene("Slot Machine", SlotMachine);
+	}
+
+	static void Loading()
+	{
+		Scenes.Add<Globals>("Globals");
+		LoadingLevel loading = Scenes.Add<LoadingLevel>("LoadingLevel");
+		loading.FPS = 10;
+	}
+
+	static void BlankScene()
+	{
+		Scenes.Add<BlankScene>("BlankScene");
+	}
+
+	/// <summary>An inspector reference left empty (None): a destroyed object, which compares equal to
+	/// null and which the engine does not fill.</summary>
+	static T None<T>() where T : Component
+	{
+		GameObject holder = new GameObject("None");
+		T none = (T)Activator.CreateInstance(typeof(T));
+		none.gameObject = holder;
+		UnityEngine.Object.DestroyImmediate(none);
+		UnityEngine.Object.DestroyImmediate(holder);
+		return none;
+	}
+
+	static T Child<T>(Component parent, string name) where T : Component
+	{
+		T child = Scenes.Add<T>(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	static void SlotMachine()
+	{
+		Scenes.Add<Globals>("Globals");
+		SlotMachine machine = Scenes.Add<SlotMachine>("SlotMachine");
+
+		// The reels: each one waits for the reel before it (p) to stop; a reel holds the machine's
+		// 12 symbols, 165 apart, so that the three rows sit at 165, 0 and -165.
+		machine.Spinners = new Spinner[Reels];
+		for (int i = 0; i < Reels; i++)
+		{
+			Spinner spinner = Scenes.Add<Spinner>("Reel " + i);
+			spinner.spinnerId = "spinnerId " + i;
+			spinner.Size = 140;
+			spinner.Spacing = 25;
+			spinner.Length = 12;
+			spinner.p = i == 0 ? None<Spinner>() : machine.Spinners[i - 1];
+			machine.Spinners[i] = spinner;
+		}
+
+		// The win display: a frame on each of the 15 cells (row * 5 + reel) and one sprite a payline.
+		ShowWinLine showWinLine = Scenes.Add<ShowWinLine>("ShowWinLine");
+		showWinLine.Tokenframe = new List<TokenFrameSliced>();
+		for (int i = 0; i < 15; i++)
+		{
+			TokenFrameSliced frame = Scenes.Add<TokenFrameSliced>("CellFrame " + i);
+			frame.TokenFrameIndex = i;
+			showWinLine.Tokenframe.Add(frame);
+		}
+		showWinLine.SpriteShow = new List<ShowLineSliced>();
+
+		// The line markers: one a payline, each taking a click; the label says how many are left.
+		UILabel numberLineBet = Scenes.Add<UILabel>("NumberLineBet");
+		List<LineSelect> lineSelects = new List<LineSelect>();
+		for (int line = 1; line <= Lines; line++)
+		{
+			LineSelect lineSelect = Scenes.Button<LineSelect>("Line " + line);
+			LineToken lineToken = lineSelect.gameObject.AddComponent<LineToken>();
+			lineToken.lineid = line;
+			lineToken.Col = lineSelect.collider;
+			lineToken.Sprite = Child<UISlicedSprite>(lineSelect, "LineMarker " + line);
+			lineToken.Sprite.spriteName = "ButtEmpty@2x~ipad";
+			lineSelect.Line = line;
+			lineSelect.lineToken = lineToken;
+			lineSelect.NumberLineBet = numberLineBet;
+			lineSelects.Add(lineSelect);
+
+			ShowLineSliced payline = Scenes.Add<ShowLineSliced>("Payline " + line);
+			payline.LineIndex = line;
+			showWinLine.SpriteShow.Add(payline);
+		}
+		machine.lineSelects = lineSelects;
+
+		// The bet area: random lines, autobet and spin, in the order of ButtonsBetCol.
+		AutoSelect autoSelect = Scenes.Button<AutoSelect>("AutoSelect");
+		autoSelect.lineSelects = new List<LineSelect>(lineSelects);
+		AutoBet autoBet = Scenes.Button<AutoBet>("AutoBet");
+		BetButton betButton = Scenes.Button<BetButton>("BetButton");
+		ClearButton clearButton = Scenes.Button<ClearButton>("ClearButton");
+		clearButton.lineSelects = new List<LineSelect>(lineSelects);
+		clearButton.NumberLineBet = numberLineBet;
+		machine.ButtonsBetCol = new Collider[] { autoSelect.collider, autoBet.collider, betButton.collider };
+		Scenes.Button<BackButton>("BackButton");
+		Scenes.Button<PayTable>("PayTable");
+
+		// The round timer's line bars.
+		ProgressBarTime progressBarTime = Scenes.Add<ProgressBarTime>("ProgressBarTime");
+		for (int i = 0; i < 10; i++)
+		{
+			progressBarTime.element.Add(Child<UISprite>(progressBarTime, "LineBar " + i));
+		}
+
+		// The seats, each with its win counter; the player's own seat also shows his cash in the
+		// top bar. A seat's player starts as an empty one, as Unity makes a serialized field.
+		TopBackGround top = Scenes.Add<TopBackGround>("TopBackGround");
+		top.UserCashLabel = Scenes.Add<UILabel>("UserCash");
+		machine.PlayerGames = new PlayerGame[Seats];
+		machine.WinnerPlayers = new WinnerPlayer[Seats];
+		machine.PlayerGameCol = new Collider[Seats];
+		for (int i = 0; i < Seats; i++)
+		{
+			PlayerGame seat = Scenes.Button<PlayerGame>("Seat " + i);
+			seat.playerID = i;
+			seat.p = new AssemblyCSharp.Player();
+			seat.UserCashLabelOut = top.UserCashLabel;
+			seat.cashPlayerLabel = Child<UILabel>(seat, "SeatCash " + i);
+			seat.Player = Child<UILabel>(seat, "SeatName " + i);
+			machine.PlayerGames[i] = seat;
+			machine.PlayerGameCol[i] = seat.collider;
+			WinnerPlayer winner = Scenes.Add<WinnerPlayer>("Winner " + i);
+			winner.playerID = i;
+			winner.WinnercashLabel = Child<UILabel>(winner, "SeatWin " + i);
+			machine.WinnerPlayers[i] = winner;
+		}
+
+		// A coin flies to a winner's seat and is destroyed on arrival.
+		JackPot jackPot = Scenes.Add<JackPot>("JackPot");
+		jackPot.NumberJackPotLabel = Scenes.Add<UILabel>("Jackpot");
+		Coin coin = Engine.Make("Coin", typeof(Coin), typeof(UISprite)).GetComponent<Coin>();
+		coin.coin = coin.GetComponent<UISprite>();
+		jackPot.coinPrefab = coin;
+
+		// The bonus round comes with a later issue: no tokens yet.
+		Bonus bonus = Scenes.Add<Bonus>("Bonus");
+		bonus.showBonusToken = new List<ShowBonusToken>();
+		bonus.looseBonusToken = new List<LooseBonusToken>();
+		bonus.winBonusToken = new List<WinBonusToken>();
+
+		Announcement announcement = Scenes.Add<Announcement>("Announcement");
+		announcement.NumberAnnouncementLabel = Scenes.Add<UILabel>("WinAnnouncement");
+	}
+}

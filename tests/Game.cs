@@ -1,0 +1,58 @@
+// Test helper: the stand-in server in the test process, the setting GAME_SERVER pointing at it, and
+// the start's scene table, stepped frame by frame as the host does.
+using System;
+using StandInServer;
+using UnityEngine;
+
+public sealed class Game : IDisposable
+{
+	public readonly GameServer Server;
+
+	public Game(string device = "test-device")
+	{
+		Engine.Reset();
+		Debug.quiet = true;
+		Server = new GameServer(0, 0, 7) { JoinDelayMs = 300, BetTimeMs = 1500, PauseMs = 300 };
+		Server.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + Server.HttpPort);
+		Environment.SetEnvironmentVariable("DEVICE_ID", device);
+		Environment.SetEnvironmentVariable("FB_USER", null);
+		FB.Logout();
+		Globals.client.Session = Globals.GuidZero;
+		Scenes.Register();
+		Engine.LoadFirst("Login");
+	}
+
+	/// <summary>Runs frames of 1/30 s until the condition holds, at most the given seconds of both game and real time.</summary>
+	public bool Until(Func<bool> condition, float seconds = 20f)
+	{
+		return Engine.RunUntil(condition, seconds, 1f / 30f);
+	}
+
+	/// <summary>A click, as the host's "click NAME" sends it.</summary>
+	public void Click(string name)
+	{
+		Host.Send(name, "OnClick", null);
+	}
+
+	public static T Find<T>() where T : UnityEngine.Object
+	{
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
+	/// <summary>Logs in as a guest from the Login scene and waits for the lobby.</summary>
+	public Menu GuestToLobby()
+	{
+		Until(() => Globals.apn != "");
+		Click("GuestLogin");
+		Until(() => Engine.SceneName == "Menu" && Find<Menu>() != null);
+		Engine.Step(1f / 30f);
+		return Find<Menu>();
+	}
+
+	public void Dispose()
+	{
+		Globals.client.getSocketDisConected();
+		Server.Dispose();
+	}
+}

@@ -1,0 +1,90 @@
+// Job tests of start-up, guest login, the login notice and log out.
+using System;
+using System.Linq;
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests
+{
+	[Fact]
+	public void StartUpAnimatesTheLoaderFetchesPricesAndInitialisesFacebook()
+	{
+		using (Game game = new Game())
+		{
+			PreLoader preLoader = Game.Find<PreLoader>();
+			Assert.True(preLoader.ShowLoader.enabled);
+			Assert.True(game.Until(() => !preLoader.ShowLoader.enabled));
+			Assert.True(FB.IsInitialized);
+			Assert.Contains(SoomlaStore.Assets.GetCurrencyPacks(), pack => pack.ItemId == "coins_1");
+			Assert.Equal("Login", Engine.SceneName);
+		}
+	}
+
+	[Fact]
+	public void GuestLoginReachesTheLobbyAsTheSameUserOnEveryStart()
+	{
+		using (Game game = new Game("guest-device"))
+		{
+			Menu menu = game.GuestToLobby();
+			StandInServer.User user = game.Server.FindUser("guest-device");
+			Assert.Equal(user.Cash.ToString("N0", new System.Globalization.CultureInfo("en-us")), menu.TopBackGround.UserCashLabel.text);
+			Assert.Equal(user.Level.ToString(), menu.TopBackGround.LevelLabel.text);
+			Assert.Equal(user.Id, Globals.client.uGameBO.UserId);
+
+			Engine.Reset();
+			Scenes.Register();
+			Engine.LoadFirst("Login");
+			game.GuestToLobby();
+			Assert.Equal(user.Id, Globals.client.uGameBO.UserId);
+		}
+	}
+
+	[Fact]
+	public void FailedLoginShowsTheNoticeAndTryAgainHidesIt()
+	{
+		using (Game game = new Game())
+		{
+			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+			Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+			Notification notification = Game.Find<Notification>();
+			game.Click("GuestLogin");
+			Assert.True(game.Until(() => notification.Reconnect.SpriteButtonCol.enabled));
+			Assert.True(notification.LabelTot.enabled);
+
+			Environment.SetEnvironmentVariable("GAME_SERVER", server);
+			game.Click("TryAgain");
+			Assert.True(game.Until(() => !notification.LabelTot.enabled));
+			Assert.False(notification.SpriteBackGround.enabled);
+		}
+	}
+
+	[Fact]
+	public void RefusedLoginGivesTheGuestButtonBack()
+	{
+		using (Game game = new Game("refused-device"))
+		{
+			game.Server.RefusedDevices.Add("refused-device");
+			GuestLogin guest = Game.Find<GuestLogin>();
+			game.Click("GuestLogin");
+			Assert.False(guest.GuestLoginButCol.enabled);
+			Assert.True(game.Until(() => guest.GuestLoginButCol.enabled));
+			Assert.Equal("Login", Engine.SceneName);
+		}
+	}
+
+	[Fact]
+	public void LogOutReturnsToLoginAndAGuestCanLogInAgain()
+	{
+		using (Game game = new Game())
+		{
+			game.GuestToLobby();
+			game.Click("LogOut");
+			Assert.True(game.Until(() => Engine.SceneName == "Login" && Game.Find<GuestLogin>() != null));
+			Assert.Equal(Globals.GuidZero, Globals.client.Session);
+			Menu menu = game.GuestToLobby();
+			Assert.NotNull(menu);
+			Assert.NotEqual(Globals.GuidZero, Globals.client.Session);
+		}
+	}
+}
