@@ -57,7 +57,7 @@ public static class TableScenes
 		machine.Spinners = new Spinner[Reels];
 		for (int i = 0; i < Reels; i++)
 		{
-			Spinner spinner = Scenes.Add<Spinner>("Reel " + i);
+			Spinner spinner = Scenes.Add<Spinner>("Reel" + i);
 			spinner.spinnerId = "spinnerId " + i;
 			spinner.Size = 140;
 			spinner.Spacing = 25;
@@ -71,7 +71,7 @@ public static class TableScenes
 		showWinLine.Tokenframe = new List<TokenFrameSliced>();
 		for (int i = 0; i < 15; i++)
 		{
-			TokenFrameSliced frame = Scenes.Add<TokenFrameSliced>("CellFrame " + i);
+			TokenFrameSliced frame = Scenes.Add<TokenFrameSliced>("CellFrame" + i);
 			frame.TokenFrameIndex = i;
 			showWinLine.Tokenframe.Add(frame);
 		}
@@ -82,18 +82,18 @@ public static class TableScenes
 		List<LineSelect> lineSelects = new List<LineSelect>();
 		for (int line = 1; line <= Lines; line++)
 		{
-			LineSelect lineSelect = Scenes.Button<LineSelect>("Line " + line);
+			LineSelect lineSelect = Scenes.Button<LineSelect>("Line" + line);
 			LineToken lineToken = lineSelect.gameObject.AddComponent<LineToken>();
 			lineToken.lineid = line;
 			lineToken.Col = lineSelect.collider;
-			lineToken.Sprite = Child<UISlicedSprite>(lineSelect, "LineMarker " + line);
+			lineToken.Sprite = Child<UISlicedSprite>(lineSelect, "LineMarker" + line);
 			lineToken.Sprite.spriteName = "ButtEmpty@2x~ipad";
 			lineSelect.Line = line;
 			lineSelect.lineToken = lineToken;
 			lineSelect.NumberLineBet = numberLineBet;
 			lineSelects.Add(lineSelect);
 
-			ShowLineSliced payline = Scenes.Add<ShowLineSliced>("Payline " + line);
+			ShowLineSliced payline = Scenes.Add<ShowLineSliced>("Payline" + line);
 			payline.LineIndex = line;
 			showWinLine.SpriteShow.Add(payline);
 		}
@@ -115,7 +115,7 @@ public static class TableScenes
 		ProgressBarTime progressBarTime = Scenes.Add<ProgressBarTime>("ProgressBarTime");
 		for (int i = 0; i < 10; i++)
 		{
-			progressBarTime.element.Add(Child<UISprite>(progressBarTime, "LineBar " + i));
+			progressBarTime.element.Add(Child<UISprite>(progressBarTime, "LineBar" + i));
 		}
 
 		// The seats, each with its win counter; the player's own seat also shows his cash in the
@@ -127,17 +127,17 @@ public static class TableScenes
 		machine.PlayerGameCol = new Collider[Seats];
 		for (int i = 0; i < Seats; i++)
 		{
-			PlayerGame seat = Scenes.Button<PlayerGame>("Seat " + i);
+			PlayerGame seat = Scenes.Button<PlayerGame>("Seat" + i);
 			seat.playerID = i;
 			seat.p = new AssemblyCSharp.Player();
 			seat.UserCashLabelOut = top.UserCashLabel;
-			seat.cashPlayerLabel = Child<UILabel>(seat, "SeatCash " + i);
-			seat.Player = Child<UILabel>(seat, "SeatName " + i);
+			seat.cashPlayerLabel = Child<UILabel>(seat, "SeatCash" + i);
+			seat.Player = Child<UILabel>(seat, "SeatName" + i);
 			machine.PlayerGames[i] = seat;
 			machine.PlayerGameCol[i] = seat.collider;
-			WinnerPlayer winner = Scenes.Add<WinnerPlayer>("Winner " + i);
+			WinnerPlayer winner = Scenes.Add<WinnerPlayer>("Winner" + i);
 			winner.playerID = i;
-			winner.WinnercashLabel = Child<UILabel>(winner, "SeatWin " + i);
+			winner.WinnercashLabel = Child<UILabel>(winner, "SeatWin" + i);
 			machine.WinnerPlayers[i] = winner;
 		}
 

@@ -7,8 +7,9 @@ public class ClearButton : MonoBehaviour
     public List<LineSelect> lineSelects = new List<LineSelect>();
     public UILabel NumberLineBet;
     /// <summary>
-    /// Clears the bet picks and the progress elements and un-highlights the selected lines. It also
-    /// resets the shared press counter that LineSelect uses.
+    /// Clears the bet picks and the progress elements, un-highlights the selected lines and turns
+    /// their colliders back on, so they can be picked again. It also resets the shared press
+    /// counter that LineSelect uses.
     /// </summary>
     void OnClick()
     {     			
@@ -29,13 +30,14 @@ public class ClearButton : MonoBehaviour
             }
 
 			item.SlicedSprite.enabled = false;
+			item.lineToken.Col.enabled = true;
         } 
         LineSelect._pressInt = 0;
 		NumberLineBet.text = "Please select up to " + Globals.client.newUser.NumberLineBet + " lines!";
     } 
 
 	/// <summary>
-	/// Same as OnClick but also turns the line colliders back on.
+	/// Same as OnClick, for callers outside this object.
 	/// </summary>
 	public void allclear()
 	{

@@ -18,6 +18,7 @@ public class FacebookLogin : MonoBehaviour
     public bool isFacebookLoginFilde;
     private bool isAlredyLogin;
     public bool FacebookButtonPress;
+    private bool isLoaderShown;
     public Dictionary<string, string> dict = new Dictionary<string, string>();
     public Dictionary<string, string> dictAndroid = new Dictionary<string, string>();
     public PreLoader PreLoader;
@@ -60,8 +61,8 @@ public class FacebookLogin : MonoBehaviour
     }
 
     /// <summary>
-    /// Sends at most one server login per instance, guarded by isAlredyLogin. Garbeg and name are
-    /// not put in the URL.
+    /// Sends one server login at a time, guarded by isAlredyLogin until the server answers. Garbeg
+    /// and name are not put in the URL.
     /// </summary>
     public void Login(string udid, int Garbeg, string FacebookID, int Platform, string Version, string Apn, int DeviceID, string DeviceName, string Language, string name, string idfa)
     {
@@ -106,6 +107,7 @@ public class FacebookLogin : MonoBehaviour
             PreLoader.BackgroundPro.enabled = true;
             PreLoader.ForegroundPro.enabled = true;
             PreLoader.SpritePro.enabled = true;
+            isLoaderShown = true;
         }
         // Both flags are needed: one shows this screen started the login, the other that the
         // client reported a result.
@@ -119,8 +121,8 @@ public class FacebookLogin : MonoBehaviour
             }
             AppsFlyer.trackEvent("All_logins", "All_logins");
             isLogin = false;
-            // An all-zero session means the login failed, so the button is enabled again for a
-            // retry.
+            // An all-zero session means the login failed, so the button is enabled again and the
+            // next press sends a new login.
             if (Globals.client.Session != Globals.GuidZero)
             {
 
@@ -129,6 +131,7 @@ public class FacebookLogin : MonoBehaviour
             else
             {
                 FacebookButCol.enabled = true;
+                isAlredyLogin = false;
             }
         }
     }
@@ -197,6 +200,16 @@ public class FacebookLogin : MonoBehaviour
         {
             isFacebookLoginFilde = true;
             FB.Logout();
+            // The loader that the press showed is hidden again.
+            if (isLoaderShown)
+            {
+                isLoaderShown = false;
+                PreLoader.ShowLoader.enabled = false;
+                PreLoader.Background.enabled = false;
+                PreLoader.BackgroundPro.enabled = false;
+                PreLoader.ForegroundPro.enabled = false;
+                PreLoader.SpritePro.enabled = false;
+            }
         }
         else
         {

@@ -543,7 +543,7 @@ public class Menu : MonoBehaviour {
 			PlayerPrefs.SetInt("FacebookFriendSent",1);
 			GetFriendFacebookListFromServer(AllFriendsCount);
 			dicX.Add("af_quantity",AllFriendsCount+string.Empty);
-			AppsFlyer.trackRichEvent("FBֹ_COUNT", dicX);
+			AppsFlyer.trackRichEvent("FB_COUNT", dicX);
 			Dictionary<string,object>datas= new  Dictionary<string,object>();
 			datas["Friends_count"]= AllFriendsCount;
 			FB.AppEvents.LogEvent("Friends_count",1,datas);
@@ -1467,8 +1467,10 @@ public class Menu : MonoBehaviour {
 		TempInvitable = Globals.MakeFacebookInvitable_FriendsOnly();
 		
 		// Server friends who are also in invitable_friends are added to AllFriendsForPoUp. The
-		// invitable list is appended after them. The lists are added to without being cleared
-		// first.
+		// invitable list is appended after them. The lists are rebuilt on each lobby start.
+		Globals.AllFriendsForPoUp.Clear();
+		Globals.AllMyFriends.Clear();
+		Globals.AllFriendsLong.Clear();
 		foreach(UserClientBO UCBO in Result.Friends)
 		{
 			if(Globals.invitable_friends != null)

@@ -8,7 +8,7 @@ public sealed class Game : IDisposable
 {
 	public readonly GameServer Server;
 
-	public Game(string device = "test-device")
+	public Game(string device = "test-device", string facebookUser = null)
 	{
 		Engine.Reset();
 		Debug.quiet = true;
@@ -16,7 +16,7 @@ public sealed class Game : IDisposable
 		Server.Start();
 		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + Server.HttpPort);
 		Environment.SetEnvironmentVariable("DEVICE_ID", device);
-		Environment.SetEnvironmentVariable("FB_USER", null);
+		Environment.SetEnvironmentVariable("FB_USER", facebookUser);
 		FB.Logout();
 		Globals.client.Session = Globals.GuidZero;
 		Scenes.Register();

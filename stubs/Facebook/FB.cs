@@ -24,7 +24,7 @@ namespace Facebook
     {
         static FBRunner runner;
 
-        internal static void Get(string path, Action<string, string> done)
+        static FBRunner Runner()
         {
             if (runner == null)
             {
@@ -32,7 +32,24 @@ namespace Facebook
                 runner = go.AddComponent<FBRunner>();
                 UnityEngine.Object.DontDestroyOnLoad(go);
             }
-            runner.StartCoroutine(Fetch(path, done));
+            return runner;
+        }
+
+        internal static void Get(string path, Action<string, string> done)
+        {
+            Runner().StartCoroutine(Fetch(path, done));
+        }
+
+        // Runs an action in the next frame, after the scripts' Update, as a dialog's answer comes.
+        internal static void Later(Action action)
+        {
+            Runner().StartCoroutine(NextFrame(action));
+        }
+
+        static IEnumerator NextFrame(Action action)
+        {
+            yield return null;
+            action();
         }
 
         static IEnumerator Fetch(string path, Action<string, string> done)
@@ -77,13 +94,13 @@ public static class FB
         if (onInitComplete != null) onInitComplete();
     }
 
-    // The sign-in dialog: FB_USER ("id:name") accepts it, else it is cancelled.
+    // The sign-in dialog: FB_USER ("id:name") accepts it, else it is cancelled on the next frame, as a closed dialog answers.
     public static void Login(string scope, FacebookDelegate callback)
     {
         string user = Environment.GetEnvironmentVariable("FB_USER");
         if (string.IsNullOrEmpty(user))
         {
-            if (callback != null) callback(new FBResult("{\"cancelled\":\"true\"}", "cancelled"));
+            if (callback != null) FBRunner.Later(() => callback(new FBResult("{\"cancelled\":\"true\"}", "cancelled")));
             return;
         }
         int colon = user.IndexOf(':');

@@ -45,7 +45,7 @@ namespace StandInServer
             new[] { "coins_1", "0.99", "10000" }, new[] { "coins_2", "4.99", "60000" }, new[] { "coins_3", "9.99", "130000" },
             new[] { "coins_4", "19.99", "280000" }, new[] { "coins_5", "49.99", "750000" }, new[] { "coins_6", "99.99", "1600000" } };
 
-        /// <summary>Device ids whose guest login the server refuses with the all-zero session.</summary>
+        /// <summary>Device ids whose login the server refuses with the all-zero session.</summary>
         public readonly HashSet<string> RefusedDevices = new HashSet<string>();
 
         readonly object sync = new object();
@@ -247,6 +247,7 @@ namespace StandInServer
         {
             string token = Get(p, "FacebookID");
             User u;
+            if (RefusedDevices.Contains(Get(p, "UDID") ?? "")) return "\"" + Guid.Empty + "\"";
             if (!string.IsNullOrEmpty(token))
             {
                 if (!fbByToken.TryGetValue(token, out FbUser fb)) return "\"" + Guid.Empty + "\"";
@@ -255,7 +256,6 @@ namespace StandInServer
             else
             {
                 string udid = Get(p, "UDID") ?? "";
-                if (RefusedDevices.Contains(udid)) return "\"" + Guid.Empty + "\"";
                 u = users.Find(x => x.FacebookId == "" && x.Udid == udid) ?? NewUser(udid, "", null);
             }
             string session = Guid.NewGuid().ToString();
