@@ -11,6 +11,7 @@ public static class Scenes
 		Engine.RegisterScene("Login", Login);
 		Engine.RegisterScene("Beetween", Beetween);
 		Engine.RegisterScene("Menu", Menu);
+		Engine.RegisterScene("Store", Store);
 		TableScenes.Register();
 	}
 
@@ -75,6 +76,14 @@ public static class Scenes
 		menu.MenuFetures.Add(Button<VipButton>("Vip").gameObject.AddComponent<UIButton>());
 		menu.MenuFetures.Add(Button<SettingsButton>("Settings").gameObject.AddComponent<UIButton>());
 		Button<LogOut>("LogOut");
+	}
+
+	static void Store()
+	{
+		Add<Globals>("Globals");
+		Add<Store>("Store");
+		Button<BuyCoins>("BuyCoins");
+		Button<ExitStore>("ExitStore");
 	}
 
 	static void Beetween()

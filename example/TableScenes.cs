@@ -108,6 +108,8 @@ public static class TableScenes
 		clearButton.lineSelects = new List<LineSelect>(lineSelects);
 		clearButton.NumberLineBet = numberLineBet;
 		machine.ButtonsBetCol = new Collider[] { autoSelect.collider, autoBet.collider, betButton.collider };
+		ButtonsHide buttonsHide = Scenes.Add<ButtonsHide>("ButtonsHide");
+		buttonsHide.AutoSelect = Child<UISprite>(buttonsHide, "AutoSelectSprite");
 		Scenes.Button<BackButton>("BackButton");
 		Scenes.Button<PayTable>("PayTable");
 

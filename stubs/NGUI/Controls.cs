@@ -65,7 +65,21 @@ public class UICamera : MonoBehaviour
 public class UICheckbox : MonoBehaviour
 {
 	public static UICheckbox current;
-	public UISprite checkSprite;
+	UISprite mCheckSprite;
+	public UISprite checkSprite
+	{
+		get
+		{
+			if (mCheckSprite == null)
+			{
+				GameObject go = new GameObject(name + " Check");
+				go.transform.parent = transform;
+				mCheckSprite = go.AddComponent<UISprite>();
+			}
+			return mCheckSprite;
+		}
+		set { mCheckSprite = value; }
+	}
 	public Animation checkAnimation;
 	public bool startsChecked = true, optionCanBeNone;
 	public Transform radioButtonRoot;
