@@ -32,7 +32,8 @@ public class Reconnect : MonoBehaviour
 	void OnClick()
 	{	
 		// The collider goes off first, so repeated taps cannot send more requests. LittleDelay
-		// makes Update show the button again 0.3 seconds later.
+		// makes Update show the button again 0.3 seconds later, unless the server has answered
+		// false by then.
 		SpriteButtonCol.enabled=false;
 		SpriteButton.enabled=false;
 		LabelTryAgain.enabled=false;	
@@ -52,6 +53,7 @@ public class Reconnect : MonoBehaviour
 			// Notification hide everything.
 			if(bool.Parse(result)==false)
 			{
+				StopAllCoroutines();
 				Globals.AllreadyCallFaceBook=true;
 			}
 			

@@ -21,6 +21,7 @@ public sealed class Game : IDisposable
 		Globals.client.Session = Globals.GuidZero;
 		Scenes.Register();
 		Engine.LoadFirst("Login");
+		Engine.Step(1f / 30f);
 	}
 
 	/// <summary>Runs frames of 1/30 s until the condition holds, at most the given seconds of both game and real time.</summary>

@@ -55,7 +55,9 @@ public class LoginTests
 			Environment.SetEnvironmentVariable("GAME_SERVER", server);
 			game.Click("TryAgain");
 			Assert.True(game.Until(() => !notification.LabelTot.enabled));
+			game.Until(() => false, 1f);
 			Assert.False(notification.SpriteBackGround.enabled);
+			Assert.False(notification.Reconnect.LabelTryAgain.enabled);
 		}
 	}
 
