@@ -53,7 +53,7 @@ public static class TableScenes
 		SlotMachine machine = Scenes.Add<SlotMachine>("SlotMachine");
 
 		// The reels: each one waits for the reel before it (p) to stop; a reel holds the machine's
-		// 12 symbols, 165 apart, so that the three rows sit at 165, 0 and -165.
+		// 14 symbols, 165 apart, so that the three rows sit at 165, 0 and -165.
 		machine.Spinners = new Spinner[Reels];
 		for (int i = 0; i < Reels; i++)
 		{
@@ -61,7 +61,7 @@ public static class TableScenes
 			spinner.spinnerId = "spinnerId " + i;
 			spinner.Size = 140;
 			spinner.Spacing = 25;
-			spinner.Length = 12;
+			spinner.Length = 14;
 			spinner.p = i == 0 ? None<Spinner>() : machine.Spinners[i - 1];
 			machine.Spinners[i] = spinner;
 		}
@@ -111,7 +111,11 @@ public static class TableScenes
 		ButtonsHide buttonsHide = Scenes.Add<ButtonsHide>("ButtonsHide");
 		buttonsHide.AutoSelect = Child<UISprite>(buttonsHide, "AutoSelectSprite");
 		Scenes.Button<BackButton>("BackButton");
-		Scenes.Button<PayTable>("PayTable");
+		// The pay table button's label is also the one autobet turns into "Stop".
+		PayTable payTable = Scenes.Button<PayTable>("PayTable");
+		payTable.payTable = Scenes.Add<UILabel>("PayTableLabel");
+		payTable.payTable.text = "PAY TABLE";
+		machine.payTable = payTable.payTable;
 
 		// The round timer's line bars.
 		ProgressBarTime progressBarTime = Scenes.Add<ProgressBarTime>("ProgressBarTime");
@@ -120,8 +124,9 @@ public static class TableScenes
 			progressBarTime.element.Add(Child<UISprite>(progressBarTime, "LineBar" + i));
 		}
 
-		// The seats, each with its win counter; the player's own seat also shows his cash in the
-		// top bar. A seat's player starts as an empty one, as Unity makes a serialized field.
+		// The seats in a row, each with its win counter, to which the coins fly; the player's own
+		// seat also shows his cash in the top bar. A seat's player starts as an empty one, as Unity
+		// makes a serialized field.
 		TopBackGround top = Scenes.Add<TopBackGround>("TopBackGround");
 		top.UserCashLabel = Scenes.Add<UILabel>("UserCash");
 		machine.PlayerGames = new PlayerGame[Seats];
@@ -131,6 +136,8 @@ public static class TableScenes
 		{
 			PlayerGame seat = Scenes.Button<PlayerGame>("Seat" + i);
 			seat.playerID = i;
+			seat.Vector = new Vector3(-500 + 200 * i, -300, 0);
+			seat.transform.localPosition = seat.Vector;
 			seat.p = new AssemblyCSharp.Player();
 			seat.UserCashLabelOut = top.UserCashLabel;
 			seat.cashPlayerLabel = Child<UILabel>(seat, "SeatCash" + i);
@@ -139,6 +146,8 @@ public static class TableScenes
 			machine.PlayerGameCol[i] = seat.collider;
 			WinnerPlayer winner = Scenes.Add<WinnerPlayer>("Winner" + i);
 			winner.playerID = i;
+			winner.CoinX = seat.Vector.x;
+			winner.CoinY = seat.Vector.y;
 			winner.WinnercashLabel = Child<UILabel>(winner, "SeatWin" + i);
 			machine.WinnerPlayers[i] = winner;
 		}

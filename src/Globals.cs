@@ -148,13 +148,14 @@ public class Globals : MonoSingleton<Globals>
 	public static bool flagForMusicHalf;
 
 	/// <summary>
-	/// Fills MachineType with the symbols of the machine: reel tokens Pic1 to Pic12 (10 scatter,
-	/// 11 bonus, 12 wild) and the bonus round's tokens, each prefixed with the machine id.
+	/// Fills MachineType with the symbols of the machine: reel tokens Pic1 to Pic14, as many as a
+	/// table's NumberOfPictures (10 scatter, 11 bonus, 12 wild), and the bonus round's tokens, each
+	/// prefixed with the machine id.
 	/// </summary>
 	public void SelectMachineType(string id)
 	{
 		MachineType = new MachineTypeTokens();
-		MachineType.tokens = Tokens(id + "Pic", 1, 12);
+		MachineType.tokens = Tokens(id + "Pic", 1, 14);
 		MachineType.bonusToken = Tokens(id + "Bonus", 1, 8);
 		MachineType.winBonusToken = Tokens(id + "Win", 1, 4);
 		MachineType.looseBonusToken = Tokens(id + "Loose", 1, 4);

@@ -82,10 +82,13 @@ public class SlotMachine : MonoBehaviour
 	private object lockArrived = new object();
 
 	/// <summary>
-	/// True from a spin announcement until its wins are paid; a UserInfo that comes meanwhile waits
-	/// in userInfo, so the server's figure is shown after the win is counted in.
+	/// The reels spin from a spin announcement until the last one stops; the slots of each round
+	/// whose wins are being shown wait in toPay. A UserInfo waits in userInfo until both are over and
+	/// the player's seat has taken its last amount to count in, so that the server's figure is the
+	/// one that stays.
 	/// </summary>
 	private bool spinning;
+	private Queue<List<BetGroupSlot>> toPay = new Queue<List<BetGroupSlot>>();
 	private UserLevelInfoBO userInfo;
 	private WinAnnouncement_list winAnnouncements;
 	private List<BetGroupSlot> betGroupSlots;
@@ -176,6 +179,15 @@ public class SlotMachine : MonoBehaviour
 				arrived.RemoveAt(0);
 			}
 			next();
+		}
+		if (userInfo != null && !spinning && toPay.Count == 0)
+		{
+			PlayerGame playerGame = SeatOf(Globals.client.uGameBO.UserId);
+			if (playerGame == null || playerGame.cashADD == 0)
+			{
+				ShowUserInfo(userInfo);
+				userInfo = null;
+			}
 		}
 
 		// The round timer: seconds left on the clock and a bar that empties over TurnTime.
@@ -295,7 +307,7 @@ public class SlotMachine : MonoBehaviour
 		info.Stars = userLevelInfo.Stars;
 		info.PointsToTheNextStar = userLevelInfo.PointsToTheNextStar;
 		info.StarCurrentPoints = userLevelInfo.StarCurrentPoints;
-		Keep(delegate { onUserInfo(info); });
+		Keep(delegate { userInfo = info; });
 	}
 
 	#endregion
@@ -504,16 +516,18 @@ public class SlotMachine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The last reel stopped: the winning lines are shown, the player's own lines marked as his.
-	/// Without a win the round is over.
+	/// The last reel stopped: the winning lines are shown, the player's own lines marked as his,
+	/// and the round is paid when they have been. Without a win it is paid at once.
 	/// </summary>
 	private void onStopSpining()
 	{
+		spinning = false;
 		if (winAnnouncements.Count == 0)
 		{
-			onWinResolt();
+			Pay(betGroupSlots);
 			return;
 		}
+		toPay.Enqueue(betGroupSlots);
 		List<int> LineOn = new List<int>();
 		Dictionary<int, List<WinAnnouncement>> LineShowWinAnnouncement = new Dictionary<int, List<WinAnnouncement>>();
 		foreach (WinAnnouncement winAnnouncement in winAnnouncements)
@@ -536,10 +550,15 @@ public class SlotMachine : MonoBehaviour
 		ShowWinLine.startRunLin(LineOn, LineShowWinAnnouncement, LineIBet);
 	}
 
-	/// <summary>
-	/// The wins were shown: each winner's seat counts his amount in, with coins flying to it.
-	/// </summary>
 	private void onWinResolt()
+	{
+		Pay(toPay.Dequeue());
+	}
+
+	/// <summary>
+	/// Each winner's seat counts his amount in, with coins flying to it.
+	/// </summary>
+	private void Pay(List<BetGroupSlot> betGroupSlots)
 	{
 		countforround++;
 		foreach (BetGroupSlot betGroupSlot in betGroupSlots)
@@ -562,24 +581,14 @@ public class SlotMachine : MonoBehaviour
 				JackPot.Fun = JackPot.GameState.BetWin;
 			}
 		}
-		spinning = false;
-		if (userInfo != null)
-		{
-			onUserInfo(userInfo);
-		}
 	}
 
 	/// <summary>
-	/// The server's figures for the player: his cash goes to his seat once the round's wins are in.
+	/// The server's figures for the player; his seat shows his cash once it has counted in the
+	/// amounts before it.
 	/// </summary>
-	public void onUserInfo(UserLevelInfoBO info)
+	private void ShowUserInfo(UserLevelInfoBO info)
 	{
-		if (spinning)
-		{
-			userInfo = info;
-			return;
-		}
-		userInfo = null;
 		Globals.client.uGameBO.UserCash = info.UserCash;
 		Globals.client.uGameBO.LevelGame = info.LevelGame;
 		Globals.client.uGameBO.Stars = info.Stars;

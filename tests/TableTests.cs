@@ -16,17 +16,22 @@ public class TableTests
 	const float Dt = 0.05f;
 	static readonly HttpClient http = new HttpClient();
 
-	static GameServer StartServer(int seed)
+	/// <summary>The stand-in server with its seed, and the game started at its Login scene on the
+	/// device.</summary>
+	static GameServer Start(int seed, string device)
 	{
 		Engine.Reset();
+		Debug.quiet = true;
 		Globals.client.getSocketDisConected();
-		GameServer server = new GameServer(0, 0, seed);
-		server.JoinDelayMs = 800;
-		server.BetTimeMs = 3000;
-		server.PauseMs = 300;
+		GameServer server = new GameServer(0, 0, seed) { JoinDelayMs = 1000, BetTimeMs = 4000, PauseMs = 300 };
 		server.Start();
 		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.HttpPort);
+		Environment.SetEnvironmentVariable("DEVICE_ID", device);
+		Environment.SetEnvironmentVariable("FB_USER", null);
+		FB.Logout();
+		Globals.client.Session = Globals.GuidZero;
 		Scenes.Register();
+		Engine.LoadFirst("Login");
 		return server;
 	}
 
@@ -35,21 +40,9 @@ public class TableTests
 		return http.GetStringAsync("http://127.0.0.1:" + server.HttpPort + "/webservice/" + handler + ".ashx?" + query).Result;
 	}
 
-	/// <summary>Runs frames of Dt until the condition holds or the seconds pass (real time: the
-	/// server keeps the clock).</summary>
-	static bool RunUntil(Func<bool> condition, float seconds)
+	static bool Until(Func<bool> condition, float seconds = 10)
 	{
-		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-		while (clock.Elapsed.TotalSeconds < seconds)
-		{
-			if (condition())
-			{
-				return true;
-			}
-			Engine.Step(Dt);
-			System.Threading.Thread.Sleep(5);
-		}
-		return condition();
+		return Engine.RunUntil(condition, seconds, Dt);
 	}
 
 	/// <summary>A player's click: only an object whose collider is on takes it.</summary>
@@ -70,15 +63,21 @@ public class TableTests
 		return cash.ToString("N0", new CultureInfo("en-us"));
 	}
 
-	/// <summary>Logs in as a guest with the real requests and replies, opens the machine of level 3
-	/// from the lobby and waits until the player sits.</summary>
-	static PlayerGame Sit(GameServer server, string udid)
+	/// <summary>Logs in as a guest and opens a machine from the lobby.</summary>
+	static void Open(string machine)
 	{
-		Globals.client.LoginResult(Get(server, "LoginHandler", "Op=Login&UDID=" + udid + "&Platform=3"));
-		Globals.client.GetUserGameInfoResult(Get(server, "GroupSlotHandler", "Op=getUserGameInfo&Session=" + Globals.client.Session));
-		Assert.True(RunUntil(() => Engine.SceneName == "Menu", 5));
-		Click("Level3");
-		Assert.True(RunUntil(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer, 5));
+		Assert.True(Until(() => Globals.apn != ""));
+		Click("GuestLogin");
+		Assert.True(Until(() => Engine.SceneName == "Menu" && GameObject.Find(machine) != null));
+		Engine.Step(Dt);
+		Click(machine);
+	}
+
+	/// <summary>Opens the machine of level 3 and waits until the player sits.</summary>
+	static PlayerGame Sit()
+	{
+		Open("Level3");
+		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer));
 		return Machine().PlayerGames[0];
 	}
 
@@ -119,25 +118,22 @@ public class TableTests
 	[Fact]
 	public void J6_OpenAMachineFromTheLobby()
 	{
-		using (GameServer server = StartServer(1))
+		using (GameServer server = Start(1, "table-j6"))
 		{
-			PlayerGame seat = Sit(server, "table-j6");
+			PlayerGame seat = Sit();
 			User me = server.FindUser("table-j6");
 			Assert.Equal(me.Id, seat.UserID);
 			Assert.Equal("Guest" + me.Id, seat.Player.text);
-			Assert.True(RunUntil(() => seat.cashPlayerLabel.text == "100,000", 2));
+			Assert.True(Until(() => seat.cashPlayerLabel.text == "100,000", 2));
 			// Each reel shows its column of the table's starting grid: rows 165, 0 and -165.
 			MatrixGame grid = Globals.client.newUser.BeginMatrix;
 			for (int cell = 0; cell < 5; cell++)
 			{
 				Spinner reel = Machine().Spinners[cell];
-				foreach (Token token in reel.Tokens)
+				for (int row = 0; row < 3; row++)
 				{
-					int row = 1 - (int)(token.transform.localPosition.y / 165);
-					if (token.transform.localPosition.y % 165 == 0 && row >= 0 && row <= 2)
-					{
-						Assert.Equal(reel.TokenDic[grid.getLine(cell, row)], token.Sprite.spriteName);
-					}
+					Token shown = reel.Tokens.Find(token => token.transform.localPosition.y == 165 * (1 - row));
+					Assert.Equal(reel.TokenDic[grid.getLine(cell, row)], shown.Sprite.spriteName);
 				}
 			}
 			Globals.client.getSocketDisConected();
@@ -147,13 +143,10 @@ public class TableTests
 	[Fact]
 	public void J6_AMachineAboveThePlayersLevelOpensTheStore()
 	{
-		using (GameServer server = StartServer(1))
+		using (GameServer server = Start(1, "table-j6-store"))
 		{
-			Globals.client.LoginResult(Get(server, "LoginHandler", "Op=Login&UDID=table-j6b&Platform=3"));
-			Globals.client.GetUserGameInfoResult(Get(server, "GroupSlotHandler", "Op=getUserGameInfo&Session=" + Globals.client.Session));
-			Assert.True(RunUntil(() => Engine.SceneName == "Menu", 5));
-			Click("Level5");
-			Assert.True(RunUntil(() => Engine.SceneName == "Store", 5));
+			Open("Level5");
+			Assert.True(Until(() => Engine.SceneName == "Store"));
 		}
 	}
 
@@ -161,9 +154,9 @@ public class TableTests
 	public void J7_PickLinesAndSpin()
 	{
 		// Seed 14 deals a first spin that wins on lines 1 and 5.
-		using (GameServer server = StartServer(14))
+		using (GameServer server = Start(14, "table-j7"))
 		{
-			PlayerGame seat = Sit(server, "table-j7");
+			PlayerGame seat = Sit();
 			SlotMachine machine = Machine();
 			WinAnnouncement_list wins = null;
 			MatrixGame grid = null;
@@ -185,14 +178,14 @@ public class TableTests
 				// The reels stop, then each winning line shows with its amount.
 				UILabel announcement = machine.ShowWinLine.Announcement.NumberAnnouncementLabel;
 				List<string> shown = new List<string>();
-				Assert.True(RunUntil(() =>
+				Assert.True(Until(() =>
 				{
 					if (announcement.enabled && !shown.Contains(announcement.text))
 					{
 						shown.Add(announcement.text);
 					}
 					return wins != null && shown.Count == wins.Count;
-				}, 15));
+				}));
 				Assert.NotEmpty(wins);
 				foreach (WinAnnouncement win in wins)
 				{
@@ -214,7 +207,8 @@ public class TableTests
 
 				// The cash is the server's figure: less the bet, plus the wins.
 				long cash = server.FindUser("table-j7").Cash;
-				Assert.True(RunUntil(() => seat.cashPlayerLabel.text == Cash(cash) && Globals.client.uGameBO.UserCash == cash, 5));
+				Assert.True(Until(() => seat.cashPlayerLabel.text == Cash(cash) && Globals.client.uGameBO.UserCash == cash));
+				Assert.False(Until(() => seat.cashPlayerLabel.text != Cash(cash), 2));
 				Assert.Equal(Cash(cash), seat.UserCashLabelOut.text);
 			}
 			finally
@@ -228,20 +222,20 @@ public class TableTests
 	[Fact]
 	public void J11_TheSeatsShowAnotherPlayerComeBetAndGo()
 	{
-		using (GameServer server = StartServer(2))
+		using (GameServer server = Start(2, "table-j11"))
 		{
-			Sit(server, "table-j11");
+			Sit();
 			using (Other other = new Other(server, "table-j11-other"))
 			{
 				long id = server.FindUser("table-j11-other").Id;
 				PlayerGame seat = Machine().PlayerGames[1];
-				Assert.True(RunUntil(() => seat.existPlayer && seat.Player.text == "Guest" + id && seat.cashPlayerLabel.text == "100,000", 5));
+				Assert.True(Until(() => seat.existPlayer && seat.Player.text == "Guest" + id && seat.cashPlayerLabel.text == "100,000"));
 
-				Assert.True(RunUntil(() => Get(server, "GroupSlotHandler", "Op=bettingRound&Session=" + other.Session + "&Lines=1A2") == "true", 5));
-				Assert.True(RunUntil(() => seat.cashPlayerLabel.text == "99,940", 5));
+				Assert.True(Until(() => Get(server, "GroupSlotHandler", "Op=bettingRound&Session=" + other.Session + "&Lines=1A2") == "true"));
+				Assert.True(Until(() => seat.cashPlayerLabel.text == "99,940"));
 
 				Get(server, "GroupSlotHandler", "Op=UserLeft&Session=" + other.Session + "&GroupSlotId=-1");
-				Assert.True(RunUntil(() => !seat.existPlayer && !seat.Player.enabled, 5));
+				Assert.True(Until(() => !seat.existPlayer && !seat.Player.enabled));
 			}
 			Globals.client.getSocketDisConected();
 		}
@@ -250,27 +244,27 @@ public class TableTests
 	[Fact]
 	public void J13_LeaveTheTable()
 	{
-		using (GameServer server = StartServer(3))
+		using (GameServer server = Start(3, "table-j13"))
 		using (Other other = new Other(server, "table-j13-other"))
 		{
-			Sit(server, "table-j13");
+			Sit();
 			Socket socket = Globals.client.CSocket.ClientSocket;
 			Click("BackButton");
 			other.Read("13datasep" + server.FindUser("table-j13").Id + "ENDMSG");
-			Assert.True(RunUntil(() => Engine.SceneName == "Menu", 5));
+			Assert.True(Until(() => Engine.SceneName == "Menu"));
 			Assert.Null(Globals.client.CSocket);
-			Assert.True(RunUntil(() => socket.SafeHandle.IsClosed, 2));
+			Assert.True(Until(() => socket.SafeHandle.IsClosed, 2));
 		}
 	}
 
 	[Fact]
 	public void TheClientLetsGoOfASocketTheServerCloses()
 	{
-		GameServer server = StartServer(4);
-		Sit(server, "table-closed");
+		GameServer server = Start(4, "table-closed");
+		Sit();
 		Socket socket = Globals.client.CSocket.ClientSocket;
 		server.Dispose();
-		Assert.True(RunUntil(() => Globals.client.CSocket == null && socket.SafeHandle.IsClosed, 3));
+		Assert.True(Until(() => Globals.client.CSocket == null && socket.SafeHandle.IsClosed, 3));
 	}
 
 	/// <summary>A table built without a server, with the given lines to bet.</summary>

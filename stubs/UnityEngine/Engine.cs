@@ -39,6 +39,7 @@ namespace UnityEngine
 		public static string SceneName = "";
 		/// <summary>Frames run since the start.</summary>
 		public static int FrameCount;
+		static float fixedTime;
 
 		/// <summary>Registers the builder of a scene: it makes the scene's objects and scripts.</summary>
 		public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
@@ -90,7 +91,8 @@ namespace UnityEngine
 			foreach (Action a in posted) a();
 			foreach (Component c in Live())
 				if (!started.Contains(c)) { started.Add(c); Call(c, "Start", false, null); }
-			foreach (Component c in Live()) if (!c.destroyed) Call(c, "FixedUpdate", false, null);
+			for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
+				foreach (Component c in Live()) if (!c.destroyed) Call(c, "FixedUpdate", false, null);
 			foreach (Component c in Live()) if (!c.destroyed) Call(c, "Update", false, null);
 			foreach (Invocation i in invokes.ToArray())
 				if (i.at <= Time.time && invokes.Contains(i))
