@@ -8,11 +8,12 @@ public sealed class Game : IDisposable
 {
 	public readonly GameServer Server;
 
-	public Game(string device = "test-device", string facebookUser = null)
+	public Game(string device = "test-device", string facebookUser = null, int seed = 7)
 	{
 		Engine.Reset();
 		Debug.quiet = true;
-		Server = new GameServer(0, 0, 7) { JoinDelayMs = 300, BetTimeMs = 1500, PauseMs = 300 };
+		Globals.client.getSocketDisConected();
+		Server = new GameServer(0, 0, seed) { JoinDelayMs = 300, BetTimeMs = 1500, PauseMs = 300 };
 		Server.Start();
 		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + Server.HttpPort);
 		Environment.SetEnvironmentVariable("DEVICE_ID", device);

@@ -18,21 +18,12 @@ public class TableTests
 
 	/// <summary>The stand-in server with its seed, and the game started at its Login scene on the
 	/// device.</summary>
-	static GameServer Start(int seed, string device)
+	static Game Start(int seed, string device)
 	{
-		Engine.Reset();
-		Debug.quiet = true;
-		Globals.client.getSocketDisConected();
-		GameServer server = new GameServer(0, 0, seed) { JoinDelayMs = 1000, BetTimeMs = 4000, PauseMs = 300 };
-		server.Start();
-		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.HttpPort);
-		Environment.SetEnvironmentVariable("DEVICE_ID", device);
-		Environment.SetEnvironmentVariable("FB_USER", null);
-		FB.Logout();
-		Globals.client.Session = Globals.GuidZero;
-		Scenes.Register();
-		Engine.LoadFirst("Login");
-		return server;
+		Game game = new Game(device, null, seed);
+		game.Server.JoinDelayMs = 1000;
+		game.Server.BetTimeMs = 4000;
+		return game;
 	}
 
 	static string Get(GameServer server, string handler, string query)
@@ -118,8 +109,9 @@ public class TableTests
 	[Fact]
 	public void J6_OpenAMachineFromTheLobby()
 	{
-		using (GameServer server = Start(1, "table-j6"))
+		using (Game game = Start(1, "table-j6"))
 		{
+			GameServer server = game.Server;
 			PlayerGame seat = Sit();
 			User me = server.FindUser("table-j6");
 			Assert.Equal(me.Id, seat.UserID);
@@ -143,8 +135,9 @@ public class TableTests
 	[Fact]
 	public void J6_AMachineAboveThePlayersLevelOpensTheStore()
 	{
-		using (GameServer server = Start(1, "table-j6-store"))
+		using (Game game = Start(1, "table-j6-store"))
 		{
+			GameServer server = game.Server;
 			Open("Level5");
 			Assert.True(Until(() => Engine.SceneName == "Store"));
 		}
@@ -154,8 +147,9 @@ public class TableTests
 	public void J7_PickLinesAndSpin()
 	{
 		// Seed 14 deals a first spin that wins on lines 1 and 5.
-		using (GameServer server = Start(14, "table-j7"))
+		using (Game game = Start(14, "table-j7"))
 		{
+			GameServer server = game.Server;
 			PlayerGame seat = Sit();
 			SlotMachine machine = Machine();
 			WinAnnouncement_list wins = null;
@@ -222,8 +216,9 @@ public class TableTests
 	[Fact]
 	public void J11_TheSeatsShowAnotherPlayerComeBetAndGo()
 	{
-		using (GameServer server = Start(2, "table-j11"))
+		using (Game game = Start(2, "table-j11"))
 		{
+			GameServer server = game.Server;
 			Sit();
 			using (Other other = new Other(server, "table-j11-other"))
 			{
@@ -244,13 +239,13 @@ public class TableTests
 	[Fact]
 	public void J13_LeaveTheTable()
 	{
-		using (GameServer server = Start(3, "table-j13"))
-		using (Other other = new Other(server, "table-j13-other"))
+		using (Game game = Start(3, "table-j13"))
+		using (Other other = new Other(game.Server, "table-j13-other"))
 		{
 			Sit();
 			Socket socket = Globals.client.CSocket.ClientSocket;
 			Click("BackButton");
-			other.Read("13datasep" + server.FindUser("table-j13").Id + "ENDMSG");
+			other.Read("13datasep" + game.Server.FindUser("table-j13").Id + "ENDMSG");
 			Assert.True(Until(() => Engine.SceneName == "Menu"));
 			Assert.Null(Globals.client.CSocket);
 			Assert.True(Until(() => socket.SafeHandle.IsClosed, 2));
@@ -260,10 +255,10 @@ public class TableTests
 	[Fact]
 	public void TheClientLetsGoOfASocketTheServerCloses()
 	{
-		GameServer server = Start(4, "table-closed");
+		Game game = Start(4, "table-closed");
 		Sit();
 		Socket socket = Globals.client.CSocket.ClientSocket;
-		server.Dispose();
+		game.Server.Dispose();
 		Assert.True(Until(() => Globals.client.CSocket == null && socket.SafeHandle.IsClosed, 3));
 	}
 
