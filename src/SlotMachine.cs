@@ -93,7 +93,6 @@ public class SlotMachine : MonoBehaviour
 	private WinAnnouncement_list winAnnouncements;
 	private List<BetGroupSlot> betGroupSlots;
 
-	private object objLock2 = new object();
 	private CultureInfo ci = new CultureInfo("en-us");
 
 	void Start()
@@ -734,36 +733,9 @@ public class SlotMachine : MonoBehaviour
 		keyShareJson = serializer.Serialize(keyShare);
 		keyShareJson = WWW.EscapeURL(keyShareJson);
 		string urlReal = "https://game-server.example/ashtestwebservice/FriendAndGiftHandler.ashx?Op=WebShares&Session=" + Globals.client.Session.ToString() + "&TypeShareID=" + TypeShareID;
-		StartCoroutine(getUrL1(urlReal, "keyShare", keyShareJson, Callback));
-	}
-
-	/// <summary>
-	/// Posts one form field and passes the reply to Callback; an error or an empty reply skips it.
-	/// </summary>
-	public IEnumerator getUrL1(string Url, string Key, string Data, GetWWW Callback)
-	{
-		string temp = string.Empty;
-		GetWWW Callback1;
-		lock (objLock2)
-		{
-			Callback1 = Callback;
-			WWWForm form = new WWWForm();
-			form.AddField(Key, Data);
-			WWW www1 = new WWW(Url, form);
-			while (!www1.isDone)
-			{
-				yield return www1;
-			}
-			if (www1.error == null)
-			{
-				temp = www1.text;
-			}
-			www1.Dispose();
-		}
-		if (temp != string.Empty && Callback1 != null)
-		{
-			Callback1(temp);
-		}
+		WWWForm form = new WWWForm();
+		form.AddField("keyShare", keyShareJson);
+		StartCoroutine(PostForm(urlReal, form, Callback));
 	}
 
 	/// <summary>
@@ -771,53 +743,32 @@ public class SlotMachine : MonoBehaviour
 	/// </summary>
 	public void WebShareJsonForGifts(List<string> MyFriends, int GiftId, List<string> FacebookIds, GetWWW Callback)
 	{
-		string myFriendsJson = string.Empty;
-		string facebookIdsJson = string.Empty;
 		JavaScriptSerializer serializer = new JavaScriptSerializer();
+		WWWForm form = new WWWForm();
 		if (MyFriends != null)
 		{
-			myFriendsJson = serializer.Serialize(MyFriends);
-			myFriendsJson = WWW.EscapeURL(myFriendsJson);
+			form.AddField("MyFriends", WWW.EscapeURL(serializer.Serialize(MyFriends)));
 		}
 		if (FacebookIds != null)
 		{
-			facebookIdsJson = serializer.Serialize(FacebookIds);
-			facebookIdsJson = WWW.EscapeURL(facebookIdsJson);
+			form.AddField("FacebookIds", WWW.EscapeURL(serializer.Serialize(FacebookIds)));
 		}
 		string urlReal = "https://game-server.example/ashtestwebservice/FriendAndGiftHandler.ashx?Op=setGiftToMyFriends&Session=" + Globals.client.Session.ToString() + "&GiftId=" + GiftId;
-		StartCoroutine(getUrL2(urlReal, "MyFriends", myFriendsJson, "FacebookIds", facebookIdsJson, Callback));
+		StartCoroutine(PostForm(urlReal, form, Callback));
 	}
 
-	public IEnumerator getUrL2(string Url, string Key, string Data, string Key1, string Data1, GetWWW Callback)
+	/// <summary>
+	/// Posts the form and passes the reply to Callback; an error or an empty reply skips it.
+	/// </summary>
+	private IEnumerator PostForm(string Url, WWWForm form, GetWWW Callback)
 	{
-		string temp = string.Empty;
-		GetWWW Callback1;
-		lock (objLock2)
+		WWW www1 = new WWW(Url, form);
+		yield return www1;
+		string temp = www1.error == null ? www1.text : string.Empty;
+		www1.Dispose();
+		if (temp != string.Empty && Callback != null)
 		{
-			Callback1 = Callback;
-			WWWForm form = new WWWForm();
-			if (Data != string.Empty)
-			{
-				form.AddField(Key, Data);
-			}
-			if (Data1 != string.Empty)
-			{
-				form.AddField(Key1, Data1);
-			}
-			WWW www1 = new WWW(Url, form);
-			while (!www1.isDone)
-			{
-				yield return www1;
-			}
-			if (www1.error == null)
-			{
-				temp = www1.text;
-			}
-			www1.Dispose();
-		}
-		if (temp != string.Empty && Callback1 != null)
-		{
-			Callback1(temp);
+			Callback(temp);
 		}
 	}
 

@@ -32,7 +32,7 @@ public class FacebookTests
 			Assert.Equal(Globals.GuidZero, Globals.client.Session);
 			Assert.True(facebook.FacebookButCol.enabled);
 			game.Server.RefusedDevices.Clear();
-			game.Click("FacebookLogin");
+			Game.Click("FacebookLogin");
 			Assert.True(game.Until(() => Engine.SceneName == "Menu"));
 			Assert.Equal(game.Server.FindUser("1000002").Id, Globals.client.uGameBO.UserId);
 		}
@@ -46,7 +46,7 @@ public class FacebookTests
 			PreLoader preLoader = Game.Find<PreLoader>();
 			FacebookLogin facebook = Game.Find<FacebookLogin>();
 			Assert.True(game.Until(() => !preLoader.ShowLoader.enabled));
-			game.Click("FacebookLogin");
+			Game.Click("FacebookLogin");
 			game.Until(() => false, 1f);
 			Assert.False(preLoader.ShowLoader.enabled);
 			Assert.True(facebook.FacebookButCol.enabled);

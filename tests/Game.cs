@@ -31,9 +31,11 @@ public sealed class Game : IDisposable
 		return Engine.RunUntil(condition, seconds, 1f / 30f);
 	}
 
-	/// <summary>A click, as the host's "click NAME" sends it.</summary>
-	public void Click(string name)
+	/// <summary>A player's click, as the host's "click NAME" sends it: only an object whose collider is on takes it.</summary>
+	public static void Click(string name)
 	{
+		GameObject go = GameObject.Find(name);
+		Xunit.Assert.True(go.GetComponent<Collider>().enabled, name + " takes no click");
 		Host.Send(name, "OnClick", null);
 	}
 

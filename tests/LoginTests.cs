@@ -48,12 +48,12 @@ public class LoginTests
 			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
 			Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
 			Notification notification = Game.Find<Notification>();
-			game.Click("GuestLogin");
+			Game.Click("GuestLogin");
 			Assert.True(game.Until(() => notification.Reconnect.SpriteButtonCol.enabled));
 			Assert.True(notification.LabelTot.enabled);
 
 			Environment.SetEnvironmentVariable("GAME_SERVER", server);
-			game.Click("TryAgain");
+			Game.Click("TryAgain");
 			Assert.True(game.Until(() => !notification.LabelTot.enabled));
 			game.Until(() => false, 1f);
 			Assert.False(notification.SpriteBackGround.enabled);
@@ -68,7 +68,7 @@ public class LoginTests
 		{
 			game.Server.RefusedDevices.Add("refused-device");
 			GuestLogin guest = Game.Find<GuestLogin>();
-			game.Click("GuestLogin");
+			Game.Click("GuestLogin");
 			Assert.False(guest.GuestLoginButCol.enabled);
 			Assert.True(game.Until(() => guest.GuestLoginButCol.enabled));
 			Assert.Equal("Login", Engine.SceneName);
@@ -81,7 +81,7 @@ public class LoginTests
 		using (Game game = new Game())
 		{
 			game.GuestToLobby();
-			game.Click("LogOut");
+			Game.Click("LogOut");
 			Assert.True(game.Until(() => Engine.SceneName == "Login" && Game.Find<GuestLogin>() != null));
 			Assert.Equal(Globals.GuidZero, Globals.client.Session);
 			Menu menu = game.GuestToLobby();

@@ -36,14 +36,6 @@ public class TableTests
 		return Engine.RunUntil(condition, seconds, Dt);
 	}
 
-	/// <summary>A player's click: only an object whose collider is on takes it.</summary>
-	static void Click(string name)
-	{
-		GameObject go = GameObject.Find(name);
-		Assert.True(go.GetComponent<Collider>().enabled, name + " takes no click");
-		go.SendMessage("OnClick");
-	}
-
 	static SlotMachine Machine()
 	{
 		return UnityEngine.Object.FindObjectOfType<SlotMachine>();
@@ -58,10 +50,10 @@ public class TableTests
 	static void Open(string machine)
 	{
 		Assert.True(Until(() => Globals.apn != ""));
-		Click("GuestLogin");
+		Game.Click("GuestLogin");
 		Assert.True(Until(() => Engine.SceneName == "Menu" && GameObject.Find(machine) != null));
 		Engine.Step(Dt);
-		Click(machine);
+		Game.Click(machine);
 	}
 
 	/// <summary>Opens the machine of level 3 and waits until the player sits.</summary>
@@ -158,16 +150,16 @@ public class TableTests
 			Globals.client.SpinAnnouncementEvent += spun;
 			try
 			{
-				Click("AutoSelect");
+				Game.Click("AutoSelect");
 				Assert.Equal(4, machine.BetButton.PickList.Count);
-				Click("ClearButton");
+				Game.Click("ClearButton");
 				Assert.Empty(machine.BetButton.PickList);
 				foreach (int line in new int[] { 1, 2, 5, 6 })
 				{
-					Click("Line" + line);
+					Game.Click("Line" + line);
 				}
 				Assert.Equal(new List<int> { 1, 2, 5, 6 }, machine.BetButton.PickList);
-				Click("BetButton");
+				Game.Click("BetButton");
 
 				// The reels stop, then each winning line shows with its amount.
 				UILabel announcement = machine.ShowWinLine.Announcement.NumberAnnouncementLabel;
@@ -244,7 +236,7 @@ public class TableTests
 		{
 			Sit();
 			Socket socket = Globals.client.CSocket.ClientSocket;
-			Click("BackButton");
+			Game.Click("BackButton");
 			other.Read("13datasep" + game.Server.FindUser("table-j13").Id + "ENDMSG");
 			Assert.True(Until(() => Engine.SceneName == "Menu"));
 			Assert.Null(Globals.client.CSocket);
@@ -296,7 +288,7 @@ public class TableTests
 		bool first = false;
 		for (int i = 0; i < 10 && !first; i++)
 		{
-			Click("AutoSelect");
+			Game.Click("AutoSelect");
 			first = machine.BetButton.PickList.Contains(1);
 		}
 		Assert.True(first);
