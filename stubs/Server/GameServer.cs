@@ -23,6 +23,8 @@ namespace StandInServer
         internal bool Announced;
         internal List<int> Bet;
         internal List<string> Messages = new List<string>();
+        internal readonly HashSet<long> Friends = new HashSet<long>();
+        internal readonly List<Gift> Gifts = new List<Gift>();
     }
 
     class FbUser { public string Id, Name, Token; }
@@ -305,17 +307,19 @@ namespace StandInServer
         {
             List<User> ranked = users.OrderByDescending(x => x.Cash).ThenBy(x => x.Id).ToList();
             long.TryParse(Get(p, "UserID"), out long uid);
+            if (op == "ApplyMyGift" || op == "ApplyMyGiftS") return ApplyGifts((Get(p, "GiftUserId") ?? "").Split('G'));
+            string reply = u == null ? null : FriendsAndGifts(op, u, p);
+            if (reply != null) return reply;
             switch (op)
             {
                 case "GetFriendListInfo":
                     User me = users.Find(x => x.Id == uid) ?? u;
-                    return me == null ? "0" : "{\"UserID\":\"" + me.Id + "\",\"MyUser\":" + UJson(me) + ",\"Friends\":[]}";
+                    return me == null ? "0" : "{\"UserID\":\"" + me.Id + "\",\"MyUser\":" + UJson(me) + ",\"Friends\":[" + string.Join(",", Friends(me).Select(UJson)) + "]}";
                 case "GetGiftsAndFriendsToSendGift":
                     return "{\"WebGift\":[{\"GiftID\":\"1\",\"Amount\":\"500\",\"Description\":\"Free coins\",\"Picture\":\"" + PicBase + "gift.png\",\"GiftType\":\"1\","
-                        + "\"ProductKey\":\"0\",\"SmallPicture\":\"\",\"typeShareID\":\"6\"}],\"UserGift\":[]}";
+                        + "\"ProductKey\":\"0\",\"SmallPicture\":\"\",\"typeShareID\":\"6\"}],\"UserGift\":[" + (u == null ? "" : string.Join(",", Friends(u).Select(UJson))) + "]}";
                 case "GetFriendFacebook": return "[]";
                 case "setFriendFacebook": return "true";
-                case "GetMyGifts": return "[]";
                 case "GetBestMoneyResult":
                     int from = int.TryParse(Get(p, "from"), out int f) && f > 0 ? f : 1;
                     int till = int.TryParse(Get(p, "till"), out int t) ? t : from + 9;
