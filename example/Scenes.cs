@@ -21,6 +21,13 @@ public static class Scenes
 		return Engine.Make(name, typeof(T)).GetComponent<T>();
 	}
 
+	/// <summary>The scene's object holding this script, added under the given name when there is none yet.</summary>
+	public static T Once<T>(string name) where T : Component
+	{
+		T existing = UnityEngine.Object.FindObjectOfType<T>();
+		return existing != null ? existing : Add<T>(name);
+	}
+
 	/// <summary>An object holding one script and a collider, so that it takes clicks.</summary>
 	public static T Button<T>(string name) where T : Component
 	{
