@@ -24,6 +24,15 @@ public static class Host
 		return text.ToString();
 	}
 
+	/// <summary>A player's click: OnClick reaches the object only while it is active and its collider is on.</summary>
+	public static string Click(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		Collider collider = go == null ? null : go.GetComponent<Collider>();
+		if (collider == null || !collider.enabled) return name + " takes no click now";
+		return Send(name, "OnClick", null);
+	}
+
 	/// <summary>Sends a message with its argument (a bool, number or text) to the active object so named.</summary>
 	public static string Send(string name, string message, string arg)
 	{

@@ -37,7 +37,7 @@ public static class Program
 				case "quit": return;
 				case "wait": waitUntil = Time.realtimeSinceStartup + float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture); break;
 				case "show": Console.WriteLine(Host.Show()); break;
-				case "click": Console.WriteLine(Host.Send(words[1], "OnClick", null)); break;
+				case "click": Console.WriteLine(Host.Click(words[1])); break;
 				case "send": Console.WriteLine(Host.Send(words[1], words[2], words.Length > 3 ? words[3] : null)); break;
 				default: Console.WriteLine("commands: click NAME, send NAME Message [arg], wait SECONDS, show, quit"); break;
 			}

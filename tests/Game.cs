@@ -34,9 +34,7 @@ public sealed class Game : IDisposable
 	/// <summary>A player's click, as the host's "click NAME" sends it: only an object whose collider is on takes it.</summary>
 	public static void Click(string name)
 	{
-		GameObject go = GameObject.Find(name);
-		Xunit.Assert.True(go.GetComponent<Collider>().enabled, name + " takes no click");
-		Host.Send(name, "OnClick", null);
+		Xunit.Assert.StartsWith("sent", Host.Click(name));
 	}
 
 	public static T Find<T>() where T : UnityEngine.Object

@@ -51,6 +51,7 @@ public class LoginTests
 			Game.Click("GuestLogin");
 			Assert.True(game.Until(() => notification.Reconnect.SpriteButtonCol.enabled));
 			Assert.True(notification.LabelTot.enabled);
+			Assert.Equal("GuestLogin takes no click now", Host.Click("GuestLogin"));
 
 			Environment.SetEnvironmentVariable("GAME_SERVER", server);
 			Game.Click("TryAgain");
