@@ -34,6 +34,18 @@ public static class Scenes
 		return Engine.Make(name, typeof(T), typeof(BoxCollider)).GetComponent<T>();
 	}
 
+	/// <summary>An inspector reference left empty (None): a destroyed object, which compares equal to
+	/// null and which the engine does not fill.</summary>
+	public static T None<T>() where T : Component
+	{
+		GameObject holder = new GameObject("None");
+		T none = (T)Activator.CreateInstance(typeof(T));
+		none.gameObject = holder;
+		UnityEngine.Object.DestroyImmediate(none);
+		UnityEngine.Object.DestroyImmediate(holder);
+		return none;
+	}
+
 	static void Login()
 	{
 		PreLoader preLoader = Add<PreLoader>("PreLoader");
@@ -83,6 +95,7 @@ public static class Scenes
 		menu.MenuFetures.Add(Button<VipButton>("Vip").gameObject.AddComponent<UIButton>());
 		menu.MenuFetures.Add(Button<SettingsButton>("Settings").gameObject.AddComponent<UIButton>());
 		Button<LogOut>("LogOut");
+		MessagesScenes.AddToLobby(menu);
 	}
 
 	static void Store()

@@ -28,18 +28,6 @@ public static class TableScenes
 		Scenes.Add<BlankScene>("BlankScene");
 	}
 
-	/// <summary>An inspector reference left empty (None): a destroyed object, which compares equal to
-	/// null and which the engine does not fill.</summary>
-	static T None<T>() where T : Component
-	{
-		GameObject holder = new GameObject("None");
-		T none = (T)Activator.CreateInstance(typeof(T));
-		none.gameObject = holder;
-		UnityEngine.Object.DestroyImmediate(none);
-		UnityEngine.Object.DestroyImmediate(holder);
-		return none;
-	}
-
 	static T Child<T>(Component parent, string name) where T : Component
 	{
 		T child = Scenes.Add<T>(name);
@@ -62,7 +50,7 @@ public static class TableScenes
 			spinner.Size = 140;
 			spinner.Spacing = 25;
 			spinner.Length = 14;
-			spinner.p = i == 0 ? None<Spinner>() : machine.Spinners[i - 1];
+			spinner.p = i == 0 ? Scenes.None<Spinner>() : machine.Spinners[i - 1];
 			machine.Spinners[i] = spinner;
 		}
 

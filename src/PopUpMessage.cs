@@ -83,7 +83,7 @@ public class PopUpMessage : MonoBehaviour
 		}
 		else
 		{
-			returnValue = temp[UnityEngine.Random.Range(1,temp.Count)];
+			returnValue = temp[UnityEngine.Random.Range(0,temp.Count)];
 		}
 		
 		temp.Remove(returnValue);
@@ -333,10 +333,6 @@ public class PopUpMessage : MonoBehaviour
 							item1.uICheckboxToken.transform.localScale = new Vector3(1,1,1);
 							item1.uICheckboxToken.ActionButton = item;
 						}
-						else
-						{
-							item1.uICheckboxToken = null;
-						}
 					}
 				}
 				state = State.picUplode;
@@ -509,7 +505,7 @@ public class PopUpMessage : MonoBehaviour
 			}
 			else
 			{
-				ActionButton.Picture = "https://graph.facebook.com/" + Globals.facebookID + "/picture??width=60&height=100";
+				ActionButton.Picture = "https://graph.facebook.com/" + Globals.facebookID + "/picture?width=60&height=100";
 			}
 			temp.ColButton.enabled = false;
 		}
@@ -794,7 +790,10 @@ public class PopUpMessage : MonoBehaviour
 		   ActionButton.actionType == ActionButtonBO.ActionType.FrameFriendGift)
 		{
 			temp.ColButton.enabled = false;
-			temp.TextureButton.UITextureTokenCol.enabled = false;
+			if(temp.TextureButton != null)
+			{
+				temp.TextureButton.UITextureTokenCol.enabled = false;
+			}
 		}
 		TextureTokens.Add(temp);
 	}
@@ -1064,6 +1063,7 @@ public class PopUpMessage : MonoBehaviour
 		string url = "https://game-host.example/ashtestwebservice/LoginHandler.ashx?Op=Login&UDID=" + udid +
 			"&FacebookID=" + FacebookID + "&Platform=" + Platform + "&Version=" + Version
 				+ "&Apn=" + Apn + "&DeviceID=" + DeviceID + "&DeviceName=" + DeviceName + "&Language=" + Language +  "&Idfa=" + idfa + "&AppId=" + "YOUR_APP_ID" ;
+		Globals.client.Session = Globals.GuidZero;
 		isLoginFromHery = true;
 		
 		StartCoroutine(Globals.client.getUrL(url, Globals.client.LoginResult));

@@ -482,6 +482,9 @@ public class TextureToken : MonoBehaviour
             case ActionButtonBO.ActionType.Url:
 
                 RemoveLastMessage();
+                // The message is answered first, because OnAll below destroys this token and
+                // with it any request it would start afterwards.
+                responseMessage(MessageBodyArry);
                 // For these two store links, the listed user IDs only get the pop-up closed, and
                 // every other user gets the link opened. In this case OnAll runs only for those
                 // listed users.
@@ -504,7 +507,6 @@ public class TextureToken : MonoBehaviour
                 {
                     Application.OpenURL(this.ActionButton.Action);
                 }
-                responseMessage(MessageBodyArry);
                 break;
 
             case ActionButtonBO.ActionType.Gift:

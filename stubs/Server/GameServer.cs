@@ -22,7 +22,9 @@ namespace StandInServer
         internal int Seat = -1, JoinId;
         internal bool Announced;
         internal List<int> Bet;
-        internal List<string> Messages = new List<string>();
+        internal List<string> Messages = new List<string>(), Unanswered = new List<string>();
+        public DateTime BonusAt;
+        public int BonusRounds;
         internal readonly HashSet<long> Friends = new HashSet<long>();
         internal readonly List<Gift> Gifts = new List<Gift>();
     }
@@ -229,14 +231,8 @@ namespace StandInServer
                     return "0";
                 case "MessageHandler.ashx":
                     if (op == "ActionButton") return u != null && u.Messages.Count > 0 ? "True" : "False";
-                    if (op == "GetMessages")
-                    {
-                        if (u == null) return "[]";
-                        string m = "[" + string.Join(",", u.Messages) + "]";
-                        u.Messages.Clear();
-                        return m;
-                    }
-                    return "0";
+                    if (u == null) return op == "GetMessages" ? "[]" : "0";
+                    return Messages(op, u, p) ?? "0";
                 case "GroupSlotHandler.ashx":
                     return GroupSlot(op, u, p);
                 case "FriendAndGiftHandler.ashx":
@@ -262,6 +258,7 @@ namespace StandInServer
             }
             string session = Guid.NewGuid().ToString();
             sessions[session] = u;
+            Requeue(u);
             return "\"" + session + "\"";
         }
 
@@ -270,6 +267,7 @@ namespace StandInServer
             User u = new User { Id = ++nextUserId, Udid = udid, FacebookId = fbId };
             u.Name = name ?? "Guest" + u.Id;
             users.Add(u);
+            GiveMessages(u);
             return u;
         }
 
@@ -285,8 +283,8 @@ namespace StandInServer
                     return "{\"UserId\":\"" + u.Id + "\",\"Session\":\"" + Get(p, "Session").ToLowerInvariant() + "\",\"UserCash\":\"" + u.Cash
                         + "\",\"LevelGame\":\"" + u.Level + "\",\"MaxLevel\":\"9\",\"GameTypeID\":\"1\",\"CurrentLevelPoints\":\"" + u.LevelPoints
                         + "\",\"PointsToTheNextLevel\":\"" + u.LevelNext + "\",\"Stars\":\"" + u.Stars + "\",\"StarCurrentPoints\":\"" + u.StarPoints
-                        + "\",\"PointsToTheNextStar\":\"" + u.StarNext + "\",\"Multiplier\":\"1\",\"RundToBigGiftTime\":\"0\",\"MagaRundToBigGiftTime\":\"5\""
-                        + ",\"RundTimeLift\":\"00:10:00\",\"RundTime\":\"04:00:00\",\"IsGiftTime\":\"false\",\"isMessageCome\":\"" + (u.Messages.Count > 0 ? "true" : "false") + "\"}";
+                        + "\",\"PointsToTheNextStar\":\"" + u.StarNext + "\",\"Multiplier\":\"1\",\"RundToBigGiftTime\":\"" + u.BonusRounds + "\",\"MagaRundToBigGiftTime\":\"" + MegaBonusRounds + "\""
+                        + ",\"RundTimeLift\":\"" + BonusLeft(u) + "\",\"RundTime\":\"" + BonusTime + "\",\"IsGiftTime\":\"false\",\"isMessageCome\":\"" + (u.Messages.Count > 0 ? "true" : "false") + "\"}";
                 case "GoToLevelGroupSlot":
                     int.TryParse(Get(p, "level"), out int level);
                     return Join(u, TableFor(Math.Max(1, level)));
@@ -308,6 +306,7 @@ namespace StandInServer
             List<User> ranked = users.OrderByDescending(x => x.Cash).ThenBy(x => x.Id).ToList();
             long.TryParse(Get(p, "UserID"), out long uid);
             if (op == "ApplyMyGift" || op == "ApplyMyGiftS") return ApplyGifts((Get(p, "GiftUserId") ?? "").Split('G'));
+            if (op == "SetBonusTime") return u == null ? "0" : SetBonusTime(u);
             string reply = u == null ? null : FriendsAndGifts(op, u, p);
             if (reply != null) return reply;
             switch (op)

@@ -1,0 +1,112 @@
+// Job tests of the lobby's messages with their buttons, and of the time bonus; then the mistake the
+// time bonus checks for.
+using System;
+using AssemblyCSharp;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+public class MessagesTests
+{
+	/// <summary>A player's click on the message button of this kind: on its picture if it has one.</summary>
+	static void Press(PopUpMessage popUp, ActionButtonBO.ActionType type)
+	{
+		TextureToken token = popUp.TextureTokens.Find(t => t.ActionButton.actionType == type);
+		GameObject button = token.TextureButton != null ? token.TextureButton.gameObject : token.gameObject;
+		Assert.True(button.GetComponent<Collider>().enabled, type + " takes no click");
+		button.SendMessage("OnClick");
+	}
+
+	/// <summary>Waits until the message with this title is shown with its picture.</summary>
+	static bool Shown(Game game, PopUpMessage popUp, string title)
+	{
+		return game.Until(() => popUp.Message != null && popUp.Message.MessageTitle == title && popUp.textureBackGround.enabled);
+	}
+
+	[Fact]
+	public void MessagesComeOneByOneAndTheirButtonsOpenTheStoreCreditTheGiftAndOpenTheLink()
+	{
+		// A guest whom the server's message file names: the welcome comes first, its Store button opens the store.
+		using (Game game = new Game("welcome-device"))
+		{
+			Menu menu = game.GuestToLobby();
+			Assert.True(Shown(game, menu.PopUpMessage, "Welcome"));
+			Assert.NotNull(menu.PopUpMessage.textureBackGround.material.mainTexture);
+			Assert.Contains(menu.PopUpMessage.TextureTokens, t => t.uILabelToken != null && t.uILabelToken.Label.enabled && t.uILabelToken.Label.text.StartsWith("Welcome to"));
+			Assert.False(menu.SlotMachineLaunchButton[0].isEnabled);
+			Press(menu.PopUpMessage, ActionButtonBO.ActionType.Store);
+			Assert.True(game.Until(() => Engine.SceneName == "Store" && Game.Find<Store>() != null));
+		}
+
+		// A Facebook player named there: the welcome closed, the gift for his friends collected, the news link opened.
+		using (Game game = new Game("fb-messages", "1000100:Mia Cole"))
+		{
+			Assert.True(game.Until(() => Game.Find<Menu>() != null));
+			Menu menu = Game.Find<Menu>();
+			User user = game.Server.FindUser("1000100");
+			Assert.True(Shown(game, menu.PopUpMessage, "Welcome"));
+			Press(menu.PopUpMessage, ActionButtonBO.ActionType.Close);
+			Assert.True(Shown(game, menu.PopUpMessage, "Gift"));
+			Press(menu.PopUpMessage, ActionButtonBO.ActionType.ApplyGift);
+			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == "105,000"));
+			Assert.Equal(105000, user.Cash);
+			Assert.True(Shown(game, menu.PopUpMessage, "News"));
+			Press(menu.PopUpMessage, ActionButtonBO.ActionType.Url);
+			Assert.Contains("https://slots.example/news", Application.OpenedURLs);
+			Press(menu.PopUpMessage, ActionButtonBO.ActionType.Close);
+			Assert.True(game.Until(() => menu.SlotMachineLaunchButton[0].isEnabled && menu.MenuFetures[0].isEnabled));
+
+			// Answered, they do not come again at the next start.
+			Engine.Reset();
+			Scenes.Register();
+			Engine.LoadFirst("Login");
+			Assert.True(game.Until(() => Game.Find<Menu>() != null));
+			game.Until(() => false, 2f);
+			Assert.False(Game.Find<Menu>().PopUpMessage.isRaun);
+			Assert.True(Game.Find<Menu>().SlotMachineLaunchButton[0].isEnabled);
+		}
+	}
+
+	[Fact]
+	public void TimeBonusCountsDownThenCollectCreditsTheGiftAndTheMegaBonusAndStartsAgain()
+	{
+		using (Game game = new Game("bonus-device"))
+		{
+			game.Server.FirstBonusTime = TimeSpan.FromSeconds(6);
+			game.Server.BonusTime = TimeSpan.FromSeconds(3);
+			Menu menu = game.GuestToLobby();
+			User user = game.Server.FindUser("bonus-device");
+			TimeBonus bonus = Game.Find<TimeBonus>();
+			Assert.Matches("^00:00:0[1-6]$", bonus.numberBONUSLabel.text);
+			Assert.True(game.Until(() => bonus.numberBONUSLabel.text == "Collect"));
+			Game.Click("TimeBonus");
+			Assert.True(game.Until(() => bonus.numberBONUSLabel.text != "Collect"));
+			Assert.Matches("^00:00:0[2-3]$", bonus.numberBONUSLabel.text);
+			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == "101,000"));
+			Assert.Equal(101000, user.Cash);
+
+			// The server's fifth collect brings the mega bonus as well.
+			user.BonusRounds = 4;
+			Assert.True(game.Until(() => bonus.numberBONUSLabel.text == "Collect"));
+			Game.Click("TimeBonus");
+			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == "112,000"));
+			Assert.Equal(112000, user.Cash);
+		}
+	}
+
+	[Fact]
+	public void CollectBeforeTheTimeIsUpAsksNothing()
+	{
+		using (Game game = new Game("early-device"))
+		{
+			Menu menu = game.GuestToLobby();
+			TimeBonus bonus = Game.Find<TimeBonus>();
+			Prime31.Localytics.Calls.Clear();
+			Game.Click("TimeBonus");
+			game.Until(() => false, 1f);
+			Assert.DoesNotContain(Prime31.Localytics.Calls, call => call.Contains("bonus collect"));
+			Assert.Matches("^00:09:5[0-9]$", bonus.numberBONUSLabel.text);
+			Assert.Equal("100,000", menu.TopBackGround.UserCashLabel.text);
+		}
+	}
+}
