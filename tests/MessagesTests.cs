@@ -67,6 +67,29 @@ public class MessagesTests
 		}
 	}
 
+	static string Action(int id, int type, bool checkBox, string notAction)
+	{
+		return "{\"ActionButtonID\":\"" + id + "\",\"Actiontype\":\"" + type + "\",\"Action\":\"\",\"IsCheckBox\":" + (checkBox ? "true" : "false")
+			+ ",\"MessageTitle\":\"\",\"MessageBody\":\"\",\"NotAction\":\"" + notAction + "\",\"Picture\":\"\",\"X\":\"0\",\"Y\":\"0\",\"Z\":\"0\","
+			+ "\"ScaleX\":\"1\",\"ScaleY\":\"1\",\"ScaleZ\":\"1\",\"TimeLeft\":\"00:00:00\"}";
+	}
+
+	[Fact]
+	public void AMessageWithABlankPictureAndTwoCheckboxesShowsWithEachCheckbox()
+	{
+		using (Game game = new Game("checkbox-device"))
+		{
+			Menu menu = game.GuestToLobby();
+			game.Server.QueueMessage(Globals.client.uGameBO.UserId, "{\"MessageID\":\"77\",\"messageType\":\"0\",\"Group\":\"0\",\"MessageTitle\":\"Share\",\"MessageBody\":\"\","
+				+ "\"Picture\":\"http://game-server.example/pic/share.png\",\"UserIDFrom\":\"0\",\"UserIDTo\":\"0\",\"Action\":[" + Action(1, 14, false, "") + ","
+				+ Action(2, 6, false, "") + "," + Action(3, 22, false, "") + "," + Action(4, 6, true, "2") + "," + Action(5, 6, true, "3") + "]}");
+			Game.Click("FreeCoins");
+			Assert.True(Shown(game, menu.PopUpMessage, "Share"));
+			Assert.True(menu.PopUpMessage.TextureTokens.Find(t => t.ActionButton.ActionButtonID == 2).uICheckboxToken != null);
+			Assert.True(menu.PopUpMessage.TextureTokens.Find(t => t.ActionButton.ActionButtonID == 3).uICheckboxToken != null);
+		}
+	}
+
 	[Fact]
 	public void TimeBonusCountsDownThenCollectCreditsTheGiftAndTheMegaBonusAndStartsAgain()
 	{
