@@ -181,12 +181,12 @@ public class BottomVip : MonoBehaviour {
 	
 	public void OnMarketPurchase(string Url1)
 	{
-		
+		PreloaderMark.enabled = false;
 		StartCoroutine (Globals.client.getUrL (Url1, Globals.ShoppingAtTheFacebookStoreresolt));
 	}
 	public void OnMarketCancelled()
 	{
-		
+		PreloaderMark.enabled = false;
 	}
 	
 	// Update is called once per frame

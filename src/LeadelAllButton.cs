@@ -125,7 +125,7 @@ public class LeadelAllButton : MonoBehaviour
         }
 
 
-        // After a right-page press, a non-empty page is kept and remembered in UserClientLast. An
+        // Every page that is shown is remembered in UserClientLast. After a right-page press, an
         // empty page means the end has been passed, so the window steps back 7, the last page is
         // shown again, and isAll and OneForLeft are set.
         if (ReturnvalueFromResult.BestResult.Count != 0 && pressright)
@@ -149,6 +149,10 @@ public class LeadelAllButton : MonoBehaviour
 
             isAll = true;
             OneForLeft = true;
+        }
+        else
+        {
+            UserClientLast = ShowLeader.UserClient;
         }
 
 

@@ -71,6 +71,8 @@ public class LeaderToken : MonoBehaviour
 
             string test = string.Empty;
 
+            string Nickname = value.Nickname;
+
             bool isHebrew = false;
 
             foreach (char c in value.Nickname)
@@ -78,8 +80,8 @@ public class LeaderToken : MonoBehaviour
                 isHebrew = IsHebrew(c);
             }
 
-            // Hebrew names are reversed character by character, and this rewrites Nickname on the
-            // object passed in.
+            // Hebrew names are reversed character by character for the label only; the object
+            // passed in keeps its Nickname, so a redraw of the same object shows the same name.
             if (isHebrew)
             {
                 string NicknameReversed = string.Empty;
@@ -91,20 +93,20 @@ public class LeaderToken : MonoBehaviour
 
                 }
 
-                value.Nickname = NicknameReversed; 
+                Nickname = NicknameReversed; 
 
             }
 
             // Names are cut to their first 10 characters, after any reversal.
-            if (value.Nickname.Length > 10)
+            if (Nickname.Length > 10)
             {
-                test = value.Nickname.Substring(0, 10);
+                test = Nickname.Substring(0, 10);
 
                 LabelName.text = test;
             }
             else
             {
-                LabelName.text = value.Nickname;
+                LabelName.text = Nickname;
             }
             string FacebookPicUrl = string.Empty;
 

@@ -277,8 +277,8 @@ namespace StandInServer
         {
             if (op == "getLevelInfo")
                 return "[" + string.Join(",", Enumerable.Range(1, 9).Select(l => "{\"Level\":\"" + l + "\",\"TotalLines\":\"9\",\"BetingLine\":\"4\",\"BetPerLine\":\"" + BetLevel + "\",\"Jackpot\":\"" + Jackpot + "\"}")) + "]";
-            if (op == "GetStarInfo") return "{\"Star2\":\"null\",\"Star3\":\"null\",\"Star4\":\"null\",\"Star5\":\"null\",\"Star\":[]}";
             if (u == null) return "0";
+            if (op == "GetStarInfo") return StarInfo(u);
             switch (op)
             {
                 case "getUserGameInfo":
