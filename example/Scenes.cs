@@ -96,6 +96,7 @@ public static class Scenes
 		menu.MenuFetures.Add(Button<SettingsButton>("Settings").gameObject.AddComponent<UIButton>());
 		Button<LogOut>("LogOut");
 		MessagesScenes.AddToLobby(menu);
+		LeaderVipScenes.AddToLobby(menu);
 	}
 
 	static void Store()
