@@ -113,10 +113,7 @@ public class ChooseFriends : MonoBehaviour
 		}
 		else
 		{
-			// Random.Range(int,int) excludes the upper bound and this starts at 1, so index 0 is
-			// only ever picked when it is the last entry left. With 3 entries, only indices 1 and
-			// 2 can be drawn until one remains.
-			uRUserClientBO = this.temp[UnityEngine.Random.Range(1, this.temp.Count)];
+			uRUserClientBO = this.temp[UnityEngine.Random.Range(0, this.temp.Count)];
 		}
 		this.temp.Remove(uRUserClientBO);
 		return uRUserClientBO;

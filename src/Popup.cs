@@ -1574,8 +1574,10 @@ public class Popup : MonoBehaviour
 			// The exit collider is turned off at once, so a second close click cannot start a
 			// second teardown while a coroutine teardown is still running.
 			this.PopupExitCol.enabled = false;
-			// Only "Send Gifts New" gets a close handler here; closing a popup opened as "Send
-			// Gifts" matches no branch, so none of its panels are hidden.
+			if (this.PopupID == "Send Gifts")
+			{
+				this.OffGift();
+			}
 			if (this.PopupID == "Send Gifts New")
 			{
 				this.dict = new Dictionary<string, string>();

@@ -75,7 +75,7 @@ namespace StandInServer
             User from = users.Find(x => x.Id == g.FromId);
             return "{\"GiftUserId\":\"" + g.Id + "\",\"GiftID\":\"" + g.GiftId + "\",\"UserID\":\"" + g.FromId + "\",\"Description\":" + Q(g.Amount + " coins")
                 + ",\"Multiplier\":\"1\",\"Nickname\":" + Q(from?.Name ?? "") + ",\"FacebookID\":" + Q(from?.FacebookId ?? "")
-                + ",\"PicUrl\":\"\",\"UserPictureUrl\":" + Q(from == null ? "" : Pic(from)) + ",\"isGiftBack\":" + (from != null ? "true" : "false") + "}";
+                + ",\"PicUrl\":" + Q(PicBase + "gift.png") + ",\"UserPictureUrl\":" + Q(from == null ? "" : Pic(from)) + ",\"isGiftBack\":" + (from != null ? "true" : "false") + "}";
         }
 
         /// <summary>The friend and gift operations that need a session; null when the operation is not one of them.</summary>

@@ -184,6 +184,14 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>Makes a prefab, as the scene's inspector names one: an object outside the scene (never updated nor found) whose copies are live.</summary>
+		public static GameObject MakePrefab(string name, params Type[] scripts)
+		{
+			GameObject go = new GameObject(name) { asset = true };
+			foreach (Type t in scripts) go.AddComponent(t);
+			return go;
+		}
+
 		internal static void Created(Component c)
 		{
 			if (building != null) building.Add(c);

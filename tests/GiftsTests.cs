@@ -1,0 +1,122 @@
+// Job tests of the gifts: send gifts to friends, collect gifts (one, all, send one back); then the rules
+// and error paths they rest on. The other players speak HTTP by themselves.
+using System.Globalization;
+using System.Linq;
+using System.Net.Http;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+public class GiftsTests
+{
+	static readonly HttpClient http = new HttpClient();
+
+	static string Get(Game game, string handler, string query)
+	{
+		return http.GetStringAsync("http://127.0.0.1:" + game.Server.HttpPort + "/webservice/" + handler + ".ashx?" + query).Result;
+	}
+
+	/// <summary>Another player logs in on its device; the session.</summary>
+	static string Login(Game game, string device)
+	{
+		return Get(game, "LoginHandler", "Op=Login&UDID=" + device).Trim('"');
+	}
+
+	/// <summary>The player of the session makes friends with the user.</summary>
+	static void Befriend(Game game, string session, User user)
+	{
+		Get(game, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + session + "&UserID=" + user.Id);
+	}
+
+	/// <summary>A player's click on a row's part (the rows' parts are named alike).</summary>
+	static void Press(Component part)
+	{
+		Assert.True(part.collider.enabled, part.name + " takes no click");
+		part.gameObject.SendMessage("OnClick");
+	}
+
+	static bool LobbyButtonsWork()
+	{
+		return GameObject.Find("SendGifts").GetComponent<Collider>().enabled && GameObject.Find("Level1").GetComponent<Collider>().enabled;
+	}
+
+	/// <summary>The game's player (its device) with three friends; opens Send Gifts and waits for the friend rows.</summary>
+	static ChooseFriends OpenSendGifts(Game game, string device, out User[] friends)
+	{
+		Login(game, device);
+		User me = game.Server.FindUser(device);
+		friends = new[] { "ann", "bob", "cy" }.Select(d => { Befriend(game, Login(game, device + d), me); return game.Server.FindUser(device + d); }).ToArray();
+		Menu menu = game.GuestToLobby();
+		ChooseFriends choose = Game.Find<ChooseFriends>();
+		Game.Click("SendGifts");
+		Assert.True(game.Until(() => choose.CheckboxTokens.Count == 3 && menu.Popup.PopupExitCol.enabled));
+		return choose;
+	}
+
+	[Fact]
+	public void J17_SendAGiftToTwoFriends()
+	{
+		using (Game game = new Game("gifts-j17"))
+		{
+			User[] friends;
+			ChooseFriends choose = OpenSendGifts(game, "gifts-j17", out friends);
+			Assert.Equal(friends.Select(f => f.Name), choose.CheckboxTokens.Select(row => row.Label.text));
+			Assert.True(Game.Find<GiftStep2>().GiftPicStep2.enabled);
+			// Every friend starts chosen; "all" unchooses them all, then the player picks two.
+			Assert.All(choose.CheckboxTokens, row => Assert.True(row.Checkbox.isChecked));
+			Game.Click("CheckBoxAllGift");
+			Assert.All(choose.CheckboxTokens, row => Assert.False(row.Checkbox.isChecked));
+			Press(choose.CheckboxTokens[0].Checkbox);
+			Press(choose.CheckboxTokens[2].Checkbox);
+			Game.Click("SendGift");
+			Assert.True(game.Until(() => game.Server.GiftsOf(friends[2].Id).Count == 1));
+			long me = game.Server.FindUser("gifts-j17").Id;
+			Assert.Equal(me, game.Server.GiftsOf(friends[0].Id).Single().FromId);
+			Assert.Empty(game.Server.GiftsOf(friends[1].Id));
+			Assert.False(Game.Find<Popup>().PopupBackground.enabled);
+			Assert.True(LobbyButtonsWork());
+		}
+	}
+
+	[Fact]
+	public void J18_CollectOneThenAllAndSendOneBack()
+	{
+		using (Game game = new Game("gifts-j18"))
+		{
+			// Two friends send the player a gift before he logs in.
+			Login(game, "gifts-j18");
+			User me = game.Server.FindUser("gifts-j18");
+			User[] senders = new User[2];
+			for (int i = 0; i < 2; i++)
+			{
+				string session = Login(game, "gifts-j18-" + i);
+				senders[i] = game.Server.FindUser("gifts-j18-" + i);
+				Befriend(game, session, me);
+				http.PostAsync("http://127.0.0.1:" + game.Server.HttpPort + "/webservice/FriendAndGiftHandler.ashx?Op=setGiftToMyFriends&Session=" + session + "&GiftId=1",
+					new StringContent("MyFriends=" + WWW.EscapeURL(WWW.EscapeURL("[\"" + me.Id + "\"]")), System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Wait();
+			}
+			Menu menu = game.GuestToLobby();
+			Assert.True(game.Until(() => menu.NumberGiftsLabel.text == "2"));
+			ChooseGift choose = Game.Find<ChooseGift>();
+			Game.Click("CollectGifts");
+			Assert.True(game.Until(() => choose.GiftTokens.Count == 2 && menu.Popup.PopupExitCol.enabled));
+			Assert.Equal(senders.Select(s => s.Name), choose.GiftTokens.Select(row => row.Label.text));
+			Assert.All(choose.GiftTokens, row => Assert.Equal("$500", row.LabelGift.text));
+			// Collecting one credits it and sends one back to its sender.
+			long start = Globals.client.uGameBO.UserCash;
+			Press(choose.GiftTokens[0].CollectGiftList);
+			string cash = (start + 500).ToString("N0", new CultureInfo("en-us"));
+			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == cash));
+			Assert.Equal(me.Cash, Globals.client.uGameBO.UserCash);
+			Assert.Equal(me.Id, game.Server.GiftsOf(senders[0].Id).Single().FromId);
+			Assert.True(game.Until(() => choose.GiftTokens.Count == 1 && menu.NumberGiftsLabel.text == "1"));
+			// "Collect all" credits the rest and closes the window.
+			Game.Click("CollactAllGifts");
+			cash = (start + 1000).ToString("N0", new CultureInfo("en-us"));
+			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == cash && LobbyButtonsWork()));
+			Assert.Equal(me.Cash, Globals.client.uGameBO.UserCash);
+			Assert.Empty(game.Server.GiftsOf(me.Id));
+			Assert.Equal(me.Id, game.Server.GiftsOf(senders[1].Id).Single().FromId);
+		}
+	}
+}
