@@ -79,6 +79,43 @@ public class GiftsTests
 	}
 
 	[Fact]
+	public void SendGiftsSearchFindsAFriendByNameAndTheExitClosesTheWindow()
+	{
+		using (Game game = new Game("gifts-search"))
+		{
+			User[] friends;
+			ChooseFriends choose = OpenSendGifts(game, "gifts-search", out friends);
+			GameObject field = GameObject.Find("InputSerchSendGift");
+			field.SendMessage("OnSelect", true);
+			field.SendMessage("OnInput", friends[1].Name.ToLower());
+			Game.Click("SerchButton");
+			Assert.True(game.Until(() => choose.CheckboxTokens.Count == 1 && choose.CheckboxTokens[0].Label.text == friends[1].Name));
+			Game.Click("Popup");
+			Assert.True(game.Until(() => choose.CheckboxTokens.Count == 0));
+			Assert.False(Game.Find<Popup>().PopupBackground.enabled);
+			Assert.False(GameObject.Find("LabelSend").GetComponent<UILabel>().enabled);
+			Assert.True(LobbyButtonsWork());
+		}
+	}
+
+	[Fact]
+	public void SendingWithNoFriendChosenSendsNothingAndKeepsTheWindowOpen()
+	{
+		using (Game game = new Game("gifts-none"))
+		{
+			User[] friends;
+			ChooseFriends choose = OpenSendGifts(game, "gifts-none", out friends);
+			Game.Click("CheckBoxAllGift");
+			Game.Click("SendGift");
+			game.Until(() => false, 1f);
+			Assert.All(friends, f => Assert.Empty(game.Server.GiftsOf(f.Id)));
+			Assert.True(Game.Find<Popup>().PopupBackground.enabled);
+			Assert.Equal(3, choose.CheckboxTokens.Count);
+			Assert.False(LobbyButtonsWork());
+		}
+	}
+
+	[Fact]
 	public void J18_CollectOneThenAllAndSendOneBack()
 	{
 		using (Game game = new Game("gifts-j18"))
