@@ -1,7 +1,6 @@
 // The lobby's gift windows on its Popup: "Send Gifts" (the gift, friend rows with checkboxes, "all",
 // the search field and button, send) and "Collect Gifts" (gift rows with collect and send-back buttons,
 // "collect all"). Other references are filled by the engine.
-using System;
 using UnityEngine;
 
 public static class GiftsScenes
