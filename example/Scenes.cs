@@ -97,6 +97,7 @@ public static class Scenes
 		Button<LogOut>("LogOut");
 		MessagesScenes.AddToLobby(menu);
 		LeaderVipScenes.AddToLobby(menu);
+		GiftsScenes.AddToLobby(menu);
 	}
 
 	static void Store()
