@@ -7,27 +7,36 @@ using UnityEngine;
 
 public static class Host
 {
-	/// <summary>The scene name, then the enabled labels with their text, then the objects that take a click.</summary>
+	/// <summary>The scene name, then the enabled labels with their text, then the objects that take a click
+	/// (NAME#N for the N-th of several so named, such as copied rows).</summary>
 	public static string Show()
 	{
 		StringBuilder text = new StringBuilder("scene " + Application.loadedLevelName + "\n");
-		List<string> clickable = new List<string>();
+		List<GameObject> clickable = new List<GameObject>();
 		foreach (GameObject go in Engine.Objects())
 		{
 			if (!go.activeInHierarchy) continue;
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) text.Append("  " + go.name + ": " + label.text.Replace("\n", " / ") + "\n");
 			Collider collider = go.GetComponent<Collider>();
-			if (collider != null && collider.enabled && Engine.Handles(go, "OnClick") && !clickable.Contains(go.name)) clickable.Add(go.name);
+			if (collider != null && collider.enabled && Engine.Handles(go, "OnClick")) clickable.Add(go);
 		}
-		text.Append("click: " + string.Join(", ", clickable.ToArray()));
+		List<string> names = new List<string>();
+		foreach (GameObject go in clickable)
+		{
+			List<GameObject> same = Named(go.name);
+			names.Add(same.Count == 1 ? go.name : go.name + "#" + (same.IndexOf(go) + 1));
+		}
+		text.Append("click: " + string.Join(", ", names.ToArray()));
 		return text.ToString();
 	}
 
 	/// <summary>Sends a message with its argument (a bool, number or text) to the active object so named.</summary>
 	public static string Send(string name, string message, string arg)
 	{
-		GameObject go = GameObject.Find(name);
+		int hash = name.LastIndexOf('#'), n;
+		GameObject go = hash > 0 && int.TryParse(name.Substring(hash + 1), out n) && n >= 1 && n <= Named(name.Substring(0, hash)).Count
+			? Named(name.Substring(0, hash))[n - 1] : GameObject.Find(name);
 		if (go == null) return "no object " + name;
 		if (arg == null) { go.SendMessage(message); return "sent " + message + " to " + name; }
 		bool b; float f;
@@ -35,5 +44,11 @@ public static class Host
 		else if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) go.SendMessage(message, f);
 		else go.SendMessage(message, arg);
 		return "sent " + message + "(" + arg + ") to " + name;
+	}
+
+	/// <summary>The active objects so named that have a collider, oldest first.</summary>
+	static List<GameObject> Named(string name)
+	{
+		return Engine.Objects().FindAll(go => go.name == name && go.activeInHierarchy && go.GetComponent<Collider>() != null);
 	}
 }

@@ -83,14 +83,33 @@ public static class Scenes
 		menu.MenuFetures.Add(Button<VipButton>("Vip").gameObject.AddComponent<UIButton>());
 		menu.MenuFetures.Add(Button<SettingsButton>("Settings").gameObject.AddComponent<UIButton>());
 		Button<LogOut>("LogOut");
+		SettingsScenes.AddToLobby(menu);
 	}
 
 	static void Store()
 	{
 		Add<Globals>("Globals");
 		Add<Store>("Store");
-		Button<BuyCoins>("BuyCoins");
+		BuyCoins buy = Button<BuyCoins>("BuyCoins");
 		Button<ExitStore>("ExitStore");
+
+		// The bundle rows: ChooseBundle copies the row for each bundle. A row's check box is one of
+		// the rows' radio buttons; picking it makes its bundle the one to buy and shows its star
+		// points. Buy takes clicks once the rows are shown.
+		ChooseBundle bundles = Add<ChooseBundle>("ChooseBundle");
+		bundles.PopUpGame = TableScenes.None<PopUpGame>();
+		bundles.StoreTokenChoze = TableScenes.None<StoreToken>();
+		bundles.ColBuyButoon = buy.collider;
+		bundles.StarLabel = Add<UILabel>("StarPoints");
+		bundles.BuyCoinLabel = Add<UILabel>("BuyCoinLabel");
+		bundles.BuyCoinLabel.text = "Buy";
+		StoreToken row = Engine.MakePrefab("Bundle", typeof(StoreToken)).GetComponent<StoreToken>();
+		row.Checkbox = Engine.Make("Checkbox", typeof(UICheckbox), typeof(StoreCheckBox), typeof(BoxCollider)).GetComponent<UICheckbox>();
+		row.Checkbox.transform.parent = row.transform;
+		row.Checkbox.startsChecked = false;
+		row.Checkbox.radioButtonRoot = bundles.transform;
+		row.Checkbox.GetComponent<StoreCheckBox>().StarLabel = bundles.StarLabel;
+		bundles.StoreTokenPrefab = row;
 	}
 
 	static void Beetween()

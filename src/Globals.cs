@@ -144,7 +144,6 @@ public class Globals : MonoSingleton<Globals>
 	public static float MusicVolume2 = 1f;
 	public static float FxVolume = 1f;
 	public static float fxVolume1 = 1f;
-	public static float fxVolume = 1f;
 	public static bool flagForMusicHalf;
 
 	/// <summary>
@@ -209,7 +208,6 @@ public class Globals : MonoSingleton<Globals>
 
 	public static void OnMarketPurchase(PurchasableVirtualItem pvi, string payload, Dictionary<string, string> extra)
 	{
-		BuyFromStore = true;
 		string url = "https://game-backend.example/ashtestwebservice/BundleHandler.ashx?Op=ShoppingAtTheGoogleStore&Session=" + client.Session.ToString() + "&BundleID=" + pvi.ItemId + "&signature=" + payload;
 		if (runOnMarketPurchaseEvent != null)
 		{
@@ -237,8 +235,23 @@ public class Globals : MonoSingleton<Globals>
 	{
 	}
 
+	/// <summary>
+	/// The server's answer to a purchase: the player's state after it. As in
+	/// BuyCoins.ShoppingAtTheAppleStoreResolt, a zero UserCash (a refused purchase) changes nothing;
+	/// otherwise the state is applied and the lobby reports the purchase when the store is left.
+	/// </summary>
 	public static void ShoppingAtTheFacebookStoreresolt(string result)
 	{
+		var N = SimpleJSON.JSON.Parse(result);
+		long userCash = long.Parse(N["UserCash"]);
+		if (userCash != 0)
+		{
+			BuyFromStore = true;
+			client.uGameBO.UserCash = userCash;
+			client.uGameBO.PointsToTheNextLevel = long.Parse(N["PointsToTheNextLevel"]);
+			client.uGameBO.CurrentLevelPoints = long.Parse(N["CurrentLevelPoints"]);
+			client.uGameBO.LevelGame = N["LevelGame"].AsInt;
+		}
 	}
 
 	public static void DoSamting()

@@ -421,7 +421,7 @@ public class Menu : MonoBehaviour {
 		MessageIcon.enabled = false ;
 		MessageTopButton.enabled = false ;
 		
-		if(Globals.MusicVolume == 0 && Globals.fxVolume != 0)
+		if(Globals.MusicVolume == 0 && Globals.FxVolume != 0)
 		{
 			MusicVolume.MessageIcon.spriteName = "M_Icon@2x~ipad x"; 
 		}

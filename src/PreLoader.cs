@@ -86,6 +86,9 @@ public class PreLoader : MonoBehaviour
 		AppsFlyer.setAppsFlyerKey ("YOUR_APPSFLYER_DEV_KEY");
 		AppsFlyer.trackAppLaunch ();
 
+		// Login, so this Start, comes again after a log out: the handler is taken off first, so that
+		// a purchase is sent to the server once.
+		StoreEvents.OnMarketPurchase -= Globals.OnMarketPurchase;
 		StoreEvents.OnMarketPurchase += Globals.OnMarketPurchase;
 		StoreEvents.OnMarketPurchaseCancelled += Globals.OnMarketPurchaseCancelled;
 		StoreEvents.OnRestoreTransactionsFinished += Globals.OnRestoreTransactionsFinished;

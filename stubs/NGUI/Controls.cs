@@ -87,7 +87,8 @@ public class UICheckbox : MonoBehaviour
 	public string functionName = "OnActivate";
 	bool mChecked = true, mStarted;
 
-	public bool isChecked { get { return mChecked; } set { Set(value); } }
+	/// <summary>A radio button (radioButtonRoot set) is not unchecked by a click or a set, unless optionCanBeNone.</summary>
+	public bool isChecked { get { return mChecked; } set { if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value); } }
 
 	void Start()
 	{
@@ -99,7 +100,6 @@ public class UICheckbox : MonoBehaviour
 	void Set(bool state)
 	{
 		mStarted = true;
-		if (!optionCanBeNone && !state && radioButtonRoot != null && mChecked) return;
 		if (mChecked == state) return;
 		if (radioButtonRoot != null && state)
 			foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>())

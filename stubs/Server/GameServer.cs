@@ -216,6 +216,7 @@ namespace StandInServer
                 case "BundleHandler.ashx":
                     if (op == "GetAllBundleAndPriceString") return "[" + string.Join(",", BundleData.Select(b => Q(b[0] + "," + b[1]))) + "]";
                     if (op == "GetAllBundleSale") return "[" + string.Join(",", BundleData.Select(BundleJson)) + "]";
+                    if (op == "ShoppingAtTheGoogleStore") return Purchase(u, p);
                     return "0";
                 case "LoginHandler.ashx":
                     return op == "Login" ? Login(p) : "0";
@@ -228,6 +229,7 @@ namespace StandInServer
                     }
                     return "0";
                 case "MessageHandler.ashx":
+                    if (op == "ActionButton") Report(u, p);
                     if (op == "ActionButton") return u != null && u.Messages.Count > 0 ? "True" : "False";
                     if (op == "GetMessages")
                     {
@@ -343,8 +345,8 @@ namespace StandInServer
 
         string BundleJson(string[] b, int i)
         {
-            return "{\"BundleID\":\"" + b[0] + "\",\"BundlePrice\":\"" + b[1] + "\",\"BundleChipsAmount\":\"" + b[2] + "\",\"AdditionalAmount\":\"0\",\"StarPoint\":\"10\","
-                + "\"IsActive\":true,\"ProductKey\":\"" + (i + 1) + "\",\"BundleType\":\"0\",\"IsSelected\":\"0\",\"FullDescription\":\"\",\"Picture\":\"" + PicBase + b[0] + ".png\","
+            return "{\"BundleID\":\"" + b[0] + "\",\"BundlePrice\":\"" + b[1] + "\",\"BundleChipsAmount\":\"" + b[2] + "\",\"AdditionalAmount\":\"0\",\"StarPoint\":\"" + long.Parse(b[2]) / 1000 + "\","
+                + "\"IsActive\":true,\"ProductKey\":\"" + (i + 1) + "\",\"BundleType\":\"0\",\"IsSelected\":\"" + (i == 2 ? 1 : 0) + "\",\"FullDescription\":\"\",\"Picture\":\"" + PicBase + b[0] + ".png\","
                 + "\"SmallPicture\":\"\",\"FacebookDescription\":\"\",\"BundleDescription\":\"\",\"SaleDescription\":\"\",\"FacebookPrice\":\"" + b[1] + "\",\"SaleEndFormat\":\"\"}";
         }
 

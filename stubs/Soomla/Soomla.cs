@@ -173,6 +173,7 @@ namespace Soomla.Store
             }
             else
             {
+                Console.WriteLine("Billing: " + productId + " not paid");
                 StoreEvents.MarketPurchaseCancelled(item);
             }
         }

@@ -184,6 +184,14 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>Makes a prefab holding the given scripts: an object outside the scene (never updated nor found) whose copies are live.</summary>
+		public static GameObject MakePrefab(string name, params Type[] scripts)
+		{
+			GameObject go = Make(name, scripts);
+			go.asset = true;
+			return go;
+		}
+
 		internal static void Created(Component c)
 		{
 			if (building != null) building.Add(c);

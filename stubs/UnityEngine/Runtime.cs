@@ -32,7 +32,9 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.QueueLoad(name, false); }
 		public static void LoadLevelAdditive(string name) { Engine.QueueLoad(name, true); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Engine.QueueLoad(name, true); }
-		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
+		/// <summary>The addresses OpenURL was asked to open, oldest first.</summary>
+		public static readonly List<string> OpenedURLs = new List<string>();
+		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); OpenedURLs.Add(url); }
 		public static void Quit() { Console.WriteLine("Quit"); }
 		public static void ExternalCall(string function, params object[] args) { }
 	}

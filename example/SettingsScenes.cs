@@ -1,0 +1,60 @@
+// The lobby's store, settings and slot info parts: the top bar's Buy Coins, the Settings window with
+// its controls, and the info blocks of the nine machines.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class SettingsScenes
+{
+	public static void AddToLobby(Menu menu)
+	{
+		Popup popup = Scenes.Once<Popup>("Popup");
+
+		// The top bar's Buy Coins opens the store.
+		TopBackGround top = Scenes.Once<TopBackGround>("TopBackGround");
+		top.BuyCoins = Engine.Make("BuyCoins", typeof(UISlicedSprite), typeof(GoStore), typeof(BoxCollider)).GetComponent<UISlicedSprite>();
+
+		// The Settings window: its controls take clicks only while it is open (Settings1.coll); the
+		// sliders send their value to the music and effects volumes; the popup's exit closes it.
+		Settings1 settings = Scenes.Add<Settings1>("Settings1");
+		settings.TurnMusicOffLabel = Label("SoundLabel", "Sound");
+		settings.MusicLabel = Label("MusicLabel", "Music");
+		settings.FXLabel = Label("FxLabel", "Effects");
+		settings.LabelPrivacy = Label("PrivacyLabel", "Privacy");
+		settings.LabelTC = Label("TermsLabel", "Terms");
+		settings.LabelRealHelp = Label("HelpLabel", "Help");
+		SoundOnOff sound = Scenes.Button<SoundOnOff>("SoundOnOff");
+		sound.from = "settings";
+		MusicVolume music = Scenes.Button<MusicVolume>("MusicVolume");
+		settings.MusicSlider = music.gameObject.AddComponent<UISlider>();
+		FxVolume fx = Scenes.Button<FxVolume>("FxVolume");
+		settings.FxSlider = fx.gameObject.AddComponent<UISlider>();
+		FullScreen fullScreen = Scenes.Button<FullScreen>("FullScreen");
+		fullScreen.LogOutButton = fullScreen.collider;
+		Privacy privacy = Scenes.Button<Privacy>("Privacy");
+		privacy.PopupID = "Privacy";
+		Terms terms = Scenes.Button<Terms>("Terms");
+		terms.PopupID = "FromT&C";
+		RealHelp help = Scenes.Button<RealHelp>("Help");
+		help.PopupID = "RealHelp";
+		settings.coll.AddRange(new Collider[] { sound.collider, music.collider, fx.collider, fullScreen.collider, privacy.collider, terms.collider, help.collider });
+		popup.PopupExitCol = Scenes.Button<PopUpExit>("PopUpExit").collider;
+
+		// A machine's info button shows its block, which the lobby fills from getLevelInfo.
+		Blocks blocks = Scenes.Add<Blocks>("Blocks");
+		for (int level = 1; level <= 9; level++)
+		{
+			InfoBlock block = Scenes.Add<InfoBlock>("InfoBlock" + level);
+			block.BlockID = level;
+			blocks.infoBlock.Add(block);
+			menu.iButtonButton[level - 1].GetComponent<iButton>().infoBlock = block;
+		}
+	}
+
+	static UILabel Label(string name, string text)
+	{
+		UILabel label = Scenes.Add<UILabel>(name);
+		label.text = text;
+		return label;
+	}
+}

@@ -1,0 +1,179 @@
+// Job tests of the store purchase (unpaid, and paid by the test's own approval), the Settings window
+// and the slot info blocks; then Buy with no bundle picked.
+using System;
+using System.Linq;
+using Soomla.Store;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+public class StoreSettingsTests
+{
+	/// <summary>From the lobby's Buy Coins to the Store scene, until its bundle rows are shown.</summary>
+	static ChooseBundle ToStore(Game game)
+	{
+		Game.Click("BuyCoins");
+		Assert.True(game.Until(() => Engine.SceneName == "Store" && Game.Find<ChooseBundle>() != null));
+		ChooseBundle bundles = Game.Find<ChooseBundle>();
+		Assert.True(game.Until(() => bundles.StoreTokens.Count > 0 && bundles.ColBuyButoon.enabled));
+		return bundles;
+	}
+
+	/// <summary>Exit to the lobby and the action it reports on coming back.</summary>
+	static string ExitStore(Game game, User user)
+	{
+		int reports = game.Server.ActionsOf(user.Id).Count(a => a.StartsWith("10:"));
+		Game.Click("ExitStore");
+		Assert.True(game.Until(() => Engine.SceneName == "Menu" && game.Server.ActionsOf(user.Id).Count(a => a.StartsWith("10:")) > reports));
+		return game.Server.ActionsOf(user.Id).Last(a => a.StartsWith("10:"));
+	}
+
+	[Fact]
+	public void J23_PickABundleBuyUnpaidAndExit()
+	{
+		using (Game game = new Game("store-j23"))
+		{
+			game.GuestToLobby();
+			User user = game.Server.FindUser("store-j23");
+			ChooseBundle bundles = ToStore(game);
+			Assert.Equal(6, bundles.StoreTokens.Count);
+			StoreToken picked = bundles.StoreTokens[4];
+			picked.Checkbox.gameObject.SendMessage("OnClick");
+			Assert.True(picked.Checkbox.isChecked);
+			Assert.Equal(1, bundles.StoreTokens.Count(t => t.Checkbox.isChecked));
+			Assert.Same(picked, bundles.StoreTokenChoze);
+			Assert.Equal("750,000", picked.LabelTotal.text);
+			Assert.Equal("750", bundles.StarLabel.text);
+
+			Game.Click("BuyCoins");
+			game.Until(() => false, 1f);
+			Assert.Equal(100000, user.Cash);
+			Assert.Equal(100000, Globals.client.uGameBO.UserCash);
+			Assert.Equal("10:1", ExitStore(game, user));
+		}
+	}
+
+	[Fact]
+	public void J23_AnApprovedPurchaseCreditsTheBundleAndTheLobbyReportsIt()
+	{
+		using (Game game = new Game("store-paid"))
+		{
+			game.GuestToLobby();
+			User user = game.Server.FindUser("store-paid");
+			ChooseBundle bundles = ToStore(game);
+			SoomlaStore.ApproveNextPurchaseForTest();
+			Game.Click("BuyCoins");
+			Assert.True(game.Until(() => Globals.client.uGameBO.UserCash == 230000));
+			Assert.Equal(230000, user.Cash);
+			Assert.Equal("10:0", ExitStore(game, user));
+			Assert.Equal("230,000", Game.Find<Menu>().TopBackGround.UserCashLabel.text);
+		}
+	}
+
+	[Fact]
+	public void BuyTakesNoClickUntilTheRowsShowWithABundlePicked()
+	{
+		using (Game game = new Game("store-none"))
+		{
+			game.GuestToLobby();
+			Game.Click("BuyCoins");
+			Assert.True(game.Until(() => Engine.SceneName == "Store" && Game.Find<ChooseBundle>() != null));
+			ChooseBundle bundles = Game.Find<ChooseBundle>();
+			Engine.Step(1f / 30f);
+			Assert.False(bundles.ColBuyButoon.enabled);
+			Assert.True(bundles.StoreTokenChoze == null);
+			Assert.True(game.Until(() => bundles.ColBuyButoon.enabled));
+			Assert.True(bundles.StoreTokenChoze.Checkbox.isChecked);
+		}
+	}
+
+	[Fact]
+	public void J24_SettingsAreKeptAcrossScenesAndTheLinksCloseTheWindow()
+	{
+		using (Game game = new Game("settings-j24"))
+		{
+			Menu menu = game.GuestToLobby();
+			Settings1 settings = menu.Settings1;
+			Game.Click("Settings");
+			Assert.True(game.Until(() => settings.MusicSlider.enabled));
+			Game.Click("SoundOnOff");
+			Assert.False(Globals.MutedOn);
+			Assert.Equal(0f, menu.SoundOnOff.AudioMusic.volume);
+			Game.Click("SoundOnOff");
+			Assert.True(Globals.MutedOn);
+			settings.MusicSlider.sliderValue = 0.25f;
+			settings.FxSlider.sliderValue = 0.75f;
+			Assert.Equal(0.25f, menu.SoundOnOff.AudioMusic.volume);
+			Assert.Equal(0.75f, Globals.FxVolume);
+			bool full = Screen.fullScreen;
+			Game.Click("FullScreen");
+			Assert.Equal(!full, Screen.fullScreen);
+			Game.Click("PopUpExit");
+			Assert.False(settings.MusicSlider.enabled);
+			Assert.True(GameObject.Find("Settings").GetComponent<Collider>().enabled);
+
+			ToStore(game);
+			ExitStore(game, game.Server.FindUser("settings-j24"));
+			menu = Game.Find<Menu>();
+			Game.Click("Settings");
+			Assert.True(game.Until(() => menu.Settings1.MusicSlider.enabled));
+			Assert.Equal(0.25f, menu.Settings1.MusicSlider.sliderValue);
+			Assert.Equal(0.75f, menu.Settings1.FxSlider.sliderValue);
+			Assert.Equal(0.25f, Globals.MusicVolume);
+
+			foreach (string link in new[] { "Privacy", "Terms", "Help" })
+			{
+				if (!menu.Settings1.MusicSlider.enabled)
+				{
+					Game.Click("Settings");
+					Assert.True(game.Until(() => menu.Settings1.MusicSlider.enabled));
+				}
+				Application.OpenedURLs.Clear();
+				Game.Click(link);
+				Assert.Single(Application.OpenedURLs);
+				Assert.False(menu.Settings1.MusicSlider.enabled);
+				Assert.True(GameObject.Find("Settings").GetComponent<Collider>().enabled);
+			}
+		}
+	}
+
+	[Fact]
+	public void BackInTheLobbyTheMusicIconIsCrossedOnlyWhileTheEffectsPlay()
+	{
+		using (Game game = new Game("settings-icon"))
+		{
+			Menu menu = game.GuestToLobby();
+			User user = game.Server.FindUser("settings-icon");
+			menu.Settings1.MusicSlider.sliderValue = 0f;
+			menu.Settings1.FxSlider.sliderValue = 0f;
+			ToStore(game);
+			ExitStore(game, user);
+			Assert.Equal("M_Icon@2x~ipad", Game.Find<Menu>().MusicVolume.MessageIcon.spriteName);
+
+			Game.Find<Menu>().Settings1.FxSlider.sliderValue = 0.5f;
+			ToStore(game);
+			ExitStore(game, user);
+			Assert.Equal("M_Icon@2x~ipad x", Game.Find<Menu>().MusicVolume.MessageIcon.spriteName);
+		}
+	}
+
+	[Fact]
+	public void J25_AnInfoButtonShowsItsMachineAndClosesTheOther()
+	{
+		using (Game game = new Game("info-j25"))
+		{
+			game.GuestToLobby();
+			Blocks blocks = Game.Find<Blocks>();
+			InfoBlock third = blocks.infoBlockDic[3], fifth = blocks.infoBlockDic[5];
+			Assert.True(game.Until(() => third.totalLines == "Total Lines: 9"));
+			Game.Click("Info3");
+			Assert.True(third.Background.enabled && third.TotalLines.enabled);
+			Assert.Equal("Betting Lines: 4", third.bettingLines);
+			Assert.Equal("Bet Per Line: 30", third.perBetLine);
+			Assert.Equal("Buy-in: 0", third.Jackpot);
+			Game.Click("Info5");
+			Assert.True(fifth.Background.enabled);
+			Assert.False(third.Background.enabled || third.TotalLines.enabled);
+		}
+	}
+}
