@@ -51,6 +51,35 @@ public static class SettingsScenes
 		}
 	}
 
+	/// <summary>The table's sound button (no settings panel there): its effects are the reels', the win
+	/// line's and the jackpot's sounds and the bet buttons' click sounds.</summary>
+	public static void AddToTable(SlotMachine machine)
+	{
+		SoundOnOff sound = Scenes.Button<SoundOnOff>("SoundOnOff");
+		sound.Settings1 = TableScenes.None<Settings1>();
+		foreach (Spinner reel in machine.Spinners)
+		{
+			reel.AudioStartSpin = Audio(sound, reel, "AudioStartSpin");
+			reel.AudioSlotsSpin = Audio(sound, reel, "AudioSlotsSpin");
+			reel.Audiostillmoving = Audio(sound, reel, "Audiostillmoving");
+			reel.AudioFinalStop = Audio(sound, reel, "AudioFinalStop");
+		}
+		Scenes.Once<ShowWinLine>("ShowWinLine").AudioWinner = Audio(sound, machine, "AudioWinner");
+		Scenes.Once<JackPot>("JackPot").Audiocashwining = Audio(sound, machine, "Audiocashwining");
+		foreach (Collider button in machine.ButtonsBetCol)
+		{
+			sound.ChooseBetSound.Add(button.gameObject.AddComponent<UIButtonSound>());
+		}
+	}
+
+	static AudioSource Audio(SoundOnOff sound, Component holder, string name)
+	{
+		AudioSource source = Scenes.Add<AudioSource>(name);
+		source.transform.parent = holder.transform;
+		sound.FxElements.Add(source);
+		return source;
+	}
+
 	static UILabel Label(string name, string text)
 	{
 		UILabel label = Scenes.Add<UILabel>(name);

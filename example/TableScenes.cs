@@ -167,5 +167,6 @@ public static class TableScenes
 
 		Announcement announcement = Scenes.Add<Announcement>("Announcement");
 		announcement.NumberAnnouncementLabel = Scenes.Add<UILabel>("WinAnnouncement");
+		SettingsScenes.AddToTable(machine);
 	}
 }

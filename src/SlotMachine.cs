@@ -35,6 +35,7 @@ public class SlotMachine : MonoBehaviour
 	public BetButton BetButton;
 	public ShowWinLine ShowWinLine;
 	public JackPot JackPot;
+	public SoundOnOff SoundOnOff;
 
 	public Spinner[] Spinners;
 	/// <summary>
@@ -104,6 +105,16 @@ public class SlotMachine : MonoBehaviour
 		{
 			atlas = Globals.atlas;
 			atlasBonus = Globals.atlasBonus;
+		}
+		// The sound settings of the lobby apply at the table, as Menu.Start applies them there.
+		if (Globals.MutedOn)
+		{
+			SoundOnOff.state = SoundOnOff.State.start;
+		}
+		else
+		{
+			SoundOnOff.muted = true;
+			SoundOnOff.state = SoundOnOff.State.stop;
 		}
 		foreach (Spinner spinner in Spinners)
 		{

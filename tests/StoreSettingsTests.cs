@@ -9,10 +9,10 @@ using Xunit;
 
 public class StoreSettingsTests
 {
-	/// <summary>From the lobby's Buy Coins to the Store scene, until its bundle rows are shown.</summary>
-	static ChooseBundle ToStore(Game game)
+	/// <summary>From the lobby's Buy Coins (or a locked machine) to the Store scene, until its bundle rows are shown.</summary>
+	static ChooseBundle ToStore(Game game, string button = "BuyCoins")
 	{
-		Game.Click("BuyCoins");
+		Game.Click(button);
 		Assert.True(game.Until(() => Engine.SceneName == "Store" && Game.Find<ChooseBundle>() != null));
 		ChooseBundle bundles = Game.Find<ChooseBundle>();
 		Assert.True(game.Until(() => bundles.StoreTokens.Count > 0 && bundles.ColBuyButoon.enabled));
@@ -92,7 +92,11 @@ public class StoreSettingsTests
 	{
 		using (Game game = new Game("settings-j24"))
 		{
-			Menu menu = game.GuestToLobby();
+			game.GuestToLobby();
+			User user = game.Server.FindUser("settings-j24");
+			ToStore(game, "Level5");
+			ExitStore(game, user);
+			Menu menu = Game.Find<Menu>();
 			Settings1 settings = menu.Settings1;
 			Game.Click("Settings");
 			Assert.True(game.Until(() => settings.MusicSlider.enabled));
@@ -113,7 +117,7 @@ public class StoreSettingsTests
 			Assert.True(GameObject.Find("Settings").GetComponent<Collider>().enabled);
 
 			ToStore(game);
-			ExitStore(game, game.Server.FindUser("settings-j24"));
+			ExitStore(game, user);
 			menu = Game.Find<Menu>();
 			Game.Click("Settings");
 			Assert.True(game.Until(() => menu.Settings1.MusicSlider.enabled));
@@ -134,6 +138,24 @@ public class StoreSettingsTests
 				Assert.False(menu.Settings1.MusicSlider.enabled);
 				Assert.True(GameObject.Find("Settings").GetComponent<Collider>().enabled);
 			}
+		}
+	}
+
+	[Fact]
+	public void J24_TheTableSoundsFollowTheLobbySettings()
+	{
+		using (Game game = new Game("settings-table"))
+		{
+			Menu menu = game.GuestToLobby();
+			menu.Settings1.MusicSlider.sliderValue = 0.2f;
+			menu.Settings1.FxSlider.sliderValue = 0.4f;
+			Game.Click("Level3");
+			Assert.True(game.Until(() => Engine.SceneName == "Slot Machine" && Game.Find<SlotMachine>() != null));
+			Engine.Step(1f / 30f);
+			SoundOnOff sound = Game.Find<SlotMachine>().SoundOnOff;
+			Assert.Equal(0.2f, sound.AudioMusic.volume);
+			Assert.All(sound.FxElements, fx => Assert.Equal(0.4f, fx.volume));
+			Assert.All(sound.ChooseBetSound, button => Assert.Equal(0.4f, button.volume));
 		}
 	}
 
