@@ -779,6 +779,8 @@ public class Popup : MonoBehaviour
 
 	public void OffSettings()
 	{
+		// Privacy, Terms and Help close the window here too, so its exit is turned off with it.
+		this.PopupExitCol.enabled = false;
 		this.Menu.EnableLevelsButton = true;
 		this.Menu.EnableiButtonButton = true;
 		this.Menu.EnableMenuFeturesButton = true;

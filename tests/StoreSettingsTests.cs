@@ -1,6 +1,5 @@
 // Job tests of the store purchase (unpaid, and paid by the test's own approval), the Settings window
 // and the slot info blocks; then Buy with no bundle picked.
-using System;
 using System.Linq;
 using Soomla.Store;
 using StandInServer;
@@ -26,6 +25,15 @@ public class StoreSettingsTests
 		Game.Click("ExitStore");
 		Assert.True(game.Until(() => Engine.SceneName == "Menu" && game.Server.ActionsOf(user.Id).Count(a => a.StartsWith("10:")) > reports));
 		return game.Server.ActionsOf(user.Id).Last(a => a.StartsWith("10:"));
+	}
+
+	/// <summary>Opens the lobby's Settings window.</summary>
+	static Settings1 OpenSettings(Game game)
+	{
+		Settings1 settings = Game.Find<Settings1>();
+		Game.Click("Settings");
+		Assert.True(game.Until(() => settings.MusicSlider.enabled));
+		return settings;
 	}
 
 	[Fact]
@@ -97,9 +105,7 @@ public class StoreSettingsTests
 			ToStore(game, "Level5");
 			ExitStore(game, user);
 			Menu menu = Game.Find<Menu>();
-			Settings1 settings = menu.Settings1;
-			Game.Click("Settings");
-			Assert.True(game.Until(() => settings.MusicSlider.enabled));
+			Settings1 settings = OpenSettings(game);
 			Game.Click("SoundOnOff");
 			Assert.False(Globals.MutedOn);
 			Assert.Equal(0f, menu.SoundOnOff.AudioMusic.volume);
@@ -118,24 +124,20 @@ public class StoreSettingsTests
 
 			ToStore(game);
 			ExitStore(game, user);
-			menu = Game.Find<Menu>();
-			Game.Click("Settings");
-			Assert.True(game.Until(() => menu.Settings1.MusicSlider.enabled));
-			Assert.Equal(0.25f, menu.Settings1.MusicSlider.sliderValue);
-			Assert.Equal(0.75f, menu.Settings1.FxSlider.sliderValue);
+			settings = OpenSettings(game);
+			Assert.Equal(0.25f, settings.MusicSlider.sliderValue);
+			Assert.Equal(0.75f, settings.FxSlider.sliderValue);
 			Assert.Equal(0.25f, Globals.MusicVolume);
+			Game.Click("PopUpExit");
 
 			foreach (string link in new[] { "Privacy", "Terms", "Help" })
 			{
-				if (!menu.Settings1.MusicSlider.enabled)
-				{
-					Game.Click("Settings");
-					Assert.True(game.Until(() => menu.Settings1.MusicSlider.enabled));
-				}
+				OpenSettings(game);
 				Application.OpenedURLs.Clear();
 				Game.Click(link);
 				Assert.Single(Application.OpenedURLs);
-				Assert.False(menu.Settings1.MusicSlider.enabled);
+				Assert.False(settings.MusicSlider.enabled);
+				Assert.False(Game.Find<Popup>().PopupExitCol.enabled);
 				Assert.True(GameObject.Find("Settings").GetComponent<Collider>().enabled);
 			}
 		}
