@@ -106,7 +106,7 @@ public class SlotMachine : MonoBehaviour
 			atlas = Globals.atlas;
 			atlasBonus = Globals.atlasBonus;
 		}
-		// The sound settings of the lobby apply at the table, as Menu.Start applies them there.
+		// The sound settings of the lobby apply at the table, as Menu.Start applies them in the lobby.
 		if (Globals.MutedOn)
 		{
 			SoundOnOff.state = SoundOnOff.State.start;
