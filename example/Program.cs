@@ -30,7 +30,8 @@ public static class Program
 			lock (commands) if (commands.Count > 0) command = commands.Dequeue();
 			if (command == null) continue;
 			Console.WriteLine("> " + command);
-			string[] words = command.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+			// The fourth word is the rest of the line as typed, so a choice may begin with a space.
+			string[] words = command.Trim().Split(new[] { ' ' }, 4);
 			if (words.Length == 0) continue;
 			switch (words[0])
 			{

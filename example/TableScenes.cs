@@ -159,11 +159,36 @@ public static class TableScenes
 		coin.coin = coin.GetComponent<UISprite>();
 		jackPot.coinPrefab = coin;
 
-		// The bonus round comes with a later issue: no tokens yet.
+		// The bonus screen: five tokens, each taking a click, with its icon, its win and lose
+		// animations and the amount it shows; the round's total under them.
 		Bonus bonus = Scenes.Add<Bonus>("Bonus");
+		bonus.label4 = Child<UILabel>(bonus, "BonusTotal");
 		bonus.showBonusToken = new List<ShowBonusToken>();
 		bonus.looseBonusToken = new List<LooseBonusToken>();
 		bonus.winBonusToken = new List<WinBonusToken>();
+		for (int i = 1; i <= 5; i++)
+		{
+			ShowBonusToken token = Scenes.Button<ShowBonusToken>("BonusToken" + i);
+			token.transform.parent = bonus.transform;
+			token.ID = i;
+			token.LocalScale = new Vector3(145, 145, 0);
+			token.Butt = token.gameObject.AddComponent<UIButtonMessage>();
+			token.Labelwin = Child<UILabel>(token, "BonusAmount" + i);
+			token.BonusTokenPrefab = Child<BonusToken>(token, "BonusIcon" + i);
+			token.WinBonusTokenPrefab = Child<WinBonusToken>(token, "BonusWin" + i);
+			token.LooseBonusTokenPrefab = Child<LooseBonusToken>(token, "BonusLoose" + i);
+			bonus.showBonusToken.Add(token);
+			bonus.winBonusToken.Add(token.WinBonusTokenPrefab);
+			bonus.looseBonusToken.Add(token.LooseBonusTokenPrefab);
+		}
+
+		// The free-spin counter, and the auto-spin list: a choice (" 25 Spins", " 50 Spins",
+		// " 75 Spins", " 100 Spins") comes to it as OnSelectionChange; the count left shows by the
+		// pay table button.
+		machine.FreeSpins = Scenes.Add<FreeSpins>("FreeSpins");
+		machine.FreeSpins.numberfreespin = Scenes.Add<UILabel>("FreeSpinCount");
+		Scenes.Add<Try>("AutoSpin").AutoBet = autoBet;
+		payTable.RoundSpriteLabel = Scenes.Add<UILabel>("AutoSpinCount");
 
 		Announcement announcement = Scenes.Add<Announcement>("Announcement");
 		announcement.NumberAnnouncementLabel = Scenes.Add<UILabel>("WinAnnouncement");

@@ -194,9 +194,9 @@ public class Bonus : MonoBehaviour
 					}
 				}
 			}
-			// A zero result ends the round: the game-over picture shows, the tokens are disabled
-			// and, a second later, stop is reached.
-			if (bonosGroupSlot[LastIndex].Amount == 0 || bonosGroupSlot.Length <= LastIndex)
+			// A zero result, or the last one, ends the round: the game-over picture shows, the
+			// tokens are disabled and, a second later, stop is reached.
+			if (bonosGroupSlot[LastIndex].Amount == 0 || bonosGroupSlot.Length == LastIndex + 1)
 			{
 				this.StartCoroutine(this.YieldBigPic(2f, "messGameOver"));
 				this.StartCoroutine(this.DO());

@@ -35,6 +35,7 @@ public class SlotMachine : MonoBehaviour
 	public BetButton BetButton;
 	public ShowWinLine ShowWinLine;
 	public JackPot JackPot;
+	public FreeSpins FreeSpins;
 
 	public Spinner[] Spinners;
 	/// <summary>
@@ -83,15 +84,17 @@ public class SlotMachine : MonoBehaviour
 
 	/// <summary>
 	/// The reels spin from a spin announcement until the last one stops; the slots of each round
-	/// whose wins are being shown wait in toPay. A UserInfo waits in userInfo until both are over and
-	/// the player's seat has taken its last amount to count in, so that the server's figure is the
-	/// one that stays.
+	/// whose wins are being shown wait in toPay. A UserInfo waits in userInfo until both are over, no
+	/// free spin waits, and the player's seat has taken its last amount to count in, so that the
+	/// server's figure is the one that stays.
 	/// </summary>
 	private bool spinning;
 	private Queue<List<BetGroupSlot>> toPay = new Queue<List<BetGroupSlot>>();
 	private UserLevelInfoBO userInfo;
 	private WinAnnouncement_list winAnnouncements;
 	private List<BetGroupSlot> betGroupSlots;
+	private Queue<Action> afterShown = new Queue<Action>();
+	private List<BetGroupSlot> freeSpinSlots;
 
 	private CultureInfo ci = new CultureInfo("en-us");
 
@@ -179,7 +182,7 @@ public class SlotMachine : MonoBehaviour
 			}
 			next();
 		}
-		if (userInfo != null && !spinning && toPay.Count == 0)
+		if (userInfo != null && !spinning && toPay.Count == 0 && afterShown.Count == 0)
 		{
 			PlayerGame playerGame = SeatOf(Globals.client.uGameBO.UserId);
 			if (playerGame == null || playerGame.cashADD == 0)
@@ -465,10 +468,13 @@ public class SlotMachine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The spin starts: the last round's win counters and banner are cleared.
+	/// The spin starts: the last round's win counters, banner and free spins are cleared.
 	/// </summary>
 	public void onSpinEvent()
 	{
+		flagforfreespin = false;
+		FreeSpins.freespin.enabled = false;
+		FreeSpins.numberfreespin.enabled = false;
 		foreach (WinnerPlayer winnerPlayer in WinnerPlayers)
 		{
 			winnerPlayer.reset();
@@ -615,29 +621,98 @@ public class SlotMachine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Free spins come with a later issue.
+	/// A free spin, once the spin before it has been shown and paid: the reels spin onto the grid
+	/// without a bet, the counter shows the spins left and the wins show at the free-spin rate. Its
+	/// slots come in SpinFreeAnnouncement, before the reels stop.
 	/// </summary>
 	public void onSpinFree(WinAnnouncement_list winAnnouncements, int freeSpin, MatrixGame mat)
 	{
+		List<BetGroupSlot> slots = new List<BetGroupSlot>();
+		freeSpinSlots = slots;
+		AfterShown(delegate
+		{
+			flagforfreespin = true;
+			FreeSpins.freespin.enabled = true;
+			FreeSpins.numberfreespin.enabled = true;
+			FreeSpins.numberfreespin.text = freeSpin.ToString();
+			JackPot.Fun = JackPot.GameState.freeSpins;
+			onSpinAnnouncement(winAnnouncements, slots, freeSpin, mat);
+		});
 	}
 
 	public void onSpinFreeAnnouncement(List<BetGroupSlot> BetGroupSlots)
 	{
+		freeSpinSlots.AddRange(BetGroupSlots);
 	}
 
 	/// <summary>
-	/// The bonus round comes with a later issue.
+	/// The player won the bonus round: once the spin has been shown, the bonus screen takes his picks.
 	/// </summary>
 	public void onBonus(BonosGroupSlot[] bonosGroupSlot)
 	{
+		AfterShown(delegate { Bonus.getBonos(bonosGroupSlot); });
 	}
 
+	/// <summary>
+	/// Free spins and the bonus screen wait in afterShown, in arrival order, until the reels have
+	/// stopped and the wins before them have been paid.
+	/// </summary>
+	private void AfterShown(Action action)
+	{
+		afterShown.Enqueue(action);
+		if (afterShown.Count == 1)
+		{
+			StartCoroutine(RunAfterShown());
+		}
+	}
+
+	private IEnumerator RunAfterShown()
+	{
+		while (afterShown.Count > 0)
+		{
+			while (spinning || toPay.Count > 0)
+			{
+				yield return null;
+			}
+			afterShown.Peek()();
+			afterShown.Dequeue();
+		}
+	}
+
+	/// <summary>
+	/// What each player won in the bonus round: his seat counts it in, with coins flying to it.
+	/// </summary>
 	public void onBonusAnnouncement(List<BetGroupSlot> BetGroupSlots)
 	{
+		JackPot.Fun = JackPot.GameState.Bonus1a;
+		foreach (BetGroupSlot betGroupSlot in BetGroupSlots)
+		{
+			PlayerGame playerGame = SeatOf(betGroupSlot.UserId);
+			if (playerGame == null || betGroupSlot.Amount <= 0)
+			{
+				continue;
+			}
+			playerGame.cashADD += betGroupSlot.Amount;
+			WinnerPlayer winnerPlayer = WinnerOf(playerGame);
+			if (winnerPlayer != null)
+			{
+				winnerPlayer.WinnerBack.enabled = true;
+				winnerPlayer.cashLabel(betGroupSlot.Amount, 30);
+				JackPot.StartCoroutine(JackPot.createcoinBonus(playerGame.playerID, winnerPlayer.CoinX, winnerPlayer.CoinY));
+			}
+		}
 	}
 
+	/// <summary>
+	/// The bonus round is over: a round still open stops, and the bonus screen goes.
+	/// </summary>
 	public void onBonusEnd(string s)
 	{
+		Bonus.StapBonos();
+		if (Bonus.ShowBonus)
+		{
+			Bonus.ShowBonus = false;
+		}
 	}
 
 	#endregion

@@ -138,7 +138,7 @@ public class TableTests
 	[Fact]
 	public void J7_PickLinesAndSpin()
 	{
-		// Seed 14 deals a first spin that wins on lines 1 and 5.
+		// Seed 14 deals a first spin that wins on line 5.
 		using (Game game = Start(14, "table-j7"))
 		{
 			GameServer server = game.Server;

@@ -296,6 +296,8 @@ namespace StandInServer
                     return ft == null ? "null" : Join(u, ft);
                 case "bettingRound":
                     return Bet(u, Get(p, "Lines") ?? "");
+                case "BonusRound":
+                    return BonusRound(u, Get(p, "id"));
                 case "UserLeft":
                     Leave(u);
                     return "true";

@@ -37,10 +37,21 @@ namespace StandInServer
         public int[,] Grid = new int[3, 5];  // [row, reel], row 0 = top
         public List<User> Players = new List<User>();
         public bool Running, Betting;
+        /// <summary>The bonus round: each player's amounts (19), and what BonusRound credited him.</summary>
+        public Dictionary<User, long[]> Bonos = new Dictionary<User, long[]>();
+        public Dictionary<User, long> BonusWon = new Dictionary<User, long>();
     }
 
     public partial class GameServer
     {
+        /// <summary>Time the client takes to show a spin: before each free spin and before the bonus round.</summary>
+        public int ShowMs { get; set; } = 8000;
+        /// <summary>How long the bonus round waits for the players' BonusRound.</summary>
+        public int BonusTimeMs { get; set; } = 30000;
+
+        /// <summary>Free spins pay BetFree times a round's line win; symbols 10 scatter, 11 bonus, 12 wild.</summary>
+        const int BetFree = 2, Scatter = 10, BonusPic = 11, Wild = 12;
+
         /// <summary>Row the payline crosses on each reel, lines 1..9 (the same table as src/WinLines.cs).</summary>
         static readonly int[][] LineRows = {
             new[] { 0, 0, 0, 0, 0 }, new[] { 1, 1, 1, 1, 1 }, new[] { 2, 2, 2, 2, 2 }, new[] { 1, 2, 2, 2, 1 }, new[] { 1, 0, 0, 0, 1 },
@@ -66,7 +77,7 @@ namespace StandInServer
             if (!tables.TryGetValue(level, out Table t))
             {
                 t = new Table { Level = level };
-                for (int r = 0; r < 3; r++) for (int c = 0; c < 5; c++) t.Grid[r, c] = rnd.Next(1, 10);
+                t.Grid = Deal();
                 tables[level] = t;
             }
             return t;
@@ -125,6 +136,7 @@ namespace StandInServer
             return "true";
         }
 
+        /// <summary>One round after another while someone is seated: betting, the spin, the free spins and the bonus round it won, each player's 33.</summary>
         void RunTable(Table t)
         {
             while (true)
@@ -137,54 +149,175 @@ namespace StandInServer
                     Broadcast(t, 28);
                 }
                 Thread.Sleep(BetTimeMs);
-                lock (sync) { t.Betting = false; Spin(t); }
+                int freeSpins;
+                List<User> bonus;
+                lock (sync) { t.Betting = false; Spin(t, out freeSpins, out bonus); }
+                for (int left = freeSpins - 1; left >= 0; left--)
+                {
+                    Thread.Sleep(ShowMs);
+                    lock (sync) SpinFree(t, left);
+                }
+                if (bonus.Count > 0)
+                {
+                    Thread.Sleep(ShowMs);
+                    lock (sync) StartBonus(t, bonus);
+                    for (int waited = 0; waited < BonusTimeMs; waited += 100)
+                    {
+                        lock (sync) if (stopped || bonus.All(b => t.BonusWon.ContainsKey(b) || b.Table != t)) break;
+                        Thread.Sleep(100);
+                    }
+                    lock (sync) EndBonus(t, bonus);
+                }
+                lock (sync) foreach (User p in t.Players) if (p.Announced) SendUserInfo(p);
                 Thread.Sleep(PauseMs);
             }
         }
 
-        /// <summary>Deals a grid, pays the bet lines and sends 34, 14, 15 and each player's 33.</summary>
-        void Spin(Table t)
+        /// <summary>A grid of the machine's symbols 1 to 12, each as likely (10 scatter, 11 bonus, 12 wild); row 0 = top.</summary>
+        int[,] Deal()
         {
             int[,] g = new int[3, 5];
-            for (int r = 0; r < 3; r++) for (int c = 0; c < 5; c++) g[r, c] = rnd.Next(1, 10);
-            t.Grid = g;
-            List<User> bettors = t.Players.Where(p => p.Bet != null).ToList();
-            Dictionary<int, int> wins = new Dictionary<int, int>();
-            List<string> winJson = new List<string>();
-            foreach (int line in bettors.SelectMany(b => b.Bet).Distinct().OrderBy(l => l))
+            for (int r = 0; r < 3; r++) for (int c = 0; c < 5; c++) g[r, c] = rnd.Next(1, 13);
+            return g;
+        }
+
+        /// <summary>The wins of the bet lines on the grid, by the line rule of src/WinLines.cs: a run of one symbol from the first reel,
+        /// three or more long, wild standing for any line symbol, pays 5, 20 or 100; three or more bonus symbols on the line (wild
+        /// standing in) win the bonus round, outside free spins. Each pay goes to pay[line], each bonus line to bonusLines.</summary>
+        List<string> LineWins(int[,] g, IEnumerable<int> lines, Dictionary<int, int> pay, List<int> bonusLines)
+        {
+            List<string> json = new List<string>();
+            foreach (int line in lines.Distinct().OrderBy(l => l))
             {
                 if (line < 1 || line > LineRows.Length) continue;
                 int[] rows = LineRows[line - 1];
-                int n = 1;
-                while (n < 5 && g[rows[n], n] == g[rows[0], 0]) n++;
+                int[] cells = Enumerable.Range(0, 5).Select(c => g[rows[c], c]).ToArray();
+                if (bonusLines != null && cells.Contains(BonusPic) && cells.Count(s => s == BonusPic || s == Wild) >= 3)
+                {
+                    bonusLines.Add(line);
+                    json.Add(WinJson(0, line, "Bonus", 3, g, Enumerable.Range(0, 5).Where(c => cells[c] == BonusPic || cells[c] == Wild).Select(c => new[] { rows[c], c })));
+                    continue;
+                }
+                int symbol = Wild, n = 0;
+                while (n < 5 && (cells[n] == Wild || cells[n] < Scatter && (symbol == Wild || cells[n] == symbol)))
+                {
+                    if (cells[n] != Wild) symbol = cells[n];
+                    n++;
+                }
                 if (n < 3) continue;
-                wins[line] = n == 3 ? 5 : n == 4 ? 20 : 100;
-                string photos = string.Join(",", Enumerable.Range(0, n).Select(c =>
-                    "{\"NumberOfPhoto\":\"" + g[rows[c], c] + "\",\"Line\":\"" + rows[c] + "\",\"Cell\":\"" + c + "\"}"));
-                winJson.Add("{\"Amount\":\"" + wins[line] + "\",\"LineNumber\":\"" + line + "\",\"MessageId\":\"0\",\"NameOfWining\":\"Simple Pic\",\"WinType\":\"1\",\"PhotoList\":[" + photos + "]}");
+                pay[line] = n == 3 ? 5 : n == 4 ? 20 : 100;
+                json.Add(WinJson(pay[line], line, "Simple Pic", 1, g, Enumerable.Range(0, n).Select(c => new[] { rows[c], c })));
             }
-            StringBuilder slots = new StringBuilder();
-            foreach (User b in bettors)
-            {
-                int size = b.Bet.Where(wins.ContainsKey).Sum(l => wins[l]);
-                long money = (long)size * BetLevel;
-                b.Cash += money;
-                slots.Append("<BetGroupSlot UserId=\"" + b.Id + "\" Lines=\"" + string.Join(" ", b.Bet) + "\" Jackpot=\"" + Jackpot + "\" WinSize=\"" + size
-                    + "\" Stars=\"" + b.Stars + "\" Level=\"" + b.Level + "\" Amount=\"" + money + "\" JackpotBonos=\"0\" JackpotBonosStars=\"0\" JackpotBonosExperience=\"0\" />");
-            }
-            List<object> parts = new List<object> { 15, "[" + string.Join(",", winJson) + "]",
-                bettors.Count == 0 ? "" : "<ArrayOfBetGroupSlot>" + slots + "</ArrayOfBetGroupSlot>", 0 };
+            return json;
+        }
+
+        static string WinJson(int amount, int line, string name, int type, int[,] g, IEnumerable<int[]> cells)
+        {
+            return "{\"Amount\":\"" + amount + "\",\"LineNumber\":\"" + line + "\",\"MessageId\":\"0\",\"NameOfWining\":\"" + name + "\",\"WinType\":\"" + type
+                + "\",\"PhotoList\":[" + string.Join(",", cells.Select(rc => "{\"NumberOfPhoto\":\"" + g[rc[0], rc[1]] + "\",\"Line\":\"" + rc[0] + "\",\"Cell\":\"" + rc[1] + "\"}")) + "]}";
+        }
+
+        static long Size(User b, Dictionary<int, int> wins) { return b.Bet.Where(wins.ContainsKey).Sum(l => wins[l]); }
+
+        /// <summary>Pays each bettor his lines' wins times the factor; their slots for 15 and 17.</summary>
+        static string Pay(List<User> bettors, Dictionary<int, int> wins, long factor)
+        {
+            foreach (User b in bettors) b.Cash += Size(b, wins) * factor;
+            return Slots(bettors, b => Size(b, wins), b => Size(b, wins) * factor);
+        }
+
+        /// <summary>A slot list (15, 17, 20); empty for no players.</summary>
+        static string Slots(List<User> players, Func<User, long> size, Func<User, long> amount)
+        {
+            if (players.Count == 0) return "";
+            return "<ArrayOfBetGroupSlot>" + string.Concat(players.Select(b => "<BetGroupSlot UserId=\"" + b.Id + "\" Lines=\"" + string.Join(" ", b.Bet)
+                + "\" Jackpot=\"" + Jackpot + "\" WinSize=\"" + size(b) + "\" Stars=\"" + b.Stars + "\" Level=\"" + b.Level + "\" Amount=\"" + amount(b)
+                + "\" JackpotBonos=\"0\" JackpotBonosStars=\"0\" JackpotBonosExperience=\"0\" />")) + "</ArrayOfBetGroupSlot>";
+        }
+
+        static List<object> Grid(List<object> parts, int[,] g)
+        {
             for (int k = 0; k < 15; k++) parts.Add(g[2 - k % 3, k / 3]);
+            return parts;
+        }
+
+        /// <summary>Bettors still at the table.</summary>
+        static List<User> Bettors(Table t) { return t.Players.Where(p => p.Bet != null).ToList(); }
+
+        /// <summary>Deals a grid, pays the bet lines and sends 34, 14 and 15. Three or more scatters anywhere win the bettors as many
+        /// free spins (a Scatered win on line -1); the bettors of a bonus line play the bonus round.</summary>
+        void Spin(Table t, out int freeSpins, out List<User> bonus)
+        {
+            int[,] g = Deal();
+            t.Grid = g;
+            List<User> bettors = Bettors(t);
+            Dictionary<int, int> wins = new Dictionary<int, int>();
+            List<int> bonusLines = new List<int>();
+            List<string> winJson = LineWins(g, bettors.SelectMany(b => b.Bet), wins, bonusLines);
+            List<int[]> scatters = new List<int[]>();
+            for (int r = 0; r < 3; r++) for (int c = 0; c < 5; c++) if (g[r, c] == Scatter) scatters.Add(new[] { r, c });
+            freeSpins = bettors.Count > 0 && scatters.Count >= 3 ? scatters.Count : 0;
+            if (freeSpins > 0) winJson.Add(WinJson(freeSpins, -1, "Scatered", 2, g, scatters));
+            bonus = bettors.Where(b => b.Bet.Intersect(bonusLines).Any()).ToList();
+            string slots = Pay(bettors, wins, BetLevel);
             Broadcast(t, 34);
             Broadcast(t, 14);
-            Broadcast(t, parts.ToArray());
-            foreach (User p in t.Players)
+            Broadcast(t, Grid(new List<object> { 15, "[" + string.Join(",", winJson) + "]", slots, freeSpins }, g).ToArray());
+        }
+
+        /// <summary>One free spin for the bettors of the round: their lines pay BetFree times; 16 (spins left after this one), then 17.</summary>
+        void SpinFree(Table t, int left)
+        {
+            int[,] g = Deal();
+            t.Grid = g;
+            List<User> bettors = Bettors(t);
+            Dictionary<int, int> wins = new Dictionary<int, int>();
+            List<string> winJson = LineWins(g, bettors.SelectMany(b => b.Bet), wins, null);
+            string slots = Pay(bettors, wins, (long)BetLevel * BetFree);
+            Broadcast(t, Grid(new List<object> { 16, "[" + string.Join(",", winJson) + "]", left }, g).ToArray());
+            Broadcast(t, 17, slots);
+        }
+
+        /// <summary>Sends each bonus player his 19: two to five amounts, then the zero that ends the round.</summary>
+        void StartBonus(Table t, List<User> bonus)
+        {
+            t.Bonos.Clear();
+            t.BonusWon.Clear();
+            foreach (User b in bonus)
             {
-                p.Bet = null;
-                if (p.Announced)
-                    Send(p, 33, "{\"UserCash\":\"" + p.Cash + "\",\"PointsToTheNextLevel\":\"" + p.LevelNext + "\",\"CurrentLevelPoints\":\"" + p.LevelPoints
-                        + "\",\"LevelGame\":\"" + p.Level + "\",\"Stars\":\"" + p.Stars + "\",\"PointsToTheNextStar\":\"" + p.StarNext + "\",\"StarCurrentPoints\":\"" + p.StarPoints + "\"}");
+                long[] amounts = Enumerable.Range(0, rnd.Next(2, 6)).Select(i => 50L * rnd.Next(1, 11)).Concat(new[] { 0L }).ToArray();
+                t.Bonos[b] = amounts;
+                Send(b, 19, "<ArrayOfBonos>" + string.Concat(amounts.Select((a, i) => "<Bonos ID=\"" + (i + 1) + "\" Amount=\"" + a + "\" />")) + "</ArrayOfBonos>");
             }
+        }
+
+        /// <summary>Op=BonusRound: credits the amounts up to the last one the player revealed (id; -1 for none), once a round.</summary>
+        string BonusRound(User u, string id)
+        {
+            Table t = u.Table;
+            if (t == null || !t.Bonos.TryGetValue(u, out long[] amounts) || t.BonusWon.ContainsKey(u)) return "0";
+            int.TryParse(id, out int last);
+            long won = amounts.Take(Math.Max(0, Math.Min(last, amounts.Length))).Sum();
+            u.Cash += won;
+            t.BonusWon[u] = won;
+            return "true";
+        }
+
+        /// <summary>The bonus round is over (each player answered, or the time ran out): 20 with each player's win, then 22.</summary>
+        void EndBonus(Table t, List<User> bonus)
+        {
+            List<User> players = bonus.Where(b => b.Table == t).ToList();
+            Func<User, long> won = b => t.BonusWon.TryGetValue(b, out long w) ? w : 0;
+            string slots = Slots(players, won, won);
+            Broadcast(t, 20, slots);
+            Broadcast(t, 22);
+            t.Bonos.Clear();
+        }
+
+        void SendUserInfo(User p)
+        {
+            Send(p, 33, "{\"UserCash\":\"" + p.Cash + "\",\"PointsToTheNextLevel\":\"" + p.LevelNext + "\",\"CurrentLevelPoints\":\"" + p.LevelPoints
+                + "\",\"LevelGame\":\"" + p.Level + "\",\"Stars\":\"" + p.Stars + "\",\"PointsToTheNextStar\":\"" + p.StarNext + "\",\"StarCurrentPoints\":\"" + p.StarPoints + "\"}");
         }
 
         string Roster(IEnumerable<User> players)
@@ -216,7 +349,7 @@ namespace StandInServer
             StringBuilder sb = new StringBuilder("{\"Cell\":5,\"Lines\":3,\"BeginMatrix\":{\"_line\":[");
             for (int r = 0; r < 3; r++)
                 sb.Append(r > 0 ? "," : "").Append("{\"_line\":[").Append(string.Join(",", Enumerable.Range(0, 5).Select(c => t.Grid[r, c]))).Append("]}");
-            sb.Append("]},\"BetFree\":100,\"BetLevel\":" + BetLevel + ",\"BonosTurnTime\":15,\"CurrentState\":" + (t.Betting ? 0 : 8) + ",\"MaxPlayer\":" + MaxPlayer
+            sb.Append("]},\"BetFree\":" + BetFree + ",\"BetLevel\":" + BetLevel + ",\"BonosTurnTime\":15,\"CurrentState\":" + (t.Betting ? 0 : 8) + ",\"MaxPlayer\":" + MaxPlayer
                 + ",\"NumberLineBet\":4,\"NumberOfPictures\":14,\"NumberOfPossibleLines\":" + LineRows.Length + ",\"TurnTime\":" + Math.Max(1, (BetTimeMs + 999) / 1000)
                 + ",\"TurnTimeBuffuer\":5,\"Jackpot\":" + Jackpot + ",\"JackpotBuyIn\":100,\"PercentBetToHome\":0,\"PercentJackpotToHome\":0,\"GroupSlotId\":\"" + t.Level
                 + "\",\"Level\":" + t.Level + ",\"ExceptionId\":0,\"Exp\":\"\",\"Player\":[");
