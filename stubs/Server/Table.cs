@@ -306,7 +306,7 @@ namespace StandInServer
         /// <summary>The bonus round is over (each player answered, or the time ran out): 20 with each player's win, then 22.</summary>
         void EndBonus(Table t, List<User> bonus)
         {
-            List<User> players = bonus.Where(b => b.Table == t).ToList();
+            List<User> players = bonus.Where(b => b.Table == t && b.Bet != null).ToList();
             Func<User, long> won = b => t.BonusWon.TryGetValue(b, out long w) ? w : 0;
             string slots = Slots(players, won, won);
             Broadcast(t, 20, slots);
