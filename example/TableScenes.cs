@@ -78,9 +78,10 @@ public static class TableScenes
 		showWinLine.SpriteShow = new List<ShowLineSliced>();
 
 		// The line markers: one a payline, each taking a click; the label says how many are left.
+		// A table of more possible lines (the tutorial's 25) has a marker for each.
 		UILabel numberLineBet = Scenes.Add<UILabel>("NumberLineBet");
 		List<LineSelect> lineSelects = new List<LineSelect>();
-		for (int line = 1; line <= Lines; line++)
+		for (int line = 1; line <= Math.Max(Lines, Globals.client.newUser.NumberOfPossibleLines); line++)
 		{
 			LineSelect lineSelect = Scenes.Button<LineSelect>("Line" + line);
 			LineToken lineToken = lineSelect.gameObject.AddComponent<LineToken>();
@@ -167,5 +168,6 @@ public static class TableScenes
 
 		Announcement announcement = Scenes.Add<Announcement>("Announcement");
 		announcement.NumberAnnouncementLabel = Scenes.Add<UILabel>("WinAnnouncement");
+		TutorialScenes.AddToTable(machine);
 	}
 }

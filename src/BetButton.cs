@@ -94,6 +94,8 @@ public class BetButton : MonoBehaviour
 			{
 				if (Globals.client.uGameBO.ToturialVersion == 1)
 				{
+					// No bet was made, so the spin button takes the next press.
+					this.SlotMachine.pressbetbuton = false;
 					return;
 				}
 				if (Globals.client.uGameBO.ToturialVersion == 2 || Globals.client.uGameBO.ToturialVersion == 3)

@@ -18,8 +18,20 @@ public class ContinueButton : MonoBehaviour
             dict.Add("action", "wait next spin");
             dictAndroid.Add("action", "wait next spin");
         }
+        // The tutorial table opens on its first step; PopUpGame hides its parts at Start, so
+        // Continue shows a frame later.
+        if (Globals.Tototurial != 1)
+        {
+            StartCoroutine(ShowFirstStep());
+        }
 	
 	}
+
+    System.Collections.IEnumerator ShowFirstStep()
+    {
+        yield return null;
+        SlotMachine.ShowContinue();
+    }
 	
 	// Update is called once per frame
 	void Update () 

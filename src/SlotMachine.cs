@@ -462,6 +462,11 @@ public class SlotMachine : MonoBehaviour
 		{
 			element.enabled = false;
 		}
+		// In the tutorial no spin comes from the server: Continue leads to the built-in one.
+		if (Globals.Tototurial != 1)
+		{
+			ShowContinue();
+		}
 	}
 
 	/// <summary>
@@ -499,7 +504,7 @@ public class SlotMachine : MonoBehaviour
 
 	/// <summary>
 	/// The tutorial's spin: part 0 is an XML win list, part 1 the slots, part 2 the free spins and
-	/// the rest the grid.
+	/// the rest the grid. When its wins have been shown, Continue leads on.
 	/// </summary>
 	public void SpinAnnouncementMessageHandling(BodyParser body)
 	{
@@ -512,6 +517,38 @@ public class SlotMachine : MonoBehaviour
 			pic.Add(body.BodyParts[i]);
 		}
 		onSpinAnnouncement(winAnnouncements, BetGroupSlots, freeSpin, new MatrixGame(3, 5, pic));
+		StartCoroutine(ContinueAfterSpin());
+	}
+
+	/// <summary>
+	/// The tutorial has two spins. After the second the tutorial is over: the player's own id and
+	/// cash come back, as BackButton puts them back, and Continue leads to the machine's real table.
+	/// </summary>
+	private IEnumerator ContinueAfterSpin()
+	{
+		while (spinning || toPay.Count > 0)
+		{
+			yield return null;
+		}
+		if (countforround == 2)
+		{
+			Globals.client.uGameBO.UserCash = Globals.originalCash;
+			Globals.client.uGameBO.UserId = Globals.ToturialIUserIDOriginal;
+			Globals.Tototurial = 1;
+		}
+		ShowContinue();
+	}
+
+	/// <summary>
+	/// The tutorial's Continue button, which leads to its next step.
+	/// </summary>
+	public void ShowContinue()
+	{
+		PopUpGame.SpriteContinue.enabled = true;
+		PopUpGame.SpriteContinueCol.enabled = true;
+		PopUpGame.LabelTot1.color = Color.white;
+		PopUpGame.LabelTot1.text = "Continue";
+		PopUpGame.LabelTot1.enabled = true;
 	}
 
 	/// <summary>

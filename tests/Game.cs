@@ -13,7 +13,10 @@ public sealed class Game : IDisposable
 		Engine.Reset();
 		Debug.quiet = true;
 		Globals.client.getSocketDisConected();
+		Globals.Tototurial = 1;
 		Server = new GameServer(0, 0, seed) { JoinDelayMs = 300, BetTimeMs = 1500, PauseMs = 300 };
+		// A test's player skips the tutorial, unless its test turns it on.
+		Server.Tutorial = false;
 		Server.Start();
 		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + Server.HttpPort);
 		Environment.SetEnvironmentVariable("DEVICE_ID", device);

@@ -269,6 +269,7 @@ namespace StandInServer
         {
             User u = new User { Id = ++nextUserId, Udid = udid, FacebookId = fbId };
             u.Name = name ?? "Guest" + u.Id;
+            QueueTutorial(u);
             users.Add(u);
             return u;
         }
@@ -282,7 +283,7 @@ namespace StandInServer
             switch (op)
             {
                 case "getUserGameInfo":
-                    return "{\"UserId\":\"" + u.Id + "\",\"Session\":\"" + Get(p, "Session").ToLowerInvariant() + "\",\"UserCash\":\"" + u.Cash
+                    return "{\"ToturialVersion\":\"" + TutorialVersion + "\",\"UserId\":\"" + u.Id + "\",\"Session\":\"" + Get(p, "Session").ToLowerInvariant() + "\",\"UserCash\":\"" + u.Cash
                         + "\",\"LevelGame\":\"" + u.Level + "\",\"MaxLevel\":\"9\",\"GameTypeID\":\"1\",\"CurrentLevelPoints\":\"" + u.LevelPoints
                         + "\",\"PointsToTheNextLevel\":\"" + u.LevelNext + "\",\"Stars\":\"" + u.Stars + "\",\"StarCurrentPoints\":\"" + u.StarPoints
                         + "\",\"PointsToTheNextStar\":\"" + u.StarNext + "\",\"Multiplier\":\"1\",\"RundToBigGiftTime\":\"0\",\"MagaRundToBigGiftTime\":\"5\""
