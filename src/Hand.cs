@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The tutorial's pointing hand: it moves to the point it is sent to and counts the tutorial steps.
+/// The tutorial's pointing hand: it stands at PosCoin1, which the tutorial's steps move from line
+/// to line (off the screen between them), and counts the tutorial steps. It shows from the first
+/// point it is sent to.
 /// </summary>
 public class Hand : MonoBehaviour
 {
@@ -11,8 +13,20 @@ public class Hand : MonoBehaviour
 	public LineToken lineToken;
 	public LineToken lineToken25;
 
+	void Start()
+	{
+		SpriteBackHand.enabled = false;
+	}
+
+	void Update()
+	{
+		transform.localPosition = PosCoin1;
+	}
+
 	public void goTo(float x, float y)
 	{
-		transform.localPosition = new Vector3(x, y, transform.localPosition.z);
+		PosCoin1 = new Vector3(x, y, PosCoin1.z);
+		transform.localPosition = PosCoin1;
+		SpriteBackHand.enabled = true;
 	}
 }

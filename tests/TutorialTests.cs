@@ -41,7 +41,7 @@ public class TutorialTests
 		foreach (int line in new int[] { 3, 2, 11, 6 })
 		{
 			Assert.True(game.Until(() => Takes("Line" + line)));
-			Assert.Equal(line, hand.lineToken.lineid);
+			Assert.True(hand.SpriteBackHand.enabled && hand.lineToken.lineid == line);
 			Game.Click("Line" + line);
 		}
 	}
