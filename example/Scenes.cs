@@ -99,6 +99,7 @@ public static class Scenes
 		LeaderVipScenes.AddToLobby(menu);
 		GiftsScenes.AddToLobby(menu);
 		SettingsScenes.AddToLobby(menu);
+		TutorialScenes.AddToLobby(menu);
 	}
 
 	static void Store()
