@@ -83,6 +83,7 @@ public static class Scenes
 		menu.MenuFetures.Add(Button<VipButton>("Vip").gameObject.AddComponent<UIButton>());
 		menu.MenuFetures.Add(Button<SettingsButton>("Settings").gameObject.AddComponent<UIButton>());
 		Button<LogOut>("LogOut");
+		FriendsScenes.AddToLobby(menu);
 	}
 
 	static void Store()

@@ -115,9 +115,8 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 		}
 		else
 		{
-			// Range with int bounds excludes the upper bound, so the index runs from 1 to Count-1.
-			// Index 0 is only returned once a single entry is left.
-			ret = this.temp[UnityEngine.Random.Range(1, this.temp.Count)];
+			// Range with int bounds excludes the upper bound, so the index runs from 0 to Count-1.
+			ret = this.temp[UnityEngine.Random.Range(0, this.temp.Count)];
 		}
 		this.temp.Remove(ret);
 		return ret;
@@ -220,22 +219,19 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 					userClientBO4.PictureUrl = dictionary2["url"];
 					this.temp.Add(userClientBO4);
 				}
-				// Everything from here down to adding rows sits inside the invitable_friends null
-				// check. When that list is null, a search adds no rows, not even for matching
-				// server friends.
-				this.FreeCoins1.UIScrollBar.foreground.enabled = true;
-				this.FreeCoins1.UIScrollBar.background.enabled = true;
-				this.temp.AddRange(this.temp3);
-				this.temp.Sort(new Comparison<UserClientBO>(this.sortUserClientBO));
-				IEnumerable<UserClientBO> enumerable2 = from item in this.temp
-				where item.Nickname.ToLower().Contains(this.SearchQuery.ToLower())
-				select item;
-				foreach (UserClientBO userClientBO5 in enumerable2)
+			}
+			this.FreeCoins1.UIScrollBar.foreground.enabled = true;
+			this.FreeCoins1.UIScrollBar.background.enabled = true;
+			this.temp.AddRange(this.temp3);
+			this.temp.Sort(new Comparison<UserClientBO>(this.sortUserClientBO));
+			IEnumerable<UserClientBO> enumerable2 = from item in this.temp
+			where item.Nickname.ToLower().Contains(this.SearchQuery.ToLower())
+			select item;
+			foreach (UserClientBO userClientBO5 in enumerable2)
+			{
+				if (!(userClientBO5.Nickname == "Guest"))
 				{
-					if (!(userClientBO5.Nickname == "Guest"))
-					{
-						this.AddToken(userClientBO5.Nickname, userClientBO5.FacebookID, userClientBO5.PictureUrl);
-					}
+					this.AddToken(userClientBO5.Nickname, userClientBO5.FacebookID, userClientBO5.PictureUrl);
 				}
 			}
 			base.StartCoroutine(this.refMeh());

@@ -337,20 +337,23 @@ public class FriendToken : MonoBehaviour {
             }
             if (isHebrew) {
                 string result = string.Empty;
-                // The characters are reversed so that a Hebrew name displays right to left. The
-                // reversed text is also written back into the friend's object.
+                // The characters are reversed so that a Hebrew name displays right to left. Only the
+                // card's text is reversed, not the friend's object.
                 foreach (var c in value.Nickname) {
                     result = c + result;
                 }
-                value.Nickname = result;
+                temp = result;
+            }
+            else {
+                temp = value.Nickname;
             }
             // Names are cut to 10 characters for the card.
-            if (value.Nickname.Length > 10) {
-                temp = value.Nickname.Substring(0, 10);
+            if (temp.Length > 10) {
+                temp = temp.Substring(0, 10);
                 this.NameFriendLabel.text = temp;
             }
             else {
-                this.NameFriendLabel.text = value.Nickname;
+                this.NameFriendLabel.text = temp;
             }
             string url = string.Empty;
             url = value.PictureUrl;

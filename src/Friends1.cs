@@ -69,12 +69,13 @@ public class Friends1 : MonoBehaviour {
             foreach (var c in myUserClientBO.Nickname) {
                 isHebrew = IsHebrew(c);
             }
+            string name = myUserClientBO.Nickname;
             if (isHebrew) {
                 string result = string.Empty;
                 foreach (var c in myUserClientBO.Nickname) {
                     result = c + result;
                 }
-                myUserClientBO.Nickname = result;
+                name = result;
             }
             // Stars from 1 to 5 pick both the sprite and the width, 30 per star, so 3 stars gives
             // 90 by 30. Any other value leaves the star as it was.
@@ -99,12 +100,12 @@ public class Friends1 : MonoBehaviour {
                 Star.transform.localScale = new Vector3(150, 30, 0);
             }
             string temp = string.Empty;
-            if (myUserClientBO.Nickname.Length > 15) {
-                temp = myUserClientBO.Nickname.Substring(0, 15);
+            if (name.Length > 15) {
+                temp = name.Substring(0, 15);
                 UserProfileLabel.text = temp;
             }
             else {
-                UserProfileLabel.text = myUserClientBO.Nickname;
+                UserProfileLabel.text = name;
             }
             UserProfileCash.text = "$" + myUserClientBO.UserCash.ToString("N01", ci).Replace(".0", string.Empty);
             string Url = string.Empty;

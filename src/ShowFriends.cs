@@ -45,8 +45,7 @@ public class ShowFriends : MonoBehaviour {
 	
 	List<UserClientBO> UserClientForFaceBookList =  new List<UserClientBO>();	
 	/// <summary>
-	/// Index 0 is only picked when it is the sole entry; with more, Random.Range's exclusive upper
-	/// bound picks from 1 to Count-1. An empty list throws.
+	/// Random.Range's exclusive upper bound picks from 0 to Count-1. An empty list throws.
 	/// </summary>
 	public UserClientBO randomFriend()
 	{
@@ -54,7 +53,7 @@ public class ShowFriends : MonoBehaviour {
 		if (UserClientForFaceBookList.Count == 1) {
 			RandomFriend = UserClientForFaceBookList [0];
 		} else {
-			RandomFriend = UserClientForFaceBookList [Random.Range (1, UserClientForFaceBookList.Count)];
+			RandomFriend = UserClientForFaceBookList [Random.Range (0, UserClientForFaceBookList.Count)];
 		}
 		UserClientForFaceBookList.Remove (RandomFriend);
 		return RandomFriend;
@@ -67,6 +66,7 @@ public class ShowFriends : MonoBehaviour {
 			state = State.Idle;
 			isShowFriends = false;
 			FriendTokens.Clear ();
+			CountFriends = 0;
 			// Facebook IDs of current players, used to avoid inviting someone already listed.
 			List<string> ListID = new List<string>();
 			foreach  (UserClientBO UCBO in UserClient) { 
@@ -112,7 +112,6 @@ public class ShowFriends : MonoBehaviour {
 				
 				if (UCBO.FacebookID != string.Empty && UCBO.FacebookID != null )
 				{
-					// CountFriends is never reset, so repeated rebuilds keep adding to it.
 					CountFriends ++;
 				}
 				

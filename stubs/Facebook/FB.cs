@@ -140,7 +140,13 @@ public static class FB
     public static void AppRequest(string message, string[] to, List<object> filters, string[] excludeIds,
         int? maxRecipients, string data, string title, FacebookDelegate callback)
     {
-        string ids = to == null ? "" : string.Join(",", to.Select(Esc));
+        string ids = to == null ? "" : string.Join(",", to.Where(id => !string.IsNullOrEmpty(id)).Select(Esc));
+        // The request dialog: sent to the ids given, cancelled (on the next frame) when there are none.
+        if (ids == "")
+        {
+            if (callback != null) FBRunner.Later(() => callback(new FBResult("{\"cancelled\":\"true\"}")));
+            return;
+        }
         Graph("/apprequests?to=" + ids + "&message=" + Esc(message) + "&access_token=" + Esc(AccessToken), callback);
     }
 

@@ -308,6 +308,7 @@ namespace StandInServer
             List<User> ranked = users.OrderByDescending(x => x.Cash).ThenBy(x => x.Id).ToList();
             long.TryParse(Get(p, "UserID"), out long uid);
             if (op == "ApplyMyGift" || op == "ApplyMyGiftS") return ApplyGifts((Get(p, "GiftUserId") ?? "").Split('G'));
+            if (op == "WebShares" && u != null) return WebShares(u, p);
             string reply = u == null ? null : FriendsAndGifts(op, u, p);
             if (reply != null) return reply;
             switch (op)
@@ -393,7 +394,9 @@ namespace StandInServer
                 if (sub == "me")
                     return "{\"id\":" + Q(me.Id) + ",\"first_name\":" + Q(me.Name.Split(' ')[0]) + ",\"name\":" + Q(me.Name) + ",\"gender\":\"male\","
                         + "\"picture\":{\"data\":{\"is_silhouette\":false,\"url\":" + Q(PicBase + me.Id + ".png") + "}}}";
-                List<string[]> list = fbById.Values.Where(x => x != me).Select(x => new[] { x.Id, x.Name }).ToList();
+                // Friends are the other Facebook users who play; the invitable ones are those who do not.
+                bool players = sub == "me/friends";
+                List<string[]> list = fbById.Values.Where(x => x != me && users.Any(u => u.FacebookId == x.Id) == players).Select(x => new[] { x.Id, x.Name }).ToList();
                 if (sub == "me/invitable_friends") list.AddRange(new[] { new[] { "inv1", "Dana Fox" }, new[] { "inv2", "Eli Moss" } });
                 else if (sub != "me/friends") return "{\"id\":\"1\"}";
                 return "{\"data\":[" + string.Join(",", list.Select(x => "{\"id\":" + Q(x[0]) + ",\"name\":" + Q(x[1])
