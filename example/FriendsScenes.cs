@@ -1,8 +1,6 @@
 // The scene table of the start, friends part: the lobby Popup's Free Coins, Friends and Online
 // windows, and the LoadingFriend scene that leads to a friend's table. Other references are
 // filled by the engine.
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class FriendsScenes

@@ -90,7 +90,7 @@ public class FriendsTests
 			Assert.True(game.Until(() => Engine.SceneName == "Menu" && Game.Find<Menu>() != null));
 			ChooseFriendsFaceBook choose = Game.Find<ChooseFriendsFaceBook>();
 			FreeCoins1 freeCoins = Game.Find<FreeCoins1>();
-			game.Until(() => false, 1f);
+			Engine.Step(1f / 30f);
 			Game.Click("FreeCoins");
 			Assert.True(game.Until(() => choose.CheckboxTokenFriendFeed.Count == 2 && choose.CheckboxTokenFriendFeed.All(row => row.isPlayerPic)));
 			Assert.Equal(new[] { "Dana Fox", "Eli Moss" }, choose.CheckboxTokenFriendFeed.Select(row => row.Label.text));
