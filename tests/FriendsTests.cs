@@ -170,8 +170,9 @@ public class FriendsTests
 			for (int i = 0; i < 5; i++) new Player(game.Server, "full-" + i).Sit(false);
 			Game.Click("Friends");
 			Assert.True(game.Until(() => Card(b.Id) != null));
-			Click(Card(b.Id).SpriteSendGiftCol);
-			Assert.True(game.Until(() => Card(b.Id).SpriteSendGift.spriteName == "slotFullButton"));
+			FriendToken card = Card(b.Id);
+			Click(card.SpriteSendGiftCol);
+			Assert.True(game.Until(() => card.SpriteSendGift.spriteName == "slotFullButton"));
 			Assert.False(Game.Find<Popup>().BottomVip.PreloaderMark.enabled);
 			game.Until(() => false, 1f);
 			Assert.Equal("Menu", Engine.SceneName);
