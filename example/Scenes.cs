@@ -100,6 +100,7 @@ public static class Scenes
 		GiftsScenes.AddToLobby(menu);
 		SettingsScenes.AddToLobby(menu);
 		TutorialScenes.AddToLobby(menu);
+		FriendsScenes.AddToLobby(menu);
 	}
 
 	static void Store()
