@@ -30,7 +30,7 @@ public static class TableScenes
 
 	/// <summary>An inspector reference left empty (None): a destroyed object, which compares equal to
 	/// null and which the engine does not fill.</summary>
-	static T None<T>() where T : Component
+	internal static T None<T>() where T : Component
 	{
 		GameObject holder = new GameObject("None");
 		T none = (T)Activator.CreateInstance(typeof(T));
@@ -167,5 +167,7 @@ public static class TableScenes
 
 		Announcement announcement = Scenes.Add<Announcement>("Announcement");
 		announcement.NumberAnnouncementLabel = Scenes.Add<UILabel>("WinAnnouncement");
+
+		TableWindowsScenes.AddToTable(machine);
 	}
 }

@@ -80,9 +80,7 @@ public class ChooseInvite : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes and returns a random entry from temp. Range(1, Count) excludes the upper bound and
-    /// also index 0, so the first entry is only picked once it is the last one left. Throws on an
-    /// empty list.
+    /// Removes and returns a random entry from temp. Throws on an empty list.
     /// </summary>
     public UserClientBO randomFriend()
     {
@@ -93,8 +91,7 @@ public class ChooseInvite : MonoBehaviour
         }
         else
         {
-            // With Count 5 this picks an index from 1 to 4.
-            temp1 = temp[UnityEngine.Random.Range(1, temp.Count)];
+            temp1 = temp[UnityEngine.Random.Range(0, temp.Count)];
         }
 
         temp.Remove(temp1);
@@ -240,26 +237,24 @@ public class ChooseInvite : MonoBehaviour
                     
                     temp.Add(tempBO);
                 }
+            }
                 
-                // Only runs when invitable_friends is not null, so without it no tokens are added
-                // in search mode.
-                temp.AddRange(temp3);
-                
-                temp.Sort(sortUserClientBO);
-                
-                
-                
-                // Filters a second time because the invitable friends added above were not
-                // filtered yet.
-                var temp2 = from item in temp where item.Nickname.ToLower().Contains(SearchQuery.ToLower()) select item;
-                
-                
-                foreach (var item in temp2)
+            temp.AddRange(temp3);
+            
+            temp.Sort(sortUserClientBO);
+            
+            
+            
+            // Filters a second time because the invitable friends added above were not
+            // filtered yet.
+            var temp4 = from item in temp where item.Nickname.ToLower().Contains(SearchQuery.ToLower()) select item;
+            
+            
+            foreach (var item in temp4)
+            {
+                if (item.Nickname != "Guest")
                 {
-                    if (item.Nickname != "Guest")
-                    {
-                        AddToken(item.Nickname, item.PictureUrl, item.FacebookID, item.UserID.ToString());
-                    }
+                    AddToken(item.Nickname, item.PictureUrl, item.FacebookID, item.UserID.ToString());
                 }
             }
 
@@ -463,7 +458,7 @@ public class ChooseInvite : MonoBehaviour
             if (item.Checkbox.isChecked)
             {                
                 countCheckbox++;   
-                if (item.facebookid != null)
+                if (item.facebookid != null && item.facebookid != string.Empty)
                 {
                     if (item.facebookid != "NOT_USED_ON_IOS_FACEBOOK")
                     {

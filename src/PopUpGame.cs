@@ -153,8 +153,8 @@ public class PopUpGame : MonoBehaviour
 		PopupExitCol.enabled = true;			
 	}
   	/// <summary>
-  	/// Closes the invite window. Any value other than 0 reports a percentage to action button 28.
-  	/// The close path passes -1, which gives a negative figure, e.g. -1*100/4 = -25.
+  	/// Closes the invite window. The number of friends chosen is reported to action button 28 as
+  	/// a percentage; 0 (nobody chosen) and -1 (closed without sending) report nothing.
   	/// </summary>
   	public IEnumerator  OffGift(int facebookChoosing)
   	{ 
@@ -169,7 +169,7 @@ public class PopUpGame : MonoBehaviour
 		
 		// The Count check avoids a divide-by-zero when no friend checkboxes were built. The value
 		// is integer division, e.g. 3*100/8 = 37.
-		if (facebookChoosing != 0 && ChooseInvite.CheckboxTokens.Count != 0)
+		if (facebookChoosing != 0 && facebookChoosing != -1 && ChooseInvite.CheckboxTokens.Count != 0)
 		{
 			int calc = facebookChoosing*100/ChooseInvite.CheckboxTokens.Count;
 			SlotMachine.SetActionButton(28,calc.ToString());
@@ -232,8 +232,19 @@ public class PopUpGame : MonoBehaviour
 		Invite1.SpriteSerchLabel.enabled = false;
 		Invite1.SpriteGetFree.enabled = false;
 		Invite1.LabelNumbers.enabled = false;
-		
+		SeatsOn();
   	}
+  	
+	/// <summary>
+	/// The seats take a tap again once the window a seat opened is closed.
+	/// </summary>
+	private void SeatsOn()
+	{
+		foreach (Collider col in SlotMachine.PlayerGameCol)
+		{
+			col.enabled = true;
+		}
+	}
   	
 	/// <summary>
 	/// Destroys a checkbox only after its player picture has loaded. Destroying it earlier would
@@ -619,6 +630,7 @@ public class PopUpGame : MonoBehaviour
 				ViewProfile.LabelNotification.enabled = false;
 				// Placeholder text shown until the next profile loads.
 				ViewProfile.middlenumber = "Getting...";
+				SeatsOn();
 				
             }
 			

@@ -783,9 +783,17 @@ public class SlotMachine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Closes the open windows for the tutorial, which comes with a later issue.
+	/// Closes the open windows: the pop-up window and the pay table.
 	/// </summary>
 	public void CloseAll()
 	{
+		if (PopUpGame.PopupBackground.enabled)
+		{
+			PopUpGame.OnClick();
+		}
+		if (stack.Contains(PopUpOpen.payTablePopUp))
+		{
+			PayTablePic.ExitPayTable.SendMessage("OnClick");
+		}
 	}
 }

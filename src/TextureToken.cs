@@ -482,6 +482,8 @@ public class TextureToken : MonoBehaviour
             case ActionButtonBO.ActionType.Url:
 
                 RemoveLastMessage();
+                // Answered first: OnAll destroys this token, which then starts no request.
+                responseMessage(MessageBodyArry);
                 // For these two store links, the listed user IDs only get the pop-up closed, and
                 // every other user gets the link opened. In this case OnAll runs only for those
                 // listed users.
@@ -504,7 +506,6 @@ public class TextureToken : MonoBehaviour
                 {
                     Application.OpenURL(this.ActionButton.Action);
                 }
-                responseMessage(MessageBodyArry);
                 break;
 
             case ActionButtonBO.ActionType.Gift:

@@ -1,8 +1,11 @@
+using System.Collections;
+using System.Globalization;
 using AssemblyCSharp;
 using UnityEngine;
 
 /// <summary>
-/// The profile card of a seated player, opened by a tap on his seat.
+/// The profile card of a seated player, opened by a tap on his seat: his name, cash, stars, picture
+/// and rank, and the user id that Add buddy and Send gift act on.
 /// </summary>
 public class ViewProfile : MonoBehaviour
 {
@@ -26,6 +29,7 @@ public class ViewProfile : MonoBehaviour
 
 	private Player player;
 	private string _middlenumber = string.Empty;
+	private CultureInfo ci = new CultureInfo("en-us");
 
 	public Player Player
 	{
@@ -34,14 +38,24 @@ public class ViewProfile : MonoBehaviour
 		{
 			player = value;
 			UserProfileLabel.text = player.UserName;
-			UserProfileCash.text = player.TotalCash.ToString();
+			UserProfileCash.text = player.TotalCash.ToString("N01", ci).Replace(".0", string.Empty);
+			// Stars from 1 to 5 pick the sprite, as the lobby's friend cards do.
+			if (player.Stars >= 1 && player.Stars <= 5)
+			{
+				string[] stars = { "b1@2x~iphone", "s2@2x~iphone", "g3@2x~iphone", "p4@2x~iphone", "d5@2x~iphone" };
+				Star.spriteName = stars[player.Stars - 1];
+			}
+			if (!string.IsNullOrEmpty(player.PictureUrl))
+			{
+				StartCoroutine(GetTexture(player.PictureUrl));
+			}
 			SendGiftGame.userid = player.UserID.ToString();
 			AddBuddyGame.userid = player.UserID.ToString();
 		}
 	}
 
 	/// <summary>
-	/// The player's rank on the leaderboard.
+	/// The player's rank on the leaderboard by cash.
 	/// </summary>
 	public string middlenumber
 	{
@@ -51,5 +65,19 @@ public class ViewProfile : MonoBehaviour
 			_middlenumber = value;
 			LeaderLabel.text = value;
 		}
+	}
+
+	IEnumerator GetTexture(string Url)
+	{
+		WWW www = new WWW(Url);
+		yield return www;
+		Shader shader = Shader.Find("Unlit/Transparent Colored");
+		if (www.error == null && shader != null)
+		{
+			Material material = new Material(shader);
+			material.mainTexture = www.texture;
+			UserProfilePic.material = material;
+		}
+		www.Dispose();
 	}
 }

@@ -94,10 +94,14 @@ namespace StandInServer
                 ?? users.Find(u => u.FacebookId == "" && u.Udid == udidOrFacebookId);
         }
 
-        /// <summary>Queues a message (an M JSON object) for GetMessages; ActionButton then answers True.</summary>
+        /// <summary>Queues a message (an M JSON object) for GetMessages; ActionButton then answers True. A player at a table gets it on his socket.</summary>
         public void QueueMessage(long userId, string messageJson)
         {
-            lock (sync) users.Find(u => u.Id == userId)?.Messages.Add(messageJson);
+            lock (sync)
+            {
+                User u = users.Find(x => x.Id == userId);
+                if (u != null && !PushMessage(u, messageJson)) u.Messages.Add(messageJson);
+            }
         }
 
         static void Background(ThreadStart f) { new Thread(f) { IsBackground = true }.Start(); }
@@ -228,7 +232,8 @@ namespace StandInServer
                     }
                     return "0";
                 case "MessageHandler.ashx":
-                    if (op == "ActionButton") return u != null && u.Messages.Count > 0 ? "True" : "False";
+                    if (op == "ActionButton") return ActionButton(u, p);
+                    if (op == "responseMessage") return ResponseMessage(u, p);
                     if (op == "GetMessages")
                     {
                         if (u == null) return "[]";
@@ -308,6 +313,7 @@ namespace StandInServer
             List<User> ranked = users.OrderByDescending(x => x.Cash).ThenBy(x => x.Id).ToList();
             long.TryParse(Get(p, "UserID"), out long uid);
             if (op == "ApplyMyGift" || op == "ApplyMyGiftS") return ApplyGifts((Get(p, "GiftUserId") ?? "").Split('G'));
+            if (op == "WebShares") return u == null ? "0" : WebShares(u, p);
             string reply = u == null ? null : FriendsAndGifts(op, u, p);
             if (reply != null) return reply;
             switch (op)

@@ -1,0 +1,115 @@
+// The scene table of the start, the slot table's windows: the pop-up window with a seat's profile
+// card, the invite list and the in-game store, the pay table, the deal and the message pop-up.
+using System;
+using UnityEngine;
+
+public static class TableWindowsScenes
+{
+	static T Child<T>(Component parent, string name) where T : Component
+	{
+		T child = Scenes.Add<T>(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	/// <summary>An object holding a widget, a script and a collider: a button the widget draws (the widget takes the click first).</summary>
+	static T Button<T, W>(string name, out W widget) where T : Component where W : Component
+	{
+		GameObject go = Engine.Make(name, typeof(W), typeof(T), typeof(BoxCollider));
+		widget = go.GetComponent<W>();
+		return go.GetComponent<T>();
+	}
+
+	public static void AddToTable(SlotMachine machine)
+	{
+		PopUpGame popUp = Scenes.Add<PopUpGame>("PopUpGame");
+		machine.PopUpGame = popUp;
+		popUp.PopupExitCol = Scenes.Button<PopUpGameExit>("PopUpGameExit").collider;
+
+		// The profile card of a seat, hidden until a seat is tapped.
+		ViewProfile profile = Scenes.Add<ViewProfile>("ViewProfile");
+		AddBuddyGame addBuddy = Scenes.Button<AddBuddyGame>("AddBuddy");
+		profile.AddBuddyGame = addBuddy;
+		profile.AddBuddyCol = addBuddy.collider;
+		SendGiftGame sendGift = Scenes.Button<SendGiftGame>("SendGift");
+		profile.SendGiftGame = sendGift;
+		profile.SendGiftCol = sendGift.collider;
+		foreach (string label in new[] { "UserProfileLabel", "UserProfileCash", "AddBuddyLabel", "SendGiftLabel", "LabelNotification" })
+		{
+			UILabel widget = Child<UILabel>(profile, label);
+			widget.enabled = false;
+			typeof(ViewProfile).GetField(label).SetValue(profile, widget);
+		}
+		profile.AddBuddyLabel.text = "Add buddy";
+		profile.SendGiftLabel.text = "Send gift";
+		profile.LeaderLabel = Child<UILabel>(profile, "ProfileRank");
+		addBuddy.collider.enabled = false;
+		sendGift.collider.enabled = false;
+
+		// The invite list: its send button, "select all" and the search.
+		Invite1 invite = Scenes.Add<Invite1>("Invite1");
+		ChooseInvite chooseInvite = Scenes.Button<ChooseInvite>("SendInvite");
+		invite.collSend = chooseInvite.collider;
+		UICheckbox all;
+		CheckBoxAllInvite checkAll = Button<CheckBoxAllInvite, UICheckbox>("InviteAll", out all);
+		invite.CheckboxAll = all;
+		invite.CheckBox = checkAll.collider;
+		SerchButtonInvite search = Scenes.Button<SerchButtonInvite>("SearchInvite");
+		invite.SerchButtonCol = search.collider;
+		invite.InputSerchSendInvite = Scenes.Add<InputSerchSendInvite>("InviteSearchInput");
+		invite.InputSerchSendInvite.Label = Child<UILabel>(invite.InputSerchSendInvite, "InviteSearchText");
+		invite.InputSerchSendInvite.Label.text = "...";
+
+		// The in-game store: a row per bundle, picked by its checkbox, and the buy button.
+		ChooseBundle bundles = Scenes.Add<ChooseBundle>("ChooseBundle");
+		GameObject rows = new GameObject("BundleRows");
+		rows.SetActive(false);
+		StoreToken row = Scenes.Add<StoreToken>("Bundle");
+		row.transform.parent = rows.transform;
+		UICheckbox pick;
+		Button<StoreCheckBox, UICheckbox>("BundlePick", out pick).transform.parent = row.transform;
+		pick.startsChecked = false;
+		row.Checkbox = pick;
+		bundles.StoreTokenPrefab = row;
+		UISprite buy;
+		bundles.ColBuyButoon = Button<BuyCoins, UISprite>("Buy", out buy).collider;
+		bundles.BuyBut = buy;
+
+		// The pay table: two pages with their exits, and the arrows that swap them; off screen
+		// until the pay table button is pressed.
+		PayTablePic pages = Scenes.Add<PayTablePic>("PayTablePic");
+		pages.Background1 = Scenes.Add<UISprite>("PayTablePage1");
+		pages.Background2 = Scenes.Add<UISprite>("PayTablePage2");
+		UISprite exit;
+		Button<ExitPayTable, UISprite>("ExitPayTable", out exit);
+		pages.ExitPayTable = exit;
+		Button<ExitPayTable, UISprite>("ExitPayTable2", out exit);
+		pages.ExitPayTable2 = exit;
+		pages.Background1.transform.localPosition = new Vector3(0, 7200, -500);
+		pages.ExitPayTable.transform.localPosition = new Vector3(10, 7200, -500);
+		pages.ExitPayTable2.transform.localPosition = new Vector3(10, 7200, -500);
+		Scenes.Button<MoveLeft>("PayTableLeft");
+		Scenes.Button<MoveRight>("PayTableRight");
+
+		Scenes.Button<Deal>("Deal");
+		Scenes.Button<GoStoreGame>("GoStoreGame");
+
+		// The message pop-up; its buttons are copies of a hidden one, with a picture and a text.
+		PopUpMessageGame messages = Scenes.Add<PopUpMessageGame>("PopUpMessageGame");
+		GameObject tokens = new GameObject("MessageButtons");
+		tokens.SetActive(false);
+		TextureToken token = Scenes.Button<TextureToken>("MessageButton");
+		token.transform.parent = tokens.transform;
+		token.ColButton = token.collider;
+		token.TextureButton = Scenes.Button<UITextureToken>("MessagePicture");
+		token.TextureButton.transform.parent = token.transform;
+		token.uILabelToken = Child<UILabelToken>(token, "MessageText");
+		token.uICheckboxToken = TableScenes.None<UICheckboxToken>();
+		token.Menu = TableScenes.None<Menu>();
+		token.PopUpMessage = TableScenes.None<PopUpMessage>();
+		token.FreeCoinsButton = TableScenes.None<FreeCoinsButton>();
+		token.SendGiftsButton = TableScenes.None<SendGiftsButton>();
+		token.GoStore = TableScenes.None<GoStore>();
+		messages.TextureTokenPrefab = token;
+	}
+}
