@@ -206,15 +206,16 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => invite.CheckboxTokens.Count == 1 && machine.PopUpGame.PopupExitCol.enabled));
 			Game.Click("PopUpGameExit");
 			Assert.True(game.Until(() => !machine.PopUpGame.PopupBackground.enabled && invite.CheckboxTokens.Count == 0));
-			Assert.DoesNotContain(server.ActionsOf(me), action => action.StartsWith("28:"));
 
 			Game.Click("Seat2");
 			Assert.True(game.Until(() => invite.CheckboxTokens.Count == 1 && machine.PopUpGame.PopupExitCol.enabled));
+			object listed = invite.CheckboxTokens[0];
 			invite.gifttStep.InputSerchSendInvite.Label.text = friend.ToString();
 			Game.Click("SearchInvite");
-			Assert.True(game.Until(() => invite.CheckboxTokens.Count == 1 && invite.CheckboxTokens[0].Label.text == "Guest" + friend));
+			Assert.True(game.Until(() => invite.CheckboxTokens.Count == 1 && !ReferenceEquals(invite.CheckboxTokens[0], listed) && invite.CheckboxTokens[0].Label.text == "Guest" + friend));
 			Game.Click("SendInvite");
 			Assert.True(game.Until(() => server.ActionsOf(me).Contains("28:100")));
+			Assert.Single(server.ActionsOf(me), action => action.StartsWith("28:"));
 			Assert.False(machine.PopUpGame.PopupBackground.enabled);
 			Globals.client.getSocketDisConected();
 		}
