@@ -42,6 +42,8 @@ public static class TableWindowsScenes
 		}
 		profile.AddBuddyLabel.text = "Add buddy";
 		profile.SendGiftLabel.text = "Send gift";
+		profile.LeaderLocation = Child<UISprite>(profile, "LeaderLocation");
+		profile.LeaderLocation.enabled = false;
 		profile.LeaderLabel = Child<UILabel>(profile, "ProfileRank");
 		addBuddy.collider.enabled = false;
 		sendGift.collider.enabled = false;
@@ -69,6 +71,8 @@ public static class TableWindowsScenes
 		UICheckbox pick;
 		Button<StoreCheckBox, UICheckbox>("BundlePick", out pick).transform.parent = row.transform;
 		pick.startsChecked = false;
+		bundles.StarLabel = Scenes.Add<UILabel>("StoreStars");
+		pick.GetComponent<StoreCheckBox>().StarLabel = bundles.StarLabel;
 		row.Checkbox = pick;
 		bundles.StoreTokenPrefab = row;
 		UISprite buy;

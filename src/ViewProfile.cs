@@ -55,7 +55,7 @@ public class ViewProfile : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player's rank on the leaderboard by cash.
+	/// The player's rank on the leaderboard by cash, shown on the leader badge while the card is.
 	/// </summary>
 	public string middlenumber
 	{
@@ -64,6 +64,7 @@ public class ViewProfile : MonoBehaviour
 		{
 			_middlenumber = value;
 			LeaderLabel.text = value;
+			LeaderLabel.enabled = LeaderLocation.enabled;
 		}
 	}
 
