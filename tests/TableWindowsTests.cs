@@ -1,6 +1,7 @@
 // Job tests of the slot table's windows: a seat's profile card (add buddy, send gift), the pay table,
 // the in-game store, inviting friends and in-game messages; then the rules they rest on.
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
@@ -217,6 +218,28 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => server.ActionsOf(me).Contains("28:100")));
 			Assert.Single(server.ActionsOf(me), action => action.StartsWith("28:"));
 			Assert.False(machine.PopUpGame.PopupBackground.enabled);
+			Globals.client.getSocketDisConected();
+		}
+	}
+
+	[Fact]
+	public void TheInviteListDrawsFromAllOfManyFacebookFriends()
+	{
+		using (Game game = Start("windows-many"))
+		{
+			SlotMachine machine = Sit(game);
+			ChooseInvite invite = machine.PopUpGame.ChooseInvite;
+			Globals.invitable_friends = new List<Dictionary<string, string>>();
+			for (int i = 0; i < 51; i++)
+			{
+				Globals.invitable_friends.Add(new Dictionary<string, string> { { "id", "many" + i }, { "name", "F" + i.ToString("00") }, { "url", "" } });
+			}
+			UnityEngine.Random.InitState(1);
+			Game.Click("Seat1");
+			// 50 of the 51 are drawn; the first of them is among them.
+			Assert.True(game.Until(() => invite.CheckboxTokens.Count >= 50 && machine.PopUpGame.PopupExitCol.enabled));
+			Assert.Contains(invite.CheckboxTokens, token => token.Label.text == "F00");
+			Globals.invitable_friends = new List<Dictionary<string, string>>();
 			Globals.client.getSocketDisConected();
 		}
 	}
