@@ -1,6 +1,5 @@
 // The scene table of the start, the slot table's windows: the pop-up window with a seat's profile
 // card, the invite list and the in-game store, the pay table, the deal and the message pop-up.
-using System;
 using UnityEngine;
 
 public static class TableWindowsScenes
@@ -10,6 +9,14 @@ public static class TableWindowsScenes
 		T child = Scenes.Add<T>(name);
 		child.transform.parent = parent.transform;
 		return child;
+	}
+
+	/// <summary>A widget of the parent, off until its window shows it.</summary>
+	static T Hidden<T>(Component parent, string name) where T : Behaviour
+	{
+		T widget = Child<T>(parent, name);
+		widget.enabled = false;
+		return widget;
 	}
 
 	/// <summary>An object holding a widget, a script and a collider: a button the widget draws (the widget takes the click first).</summary>
@@ -34,16 +41,14 @@ public static class TableWindowsScenes
 		SendGiftGame sendGift = Scenes.Button<SendGiftGame>("SendGift");
 		profile.SendGiftGame = sendGift;
 		profile.SendGiftCol = sendGift.collider;
-		foreach (string label in new[] { "UserProfileLabel", "UserProfileCash", "AddBuddyLabel", "SendGiftLabel", "LabelNotification" })
-		{
-			UILabel widget = Child<UILabel>(profile, label);
-			widget.enabled = false;
-			typeof(ViewProfile).GetField(label).SetValue(profile, widget);
-		}
+		profile.UserProfileLabel = Hidden<UILabel>(profile, "UserProfileLabel");
+		profile.UserProfileCash = Hidden<UILabel>(profile, "UserProfileCash");
+		profile.AddBuddyLabel = Hidden<UILabel>(profile, "AddBuddyLabel");
 		profile.AddBuddyLabel.text = "Add buddy";
+		profile.SendGiftLabel = Hidden<UILabel>(profile, "SendGiftLabel");
 		profile.SendGiftLabel.text = "Send gift";
-		profile.LeaderLocation = Child<UISprite>(profile, "LeaderLocation");
-		profile.LeaderLocation.enabled = false;
+		profile.LabelNotification = Hidden<UILabel>(profile, "LabelNotification");
+		profile.LeaderLocation = Hidden<UISprite>(profile, "LeaderLocation");
 		profile.LeaderLabel = Child<UILabel>(profile, "ProfileRank");
 		addBuddy.collider.enabled = false;
 		sendGift.collider.enabled = false;
