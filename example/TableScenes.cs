@@ -183,5 +183,6 @@ public static class TableScenes
 		announcement.NumberAnnouncementLabel = Scenes.Add<UILabel>("WinAnnouncement");
 		SettingsScenes.AddToTable(machine);
 		TutorialScenes.AddToTable(machine);
+		TableWindowsScenes.AddToTable(machine);
 	}
 }

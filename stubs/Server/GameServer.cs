@@ -96,10 +96,14 @@ namespace StandInServer
                 ?? users.Find(u => u.FacebookId == "" && u.Udid == udidOrFacebookId);
         }
 
-        /// <summary>Queues a message (an M JSON object) for GetMessages; ActionButton then answers True.</summary>
+        /// <summary>Queues a message (an M JSON object) for GetMessages; ActionButton then answers True. A player at a table gets it on his socket.</summary>
         public void QueueMessage(long userId, string messageJson)
         {
-            lock (sync) users.Find(u => u.Id == userId)?.Messages.Add(messageJson);
+            lock (sync)
+            {
+                User u = users.Find(x => x.Id == userId);
+                if (u != null && !PushMessage(u, messageJson)) u.Messages.Add(messageJson);
+            }
         }
 
         static void Background(ThreadStart f) { new Thread(f) { IsBackground = true }.Start(); }
@@ -233,6 +237,7 @@ namespace StandInServer
                 case "MessageHandler.ashx":
                     if (op == "ActionButton") Report(u, p);
                     if (op == "ActionButton") return u != null && u.Messages.Count > 0 ? "True" : "False";
+                    if (op == "responseMessage") Answer(u, p);
                     if (u == null) return op == "GetMessages" ? "[]" : "0";
                     return Messages(op, u, p) ?? "0";
                 case "GroupSlotHandler.ashx":

@@ -1,0 +1,34 @@
+// The stand-in game server, messages: a message for a player at a table is pushed on his socket (201);
+// the message answers each player sent are kept.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace StandInServer
+{
+    public partial class GameServer
+    {
+        readonly Dictionary<long, List<string>> answers = new Dictionary<long, List<string>>();
+
+        /// <summary>The user's answers to messages (responseMessage), as "MessageId:ActionButtonID".</summary>
+        public List<string> AnswersOf(long userId)
+        {
+            lock (sync) return answers.TryGetValue(userId, out List<string> l) ? l.ToList() : new List<string>();
+        }
+
+        /// <summary>Keeps the user's answer to a message (responseMessage).</summary>
+        void Answer(User u, Dictionary<string, string> p)
+        {
+            if (u == null) return;
+            if (!answers.ContainsKey(u.Id)) answers[u.Id] = new List<string>();
+            answers[u.Id].Add(Get(p, "MessageId") + ":" + Get(p, "ActionButtonID"));
+        }
+
+        /// <summary>Pushes the message to a player seated at a table; false when he is not at one.</summary>
+        bool PushMessage(User u, string messageJson)
+        {
+            if (u.Table == null || !u.Announced || u.Conn == null) return false;
+            Send(u, 201, "[" + messageJson + "]");
+            return true;
+        }
+    }
+}
