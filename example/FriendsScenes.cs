@@ -9,12 +9,6 @@ public static class FriendsScenes
 	{
 		Engine.RegisterScene("LoadingFriend", LoadingFriend);
 		Popup popup = Scenes.Once<Popup>("Popup");
-		PopUpExit exit = Scenes.Once<PopUpExit>("PopupClose");
-		if (popup.PopupExitCol == null)
-		{
-			popup.PopupExitCol = exit.gameObject.AddComponent<BoxCollider>();
-			popup.PopupExit = exit.gameObject.AddComponent<UISprite>();
-		}
 
 		// Free Coins: the Facebook friends to invite, one row each with its checkbox, the "all"
 		// checkbox, the search field with its button, and the send button.

@@ -7,9 +7,7 @@ public static class GiftsScenes
 {
 	public static void AddToLobby(Menu menu)
 	{
-		// The popup's exit button: the Popup takes the click (Popup.OnClick closes what PopupID names).
 		Popup popup = Scenes.Once<Popup>("Popup");
-		if (popup.PopupExitCol == null) popup.PopupExitCol = popup.gameObject.AddComponent<BoxCollider>();
 
 		// "Send Gifts" and "Send Gifts New" show one friends screen: ChooseFriends, SerchButton and
 		// the "all" checkbox read GiftStepNew's parts whichever window is open.

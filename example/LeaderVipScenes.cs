@@ -8,8 +8,6 @@ public static class LeaderVipScenes
 	public static void AddToLobby(Menu menu)
 	{
 		Popup popup = Scenes.Once<Popup>("Popup");
-		// The popup's exit: a click on the popup closes the window it shows.
-		if (popup.PopupExitCol == null) popup.PopupExitCol = popup.gameObject.AddComponent<BoxCollider>();
 
 		// The leaderboard: the first place's picture is the placeholder the rows start from; the
 		// rows are copies of ShowLeader's LeaderToken prefab; the All tab shows as pressed.

@@ -95,6 +95,11 @@ public static class Scenes
 		menu.MenuFetures.Add(Button<VipButton>("Vip").gameObject.AddComponent<UIButton>());
 		menu.MenuFetures.Add(Button<SettingsButton>("Settings").gameObject.AddComponent<UIButton>());
 		Button<LogOut>("LogOut");
+		// The popup's exit button: it closes the window that the popup shows.
+		Popup popup = Once<Popup>("Popup");
+		PopUpExit exit = Button<PopUpExit>("PopUpExit");
+		popup.PopupExitCol = exit.collider;
+		popup.PopupExit = exit.gameObject.AddComponent<UISprite>();
 		MessagesScenes.AddToLobby(menu);
 		LeaderVipScenes.AddToLobby(menu);
 		GiftsScenes.AddToLobby(menu);

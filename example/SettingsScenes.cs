@@ -38,7 +38,6 @@ public static class SettingsScenes
 		RealHelp help = Scenes.Button<RealHelp>("Help");
 		help.PopupID = "RealHelp";
 		settings.coll.AddRange(new Collider[] { sound.collider, music.collider, fx.collider, fullScreen.collider, privacy.collider, terms.collider, help.collider });
-		popup.PopupExitCol = Scenes.Button<PopUpExit>("PopUpExit").collider;
 
 		// A machine's info button shows its block, which the lobby fills from getLevelInfo.
 		Blocks blocks = Scenes.Add<Blocks>("Blocks");

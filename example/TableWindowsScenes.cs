@@ -29,7 +29,7 @@ public static class TableWindowsScenes
 
 	public static void AddToTable(SlotMachine machine)
 	{
-		PopUpGame popUp = Scenes.Add<PopUpGame>("PopUpGame");
+		PopUpGame popUp = Scenes.Once<PopUpGame>("PopUpGame");
 		machine.PopUpGame = popUp;
 		popUp.PopupExitCol = Scenes.Button<PopUpGameExit>("PopUpGameExit").collider;
 
@@ -113,12 +113,12 @@ public static class TableWindowsScenes
 		token.TextureButton = Scenes.Button<UITextureToken>("MessagePicture");
 		token.TextureButton.transform.parent = token.transform;
 		token.uILabelToken = Child<UILabelToken>(token, "MessageText");
-		token.uICheckboxToken = TableScenes.None<UICheckboxToken>();
-		token.Menu = TableScenes.None<Menu>();
-		token.PopUpMessage = TableScenes.None<PopUpMessage>();
-		token.FreeCoinsButton = TableScenes.None<FreeCoinsButton>();
-		token.SendGiftsButton = TableScenes.None<SendGiftsButton>();
-		token.GoStore = TableScenes.None<GoStore>();
+		token.uICheckboxToken = Scenes.None<UICheckboxToken>();
+		token.Menu = Scenes.None<Menu>();
+		token.PopUpMessage = Scenes.None<PopUpMessage>();
+		token.FreeCoinsButton = Scenes.None<FreeCoinsButton>();
+		token.SendGiftsButton = Scenes.None<SendGiftsButton>();
+		token.GoStore = Scenes.None<GoStore>();
 		messages.TextureTokenPrefab = token;
 	}
 }

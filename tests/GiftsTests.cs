@@ -90,7 +90,7 @@ public class GiftsTests
 			field.SendMessage("OnInput", friends[1].Name.ToLower());
 			Game.Click("SerchButton");
 			Assert.True(game.Until(() => choose.CheckboxTokens.Count == 1 && choose.CheckboxTokens[0].Label.text == friends[1].Name));
-			Game.Click("Popup");
+			Game.Click("PopUpExit");
 			Assert.True(game.Until(() => choose.CheckboxTokens.Count == 0));
 			Assert.False(Game.Find<Popup>().PopupBackground.enabled);
 			Assert.False(GameObject.Find("LabelSend").GetComponent<UILabel>().enabled);

@@ -122,7 +122,7 @@ public class LeaderVipTests
 			Assert.Equal(100000, user.Cash);
 			Assert.Equal(cash, menu.TopBackGround.UserCashLabel.text);
 
-			Game.Click("Popup");
+			Game.Click("PopUpExit");
 			Assert.True(game.Until(() => !popup.PopupBackground.enabled));
 			Assert.False(vip.ProgressBarcenter.enabled);
 			Assert.Equal(0, stars.StarTokens.Count);
