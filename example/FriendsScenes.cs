@@ -14,11 +14,11 @@ public static class FriendsScenes
 		// checkbox, the search field with its button, and the send button.
 		FreeCoins1 freeCoins = Scenes.Add<FreeCoins1>("FreeCoins1");
 		ChooseFriendsFaceBook choose = Scenes.Add<ChooseFriendsFaceBook>("ChooseFriendsFaceBook");
-		GameObject row = Prefab.Make("FriendRow", typeof(CheckboxToken), typeof(UICheckbox), typeof(FreeCoinsCheckBox), typeof(BoxCollider));
+		GameObject row = Engine.MakePrefab("FriendRow", typeof(CheckboxToken), typeof(UICheckbox), typeof(FreeCoinsCheckBox), typeof(BoxCollider));
 		CheckboxToken token = row.GetComponent<CheckboxToken>();
 		token.Checkbox = row.GetComponent<UICheckbox>();
 		token.FreeCoinsCheckBox = row.GetComponent<FreeCoinsCheckBox>();
-		token.Label = Part<UILabel>(row, "RowName");
+		token.Label = Scenes.Child<UILabel>(row.transform, "RowName");
 		choose.CheckboxTokenPrefab = token;
 		CheckBoxAllFriendsFacebook all = Scenes.Button<CheckBoxAllFriendsFacebook>("CheckBoxAllFriendsFacebook");
 		freeCoins.CheckboxAll = all.gameObject.AddComponent<UICheckbox>();
@@ -27,7 +27,7 @@ public static class FriendsScenes
 		freeCoins.SerchButtonFreeCol = search.collider;
 		InputSerchFreeCoins input = Scenes.Add<InputSerchFreeCoins>("InputSerchFreeCoins");
 		UIInput field = input.gameObject.AddComponent<UIInput>();
-		input.Label = field.label = Part<UILabel>(input.gameObject, "SearchText");
+		input.Label = field.label = Scenes.Child<UILabel>(input, "SearchText");
 		input.Label.text = "...";
 		freeCoins.InputSerchFreeCoins = input;
 		freeCoins.LabelNumbers = Scenes.Add<UILabel>("FreeCoinsAmount");
@@ -38,18 +38,18 @@ public static class FriendsScenes
 		Friends1 friends = Scenes.Add<Friends1>("Friends1");
 		friends.UserProfilePic = Scenes.Add<UITexture>("UserProfilePic");
 		friends.UserProfilePic.material = new Material((Shader)null);
-		friends.Friends = Part<UISprite>(friends.gameObject, "FriendsTitle");
+		friends.Friends = Scenes.Child<UISprite>(friends, "FriendsTitle");
 		friends.colInvite = Scenes.Button<FreeCoinsButton>("InviteFriends").collider;
 		ShowFriends showFriends = Scenes.Add<ShowFriends>("ShowFriends");
-		GameObject card = Prefab.Make("FriendToken", typeof(FriendToken));
+		GameObject card = Engine.MakePrefab("FriendToken", typeof(FriendToken));
 		FriendToken friendToken = card.GetComponent<FriendToken>();
-		FriendLevel button = Part<FriendLevel>(card, "FriendButton");
+		FriendLevel button = Scenes.Child<FriendLevel>(card.transform, "FriendButton");
 		button.FriendToken = friendToken;
 		friendToken.SpriteSendGiftCol = button.gameObject.AddComponent<BoxCollider>();
 		friendToken.SpriteSendGift = button.gameObject.AddComponent<UISprite>();
 		friendToken.SpriteSendGift.spriteName = "sendGiftButton";
-		friendToken.NameFriendLabel = Part<UILabel>(card, "FriendName");
-		friendToken.cashFriendLabel = Part<UILabel>(card, "FriendCash");
+		friendToken.NameFriendLabel = Scenes.Child<UILabel>(card.transform, "FriendName");
+		friendToken.cashFriendLabel = Scenes.Child<UILabel>(card.transform, "FriendCash");
 		showFriends.FriendTokenPrefab = friendToken;
 
 		// Online: a friend plays at a table; Yes opens the friends list, No closes the window.
@@ -60,14 +60,6 @@ public static class FriendsScenes
 		PopUpExit no = Scenes.Button<PopUpExit>("OnlineNo");
 		online.SpriteNo = no.gameObject.AddComponent<UISprite>();
 		online.SpriteNoCol = no.collider;
-	}
-
-	/// <summary>A part of a prefab or object: a child holding one script.</summary>
-	static T Part<T>(GameObject parent, string name) where T : Component
-	{
-		T part = Scenes.Add<T>(name);
-		part.transform.parent = parent.transform;
-		return part;
 	}
 
 	static void LoadingFriend()

@@ -28,6 +28,14 @@ public static class Scenes
 		return existing != null ? existing : Add<T>(name);
 	}
 
+	/// <summary>An object holding one script, put under the parent.</summary>
+	public static T Child<T>(Component parent, string name) where T : Component
+	{
+		T child = Add<T>(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
 	/// <summary>An object holding one script and a collider, so that it takes clicks.</summary>
 	public static T Button<T>(string name) where T : Component
 	{

@@ -28,13 +28,6 @@ public static class TableScenes
 		Scenes.Add<BlankScene>("BlankScene");
 	}
 
-	static T Child<T>(Component parent, string name) where T : Component
-	{
-		T child = Scenes.Add<T>(name);
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
 	static void SlotMachine()
 	{
 		Scenes.Add<Globals>("Globals");
@@ -75,7 +68,7 @@ public static class TableScenes
 			LineToken lineToken = lineSelect.gameObject.AddComponent<LineToken>();
 			lineToken.lineid = line;
 			lineToken.Col = lineSelect.collider;
-			lineToken.Sprite = Child<UISlicedSprite>(lineSelect, "LineMarker" + line);
+			lineToken.Sprite = Scenes.Child<UISlicedSprite>(lineSelect, "LineMarker" + line);
 			lineToken.Sprite.spriteName = "ButtEmpty@2x~ipad";
 			lineSelect.Line = line;
 			lineSelect.lineToken = lineToken;
@@ -98,7 +91,7 @@ public static class TableScenes
 		clearButton.NumberLineBet = numberLineBet;
 		machine.ButtonsBetCol = new Collider[] { autoSelect.collider, autoBet.collider, betButton.collider };
 		ButtonsHide buttonsHide = Scenes.Add<ButtonsHide>("ButtonsHide");
-		buttonsHide.AutoSelect = Child<UISprite>(buttonsHide, "AutoSelectSprite");
+		buttonsHide.AutoSelect = Scenes.Child<UISprite>(buttonsHide, "AutoSelectSprite");
 		Scenes.Button<BackButton>("BackButton");
 		// The pay table button's label is also the one autobet turns into "Stop".
 		PayTable payTable = Scenes.Button<PayTable>("PayTable");
@@ -110,7 +103,7 @@ public static class TableScenes
 		ProgressBarTime progressBarTime = Scenes.Add<ProgressBarTime>("ProgressBarTime");
 		for (int i = 0; i < 10; i++)
 		{
-			progressBarTime.element.Add(Child<UISprite>(progressBarTime, "LineBar" + i));
+			progressBarTime.element.Add(Scenes.Child<UISprite>(progressBarTime, "LineBar" + i));
 		}
 
 		// The seats in a row, each with its win counter, to which the coins fly; the player's own
@@ -129,15 +122,15 @@ public static class TableScenes
 			seat.transform.localPosition = seat.Vector;
 			seat.p = new AssemblyCSharp.Player();
 			seat.UserCashLabelOut = top.UserCashLabel;
-			seat.cashPlayerLabel = Child<UILabel>(seat, "SeatCash" + i);
-			seat.Player = Child<UILabel>(seat, "SeatName" + i);
+			seat.cashPlayerLabel = Scenes.Child<UILabel>(seat, "SeatCash" + i);
+			seat.Player = Scenes.Child<UILabel>(seat, "SeatName" + i);
 			machine.PlayerGames[i] = seat;
 			machine.PlayerGameCol[i] = seat.collider;
 			WinnerPlayer winner = Scenes.Add<WinnerPlayer>("Winner" + i);
 			winner.playerID = i;
 			winner.CoinX = seat.Vector.x;
 			winner.CoinY = seat.Vector.y;
-			winner.WinnercashLabel = Child<UILabel>(winner, "SeatWin" + i);
+			winner.WinnercashLabel = Scenes.Child<UILabel>(winner, "SeatWin" + i);
 			machine.WinnerPlayers[i] = winner;
 		}
 
@@ -151,7 +144,7 @@ public static class TableScenes
 		// The bonus screen: five tokens, each taking a click, with its icon, its win and lose
 		// animations and the amount it shows; the round's total under them.
 		Bonus bonus = Scenes.Add<Bonus>("Bonus");
-		bonus.label4 = Child<UILabel>(bonus, "BonusTotal");
+		bonus.label4 = Scenes.Child<UILabel>(bonus, "BonusTotal");
 		bonus.showBonusToken = new List<ShowBonusToken>();
 		bonus.looseBonusToken = new List<LooseBonusToken>();
 		bonus.winBonusToken = new List<WinBonusToken>();
@@ -162,10 +155,10 @@ public static class TableScenes
 			token.ID = i;
 			token.LocalScale = new Vector3(145, 145, 0);
 			token.Butt = token.gameObject.AddComponent<UIButtonMessage>();
-			token.Labelwin = Child<UILabel>(token, "BonusAmount" + i);
-			token.BonusTokenPrefab = Child<BonusToken>(token, "BonusIcon" + i);
-			token.WinBonusTokenPrefab = Child<WinBonusToken>(token, "BonusWin" + i);
-			token.LooseBonusTokenPrefab = Child<LooseBonusToken>(token, "BonusLoose" + i);
+			token.Labelwin = Scenes.Child<UILabel>(token, "BonusAmount" + i);
+			token.BonusTokenPrefab = Scenes.Child<BonusToken>(token, "BonusIcon" + i);
+			token.WinBonusTokenPrefab = Scenes.Child<WinBonusToken>(token, "BonusWin" + i);
+			token.LooseBonusTokenPrefab = Scenes.Child<LooseBonusToken>(token, "BonusLoose" + i);
 			bonus.showBonusToken.Add(token);
 			bonus.winBonusToken.Add(token.WinBonusTokenPrefab);
 			bonus.looseBonusToken.Add(token.LooseBonusTokenPrefab);

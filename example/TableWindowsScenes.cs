@@ -4,17 +4,10 @@ using UnityEngine;
 
 public static class TableWindowsScenes
 {
-	static T Child<T>(Component parent, string name) where T : Component
-	{
-		T child = Scenes.Add<T>(name);
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
 	/// <summary>A widget of the parent, off until its window shows it.</summary>
 	static T Hidden<T>(Component parent, string name) where T : Behaviour
 	{
-		T widget = Child<T>(parent, name);
+		T widget = Scenes.Child<T>(parent, name);
 		widget.enabled = false;
 		return widget;
 	}
@@ -49,7 +42,7 @@ public static class TableWindowsScenes
 		profile.SendGiftLabel.text = "Send gift";
 		profile.LabelNotification = Hidden<UILabel>(profile, "LabelNotification");
 		profile.LeaderLocation = Hidden<UISprite>(profile, "LeaderLocation");
-		profile.LeaderLabel = Child<UILabel>(profile, "ProfileRank");
+		profile.LeaderLabel = Scenes.Child<UILabel>(profile, "ProfileRank");
 		addBuddy.collider.enabled = false;
 		sendGift.collider.enabled = false;
 
@@ -64,7 +57,7 @@ public static class TableWindowsScenes
 		SerchButtonInvite search = Scenes.Button<SerchButtonInvite>("SearchInvite");
 		invite.SerchButtonCol = search.collider;
 		invite.InputSerchSendInvite = Scenes.Add<InputSerchSendInvite>("InviteSearchInput");
-		invite.InputSerchSendInvite.Label = Child<UILabel>(invite.InputSerchSendInvite, "InviteSearchText");
+		invite.InputSerchSendInvite.Label = Scenes.Child<UILabel>(invite.InputSerchSendInvite, "InviteSearchText");
 		invite.InputSerchSendInvite.Label.text = "...";
 
 		// The in-game store: a row per bundle, picked by its checkbox, and the buy button.
@@ -112,7 +105,7 @@ public static class TableWindowsScenes
 		token.ColButton = token.collider;
 		token.TextureButton = Scenes.Button<UITextureToken>("MessagePicture");
 		token.TextureButton.transform.parent = token.transform;
-		token.uILabelToken = Child<UILabelToken>(token, "MessageText");
+		token.uILabelToken = Scenes.Child<UILabelToken>(token, "MessageText");
 		token.uICheckboxToken = Scenes.None<UICheckboxToken>();
 		token.Menu = Scenes.None<Menu>();
 		token.PopUpMessage = Scenes.None<PopUpMessage>();

@@ -4,13 +4,6 @@ using UnityEngine;
 
 public static class TutorialScenes
 {
-	static T Child<T>(Component parent, string name) where T : Component
-	{
-		T child = Scenes.Add<T>(name);
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
 	/// <summary>The prompt: its texts, "Start Now" (also "Reconnect" when the connection is lost)
 	/// and "Later"; and the settings window's tutorial entry, which shows the prompt again.</summary>
 	public static void AddToLobby(Menu menu)
@@ -25,22 +18,22 @@ public static class TutorialScenes
 		start.id = "start";
 		menu.StartToturial = start;
 		menu.LabelstartCol = start.collider;
-		menu.Spritestart = Child<UISprite>(start, "TutorialStartSprite");
-		menu.Labelstart = Child<UILabel>(start, "TutorialStartLabel");
+		menu.Spritestart = Scenes.Child<UISprite>(start, "TutorialStartSprite");
+		menu.Labelstart = Scenes.Child<UILabel>(start, "TutorialStartLabel");
 		menu.Labelstart.text = "Start Now";
 
 		StartToturial later = Scenes.Button<StartToturial>("TutorialLater");
 		later.id = "later";
 		menu.LabelLaterCol = later.collider;
-		menu.SpriteLater = Child<UISprite>(later, "TutorialLaterSprite");
-		menu.LabelLater = Child<UILabel>(later, "TutorialLaterLabel");
+		menu.SpriteLater = Scenes.Child<UISprite>(later, "TutorialLaterSprite");
+		menu.LabelLater = Scenes.Child<UILabel>(later, "TutorialLaterLabel");
 		menu.LabelLater.text = "Later";
 
 		Settings1 settings = Scenes.Once<Settings1>("Settings1");
 		ToturialButton help = Scenes.Button<ToturialButton>("Tutorial");
 		settings.coll.Add(help.collider);
-		settings.SpriteToturial = Child<UISprite>(help, "TutorialSprite");
-		settings.LabelToturial = Child<UILabel>(help, "TutorialLabel");
+		settings.SpriteToturial = Scenes.Child<UISprite>(help, "TutorialSprite");
+		settings.LabelToturial = Scenes.Child<UILabel>(help, "TutorialLabel");
 		settings.LabelToturial.text = "Tutorial";
 	}
 
@@ -52,6 +45,6 @@ public static class TutorialScenes
 		ContinueButton next = Scenes.Button<ContinueButton>("Continue");
 		next.collider.enabled = false;
 		popUpGame.SpriteContinueCol = next.collider;
-		popUpGame.SpriteContinue = Child<UISprite>(next, "ContinueSprite");
+		popUpGame.SpriteContinue = Scenes.Child<UISprite>(next, "ContinueSprite");
 	}
 }

@@ -1,12 +1,14 @@
 // Test helper: the stand-in server in the test process, the setting GAME_SERVER pointing at it, and
 // the start's scene table, stepped frame by frame as the host does.
 using System;
+using System.Net.Http;
 using StandInServer;
 using UnityEngine;
 
 public sealed class Game : IDisposable
 {
 	public readonly GameServer Server;
+	static readonly HttpClient http = new HttpClient();
 
 	public Game(string device = "test-device", string facebookUser = null, int seed = 7)
 	{
@@ -40,6 +42,18 @@ public sealed class Game : IDisposable
 	public static void Click(string name)
 	{
 		Xunit.Assert.StartsWith("sent", Host.Click(name));
+	}
+
+	/// <summary>Another player's request: the server's .ashx handler with its query; the reply.</summary>
+	public static string Get(GameServer server, string handler, string query)
+	{
+		return http.GetStringAsync("http://127.0.0.1:" + server.HttpPort + "/webservice/" + handler + ".ashx?" + query).Result;
+	}
+
+	/// <summary>Another player logs in on his device; his session.</summary>
+	public static string Login(GameServer server, string device)
+	{
+		return Get(server, "LoginHandler", "Op=Login&UDID=" + device).Trim('"');
 	}
 
 	public static T Find<T>() where T : UnityEngine.Object

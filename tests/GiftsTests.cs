@@ -11,21 +11,10 @@ public class GiftsTests
 {
 	static readonly HttpClient http = new HttpClient();
 
-	static string Get(Game game, string handler, string query)
-	{
-		return http.GetStringAsync("http://127.0.0.1:" + game.Server.HttpPort + "/webservice/" + handler + ".ashx?" + query).Result;
-	}
-
-	/// <summary>Another player logs in on its device; the session.</summary>
-	static string Login(Game game, string device)
-	{
-		return Get(game, "LoginHandler", "Op=Login&UDID=" + device).Trim('"');
-	}
-
 	/// <summary>The player of the session makes friends with the user.</summary>
 	static void Befriend(Game game, string session, User user)
 	{
-		Get(game, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + session + "&UserID=" + user.Id);
+		Game.Get(game.Server, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + session + "&UserID=" + user.Id);
 	}
 
 	/// <summary>A player's click on a row's part (the rows' parts are named alike).</summary>
@@ -43,9 +32,9 @@ public class GiftsTests
 	/// <summary>The game's player (its device) with three friends; opens Send Gifts and waits for the friend rows.</summary>
 	static ChooseFriends OpenSendGifts(Game game, string device, out User[] friends)
 	{
-		Login(game, device);
+		Game.Login(game.Server, device);
 		User me = game.Server.FindUser(device);
-		friends = new[] { "ann", "bob", "cy" }.Select(d => { Befriend(game, Login(game, device + d), me); return game.Server.FindUser(device + d); }).ToArray();
+		friends = new[] { "ann", "bob", "cy" }.Select(d => { Befriend(game, Game.Login(game.Server, device + d), me); return game.Server.FindUser(device + d); }).ToArray();
 		Menu menu = game.GuestToLobby();
 		ChooseFriends choose = Game.Find<ChooseFriends>();
 		Game.Click("SendGifts");
@@ -121,12 +110,12 @@ public class GiftsTests
 		using (Game game = new Game("gifts-j18"))
 		{
 			// Two friends send the player a gift before he logs in.
-			Login(game, "gifts-j18");
+			Game.Login(game.Server, "gifts-j18");
 			User me = game.Server.FindUser("gifts-j18");
 			User[] senders = new User[2];
 			for (int i = 0; i < 2; i++)
 			{
-				string session = Login(game, "gifts-j18-" + i);
+				string session = Game.Login(game.Server, "gifts-j18-" + i);
 				senders[i] = game.Server.FindUser("gifts-j18-" + i);
 				Befriend(game, session, me);
 				http.PostAsync("http://127.0.0.1:" + game.Server.HttpPort + "/webservice/FriendAndGiftHandler.ashx?Op=setGiftToMyFriends&Session=" + session + "&GiftId=1",

@@ -10,13 +10,6 @@ using Xunit;
 
 public class LeaderVipTests
 {
-	static readonly HttpClient http = new HttpClient();
-
-	static string Get(Game game, string handler, string query)
-	{
-		return http.GetStringAsync("http://127.0.0.1:" + game.Server.HttpPort + "/webservice/" + handler + ".ashx?" + query).Result;
-	}
-
 	/// <summary>Other players: guests made by the server's Login, player i with 100,000 + i × 10,000 cash
 	/// (so rank count + 1 - i above a new guest); answers their sessions by i - 1.</summary>
 	static string[] Players(Game game, int count)
@@ -24,7 +17,7 @@ public class LeaderVipTests
 		string[] sessions = new string[count];
 		for (int i = 1; i <= count; i++)
 		{
-			sessions[i - 1] = Get(game, "LoginHandler", "Op=Login&UDID=player" + i).Trim('"');
+			sessions[i - 1] = Game.Get(game.Server, "LoginHandler", "Op=Login&UDID=player" + i).Trim('"');
 			game.Server.FindUser("player" + i).Cash = 100000 + i * 10000;
 		}
 		return sessions;
@@ -63,7 +56,7 @@ public class LeaderVipTests
 			game.GuestToLobby();
 			string[] names = Names(game, 11, "leader-me");
 			foreach (int rank in new[] { 2, 5, 8, 11 })
-				Get(game, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + sessions[11 - rank] + "&UserID=" + Globals.client.uGameBO.UserId);
+				Game.Get(game.Server, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + sessions[11 - rank] + "&UserID=" + Globals.client.uGameBO.UserId);
 			LeaderBoard1 board = Game.Find<LeaderBoard1>();
 
 			Assert.True(game.Until(() => Game.Find<ShowLeader>().middlenumber == 12));

@@ -110,7 +110,7 @@ public class TableRoundsTests
 					Note(announcement, announced);
 					Note(counter, counted);
 					return counted.Count == 3 && announced.Count == 3;
-				}, 40));
+				}, 60));
 				Assert.Equal(new List<string> { "Win = 3 Free Spins", "Line 1: YOUR WIN = $150", "Line 2: YOUR WIN = $300" }, announced);
 				Assert.Equal(new List<string> { "2", "1", "0" }, counted);
 

@@ -14,7 +14,6 @@ using Xunit;
 public class TableTests
 {
 	const float Dt = 0.05f;
-	static readonly HttpClient http = new HttpClient();
 
 	/// <summary>The stand-in server with its seed, and the game started at its Login scene on the
 	/// device.</summary>
@@ -24,11 +23,6 @@ public class TableTests
 		game.Server.JoinDelayMs = 1000;
 		game.Server.BetTimeMs = 4000;
 		return game;
-	}
-
-	static string Get(GameServer server, string handler, string query)
-	{
-		return http.GetStringAsync("http://127.0.0.1:" + server.HttpPort + "/webservice/" + handler + ".ashx?" + query).Result;
 	}
 
 	static bool Until(Func<bool> condition, float seconds = 10)
@@ -73,11 +67,11 @@ public class TableTests
 
 		public Other(GameServer server, string udid)
 		{
-			Session = Get(server, "LoginHandler", "Op=Login&UDID=" + udid).Trim('"');
+			Session = Game.Login(server, udid);
 			Tcp = new TcpClient("127.0.0.1", server.SocketPort);
 			string id = Read("ENDMSG").Replace("200datasep", "").Replace("ENDMSG", "");
-			Get(server, "SocketHandler", "Op=SetSocketID&Session=" + Session + "&SocketID=" + id);
-			Get(server, "GroupSlotHandler", "Op=GoToLevelGroupSlot&Session=" + Session + "&level=3");
+			Game.Get(server, "SocketHandler", "Op=SetSocketID&Session=" + Session + "&SocketID=" + id);
+			Game.Get(server, "GroupSlotHandler", "Op=GoToLevelGroupSlot&Session=" + Session + "&level=3");
 		}
 
 		/// <summary>Reads what the socket has until the text is heard.</summary>
@@ -218,10 +212,10 @@ public class TableTests
 				PlayerGame seat = Machine().PlayerGames[1];
 				Assert.True(Until(() => seat.existPlayer && seat.Player.text == "Guest" + id && seat.cashPlayerLabel.text == "100,000"));
 
-				Assert.True(Until(() => Get(server, "GroupSlotHandler", "Op=bettingRound&Session=" + other.Session + "&Lines=1A2") == "true"));
+				Assert.True(Until(() => Game.Get(server, "GroupSlotHandler", "Op=bettingRound&Session=" + other.Session + "&Lines=1A2") == "true"));
 				Assert.True(Until(() => seat.cashPlayerLabel.text == "99,940"));
 
-				Get(server, "GroupSlotHandler", "Op=UserLeft&Session=" + other.Session + "&GroupSlotId=-1");
+				Game.Get(server, "GroupSlotHandler", "Op=UserLeft&Session=" + other.Session + "&GroupSlotId=-1");
 				Assert.True(Until(() => !seat.existPlayer && !seat.Player.enabled));
 			}
 			Globals.client.getSocketDisConected();

@@ -11,13 +11,6 @@ using Xunit;
 
 public class TableWindowsTests
 {
-	static readonly HttpClient http = new HttpClient();
-
-	static string Get(GameServer server, string handler, string query)
-	{
-		return http.GetStringAsync("http://127.0.0.1:" + server.HttpPort + "/webservice/" + handler + ".ashx?" + query).Result;
-	}
-
 	static Game Start(string device, string facebookUser = null)
 	{
 		Game game = new Game(device, facebookUser, 5);
@@ -47,14 +40,9 @@ public class TableWindowsTests
 		TcpClient tcp = new TcpClient("127.0.0.1", server.SocketPort);
 		byte[] b = new byte[64];
 		string id = Encoding.ASCII.GetString(b, 0, tcp.GetStream().Read(b, 0, b.Length)).Replace("200datasep", "").Replace("ENDMSG", "");
-		Get(server, "SocketHandler", "Op=SetSocketID&Session=" + session + "&SocketID=" + id);
-		Get(server, "GroupSlotHandler", "Op=GoToLevelGroupSlot&Session=" + session + "&level=3");
+		Game.Get(server, "SocketHandler", "Op=SetSocketID&Session=" + session + "&SocketID=" + id);
+		Game.Get(server, "GroupSlotHandler", "Op=GoToLevelGroupSlot&Session=" + session + "&level=3");
 		return tcp;
-	}
-
-	static string Login(GameServer server, string udid)
-	{
-		return Get(server, "LoginHandler", "Op=Login&UDID=" + udid).Trim('"');
 	}
 
 	[Fact]
@@ -64,7 +52,7 @@ public class TableWindowsTests
 		{
 			GameServer server = game.Server;
 			SlotMachine machine = Sit(game);
-			using (TcpClient other = Join(server, Login(server, "windows-j11-other")))
+			using (TcpClient other = Join(server, Game.Login(server, "windows-j11-other")))
 			{
 				long me = server.FindUser("windows-j11").Id, him = server.FindUser("windows-j11-other").Id;
 				Assert.True(game.Until(() => machine.PlayerGames[1].existPlayer));
@@ -195,9 +183,9 @@ public class TableWindowsTests
 		using (Game game = Start("windows-friend"))
 		{
 			GameServer server = game.Server;
-			Login(server, "windows-friend");
+			Game.Login(server, "windows-friend");
 			long me = server.FindUser("windows-friend").Id;
-			Get(server, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + Login(server, "windows-friend-2") + "&UserID=" + me);
+			Game.Get(server, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + Game.Login(server, "windows-friend-2") + "&UserID=" + me);
 			long friend = server.FindUser("windows-friend-2").Id;
 			SlotMachine machine = Sit(game);
 			ChooseInvite invite = machine.PopUpGame.ChooseInvite;
