@@ -614,6 +614,19 @@ public class SlotMachine : MonoBehaviour
 	private void Pay(List<BetGroupSlot> betGroupSlots)
 	{
 		countforround++;
+		CountIn(betGroupSlots, (playerGame, winnerPlayer, amount) => JackPot.createcoin(winnerPlayer.CoinX, winnerPlayer.CoinY, amount, 5));
+		if (betGroupSlots.Exists(betGroupSlot => betGroupSlot.UserId == Globals.client.uGameBO.UserId && betGroupSlot.Amount > 0 && SeatOf(betGroupSlot.UserId) != null))
+		{
+			JackPot.Fun = JackPot.GameState.BetWin;
+		}
+	}
+
+	/// <summary>
+	/// Each winner's seat counts his amount in and its sign shows it; coins (made by the caller from
+	/// the seat, its sign and the amount) fly to it.
+	/// </summary>
+	private void CountIn(List<BetGroupSlot> betGroupSlots, Action<PlayerGame, WinnerPlayer, long> coins)
+	{
 		foreach (BetGroupSlot betGroupSlot in betGroupSlots)
 		{
 			PlayerGame playerGame = SeatOf(betGroupSlot.UserId);
@@ -627,11 +640,7 @@ public class SlotMachine : MonoBehaviour
 			{
 				winnerPlayer.WinnerBack.enabled = true;
 				winnerPlayer.cashLabel(betGroupSlot.Amount, 30);
-				JackPot.createcoin(winnerPlayer.CoinX, winnerPlayer.CoinY, betGroupSlot.Amount, 5);
-			}
-			if (betGroupSlot.UserId == Globals.client.uGameBO.UserId)
-			{
-				JackPot.Fun = JackPot.GameState.BetWin;
+				coins(playerGame, winnerPlayer, betGroupSlot.Amount);
 			}
 		}
 	}
@@ -733,22 +742,7 @@ public class SlotMachine : MonoBehaviour
 	public void onBonusAnnouncement(List<BetGroupSlot> BetGroupSlots)
 	{
 		JackPot.Fun = JackPot.GameState.Bonus1a;
-		foreach (BetGroupSlot betGroupSlot in BetGroupSlots)
-		{
-			PlayerGame playerGame = SeatOf(betGroupSlot.UserId);
-			if (playerGame == null || betGroupSlot.Amount <= 0)
-			{
-				continue;
-			}
-			playerGame.cashADD += betGroupSlot.Amount;
-			WinnerPlayer winnerPlayer = WinnerOf(playerGame);
-			if (winnerPlayer != null)
-			{
-				winnerPlayer.WinnerBack.enabled = true;
-				winnerPlayer.cashLabel(betGroupSlot.Amount, 30);
-				JackPot.StartCoroutine(JackPot.createcoinBonus(playerGame.playerID, winnerPlayer.CoinX, winnerPlayer.CoinY));
-			}
-		}
+		CountIn(BetGroupSlots, (playerGame, winnerPlayer, amount) => JackPot.StartCoroutine(JackPot.createcoinBonus(playerGame.playerID, winnerPlayer.CoinX, winnerPlayer.CoinY)));
 	}
 
 	/// <summary>
