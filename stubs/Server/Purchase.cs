@@ -12,14 +12,26 @@ namespace StandInServer
         /// <summary>The actions the user with this id reported, oldest first, as "type:text" (e.g. "10:1").</summary>
         public List<string> ActionsOf(long userId)
         {
-            lock (sync) return actions.TryGetValue(userId, out List<string> a) ? a.ToList() : new List<string>();
+            lock (sync) return Kept(actions, userId);
         }
 
         void Report(User u, Dictionary<string, string> p)
         {
+            Keep(actions, u, Get(p, "type") + ":" + Get(p, "str"));
+        }
+
+        /// <summary>Keeps a record line of the user (none without a user).</summary>
+        static void Keep(Dictionary<long, List<string>> records, User u, string line)
+        {
             if (u == null) return;
-            if (!actions.TryGetValue(u.Id, out List<string> a)) actions[u.Id] = a = new List<string>();
-            a.Add(Get(p, "type") + ":" + Get(p, "str"));
+            if (!records.TryGetValue(u.Id, out List<string> a)) records[u.Id] = a = new List<string>();
+            a.Add(line);
+        }
+
+        /// <summary>A copy of the user's record lines, oldest first.</summary>
+        static List<string> Kept(Dictionary<long, List<string>> records, long userId)
+        {
+            return records.TryGetValue(userId, out List<string> a) ? a.ToList() : new List<string>();
         }
 
         /// <summary>A purchase the billing service confirmed: the bundle's chips are credited and the

@@ -1,7 +1,6 @@
 // The stand-in game server, messages: a message for a player at a table is pushed on his socket (201);
 // the message answers each player sent are kept.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace StandInServer
 {
@@ -12,15 +11,13 @@ namespace StandInServer
         /// <summary>The user's answers to messages (responseMessage), as "MessageId:ActionButtonID".</summary>
         public List<string> AnswersOf(long userId)
         {
-            lock (sync) return answers.TryGetValue(userId, out List<string> l) ? l.ToList() : new List<string>();
+            lock (sync) return Kept(answers, userId);
         }
 
         /// <summary>Keeps the user's answer to a message (responseMessage).</summary>
         void Answer(User u, Dictionary<string, string> p)
         {
-            if (u == null) return;
-            if (!answers.ContainsKey(u.Id)) answers[u.Id] = new List<string>();
-            answers[u.Id].Add(Get(p, "MessageId") + ":" + Get(p, "ActionButtonID"));
+            Keep(answers, u, Get(p, "MessageId") + ":" + Get(p, "ActionButtonID"));
         }
 
         /// <summary>Pushes the message to a player seated at a table; false when he is not at one.</summary>
