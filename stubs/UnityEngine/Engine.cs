@@ -86,6 +86,13 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			FrameCount++;
+			// A scene asked for in the last frame loads first, so its Start methods run before a command or click reaches it.
+			while (pendingLoads.Count > 0)
+			{
+				KeyValuePair<string, bool> load = pendingLoads[0];
+				pendingLoads.RemoveAt(0);
+				Load(load.Key, load.Value);
+			}
 			List<Action> posted;
 			lock (gate) { posted = new List<Action>(mainThread); mainThread.Clear(); }
 			foreach (Action a in posted) a();
@@ -104,12 +111,6 @@ namespace UnityEngine
 			foreach (Component c in Live()) if (!c.destroyed) Call(c, "LateUpdate", false, null);
 			foreach (Object o in destroyLater.ToArray()) DestroyNow(o);
 			destroyLater.Clear();
-			while (pendingLoads.Count > 0)
-			{
-				KeyValuePair<string, bool> load = pendingLoads[0];
-				pendingLoads.RemoveAt(0);
-				Load(load.Key, load.Value);
-			}
 			foreach (AsyncOperation op in pendingOps) op.isDone = true;
 			pendingOps.Clear();
 		}
