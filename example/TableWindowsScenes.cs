@@ -59,8 +59,14 @@ public static class TableWindowsScenes
 		invite.InputSerchSendInvite = Scenes.Add<InputSerchSendInvite>("InviteSearchInput");
 		invite.InputSerchSendInvite.Label = Scenes.Child<UILabel>(invite.InputSerchSendInvite, "InviteSearchText");
 		invite.InputSerchSendInvite.Label.text = "...";
+		// A friend's row: its checkbox takes a click, and the count follows the rows chosen.
+		GameObject friendRow = Engine.MakePrefab("InviteRow", typeof(CheckboxTokenInvite), typeof(UICheckbox), typeof(ChooseInviteCheckBox), typeof(BoxCollider));
+		CheckboxTokenInvite friendToken = friendRow.GetComponent<CheckboxTokenInvite>();
+		friendToken.Checkbox = friendRow.GetComponent<UICheckbox>();
+		friendToken.ChooseInviteCheckBox = friendRow.GetComponent<ChooseInviteCheckBox>();
+		chooseInvite.CheckboxTokenPrefab = friendToken;
 
-		// The in-game store: a row per bundle, picked by its checkbox, and the buy button.
+		// The in-game store: a row per bundle, picked by its checkbox (one of the rows' radio buttons), and the buy button.
 		ChooseBundle bundles = Scenes.Add<ChooseBundle>("ChooseBundle");
 		GameObject rows = new GameObject("BundleRows");
 		rows.SetActive(false);
@@ -69,6 +75,7 @@ public static class TableWindowsScenes
 		UICheckbox pick;
 		Button<StoreCheckBox, UICheckbox>("BundlePick", out pick).transform.parent = row.transform;
 		pick.startsChecked = false;
+		pick.radioButtonRoot = bundles.transform;
 		bundles.StarLabel = Scenes.Add<UILabel>("StoreStars");
 		pick.GetComponent<StoreCheckBox>().StarLabel = bundles.StarLabel;
 		row.Checkbox = pick;

@@ -112,9 +112,10 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => store.ColBuyButoon.enabled));
 			Assert.Equal(6, store.StoreTokens.Count);
 			Assert.Equal("$ 0.99", store.StoreTokens[0].LabelPrice.text);
-			// A click by name reaches the last row.
-			Game.Click("BundlePick");
-			Assert.Same(store.StoreTokens[5], store.StoreTokenChoze);
+			// The rows are one radio group: a row above the picked one is picked.
+			Game.Click("BundlePick#4");
+			Game.Click("BundlePick#1");
+			Assert.Same(store.StoreTokens[0], store.StoreTokenChoze);
 			Game.Click("Buy");
 			Game.Click("PopUpGameExit");
 			long me = server.FindUser("windows-store").Id;
@@ -138,10 +139,13 @@ public class TableWindowsTests
 			Game.Click("Seat3");
 			Assert.True(game.Until(() => invite.CheckboxTokens.Count == 2 && machine.PopUpGame.PopupExitCol.enabled));
 			Assert.Equal("Dana Fox", invite.CheckboxTokens[0].Label.text);
+			Assert.True(game.Until(() => machine.PopUpGame.Invite1.LabelNumbers.text == "1,000"));
+			// Unticking a friend's row drops the count by one friend's amount; only the ticked one is invited.
+			Game.Click("InviteRow#1");
+			Assert.True(game.Until(() => machine.PopUpGame.Invite1.LabelNumbers.text == "500"));
 			Game.Click("SendInvite");
-			// The reward for two friends reaches the player's seat.
-			Assert.True(game.Until(() => machine.PlayerGames[0].cashPlayerLabel.text == "101,000"));
-			Assert.Equal(100000 + 2 * 500, server.FindUser("1000011").Cash);
+			Assert.True(game.Until(() => machine.PlayerGames[0].cashPlayerLabel.text == "100,500"));
+			Assert.Equal(100000 + 500, server.FindUser("1000011").Cash);
 			Assert.False(machine.PopUpGame.PopupBackground.enabled);
 			Globals.client.getSocketDisConected();
 		}
