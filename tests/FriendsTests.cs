@@ -93,6 +93,7 @@ public class FriendsTests
 			Engine.Step(1f / 30f);
 			Game.Click("FreeCoins");
 			Assert.True(game.Until(() => choose.CheckboxTokenFriendFeed.Count == 2 && choose.CheckboxTokenFriendFeed.All(row => row.isPlayerPic)));
+			// The invitable ones: the people of the server's data file facebook.json.
 			Assert.Equal(new[] { "Dana Fox", "Eli Moss" }, choose.CheckboxTokenFriendFeed.Select(row => row.Label.text));
 
 			Type("InputSerchFreeCoins", "eli");

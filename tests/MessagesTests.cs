@@ -24,7 +24,7 @@ public class MessagesTests
 	}
 
 	[Fact]
-	public void MessagesComeOneByOneAndTheirButtonsOpenTheStoreCreditTheGiftAndOpenTheLink()
+	public void MessagesComeOneByOneAndTheirButtonsOpenTheStoreCreditTheGiftAndOpenTheLinkThenTheTableMessageAtTheFirstSeat()
 	{
 		// A guest whom the server's message file names: the welcome comes first, its Store button opens the store.
 		using (Game game = new Game("welcome-device"))
@@ -38,7 +38,7 @@ public class MessagesTests
 			Assert.True(game.Until(() => Engine.SceneName == "Store" && Game.Find<Store>() != null));
 		}
 
-		// A Facebook player named there: the welcome closed, the gift for his friends collected, the news link opened.
+		// A Facebook player named there: the welcome closed, the gift for his friends collected, the news link opened; then at a table.
 		using (Game game = new Game("fb-messages", "1000100:Mia Cole"))
 		{
 			Assert.True(game.Until(() => Game.Find<Menu>() != null));
@@ -64,6 +64,14 @@ public class MessagesTests
 			game.Until(() => false, 2f);
 			Assert.False(Game.Find<Menu>().PopUpMessage.isRaun);
 			Assert.True(Game.Find<Menu>().SlotMachineLaunchButton[0].isEnabled);
+
+			// At his first seat the file's table message comes; its CLOSE answers it.
+			Game.Click("Level3");
+			PopUpMessageGame table = null;
+			Assert.True(game.Until(() => (table = Game.Find<PopUpMessageGame>()) != null && table.Message != null && table.textureBackGround.enabled));
+			Assert.Equal("Table welcome", table.Message.MessageTitle);
+			Game.Click("MessageButton#3");
+			Assert.True(game.Until(() => game.Server.AnswersOf(user.Id).Contains(table.Message.MessageID + ":3") && !table.textureBackGround.enabled));
 		}
 	}
 

@@ -136,6 +136,7 @@ public class TableWindowsTests
 			SlotMachine machine = Sit(game, false);
 			ChooseInvite invite = machine.PopUpGame.ChooseInvite;
 			Game.Click("Seat3");
+			// The two people of the server's data file facebook.json.
 			Assert.True(game.Until(() => invite.CheckboxTokens.Count == 2 && machine.PopUpGame.PopupExitCol.enabled));
 			Assert.Equal("Dana Fox", invite.CheckboxTokens[0].Label.text);
 			Game.Click("SendInvite");

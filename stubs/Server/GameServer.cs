@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 
 namespace StandInServer
@@ -22,7 +23,7 @@ namespace StandInServer
         internal int Seat = -1, JoinId;
         internal bool Announced;
         internal List<int> Bet;
-        internal List<string> Messages = new List<string>(), Unanswered = new List<string>();
+        internal List<string> Messages = new List<string>(), Unanswered = new List<string>(), TableMessages = new List<string>();
         public DateTime BonusAt;
         public int BonusRounds;
         internal readonly HashSet<long> Friends = new HashSet<long>();
@@ -61,6 +62,8 @@ namespace StandInServer
         readonly Dictionary<string, User> sessions = new Dictionary<string, User>();
         readonly Dictionary<string, FbUser> fbById = new Dictionary<string, FbUser>(), fbByToken = new Dictionary<string, FbUser>();
         readonly Dictionary<string, FbUser> requests = new Dictionary<string, FbUser>();
+        /// <summary>The Facebook users the stand-in knows beyond those who sign in, from the data file facebook.json that ships with the server.</summary>
+        static readonly JsonElement FacebookPeople = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "facebook.json"))).RootElement;
         readonly Dictionary<int, Conn> conns = new Dictionary<int, Conn>();
         readonly Dictionary<int, Table> tables = new Dictionary<int, Table>();
         long nextUserId = 1000;
@@ -403,10 +406,11 @@ namespace StandInServer
                 if (sub == "me")
                     return "{\"id\":" + Q(me.Id) + ",\"first_name\":" + Q(me.Name.Split(' ')[0]) + ",\"name\":" + Q(me.Name) + ",\"gender\":\"male\","
                         + "\"picture\":{\"data\":{\"is_silhouette\":false,\"url\":" + Q(PicBase + me.Id + ".png") + "}}}";
-                // Friends are the other Facebook users who play; the invitable ones are those who do not.
+                // Friends are the other Facebook users who play; the invitable ones are those who do not, and the people of facebook.json who never signed in.
                 bool players = sub == "me/friends";
                 List<string[]> list = fbById.Values.Where(x => x != me && users.Any(u => u.FacebookId == x.Id) == players).Select(x => new[] { x.Id, x.Name }).ToList();
-                if (sub == "me/invitable_friends") list.AddRange(new[] { new[] { "inv1", "Dana Fox" }, new[] { "inv2", "Eli Moss" } });
+                if (sub == "me/invitable_friends")
+                    list.AddRange(FacebookPeople.EnumerateArray().Select(x => new[] { x.GetProperty("id").GetString(), x.GetProperty("name").GetString() }).Where(x => !fbById.ContainsKey(x[0])));
                 else if (sub != "me/friends") return "{\"id\":\"1\"}";
                 return "{\"data\":[" + string.Join(",", list.Select(x => "{\"id\":" + Q(x[0]) + ",\"name\":" + Q(x[1])
                     + ",\"picture\":{\"data\":{\"is_silhouette\":false,\"url\":" + Q(PicBase + x[0] + ".png") + "}}}"))

@@ -1,4 +1,4 @@
-// The stand-in game server, messages and the time bonus: each player's message list (from the data file
+// The stand-in game server, messages and the time bonus: each player's message list and table messages (from the data file
 // messages.json that ships with the server), their hand-out and answers; the time-bonus gift.
 using System;
 using System.Collections.Generic;
@@ -27,17 +27,17 @@ namespace StandInServer
             return File.Exists(path) ? (JsonObject)JsonNode.Parse(File.ReadAllText(path)) : new JsonObject();
         }
 
-        /// <summary>A new player named in the data file (by device id or Facebook id) gets its messages.</summary>
+        /// <summary>A new player named in the data file (by device id or Facebook id) gets its messages, and its table messages for his first seat.</summary>
         void GiveMessages(User u)
         {
             if (!(MessageData["players"] is JsonArray players) || !players.Any(x => Text(x) == u.Udid || Text(x) == u.FacebookId && u.FacebookId != "")) return;
-            foreach (JsonNode m in (JsonArray)MessageData["messages"])
+            foreach (JsonNode m in ((JsonArray)MessageData["messages"]).Concat((JsonArray)MessageData["tableMessages"]))
             {
                 JsonObject copy = (JsonObject)m.DeepClone();
                 copy["MessageID"] = (++nextMessageId).ToString();
                 copy["UserIDFrom"] = "0";
                 copy["UserIDTo"] = u.Id.ToString();
-                u.Messages.Add(copy.ToJsonString());
+                (m.Parent == MessageData["messages"] ? u.Messages : u.TableMessages).Add(copy.ToJsonString());
             }
         }
 

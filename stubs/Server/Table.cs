@@ -106,6 +106,8 @@ namespace StandInServer
                     u.Announced = true;
                     Send(u, 3, Roster(t.Players.Where(p => p.Announced)));
                     foreach (User o in t.Players) if (o != u && o.Announced) Send(o, 2, 0, Roster(new[] { u }));
+                    foreach (string m in u.TableMessages) QueueMessage(u.Id, m);
+                    u.TableMessages.Clear();
                     if (!t.Running) { t.Running = true; Background(() => RunTable(t)); }
                 }
             });
