@@ -1,7 +1,7 @@
 // Stand-in for the GCM (Google Cloud Messaging) Unity plugin (push notifications): a plain
-// stand-in, not the real plugin. Each call is recorded in GCM.Calls. Register answers on the
-// next frame, as the real service answers later: it then holds a registration id and calls the
-// registered callback with it. No messages ever arrive.
+// stand-in, not the real plugin. Register answers on the next frame, as the real service answers
+// later: it then holds a registration id and calls the registered callback with it. No messages
+// ever arrive.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,8 +11,6 @@ public static class GCM
 {
     public const string StandInRegistrationId = "standin-gcm-registration-id";
 
-    public static readonly List<string> Calls = new List<string>();
-
     static Action<string> registered;
     static string registrationId = "";
     static bool registeredOnServer;
@@ -20,38 +18,31 @@ public static class GCM
 
     public static void Initialize()
     {
-        Calls.Add("Initialize");
     }
 
     public static void SetErrorCallback(Action<string> callback)
     {
-        Calls.Add("SetErrorCallback");
     }
 
     public static void SetMessageCallback(Action<Dictionary<string, object>> callback)
     {
-        Calls.Add("SetMessageCallback");
     }
 
     public static void SetRegisteredCallback(Action<string> callback)
     {
-        Calls.Add("SetRegisteredCallback");
         registered = callback;
     }
 
     public static void SetUnregisteredCallback(Action<string> callback)
     {
-        Calls.Add("SetUnregisteredCallback");
     }
 
     public static void SetDeleteMessagesCallback(Action<int> callback)
     {
-        Calls.Add("SetDeleteMessagesCallback");
     }
 
     public static void Register(params string[] senderIds)
     {
-        Calls.Add("Register " + string.Join(",", senderIds));
         if (runner == null)
         {
             var go = new GameObject("GCM");
@@ -71,30 +62,25 @@ public static class GCM
     // "" until Register has answered.
     public static string GetRegistrationId()
     {
-        Calls.Add("GetRegistrationId");
         return registrationId;
     }
 
     public static bool IsRegisteredOnServer()
     {
-        Calls.Add("IsRegisteredOnServer");
         return registeredOnServer;
     }
 
     public static void SetRegisteredOnServer(bool isRegistered)
     {
-        Calls.Add("SetRegisteredOnServer " + isRegistered);
         registeredOnServer = isRegistered;
     }
 
     public static void SetNotificationsEnabled(bool enabled)
     {
-        Calls.Add("SetNotificationsEnabled " + enabled);
     }
 
     public static void ShowToast(string message)
     {
-        Calls.Add("ShowToast " + message);
         Console.WriteLine("[GCM toast] " + message);
     }
 }

@@ -1,23 +1,15 @@
 // Stand-in for NGUI 2.x (the UI library): buttons, checkboxes, sliders, scroll bars, panels, tweens.
 // A plain stand-in written from the game's calls, not NGUI's code.
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	public GameObject tweenTarget;
-	public Color hover, pressed, disabledColor, defaultColor = Color.white;
-	public float duration = 0.2f;
 	public bool isEnabled
 	{
 		get { Collider c = collider; return enabled && (c == null || c.enabled); }
 		set { Collider c = collider; if (c != null) c.enabled = value; enabled = value; }
 	}
-	public void UpdateColor(bool shouldBeEnabled, bool immediate) { }
 }
-
-public class UIButtonColor : UIButton { }
 
 public class UIButtonMessage : MonoBehaviour
 {
@@ -37,28 +29,16 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
-public class UIButtonScale : MonoBehaviour
-{
-	public Transform tweenTarget;
-	public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f), pressed = new Vector3(1.05f, 1.05f, 1.05f);
-	public float duration = 0.2f;
-}
+public class UIButtonScale : MonoBehaviour { }
 
 public class UIButtonSound : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease }
-	public AudioClip audioClip;
-	public Trigger trigger = Trigger.OnClick;
-	public float volume = 1f, pitch = 1f;
+	public float volume = 1f;
 }
 
 public class UICamera : MonoBehaviour
 {
 	public static int currentTouchID = -1;
-	public static UICamera current;
-	public static GameObject selectedObject, hoveredObject;
-	public static Vector2 lastTouchPosition;
-	public bool useMouse = true, useTouch = true, useKeyboard = true;
 }
 
 /// <summary>Setting isChecked sends OnActivate(bool) to its object, as NGUI does.</summary>
@@ -80,7 +60,6 @@ public class UICheckbox : MonoBehaviour
 		}
 		set { mCheckSprite = value; }
 	}
-	public Animation checkAnimation;
 	public bool startsChecked = true, optionCanBeNone;
 	public Transform radioButtonRoot;
 	public GameObject eventReceiver;
@@ -112,23 +91,13 @@ public class UICheckbox : MonoBehaviour
 	}
 }
 
-public class Animation : Behaviour
-{
-	public bool isPlaying;
-	public bool Play() { isPlaying = true; return true; }
-	public void Stop() { isPlaying = false; }
-}
-
 /// <summary>Setting sliderValue sends OnSliderChange(float) to its event receiver, as NGUI does.</summary>
 public class UISlider : MonoBehaviour
 {
 	public static UISlider current;
-	public Transform foreground, thumb;
 	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
-	public int numberOfSteps;
 	float mValue = 1f;
-	public float rawValue { get { return mValue; } set { sliderValue = value; } }
 	public float sliderValue
 	{
 		get { return mValue; }
@@ -142,13 +111,11 @@ public class UISlider : MonoBehaviour
 			if (!string.IsNullOrEmpty(functionName)) receiver.SendMessage(functionName, v, SendMessageOptions.DontRequireReceiver);
 		}
 	}
-	public void ForceUpdate() { }
 }
 
 public class UIScrollBar : MonoBehaviour
 {
 	UISprite mBackground, mForeground;
-	public float scrollValue, barSize = 1f, alpha = 1f;
 	public UISprite background { get { return mBackground ?? (mBackground = Part("Background")); } set { mBackground = value; } }
 	public UISprite foreground { get { return mForeground ?? (mForeground = Part("Foreground")); } set { mForeground = value; } }
 	UISprite Part(string part)
@@ -157,25 +124,11 @@ public class UIScrollBar : MonoBehaviour
 		go.transform.parent = transform;
 		return go.AddComponent<UISprite>();
 	}
-	public void ForceUpdate() { }
 }
 
 public class UIDraggablePanel : MonoBehaviour
 {
-	public enum DragEffect { None, Momentum, MomentumAndSpring }
-	public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
-	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-	public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
-	public UIScrollBar horizontalScrollBar, verticalScrollBar;
-	public Vector3 scale = new Vector3(1, 0, 0);
-	public bool restrictWithinPanel = true, repositionClipping;
-	public float momentumAmount = 35f;
 	public void ResetPosition() { }
-	public void UpdateScrollbars(bool recalculateBounds) { }
-	public void MoveRelative(Vector3 relative) { transform.localPosition += relative; }
-	public void SetDragAmount(float x, float y, bool updateScrollbars) { }
-	public void RestrictWithinBounds(bool instant) { }
-	public void DisableSpring() { }
 }
 
 public class UITweener : MonoBehaviour
@@ -232,17 +185,6 @@ public class TweenScale : UITweener
 
 public static class NGUITools
 {
-	public static float soundVolume = 1f;
 	public static void Destroy(UnityEngine.Object obj) { UnityEngine.Object.Destroy(obj); }
 	public static void DestroyImmediate(UnityEngine.Object obj) { UnityEngine.Object.DestroyImmediate(obj); }
-	public static void SetActive(GameObject go, bool state) { go.SetActive(state); }
-	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject("GameObject");
-		go.transform.parent = parent.transform;
-		return go;
-	}
-	public static AudioSource PlaySound(AudioClip clip, float volume) { return null; }
-	public static AudioSource PlaySound(AudioClip clip) { return null; }
 }

@@ -15,15 +15,11 @@ namespace UnityEngine
 		static HashSet<Component> started = new HashSet<Component>();
 		static List<Component> building;
 		static List<Routine> routines = new List<Routine>();
-		internal static List<Invocation> invokes = new List<Invocation>();
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static List<KeyValuePair<string, bool>> pendingLoads = new List<KeyValuePair<string, bool>>();
 		static List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static object gate = new object();
-		static List<Action> mainThread = new List<Action>();
 
-		internal class Invocation { public MonoBehaviour target; public string method; public float at, repeat; }
 		class Routine
 		{
 			public MonoBehaviour owner;
@@ -32,7 +28,6 @@ namespace UnityEngine
 			public float until;
 			public int frame = -1;
 			public Coroutine handle;
-			public IEnumerator first;
 		}
 
 		/// <summary>The name of the scene last loaded.</summary>
@@ -63,13 +58,10 @@ namespace UnityEngine
 				foreach (Component c in go.components) c.destroyed = true;
 			}
 			objects.Clear(); destroyLater.Clear(); awoken.Clear(); started.Clear(); routines.Clear();
-			invokes.Clear(); pendingLoads.Clear(); pendingOps.Clear(); lock (gate) mainThread.Clear();
+			pendingLoads.Clear(); pendingOps.Clear();
 			Time.time = 0; Time.timeScale = 1; FrameCount = 0; SceneName = "";
 			PlayerPrefs.DeleteAll();
 		}
-
-		/// <summary>Runs an action on the main thread at the start of the next frame.</summary>
-		public static void Post(Action action) { lock (gate) mainThread.Add(action); }
 
 		/// <summary>Builds the named scene now, as the program's first scene. Requests the game makes
 		/// without WWW go through GAME_SERVER too, as a proxy.</summary>
@@ -86,20 +78,11 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			FrameCount++;
-			List<Action> posted;
-			lock (gate) { posted = new List<Action>(mainThread); mainThread.Clear(); }
-			foreach (Action a in posted) a();
 			foreach (Component c in Live())
 				if (!started.Contains(c)) { started.Add(c); Call(c, "Start", false, null); }
 			for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
 				foreach (Component c in Live()) if (!c.destroyed) Call(c, "FixedUpdate", false, null);
 			foreach (Component c in Live()) if (!c.destroyed) Call(c, "Update", false, null);
-			foreach (Invocation i in invokes.ToArray())
-				if (i.at <= Time.time && invokes.Contains(i))
-				{
-					if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-					if (i.target && i.target.gameObject.activeInHierarchy) Call(i.target, i.method, false, null);
-				}
 			foreach (Routine r in routines.ToArray()) if (routines.Contains(r)) Advance(r);
 			foreach (Component c in Live()) if (!c.destroyed) Call(c, "LateUpdate", false, null);
 			foreach (Object o in destroyLater.ToArray()) DestroyNow(o);
@@ -281,7 +264,6 @@ namespace UnityEngine
 			comp.gameObject.components.Remove(comp);
 			awoken.Remove(comp); started.Remove(comp);
 			routines.RemoveAll(r => r.owner == comp);
-			invokes.RemoveAll(i => i.target == comp);
 		}
 
 		internal static void ActiveChanged(GameObject go, bool active)
@@ -379,16 +361,16 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Routine r = new Routine { owner = owner, handle = new Coroutine(), first = routine };
+			Routine r = new Routine { owner = owner, handle = new Coroutine() };
 			r.stack.Push(routine);
 			routines.Add(r);
 			Advance(r);
 			return r.handle;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, object which)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			routines.RemoveAll(r => r.owner == owner && (which == null || r.first == which || (which is string && r.first.GetType().Name.Contains("<" + which + ">"))));
+			routines.RemoveAll(r => r.owner == owner);
 		}
 
 		static bool Waiting(Routine r)

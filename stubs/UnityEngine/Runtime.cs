@@ -12,31 +12,17 @@ namespace UnityEngine
 		public static float time, deltaTime, timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static int frameCount { get { return Engine.FrameCount; } }
 	}
-
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, WindowsWebPlayer, OSXWebPlayer, LinuxPlayer }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
-		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static bool isEditor, isWebPlayer;
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static int targetFrameRate = 30;
 		public static string loadedLevelName { get { return Engine.SceneName; } }
-		public static bool isLoadingLevel;
-		public static string persistentDataPath = System.IO.Path.GetTempPath();
 		public static void LoadLevel(string name) { Engine.QueueLoad(name, false); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.QueueLoad(name, false); }
 		public static void LoadLevelAdditive(string name) { Engine.QueueLoad(name, true); }
-		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Engine.QueueLoad(name, true); }
 		/// <summary>The links opened, oldest first.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Console.WriteLine("OpenURL " + url); }
-		public static void Quit() { Console.WriteLine("Quit"); }
-		public static void ExternalCall(string function, params object[] args) { }
 	}
 
 	public static class Screen
@@ -46,7 +32,7 @@ namespace UnityEngine
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 		public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) { SetResolution(w, h, full); }
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class SystemInfo
 	{
@@ -61,8 +47,6 @@ namespace UnityEngine
 			}
 		}
 		public static string deviceModel = "Stand-in device";
-		public static string deviceName = "Stand-in";
-		public static string operatingSystem = Environment.OSVersion.ToString();
 	}
 
 	public static class PlayerPrefs
@@ -71,21 +55,12 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static void SetString(string key, string value) { values[key] = value; }
-		public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : 0f; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	/// <summary>Missing art: every load gives a blank object of the asked type.</summary>
 	public static class Resources
 	{
-		public static Object Load(string path) { return new Texture2D { name = path }; }
 		public static Object Load(string path, Type type)
 		{
 			if (typeof(Component).IsAssignableFrom(type))
@@ -99,7 +74,6 @@ namespace UnityEngine
 			o.name = path;
 			return o;
 		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
@@ -107,19 +81,13 @@ namespace UnityEngine
 	{
 		static System.Random source = new System.Random();
 		public static void InitState(int seed) { source = new System.Random(seed); }
-		public static int seed { set { InitState(value); } }
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
-		public static float value { get { return (float)source.NextDouble(); } }
 	}
 
 	public static class Debug
 	{
 		public static bool quiet = Environment.GetEnvironmentVariable("QUIET_LOG") == "1";
 		public static void Log(object message) { if (!quiet) Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 		static HashSet<string> reported = new HashSet<string>();
 		/// <summary>Prints an exception the first time it happens at a place, as a console that collapses repeats.</summary>
 		public static void LogException(Exception e)
@@ -128,7 +96,6 @@ namespace UnityEngine
 			lock (reported) if (!reported.Add(place)) return;
 			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
-		public static bool isDebugBuild = true;
 	}
 
 	public class YieldInstruction { }
@@ -137,13 +104,9 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 	public class Coroutine : YieldInstruction { internal bool done; }
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone;
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation = true;
 	}
 }

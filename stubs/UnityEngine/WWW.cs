@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's WWW and WWWForm: a real HTTP request on a background task.
 // The setting GAME_SERVER (e.g. http://127.0.0.1:5080) replaces scheme and host of every request.
 using System;
-using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -58,29 +57,22 @@ namespace UnityEngine
 		public bool isDone { get { return done; } }
 		public string error { get { return done ? failure : null; } }
 		public string text { get { return done ? Encoding.UTF8.GetString(body) : ""; } }
-		public byte[] bytes { get { return done ? body : new byte[0]; } }
 		public int bytesDownloaded { get { return done ? body.Length : 0; } }
-		public float progress { get { return done ? 1f : 0f; } }
 		/// <summary>Missing art: a blank texture.</summary>
 		public Texture2D texture { get { return new Texture2D(1, 1) { name = url }; } }
-		public void LoadImageIntoTexture(Texture2D tex) { }
 		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
 	}
 
 	public class WWWForm
 	{
 		StringBuilder fields = new StringBuilder();
-		public Dictionary<string, string> headers = new Dictionary<string, string>();
 		public void AddField(string fieldName, string value)
 		{
 			if (fields.Length > 0) fields.Append('&');
 			fields.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value));
 		}
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public void AddBinaryData(string fieldName, byte[] contents) { AddField(fieldName, Convert.ToBase64String(contents)); }
 		public byte[] data { get { return Encoding.UTF8.GetBytes(fields.ToString()); } }
 	}
 }
