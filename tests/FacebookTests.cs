@@ -1,5 +1,4 @@
 // Job test of the Facebook login, and its retry and cancel paths.
-using System;
 using UnityEngine;
 using Xunit;
 

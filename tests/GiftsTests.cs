@@ -1,6 +1,5 @@
 // Job tests of the gifts: send gifts to friends, collect gifts (one, all, send one back); then the rules
 // and error paths they rest on. The other players speak HTTP by themselves.
-using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using StandInServer;
@@ -9,19 +8,10 @@ using Xunit;
 
 public class GiftsTests
 {
-	static readonly HttpClient http = new HttpClient();
-
 	/// <summary>The player of the session makes friends with the user.</summary>
 	static void Befriend(Game game, string session, User user)
 	{
 		Game.Get(game.Server, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + session + "&UserID=" + user.Id);
-	}
-
-	/// <summary>A player's click on a row's part (the rows' parts are named alike).</summary>
-	static void Press(Component part)
-	{
-		Assert.True(part.collider.enabled, part.name + " takes no click");
-		part.gameObject.SendMessage("OnClick");
 	}
 
 	static bool LobbyButtonsWork()
@@ -55,8 +45,8 @@ public class GiftsTests
 			Assert.All(choose.CheckboxTokens, row => Assert.True(row.Checkbox.isChecked));
 			Game.Click("CheckBoxAllGift");
 			Assert.All(choose.CheckboxTokens, row => Assert.False(row.Checkbox.isChecked));
-			Press(choose.CheckboxTokens[0].Checkbox);
-			Press(choose.CheckboxTokens[2].Checkbox);
+			Game.Click(choose.CheckboxTokens[0].Checkbox);
+			Game.Click(choose.CheckboxTokens[2].Checkbox);
 			Game.Click("SendGift");
 			Assert.True(game.Until(() => game.Server.GiftsOf(friends[2].Id).Count == 1));
 			long me = game.Server.FindUser("gifts-j17").Id;
@@ -118,7 +108,7 @@ public class GiftsTests
 				string session = Game.Login(game.Server, "gifts-j18-" + i);
 				senders[i] = game.Server.FindUser("gifts-j18-" + i);
 				Befriend(game, session, me);
-				http.PostAsync("http://127.0.0.1:" + game.Server.HttpPort + "/webservice/FriendAndGiftHandler.ashx?Op=setGiftToMyFriends&Session=" + session + "&GiftId=1",
+				Game.http.PostAsync("http://127.0.0.1:" + game.Server.HttpPort + "/webservice/FriendAndGiftHandler.ashx?Op=setGiftToMyFriends&Session=" + session + "&GiftId=1",
 					new StringContent("MyFriends=" + WWW.EscapeURL(WWW.EscapeURL("[\"" + me.Id + "\"]")), System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Wait();
 			}
 			Menu menu = game.GuestToLobby();
@@ -130,15 +120,15 @@ public class GiftsTests
 			Assert.All(choose.GiftTokens, row => Assert.Equal("$500", row.LabelGift.text));
 			// Collecting one credits it and sends one back to its sender.
 			long start = Globals.client.uGameBO.UserCash;
-			Press(choose.GiftTokens[0].CollectGiftList);
-			string cash = (start + 500).ToString("N0", new CultureInfo("en-us"));
+			Game.Click(choose.GiftTokens[0].CollectGiftList);
+			string cash = Game.Cash(start + 500);
 			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == cash));
 			Assert.Equal(me.Cash, Globals.client.uGameBO.UserCash);
 			Assert.Equal(me.Id, game.Server.GiftsOf(senders[0].Id).Single().FromId);
 			Assert.True(game.Until(() => choose.GiftTokens.Count == 1 && menu.NumberGiftsLabel.text == "1"));
 			// "Collect all" credits the rest and closes the window.
 			Game.Click("CollactAllGifts");
-			cash = (start + 1000).ToString("N0", new CultureInfo("en-us"));
+			cash = Game.Cash(start + 1000);
 			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == cash && LobbyButtonsWork()));
 			Assert.Equal(me.Cash, Globals.client.uGameBO.UserCash);
 			Assert.Empty(game.Server.GiftsOf(me.Id));

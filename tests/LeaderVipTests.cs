@@ -1,11 +1,7 @@
 // Job tests of the lobby's leaderboard (all players, pages, "Me", friends) and VIP window (stars,
 // benefits, star info, an unpaid upgrade); then the redraw of the last page the right arrow leads to.
-using System;
-using System.Globalization;
 using System.Linq;
-using System.Net.Http;
 using StandInServer;
-using UnityEngine;
 using Xunit;
 
 public class LeaderVipTests
@@ -17,7 +13,7 @@ public class LeaderVipTests
 		string[] sessions = new string[count];
 		for (int i = 1; i <= count; i++)
 		{
-			sessions[i - 1] = Game.Get(game.Server, "LoginHandler", "Op=Login&UDID=player" + i).Trim('"');
+			sessions[i - 1] = Game.Login(game.Server, "player" + i);
 			game.Server.FindUser("player" + i).Cash = 100000 + i * 10000;
 		}
 		return sessions;
@@ -64,8 +60,8 @@ public class LeaderVipTests
 			Game.Click("Leaderboard");
 			Assert.True(Shows(game, Ranks(names, 9, 12)));
 			Assert.Equal(new[] { names[0], names[1], names[2] }, new[] { board.UserProfileLabel1.text, board.UserProfileLabel2.text, board.UserProfileLabel3.text });
-			Assert.Equal(210000.ToString("N0", new CultureInfo("en-us")), board.UserProfileCash1.text);
-			Assert.Equal(100000.ToString("N0", new CultureInfo("en-us")), Game.Find<ShowLeader>().LeaderTokens.Last().LabelCash.text);
+			Assert.Equal(Game.Cash(210000), board.UserProfileCash1.text);
+			Assert.Equal(Game.Cash(100000), Game.Find<ShowLeader>().LeaderTokens.Last().LabelCash.text);
 
 			Game.Click("LeaderBegin");
 			Assert.True(Shows(game, Ranks(names, 4, 10)));

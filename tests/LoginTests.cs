@@ -1,6 +1,5 @@
 // Job tests of start-up, guest login, the login notice and log out.
 using System;
-using System.Linq;
 using Soomla.Store;
 using UnityEngine;
 using Xunit;
@@ -28,7 +27,7 @@ public class LoginTests
 		{
 			Menu menu = game.GuestToLobby();
 			StandInServer.User user = game.Server.FindUser("guest-device");
-			Assert.Equal(user.Cash.ToString("N0", new System.Globalization.CultureInfo("en-us")), menu.TopBackGround.UserCashLabel.text);
+			Assert.Equal(Game.Cash(user.Cash), menu.TopBackGround.UserCashLabel.text);
 			Assert.Equal(user.Level.ToString(), menu.TopBackGround.LevelLabel.text);
 			Assert.Equal(user.Id, Globals.client.uGameBO.UserId);
 

@@ -12,9 +12,7 @@ public class MessagesTests
 	static void Press(PopUpMessage popUp, ActionButtonBO.ActionType type)
 	{
 		TextureToken token = popUp.TextureTokens.Find(t => t.ActionButton.actionType == type);
-		GameObject button = token.TextureButton != null ? token.TextureButton.gameObject : token.gameObject;
-		Assert.True(button.GetComponent<Collider>().enabled, type + " takes no click");
-		button.SendMessage("OnClick");
+		Game.Click(token.TextureButton != null ? (Component)token.TextureButton : token);
 	}
 
 	/// <summary>Waits until the message with this title is shown with its picture.</summary>

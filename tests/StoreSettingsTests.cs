@@ -68,7 +68,7 @@ public class StoreSettingsTests
 		{
 			game.GuestToLobby();
 			User user = game.Server.FindUser("store-paid");
-			ChooseBundle bundles = ToStore(game);
+			ToStore(game);
 			SoomlaStore.ApproveNextPurchaseForTest();
 			Game.Click("BuyCoins");
 			Assert.True(game.Until(() => Globals.client.uGameBO.UserCash == 230000));

@@ -2,9 +2,7 @@
 // as a player plays them; then a bet above the cash, and a bonus round without a zero result.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using AssemblyCSharp;
-using StandInServer;
 using UnityEngine;
 using Xunit;
 
@@ -12,32 +10,13 @@ public class TableRoundsTests
 {
 	const float Dt = 0.05f;
 
-	static bool Until(Func<bool> condition, float seconds = 15)
-	{
-		return Engine.RunUntil(condition, seconds, Dt);
-	}
-
-	static SlotMachine Machine()
-	{
-		return Game.Find<SlotMachine>();
-	}
-
-	static string Cash(long cash)
-	{
-		return cash.ToString("N0", new CultureInfo("en-us"));
-	}
-
-	/// <summary>The server with its seed; the player logs in as a guest, opens the machine of level 3
+	/// <summary>The server with its seed; the player logs in as a guest, sits at the machine of level 3
 	/// and picks the lines, in the first betting round.</summary>
 	static Game Sit(int seed, string device, params int[] lines)
 	{
-		Game game = new Game(device, null, seed);
-		game.Server.JoinDelayMs = 1000;
-		game.Server.BetTimeMs = 4000;
+		Game game = Game.Start(seed, device);
 		game.Server.ShowMs = 1500;
-		game.GuestToLobby();
-		Game.Click("Level3");
-		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer));
+		game.Sit();
 		foreach (int line in lines)
 		{
 			Game.Click("Line" + line);
@@ -60,7 +39,7 @@ public class TableRoundsTests
 		// Seed 2 deals no free spins or bonus in the first rounds.
 		using (Game game = Sit(2, "rounds-j8", 1, 2))
 		{
-			SlotMachine machine = Machine();
+			SlotMachine machine = Game.Machine();
 			long me = game.Server.FindUser("rounds-j8").Id;
 			List<List<int>> bets = new List<List<int>>();
 			Client.eventHandlerBetEvent bet = (user, jackpot, lines) => { if (user == me) { lock (bets) bets.Add(lines); } };
@@ -70,22 +49,21 @@ public class TableRoundsTests
 				Host.Send("AutoSpin", "OnSelectionChange", " 25 Spins");
 				Assert.Equal("Stop", machine.payTable.text);
 				UILabel count = machine.PayTable.RoundSpriteLabel;
-				Assert.True(Until(() => bets.Count == 1, 20));
+				Assert.True(game.Until(() => bets.Count == 1, 20));
 				int left = int.Parse(count.text);
-				Assert.True(Until(() => bets.Count == 2, 20));
+				Assert.True(game.Until(() => bets.Count == 2, 20));
 				Assert.Equal(new List<int> { 1, 2 }, bets[0]);
 				Assert.Equal(new List<int> { 1, 2 }, bets[1]);
 				Assert.True(int.Parse(count.text) < left);
 
 				Game.Click("PayTable");
 				Assert.Equal("PAY TABLE", machine.payTable.text);
-				Assert.False(Until(() => bets.Count > 2, 8));
+				Assert.False(game.Until(() => bets.Count > 2, 8));
 				Assert.False(count.enabled);
 			}
 			finally
 			{
 				Globals.client.BetEvent -= bet;
-				Globals.client.getSocketDisConected();
 			}
 		}
 	}
@@ -97,32 +75,25 @@ public class TableRoundsTests
 		// which the second wins on line 2.
 		using (Game game = Sit(5, "rounds-j9", 1, 2, 5, 6))
 		{
-			SlotMachine machine = Machine();
-			try
+			SlotMachine machine = Game.Machine();
+			Game.Click("BetButton");
+			game.Server.BetTimeMs = 60000;
+			List<string> announced = new List<string>(), counted = new List<string>();
+			UILabel counter = machine.FreeSpins.numberfreespin;
+			UILabel announcement = machine.ShowWinLine.Announcement.NumberAnnouncementLabel;
+			Assert.True(game.Until(() =>
 			{
-				Game.Click("BetButton");
-				game.Server.BetTimeMs = 60000;
-				List<string> announced = new List<string>(), counted = new List<string>();
-				UILabel counter = machine.FreeSpins.numberfreespin;
-				UILabel announcement = machine.ShowWinLine.Announcement.NumberAnnouncementLabel;
-				Assert.True(Until(() =>
-				{
-					Note(announcement, announced);
-					Note(counter, counted);
-					return counted.Count == 3 && announced.Count == 3;
-				}, 60));
-				Assert.Equal(new List<string> { "Win = 3 Free Spins", "Line 1: YOUR WIN = $150", "Line 2: YOUR WIN = $300" }, announced);
-				Assert.Equal(new List<string> { "2", "1", "0" }, counted);
+				Note(announcement, announced);
+				Note(counter, counted);
+				return counted.Count == 3 && announced.Count == 3;
+			}, 60));
+			Assert.Equal(new List<string> { "Win = 3 Free Spins", "Line 1: YOUR WIN = $150", "Line 2: YOUR WIN = $300" }, announced);
+			Assert.Equal(new List<string> { "2", "1", "0" }, counted);
 
-				// Bet 4 lines, 5 x 30 on line 1, then 5 x 30 x BetFree 2 in the free spin.
-				long cash = 100000 - 120 + 150 + 300;
-				Assert.True(Until(() => game.Server.FindUser("rounds-j9").Cash == cash && machine.PlayerGames[0].cashPlayerLabel.text == Cash(cash)));
-				Assert.Equal(Cash(cash), machine.PlayerGames[0].UserCashLabelOut.text);
-			}
-			finally
-			{
-				Globals.client.getSocketDisConected();
-			}
+			// Bet 4 lines, 5 x 30 on line 1, then 5 x 30 x BetFree 2 in the free spin.
+			long cash = 100000 - 120 + 150 + 300;
+			Assert.True(game.Until(() => game.Server.FindUser("rounds-j9").Cash == cash && machine.PlayerGames[0].cashPlayerLabel.text == Game.Cash(cash)));
+			Assert.Equal(Game.Cash(cash), machine.PlayerGames[0].UserCashLabelOut.text);
 		}
 	}
 
@@ -133,7 +104,7 @@ public class TableRoundsTests
 		// 50 and the zero.
 		using (Game game = Sit(54, "rounds-j10", 1, 2, 5, 6))
 		{
-			SlotMachine machine = Machine();
+			SlotMachine machine = Game.Machine();
 			BonosGroupSlot[] bonos = null;
 			Client.eventHandlerBonus dealt = b => bonos = b;
 			Globals.client.BonusEvent += dealt;
@@ -143,7 +114,7 @@ public class TableRoundsTests
 				game.Server.BetTimeMs = 60000;
 				List<string> announced = new List<string>();
 				UILabel announcement = machine.ShowWinLine.Announcement.NumberAnnouncementLabel;
-				Assert.True(Until(() =>
+				Assert.True(game.Until(() =>
 				{
 					Note(announcement, announced);
 					return machine.Bonus.ShowBonus;
@@ -155,18 +126,17 @@ public class TableRoundsTests
 				{
 					ShowBonusToken token = machine.Bonus.showBonusToken[i];
 					Game.Click("BonusToken" + token.ID);
-					Assert.True(Until(() => token.Labelwin.text == bonos[i].Amount.ToString()));
-					Assert.True(Until(() => !machine.Bonus.isOnClick));
+					Assert.True(game.Until(() => token.Labelwin.text == bonos[i].Amount.ToString()));
+					Assert.True(game.Until(() => !machine.Bonus.isOnClick));
 				}
 
 				long cash = 100000 - 120 + 400;
-				Assert.True(Until(() => !machine.Bonus.ShowBonus && game.Server.FindUser("rounds-j10").Cash == cash));
-				Assert.True(Until(() => machine.PlayerGames[0].cashPlayerLabel.text == Cash(cash) && machine.WinnerPlayers[0].WinnercashLabel.text == "400"));
+				Assert.True(game.Until(() => !machine.Bonus.ShowBonus && game.Server.FindUser("rounds-j10").Cash == cash));
+				Assert.True(game.Until(() => machine.PlayerGames[0].cashPlayerLabel.text == Game.Cash(cash) && machine.WinnerPlayers[0].WinnercashLabel.text == "400"));
 			}
 			finally
 			{
 				Globals.client.BonusEvent -= dealt;
-				Globals.client.getSocketDisConected();
 			}
 		}
 	}
@@ -178,10 +148,9 @@ public class TableRoundsTests
 		{
 			game.Server.FindUser("rounds-cash").Cash = 50;
 			Game.Click("BetButton");
-			PopUpGame popUp = Machine().PopUpGame;
-			Assert.True(Until(() => popUp.PopupID == "Store" && popUp.PopupBackground.enabled));
+			PopUpGame popUp = Game.Machine().PopUpGame;
+			Assert.True(game.Until(() => popUp.PopupID == "Store" && popUp.PopupBackground.enabled));
 			Assert.Equal(50, game.Server.FindUser("rounds-cash").Cash);
-			Globals.client.getSocketDisConected();
 		}
 	}
 
@@ -195,16 +164,16 @@ public class TableRoundsTests
 		Globals.client.newUser.BeginMatrix = new MatrixGame(3, 5, new List<string>(new string[15]).ConvertAll(s => "1"));
 		Engine.LoadFirst("Slot Machine");
 		Engine.Step(Dt);
-		Bonus bonus = Machine().Bonus;
+		Bonus bonus = Game.Machine().Bonus;
 		BonosGroupSlot first = new BonosGroupSlot(), last = new BonosGroupSlot();
 		first.ID = 1;
 		first.Amount = 500;
 		last.ID = 2;
 		last.Amount = 300;
-		Machine().onBonus(new BonosGroupSlot[] { first, last });
+		Game.Machine().onBonus(new BonosGroupSlot[] { first, last });
 		Engine.Step(Dt);
 		Game.Click("BonusToken1");
-		Assert.True(Until(() => !bonus.isOnClick));
+		Assert.True(Engine.RunUntil(() => !bonus.isOnClick, 15, Dt));
 		Assert.False(bonus.isGameOver);
 		Game.Click("BonusToken2");
 		Assert.True(bonus.isGameOver);

@@ -2,10 +2,7 @@
 // player come, bet and go, leave; then the rules they rest on.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.Net.Http;
 using System.Net.Sockets;
-using System.Text;
 using AssemblyCSharp;
 using StandInServer;
 using UnityEngine;
@@ -15,117 +12,38 @@ public class TableTests
 {
 	const float Dt = 0.05f;
 
-	/// <summary>The stand-in server with its seed, and the game started at its Login scene on the
-	/// device.</summary>
-	static Game Start(int seed, string device)
-	{
-		Game game = new Game(device, null, seed);
-		game.Server.JoinDelayMs = 1000;
-		game.Server.BetTimeMs = 4000;
-		return game;
-	}
-
-	static bool Until(Func<bool> condition, float seconds = 10)
-	{
-		return Engine.RunUntil(condition, seconds, Dt);
-	}
-
-	static SlotMachine Machine()
-	{
-		return UnityEngine.Object.FindObjectOfType<SlotMachine>();
-	}
-
-	static string Cash(long cash)
-	{
-		return cash.ToString("N0", new CultureInfo("en-us"));
-	}
-
-	/// <summary>Logs in as a guest and opens a machine from the lobby.</summary>
-	static void Open(string machine)
-	{
-		Assert.True(Until(() => Globals.apn != ""));
-		Game.Click("GuestLogin");
-		Assert.True(Until(() => Engine.SceneName == "Menu" && GameObject.Find(machine) != null));
-		Engine.Step(Dt);
-		Game.Click(machine);
-	}
-
-	/// <summary>Opens the machine of level 3 and waits until the player sits.</summary>
-	static PlayerGame Sit()
-	{
-		Open("Level3");
-		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer));
-		return Machine().PlayerGames[0];
-	}
-
-	/// <summary>Another player at the table, speaking the protocol by itself.</summary>
-	class Other : IDisposable
-	{
-		public TcpClient Tcp;
-		public string Session;
-		public StringBuilder Heard = new StringBuilder();
-
-		public Other(GameServer server, string udid)
-		{
-			Session = Game.Login(server, udid);
-			Tcp = new TcpClient("127.0.0.1", server.SocketPort);
-			string id = Read("ENDMSG").Replace("200datasep", "").Replace("ENDMSG", "");
-			Game.Get(server, "SocketHandler", "Op=SetSocketID&Session=" + Session + "&SocketID=" + id);
-			Game.Get(server, "GroupSlotHandler", "Op=GoToLevelGroupSlot&Session=" + Session + "&level=3");
-		}
-
-		/// <summary>Reads what the socket has until the text is heard.</summary>
-		public string Read(string until)
-		{
-			byte[] b = new byte[4096];
-			Tcp.ReceiveTimeout = 5000;
-			while (!Heard.ToString().Contains(until))
-			{
-				Heard.Append(Encoding.ASCII.GetString(b, 0, Tcp.GetStream().Read(b, 0, b.Length)));
-			}
-			return Heard.ToString();
-		}
-
-		public void Dispose()
-		{
-			Tcp.Close();
-		}
-	}
-
 	[Fact]
 	public void J6_OpenAMachineFromTheLobby()
 	{
-		using (Game game = Start(1, "table-j6"))
+		using (Game game = Game.Start(1, "table-j6"))
 		{
 			GameServer server = game.Server;
-			PlayerGame seat = Sit();
+			PlayerGame seat = game.Sit().PlayerGames[0];
 			User me = server.FindUser("table-j6");
 			Assert.Equal(me.Id, seat.UserID);
 			Assert.Equal("Guest" + me.Id, seat.Player.text);
-			Assert.True(Until(() => seat.cashPlayerLabel.text == "100,000", 2));
+			Assert.True(game.Until(() => seat.cashPlayerLabel.text == "100,000", 2));
 			// Each reel shows its column of the table's starting grid: rows 165, 0 and -165.
 			MatrixGame grid = Globals.client.newUser.BeginMatrix;
 			for (int cell = 0; cell < 5; cell++)
 			{
-				Spinner reel = Machine().Spinners[cell];
+				Spinner reel = Game.Machine().Spinners[cell];
 				for (int row = 0; row < 3; row++)
 				{
 					Token shown = reel.Tokens.Find(token => token.transform.localPosition.y == 165 * (1 - row));
 					Assert.Equal(reel.TokenDic[grid.getLine(cell, row)], shown.Sprite.spriteName);
 				}
 			}
-			Globals.client.getSocketDisConected();
 		}
 	}
 
 	[Fact]
 	public void J6_AMachineAboveThePlayersLevelOpensTheStore()
 	{
-		using (Game game = Start(1, "table-j6-store"))
+		using (Game game = Game.Start(1, "table-j6-store"))
 		{
-			GameServer server = game.Server;
-			Open("Level5");
-			Assert.True(Until(() => Engine.SceneName == "Store"));
+			game.Open("Level5");
+			Assert.True(game.Until(() => Engine.SceneName == "Store"));
 		}
 	}
 
@@ -133,11 +51,11 @@ public class TableTests
 	public void J7_PickLinesAndSpin()
 	{
 		// Seed 14 deals a first spin that wins on line 5.
-		using (Game game = Start(14, "table-j7"))
+		using (Game game = Game.Start(14, "table-j7"))
 		{
 			GameServer server = game.Server;
-			PlayerGame seat = Sit();
-			SlotMachine machine = Machine();
+			SlotMachine machine = game.Sit();
+			PlayerGame seat = machine.PlayerGames[0];
 			WinAnnouncement_list wins = null;
 			MatrixGame grid = null;
 			Client.eventHandlerSpinAnnouncement spun = (w, s, f, m) => { if (grid == null) { wins = w; grid = m; } };
@@ -158,7 +76,7 @@ public class TableTests
 				// The reels stop, then each winning line shows with its amount.
 				UILabel announcement = machine.ShowWinLine.Announcement.NumberAnnouncementLabel;
 				List<string> shown = new List<string>();
-				Assert.True(Until(() =>
+				Assert.True(game.Until(() =>
 				{
 					if (announcement.enabled && !shown.Contains(announcement.text))
 					{
@@ -187,14 +105,13 @@ public class TableTests
 
 				// The cash is the server's figure: less the bet, plus the wins.
 				long cash = server.FindUser("table-j7").Cash;
-				Assert.True(Until(() => seat.cashPlayerLabel.text == Cash(cash) && Globals.client.uGameBO.UserCash == cash));
-				Assert.False(Until(() => seat.cashPlayerLabel.text != Cash(cash), 2));
-				Assert.Equal(Cash(cash), seat.UserCashLabelOut.text);
+				Assert.True(game.Until(() => seat.cashPlayerLabel.text == Game.Cash(cash) && Globals.client.uGameBO.UserCash == cash));
+				Assert.False(game.Until(() => seat.cashPlayerLabel.text != Game.Cash(cash), 2));
+				Assert.Equal(Game.Cash(cash), seat.UserCashLabelOut.text);
 			}
 			finally
 			{
 				Globals.client.SpinAnnouncementEvent -= spun;
-				Globals.client.getSocketDisConected();
 			}
 		}
 	}
@@ -202,50 +119,49 @@ public class TableTests
 	[Fact]
 	public void J11_TheSeatsShowAnotherPlayerComeBetAndGo()
 	{
-		using (Game game = Start(2, "table-j11"))
+		using (Game game = Game.Start(2, "table-j11"))
 		{
 			GameServer server = game.Server;
-			Sit();
-			using (Other other = new Other(server, "table-j11-other"))
+			game.Sit();
+			using (OtherPlayer other = new OtherPlayer(server, "table-j11-other").Sit())
 			{
 				long id = server.FindUser("table-j11-other").Id;
-				PlayerGame seat = Machine().PlayerGames[1];
-				Assert.True(Until(() => seat.existPlayer && seat.Player.text == "Guest" + id && seat.cashPlayerLabel.text == "100,000"));
+				PlayerGame seat = Game.Machine().PlayerGames[1];
+				Assert.True(game.Until(() => seat.existPlayer && seat.Player.text == "Guest" + id && seat.cashPlayerLabel.text == "100,000"));
 
-				Assert.True(Until(() => Game.Get(server, "GroupSlotHandler", "Op=bettingRound&Session=" + other.Session + "&Lines=1A2") == "true"));
-				Assert.True(Until(() => seat.cashPlayerLabel.text == "99,940"));
+				Assert.True(game.Until(() => Game.Get(server, "GroupSlotHandler", "Op=bettingRound&Session=" + other.Session + "&Lines=1A2") == "true"));
+				Assert.True(game.Until(() => seat.cashPlayerLabel.text == "99,940"));
 
 				Game.Get(server, "GroupSlotHandler", "Op=UserLeft&Session=" + other.Session + "&GroupSlotId=-1");
-				Assert.True(Until(() => !seat.existPlayer && !seat.Player.enabled));
+				Assert.True(game.Until(() => !seat.existPlayer && !seat.Player.enabled));
 			}
-			Globals.client.getSocketDisConected();
 		}
 	}
 
 	[Fact]
 	public void J13_LeaveTheTable()
 	{
-		using (Game game = Start(3, "table-j13"))
-		using (Other other = new Other(game.Server, "table-j13-other"))
+		using (Game game = Game.Start(3, "table-j13"))
+		using (OtherPlayer other = new OtherPlayer(game.Server, "table-j13-other").Sit())
 		{
-			Sit();
+			game.Sit();
 			Socket socket = Globals.client.CSocket.ClientSocket;
 			Game.Click("BackButton");
-			other.Read("13datasep" + game.Server.FindUser("table-j13").Id + "ENDMSG");
-			Assert.True(Until(() => Engine.SceneName == "Menu"));
+			other.Hear("13datasep" + game.Server.FindUser("table-j13").Id + "ENDMSG");
+			Assert.True(game.Until(() => Engine.SceneName == "Menu"));
 			Assert.Null(Globals.client.CSocket);
-			Assert.True(Until(() => socket.SafeHandle.IsClosed, 2));
+			Assert.True(game.Until(() => socket.SafeHandle.IsClosed, 2));
 		}
 	}
 
 	[Fact]
 	public void TheClientLetsGoOfASocketTheServerCloses()
 	{
-		Game game = Start(4, "table-closed");
-		Sit();
+		Game game = Game.Start(4, "table-closed");
+		game.Sit();
 		Socket socket = Globals.client.CSocket.ClientSocket;
 		game.Server.Dispose();
-		Assert.True(Until(() => Globals.client.CSocket == null && socket.SafeHandle.IsClosed, 3));
+		Assert.True(game.Until(() => Globals.client.CSocket == null && socket.SafeHandle.IsClosed, 3));
 	}
 
 	/// <summary>A table built without a server, with the given lines to bet.</summary>
@@ -265,7 +181,7 @@ public class TableTests
 		Globals.client.newUser.BeginMatrix = new MatrixGame(3, 5, grid);
 		Engine.LoadFirst("Slot Machine");
 		Engine.Step(Dt);
-		return Machine();
+		return Game.Machine();
 	}
 
 	[Fact]

@@ -1,58 +1,20 @@
 // Job tests of the slot table's windows: a seat's profile card (add buddy, send gift), the pay table,
 // the in-game store, inviting friends and in-game messages; then the rules they rest on.
-using System;
 using System.Collections.Generic;
-using System.Net.Http;
-using System.Net.Sockets;
-using System.Text;
 using StandInServer;
 using UnityEngine;
 using Xunit;
 
 public class TableWindowsTests
 {
-	static Game Start(string device, string facebookUser = null)
-	{
-		Game game = new Game(device, facebookUser, 5);
-		game.Server.JoinDelayMs = 1000;
-		game.Server.BetTimeMs = 60000;
-		return game;
-	}
-
-	/// <summary>From the Login scene (the guest's click, or the Facebook sign-in at start) to a seat at the table of level 3.</summary>
-	static SlotMachine Sit(Game game, bool guest = true)
-	{
-		if (guest)
-		{
-			Assert.True(game.Until(() => Globals.apn != ""));
-			Game.Click("GuestLogin");
-		}
-		Assert.True(game.Until(() => Engine.SceneName == "Menu" && GameObject.Find("Level3") != null));
-		Engine.Step(1f / 30f);
-		Game.Click("Level3");
-		Assert.True(game.Until(() => Engine.SceneName == "Slot Machine" && Game.Find<SlotMachine>().PlayerGames[0].existPlayer));
-		return Game.Find<SlotMachine>();
-	}
-
-	/// <summary>Another player who sits at the table of level 3.</summary>
-	static TcpClient Join(GameServer server, string session)
-	{
-		TcpClient tcp = new TcpClient("127.0.0.1", server.SocketPort);
-		byte[] b = new byte[64];
-		string id = Encoding.ASCII.GetString(b, 0, tcp.GetStream().Read(b, 0, b.Length)).Replace("200datasep", "").Replace("ENDMSG", "");
-		Game.Get(server, "SocketHandler", "Op=SetSocketID&Session=" + session + "&SocketID=" + id);
-		Game.Get(server, "GroupSlotHandler", "Op=GoToLevelGroupSlot&Session=" + session + "&level=3");
-		return tcp;
-	}
-
 	[Fact]
 	public void J11_ASeatsProfileAddsABuddyAndSendsAGift()
 	{
-		using (Game game = Start("windows-j11"))
+		using (Game game = Game.Start(5, "windows-j11", 60000))
 		{
 			GameServer server = game.Server;
-			SlotMachine machine = Sit(game);
-			using (TcpClient other = Join(server, Game.Login(server, "windows-j11-other")))
+			SlotMachine machine = game.Sit();
+			using (OtherPlayer other = new OtherPlayer(server, "windows-j11-other").Sit())
 			{
 				long me = server.FindUser("windows-j11").Id, him = server.FindUser("windows-j11-other").Id;
 				Assert.True(game.Until(() => machine.PlayerGames[1].existPlayer));
@@ -75,16 +37,15 @@ public class TableWindowsTests
 				Assert.True(game.Until(() => server.GiftsOf(him).Count == 1));
 				Assert.Equal(me, server.GiftsOf(him)[0].FromId);
 			}
-			Globals.client.getSocketDisConected();
 		}
 	}
 
 	[Fact]
 	public void J12_ThePayTablePagesSwapAndClose()
 	{
-		using (Game game = Start("windows-paytable"))
+		using (Game game = Game.Start(5, "windows-paytable", 60000))
 		{
-			SlotMachine machine = Sit(game);
+			SlotMachine machine = game.Sit();
 			PayTablePic pages = machine.PayTablePic;
 			Game.Click("PayTable");
 			Assert.Equal(-8f, pages.Background1.transform.localPosition.y);
@@ -96,17 +57,16 @@ public class TableWindowsTests
 			Game.Click("ExitPayTable");
 			Assert.Equal(7200f, pages.Background1.transform.localPosition.y);
 			Assert.Empty(machine.stack);
-			Globals.client.getSocketDisConected();
 		}
 	}
 
 	[Fact]
 	public void J12_TheInGameStoreShowsTheBundlesAndAnUnpaidPurchaseLeavesTheCash()
 	{
-		using (Game game = Start("windows-store"))
+		using (Game game = Game.Start(5, "windows-store", 60000))
 		{
 			GameServer server = game.Server;
-			SlotMachine machine = Sit(game);
+			SlotMachine machine = game.Sit();
 			ChooseBundle store = machine.PopUpGame.ChooseBundle;
 			Game.Click("GoStoreGame");
 			Assert.True(game.Until(() => store.ColBuyButoon.enabled));
@@ -123,17 +83,16 @@ public class TableWindowsTests
 			Assert.Equal(100000, server.FindUser("windows-store").Cash);
 			Assert.Equal("100,000", machine.PlayerGames[0].cashPlayerLabel.text);
 			Assert.False(machine.PopUpGame.PopupBackground.enabled);
-			Globals.client.getSocketDisConected();
 		}
 	}
 
 	[Fact]
 	public void J12_InviteFacebookFriendsFromAnEmptySeat()
 	{
-		using (Game game = Start("windows-invite", "1000011:Ann Lee"))
+		using (Game game = Game.Start(5, "windows-invite", 60000, "1000011:Ann Lee"))
 		{
 			GameServer server = game.Server;
-			SlotMachine machine = Sit(game, false);
+			SlotMachine machine = game.Sit(false);
 			ChooseInvite invite = machine.PopUpGame.ChooseInvite;
 			Game.Click("Seat3");
 			Assert.True(game.Until(() => invite.CheckboxTokens.Count == 2 && machine.PopUpGame.PopupExitCol.enabled));
@@ -143,17 +102,16 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => machine.PlayerGames[0].cashPlayerLabel.text == "101,000"));
 			Assert.Equal(100000 + 2 * 500, server.FindUser("1000011").Cash);
 			Assert.False(machine.PopUpGame.PopupBackground.enabled);
-			Globals.client.getSocketDisConected();
 		}
 	}
 
 	[Fact]
 	public void J12_AMessageReachesTheTableAndItsButtonAnswersIt()
 	{
-		using (Game game = Start("windows-message"))
+		using (Game game = Game.Start(5, "windows-message", 60000))
 		{
 			GameServer server = game.Server;
-			SlotMachine machine = Sit(game);
+			game.Sit();
 			PopUpMessageGame popUp = Game.Find<PopUpMessageGame>();
 			long me = server.FindUser("windows-message").Id;
 			string picture = "http://127.0.0.1:" + server.HttpPort + "/pic/ok.png";
@@ -168,7 +126,6 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => server.AnswersOf(me).Contains("77:5")));
 			Assert.False(popUp.textureBackGround.enabled);
 			Assert.Null(GameObject.Find("MessageButton"));
-			Globals.client.getSocketDisConected();
 		}
 	}
 
@@ -180,14 +137,14 @@ public class TableWindowsTests
 	[Fact]
 	public void InvitingAFriendWithoutFacebook()
 	{
-		using (Game game = Start("windows-friend"))
+		using (Game game = Game.Start(5, "windows-friend", 60000))
 		{
 			GameServer server = game.Server;
 			Game.Login(server, "windows-friend");
 			long me = server.FindUser("windows-friend").Id;
 			Game.Get(server, "FriendAndGiftHandler", "Op=AddFriendship&Session=" + Game.Login(server, "windows-friend-2") + "&UserID=" + me);
 			long friend = server.FindUser("windows-friend-2").Id;
-			SlotMachine machine = Sit(game);
+			SlotMachine machine = game.Sit();
 			ChooseInvite invite = machine.PopUpGame.ChooseInvite;
 			Globals.invitable_friends = null;
 
@@ -206,16 +163,15 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => server.ActionsOf(me).Contains("28:100")));
 			Assert.Single(server.ActionsOf(me), action => action.StartsWith("28:"));
 			Assert.False(machine.PopUpGame.PopupBackground.enabled);
-			Globals.client.getSocketDisConected();
 		}
 	}
 
 	[Fact]
 	public void TheInviteListDrawsFromAllOfManyFacebookFriends()
 	{
-		using (Game game = Start("windows-many"))
+		using (Game game = Game.Start(5, "windows-many", 60000))
 		{
-			SlotMachine machine = Sit(game);
+			SlotMachine machine = game.Sit();
 			ChooseInvite invite = machine.PopUpGame.ChooseInvite;
 			Globals.invitable_friends = new List<Dictionary<string, string>>();
 			for (int i = 0; i < 51; i++)
@@ -228,7 +184,6 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => invite.CheckboxTokens.Count >= 50 && machine.PopUpGame.PopupExitCol.enabled));
 			Assert.Contains(invite.CheckboxTokens, token => token.Label.text == "F00");
 			Globals.invitable_friends = new List<Dictionary<string, string>>();
-			Globals.client.getSocketDisConected();
 		}
 	}
 }

@@ -1,6 +1,5 @@
 // Job tests of the tutorial: a new player's prompt in the lobby, the tutorial table on its built-in
 // data, and the real table after it; then the spin pressed before a line is picked.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -96,7 +95,6 @@ public class TutorialTests
 			Assert.True(game.Until(() => Engine.SceneName == "Slot Machine" && Game.Find<SlotMachine>().PlayerGames[0].UserID == id));
 			Assert.True(game.Until(() => Game.Find<SlotMachine>().PlayerGames[0].cashPlayerLabel.text == "100,000"));
 			Assert.Equal("1", Globals.levelofslots);
-			Globals.client.getSocketDisConected();
 		}
 	}
 
