@@ -8,8 +8,6 @@ public static class FriendsScenes
 	public static void AddToLobby(Menu menu)
 	{
 		Engine.RegisterScene("LoadingFriend", LoadingFriend);
-		Popup popup = Scenes.Once<Popup>("Popup");
-
 		// Free Coins: the Facebook friends to invite, one row each with its checkbox, the "all"
 		// checkbox, the search field with its button, and the send button.
 		FreeCoins1 freeCoins = Scenes.Add<FreeCoins1>("FreeCoins1");

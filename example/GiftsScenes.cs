@@ -15,17 +15,17 @@ public static class GiftsScenes
 		SendGift send = Scenes.Button<SendGift>("SendGift");
 		screen.collSend = send.collider;
 		screen.SendButton = send.gameObject.AddComponent<UISprite>();
-		screen.LabelSend = Label("LabelSend", "Send");
+		screen.LabelSend = Scenes.Label("LabelSend", "Send");
 		CheckBoxAllGift all = Engine.Make("CheckBoxAllGift", typeof(UICheckbox), typeof(BoxCollider), typeof(CheckBoxAllGift)).GetComponent<CheckBoxAllGift>();
 		screen.CheckboxAll = all.GetComponent<UICheckbox>();
 		screen.CheckBox = all.collider;
-		screen.Label = Label("LabelAll", "All");
+		screen.Label = Scenes.Label("LabelAll", "All");
 		screen.Background = Scenes.Add<UISlicedSprite>("AllBackground");
 		screen.GiftPicStep2 = Scenes.Add<UITexture>("GiftPicStep2");
 		screen.LabelNotification = Scenes.Add<UILabel>("LabelNotification");
 		screen.UIScrollBar = Scenes.Add<UIScrollBar>("FriendsScrollBar");
 		InputSerchSendGift input = Engine.Make("InputSerchSendGift", typeof(UIInput), typeof(InputSerchSendGift)).GetComponent<InputSerchSendGift>();
-		input.Label = input.GetComponent<UIInput>().label = Label("SearchText", "...");
+		input.Label = input.GetComponent<UIInput>().label = Scenes.Label("SearchText", "...");
 		screen.InputSerchSendGift = input;
 		screen.SerchButtonCol = Scenes.Button<SerchButton>("SerchButton").collider;
 		screen.SerchButtonColPress = Scenes.Add<BoxCollider>("SerchButtonPress");
@@ -55,29 +55,14 @@ public static class GiftsScenes
 		popup.CollectGifts = UnityEngine.Object.FindObjectOfType<CollectGiftButton>().GetComponent<UIButton>();
 		Scenes.Once<CollectGifts1>("CollectGifts1").SpriteAllCol = Scenes.Button<CollactAllGifts>("CollactAllGifts").collider;
 		GiftToken giftRow = Engine.MakePrefab("GiftRow", typeof(GiftToken)).GetComponent<GiftToken>();
-		CollectGift collect = Part<CollectGift>(giftRow, "CollectGift");
+		CollectGift collect = Scenes.Part<CollectGift>("CollectGift", giftRow, out giftRow.CollectGift);
 		collect.CollectGiftCol = collect.collider;
 		giftRow.CollectGiftList = collect;
-		giftRow.CollectGift = collect.gameObject.AddComponent<UISprite>();
-		SendBackGift back = Part<SendBackGift>(giftRow, "SendBackGift");
+		UISprite backSprite;
+		SendBackGift back = Scenes.Part<SendBackGift>("SendBackGift", giftRow, out backSprite);
 		back.BackGifCol = back.collider;
-		back.BackGif = back.gameObject.AddComponent<UISprite>();
+		back.BackGif = backSprite;
 		giftRow.SendBackGiftList = back;
 		Scenes.Once<ChooseGift>("ChooseGift").GiftTokenPrefab = giftRow;
-	}
-
-	static UILabel Label(string name, string text)
-	{
-		UILabel label = Scenes.Add<UILabel>(name);
-		label.text = text;
-		return label;
-	}
-
-	/// <summary>A button of a row: a child holding the script and a collider.</summary>
-	static T Part<T>(Component row, string name) where T : Component
-	{
-		T part = Scenes.Button<T>(name);
-		part.transform.parent = row.transform;
-		return part;
 	}
 }

@@ -1,5 +1,4 @@
 // The host's commands: show the scene, and send NGUI's messages (OnClick, OnActivate ...) to an object by name.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;

@@ -1,7 +1,6 @@
 // The scene table of the start: for each scene name, the objects and scripts that scene holds, with
 // the inspector values and lists the scripts need. Other references are filled by the engine.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
@@ -42,6 +41,24 @@ public static class Scenes
 		return Engine.Make(name, typeof(T), typeof(BoxCollider)).GetComponent<T>();
 	}
 
+	/// <summary>A button drawn by a sprite, put under the parent if one is given: its script, the
+	/// collider that takes its clicks and the sprite.</summary>
+	public static T Part<T>(string name, Component parent, out UISprite sprite) where T : Component
+	{
+		T part = Button<T>(name);
+		if (parent != null) part.transform.parent = parent.transform;
+		sprite = part.gameObject.AddComponent<UISprite>();
+		return part;
+	}
+
+	/// <summary>A label with its text.</summary>
+	public static UILabel Label(string name, string text)
+	{
+		UILabel label = Add<UILabel>(name);
+		label.text = text;
+		return label;
+	}
+
 	/// <summary>An inspector reference left empty (None): a destroyed object, which compares equal to
 	/// null and which the engine does not fill.</summary>
 	public static T None<T>() where T : Component
@@ -74,9 +91,6 @@ public static class Scenes
 		notification.LabelTot.text = "Login failed\nPlease try again";
 	}
 
-	/// <summary>The lobby machines of levels 1 to 9, by the ids the game gives them.</summary>
-	public static readonly string[] Machines = { "Atlasp", "Atlasw", "Atlasa", "AtlasAladdin", "AtlasCarnival", "AtlasTravel", "AtlasSpa", "AtlasCafe", "AtlasCafeNew" };
-
 	static void Menu()
 	{
 		Add<Globals>("Globals");
@@ -85,8 +99,8 @@ public static class Scenes
 		{
 			SlotMachineLaunchButton launch = Button<SlotMachineLaunchButton>("Level" + level);
 			launch.Level = level;
-			launch.MachineTypeID = Machines[level - 1];
-			launch.nameOfLevel = Machines[level - 1];
+			launch.MachineTypeID = Globals.MachineIds[level - 1];
+			launch.nameOfLevel = Globals.MachineIds[level - 1];
 			menu.SlotMachineLaunchButton.Add(launch.gameObject.AddComponent<UIButton>());
 			LockLevel lockLevel = Add<LockLevel>("LockLevel" + level);
 			lockLevel.locklevelid = level;

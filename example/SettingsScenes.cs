@@ -1,15 +1,11 @@
 // The lobby's store, settings and slot info parts: the top bar's Buy Coins, the Settings window with
 // its controls, and the info blocks of the nine machines.
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class SettingsScenes
 {
 	public static void AddToLobby(Menu menu)
 	{
-		Popup popup = Scenes.Once<Popup>("Popup");
-
 		// The top bar's Buy Coins opens the store.
 		TopBackGround top = Scenes.Once<TopBackGround>("TopBackGround");
 		top.BuyCoins = Engine.Make("BuyCoins", typeof(UISlicedSprite), typeof(GoStore), typeof(BoxCollider)).GetComponent<UISlicedSprite>();
@@ -17,12 +13,12 @@ public static class SettingsScenes
 		// The Settings window: its controls take clicks only while it is open (Settings1.coll); the
 		// sliders send their value to the music and effects volumes; the popup's exit closes it.
 		Settings1 settings = Scenes.Add<Settings1>("Settings1");
-		settings.TurnMusicOffLabel = Label("SoundLabel", "Sound");
-		settings.MusicLabel = Label("MusicLabel", "Music");
-		settings.FXLabel = Label("FxLabel", "Effects");
-		settings.LabelPrivacy = Label("PrivacyLabel", "Privacy");
-		settings.LabelTC = Label("TermsLabel", "Terms");
-		settings.LabelRealHelp = Label("HelpLabel", "Help");
+		settings.TurnMusicOffLabel = Scenes.Label("SoundLabel", "Sound");
+		settings.MusicLabel = Scenes.Label("MusicLabel", "Music");
+		settings.FXLabel = Scenes.Label("FxLabel", "Effects");
+		settings.LabelPrivacy = Scenes.Label("PrivacyLabel", "Privacy");
+		settings.LabelTC = Scenes.Label("TermsLabel", "Terms");
+		settings.LabelRealHelp = Scenes.Label("HelpLabel", "Help");
 		SoundOnOff sound = Scenes.Button<SoundOnOff>("SoundOnOff");
 		sound.from = "settings";
 		MusicVolume music = Scenes.Button<MusicVolume>("MusicVolume");
@@ -77,12 +73,5 @@ public static class SettingsScenes
 		source.transform.parent = holder.transform;
 		sound.FxElements.Add(source);
 		return source;
-	}
-
-	static UILabel Label(string name, string text)
-	{
-		UILabel label = Scenes.Add<UILabel>(name);
-		label.text = text;
-		return label;
 	}
 }

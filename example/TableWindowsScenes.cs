@@ -62,17 +62,15 @@ public static class TableWindowsScenes
 
 		// The in-game store: a row per bundle, picked by its checkbox, and the buy button.
 		ChooseBundle bundles = Scenes.Add<ChooseBundle>("ChooseBundle");
-		GameObject rows = new GameObject("BundleRows");
-		rows.SetActive(false);
-		StoreToken row = Scenes.Add<StoreToken>("Bundle");
-		row.transform.parent = rows.transform;
+		StoreToken row = Engine.MakePrefab("Bundle", typeof(StoreToken)).GetComponent<StoreToken>();
 		UICheckbox pick;
 		Button<StoreCheckBox, UICheckbox>("BundlePick", out pick).transform.parent = row.transform;
 		pick.startsChecked = false;
 		bundles.StarLabel = Scenes.Add<UILabel>("StoreStars");
 		pick.GetComponent<StoreCheckBox>().StarLabel = bundles.StarLabel;
 		row.Checkbox = pick;
-		bundles.StoreTokenPrefab = row;
+		// The picked row starts as the prefab.
+		bundles.StoreTokenPrefab = bundles.StoreTokenChoze = row;
 		UISprite buy;
 		bundles.ColBuyButoon = Button<BuyCoins, UISprite>("Buy", out buy).collider;
 		bundles.BuyBut = buy;
@@ -96,15 +94,13 @@ public static class TableWindowsScenes
 		Scenes.Button<Deal>("Deal");
 		Scenes.Button<GoStoreGame>("GoStoreGame");
 
-		// The message pop-up; its buttons are copies of a hidden one, with a picture and a text.
+		// The message pop-up; its buttons are copies of a prefab, with a picture and a text.
 		PopUpMessageGame messages = Scenes.Add<PopUpMessageGame>("PopUpMessageGame");
-		GameObject tokens = new GameObject("MessageButtons");
-		tokens.SetActive(false);
-		TextureToken token = Scenes.Button<TextureToken>("MessageButton");
-		token.transform.parent = tokens.transform;
+		TextureToken token = Engine.MakePrefab("MessageButton", typeof(TextureToken), typeof(BoxCollider)).GetComponent<TextureToken>();
 		token.ColButton = token.collider;
 		token.TextureButton = Scenes.Button<UITextureToken>("MessagePicture");
 		token.TextureButton.transform.parent = token.transform;
+		token.TextureButton.textureToken = token;
 		token.uILabelToken = Scenes.Child<UILabelToken>(token, "MessageText");
 		token.uICheckboxToken = Scenes.None<UICheckboxToken>();
 		token.Menu = Scenes.None<Menu>();

@@ -1,6 +1,5 @@
 // The scene table of the start, tutorial part: the lobby's tutorial prompt with its buttons and the
 // settings' tutorial entry; at the table, the tutorial's Continue button.
-using UnityEngine;
 
 public static class TutorialScenes
 {
