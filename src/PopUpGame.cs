@@ -211,6 +211,7 @@ public class PopUpGame : MonoBehaviour
 			
 		PopupBackground.enabled = false;
 		PopupExit.enabled = false;
+		PopupExitCol.enabled = false;
 		Invite1.SendButton.enabled = false;
 		Invite1.LabelSend.enabled = false;
 		Invite1.CheckboxAll.checkSprite.enabled = false;

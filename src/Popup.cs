@@ -477,6 +477,7 @@ public class Popup : MonoBehaviour
 		this.Menu.EnableMenuFeturesButton = true;
 		this.PopupBackground.enabled = false;
 		this.PopupExit.enabled = false;
+		this.PopupExitCol.enabled = false;
 		this.CollectGifts1.TitleLabel.enabled = false;
 		this.CollectGifts1.LeftPicture.enabled = false;
 		this.CollectGifts1.Title.enabled = false;
@@ -626,6 +627,7 @@ public class Popup : MonoBehaviour
 		this.FreeCoins1.UIScrollBar.background.enabled = false;
 		this.PopupBackground.enabled = false;
 		this.PopupExit.enabled = false;
+		this.PopupExitCol.enabled = false;
 		this.FreeCoins1.RightPicture.enabled = false;
 		this.FreeCoins1.Title.enabled = false;
 		this.FreeCoins1.SpriteTitle.enabled = false;
@@ -711,6 +713,7 @@ public class Popup : MonoBehaviour
 		this.GiftStep1.SpriteTitle.enabled = false;
 		this.PopupBackground.enabled = false;
 		this.PopupExit.enabled = false;
+		this.PopupExitCol.enabled = false;
 	}
 
 	public void OffGift()

@@ -104,6 +104,7 @@ public class FriendsTests
 
 			Game.Click("SendInvite");
 			Assert.True(game.Until(() => Globals.client.uGameBO.UserCash == 100500 && !freeCoins.SendButton.enabled));
+			Assert.False(Game.Find<Popup>().PopupExitCol.enabled);
 			Assert.Equal(100500, game.Server.FindUser("1000001").Cash);
 		}
 	}

@@ -39,6 +39,8 @@ public class GiftsTests
 		ChooseFriends choose = Game.Find<ChooseFriends>();
 		Game.Click("SendGifts");
 		Assert.True(game.Until(() => choose.CheckboxTokens.Count == 3 && menu.Popup.PopupExitCol.enabled));
+		// The rows are placed a frame after they are made.
+		Engine.Step(1f / 30f);
 		return choose;
 	}
 
@@ -63,6 +65,7 @@ public class GiftsTests
 			Assert.Equal(me, game.Server.GiftsOf(friends[0].Id).Single().FromId);
 			Assert.Empty(game.Server.GiftsOf(friends[1].Id));
 			Assert.False(Game.Find<Popup>().PopupBackground.enabled);
+			Assert.False(Game.Find<Popup>().PopupExitCol.enabled);
 			Assert.True(LobbyButtonsWork());
 		}
 	}
@@ -139,7 +142,8 @@ public class GiftsTests
 			// "Collect all" credits the rest and closes the window.
 			Game.Click("CollactAllGifts");
 			cash = (start + 1000).ToString("N0", new CultureInfo("en-us"));
-			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == cash && LobbyButtonsWork()));
+			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == cash && LobbyButtonsWork() && !menu.Popup.PopupBackground.enabled));
+			Assert.False(menu.Popup.PopupExitCol.enabled);
 			Assert.Equal(me.Cash, Globals.client.uGameBO.UserCash);
 			Assert.Empty(game.Server.GiftsOf(me.Id));
 			Assert.Equal(me.Id, game.Server.GiftsOf(senders[1].Id).Single().FromId);

@@ -143,6 +143,7 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => machine.PlayerGames[0].cashPlayerLabel.text == "101,000"));
 			Assert.Equal(100000 + 2 * 500, server.FindUser("1000011").Cash);
 			Assert.False(machine.PopUpGame.PopupBackground.enabled);
+			Assert.False(machine.PopUpGame.PopupExitCol.enabled);
 			Globals.client.getSocketDisConected();
 		}
 	}
