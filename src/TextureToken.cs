@@ -711,7 +711,8 @@ public class TextureToken : MonoBehaviour
                 Globals.MachineTypeIDentification = NextLevelSlotMachineID;
                 Globals.Instance.SelectMachineType(NextLevelSlotMachineID);
                 Globals.mutedOn1 = Globals.MutedOn;
-                UserLift();
+                if (Globals.client.newUser != null)
+                    UserLift();
                 Globals.client.getSocketDisConected();
                 System.GC.Collect();
                 Resources.UnloadUnusedAssets();

@@ -15,8 +15,10 @@ public sealed class Game : IDisposable
 		Engine.Reset();
 		Debug.quiet = true;
 		Globals.client.getSocketDisConected();
-		// Each game is a fresh start of the program: no Facebook friends from an earlier sign-in.
+		// Each game is a fresh start of the program: no Facebook friends from an earlier sign-in, no
+		// messages left from an earlier lobby.
 		Globals.invitable_friends = new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>();
+		Globals.Messages.Clear();
 		Globals.Tototurial = 1;
 		Server = new GameServer(0, 0, seed) { JoinDelayMs = 300, BetTimeMs = 1500, PauseMs = 300 };
 		// A test's player skips the tutorial, unless its test turns it on.

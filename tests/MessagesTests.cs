@@ -67,6 +67,22 @@ public class MessagesTests
 		}
 	}
 
+	[Fact]
+	public void AMessagesPlayButtonOpensTheNextMachineBeforeAnyTableVisit()
+	{
+		using (Game game = new Game("welcome-device"))
+		{
+			// No table has loaded in this run yet.
+			Globals.client.newUser = null;
+			Menu menu = game.GuestToLobby();
+			Assert.True(Shown(game, menu.PopUpMessage, "Welcome"));
+			Press(menu.PopUpMessage, ActionButtonBO.ActionType.ShareGoToLevel);
+			Assert.True(game.Until(() => Engine.SceneName == "Slot Machine" && Game.Find<SlotMachine>().PlayerGames[0].existPlayer));
+			Assert.Equal("4", Globals.levelofslots);
+			Globals.client.getSocketDisConected();
+		}
+	}
+
 	static string Action(int id, int type, bool checkBox, string notAction)
 	{
 		return "{\"ActionButtonID\":\"" + id + "\",\"Actiontype\":\"" + type + "\",\"Action\":\"\",\"IsCheckBox\":" + (checkBox ? "true" : "false")
