@@ -917,7 +917,7 @@ public class Popup : MonoBehaviour
 		this.Settings1.SpritePrivacy.enabled = true;
 		this.Settings1.LabelPrivacy.enabled = true;
 		// MutedOn being true restores the stored volumes; otherwise both sliders show zero. The
-		// stored volumes themselves are not touched.
+		// sliders' OnSliderChange writes the stored volumes, so they are put back after it.
 		if (Globals.MutedOn)
 		{
 			this.Settings1.MusicSlider.sliderValue = Globals.MusicVolume;
@@ -925,8 +925,12 @@ public class Popup : MonoBehaviour
 		}
 		else
 		{
+			float musicVolume = Globals.MusicVolume;
+			float fxVolume = Globals.FxVolume;
 			this.Settings1.MusicSlider.sliderValue = 0f;
 			this.Settings1.FxSlider.sliderValue = 0f;
+			Globals.MusicVolume = musicVolume;
+			Globals.FxVolume = fxVolume;
 		}
 		this.Settings1.MusicSlider.enabled = true;
 		this.Settings1.FxSlider.enabled = true;

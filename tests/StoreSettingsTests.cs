@@ -144,6 +144,25 @@ public class StoreSettingsTests
 	}
 
 	[Fact]
+	public void ReopeningSettingsWhileTheSoundIsOffKeepsTheVolumesForSoundOn()
+	{
+		using (Game game = new Game("settings-muted"))
+		{
+			Menu menu = game.GuestToLobby();
+			Settings1 settings = OpenSettings(game);
+			settings.MusicSlider.sliderValue = 0.3f;
+			settings.FxSlider.sliderValue = 0.6f;
+			Game.Click("SoundOnOff");
+			Game.Click("PopUpExit");
+			OpenSettings(game);
+			Assert.Equal(0f, settings.MusicSlider.sliderValue);
+			Game.Click("SoundOnOff");
+			Assert.Equal(0.3f, menu.SoundOnOff.AudioMusic.volume);
+			Assert.Equal(0.6f, Globals.FxVolume);
+		}
+	}
+
+	[Fact]
 	public void J24_TheTableSoundsFollowTheLobbySettings()
 	{
 		using (Game game = new Game("settings-table"))
