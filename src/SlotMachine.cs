@@ -539,7 +539,8 @@ public class SlotMachine : MonoBehaviour
 
 	/// <summary>
 	/// The tutorial has two spins. After the second the tutorial is over: the player's own id and
-	/// cash come back, as BackButton puts them back, and Continue leads to the machine's real table.
+	/// cash come back, as BackButton puts them back, the top bar shows his cash (the seat's count-up
+	/// no longer writes it then), and Continue leads to the machine's real table.
 	/// </summary>
 	private IEnumerator ContinueAfterSpin()
 	{
@@ -552,6 +553,7 @@ public class SlotMachine : MonoBehaviour
 			Globals.client.uGameBO.UserCash = Globals.originalCash;
 			Globals.client.uGameBO.UserId = Globals.ToturialIUserIDOriginal;
 			Globals.Tototurial = 1;
+			PlayerGames[0].UserCashLabelOut.text = Globals.originalCash.ToString("N01", ci).Replace(".0", string.Empty);
 		}
 		ShowContinue();
 	}
