@@ -43,6 +43,14 @@ public class PopUpMessageGame : MonoBehaviour
 
 	void Update()
 	{
+		// As in the lobby, a message's Facebook connect is answered with the player's Facebook id
+		// once his profile has brought it.
+		if (isFaecbookLogin && Globals.facebookID != string.Empty)
+		{
+			isFaecbookLogin = false;
+			responseMessage(Globals.facebookID, ActionButtonId, Messageid);
+		}
+
 		// As in the lobby, messages are shown one at a time; the head of the queue is taken as it
 		// is shown, and isRaun holds the next one until this one closes.
 		if (Globals.Tototurial == 1 && !isRaun && Globals.Messages.Count > 0)
@@ -199,8 +207,32 @@ public class PopUpMessageGame : MonoBehaviour
 		yield return new WaitForSeconds(0.01f);
 	}
 
+	public void responseMessage(string msgBody, int ActionButtonID, long Messageid)
+	{
+		string url = "https://game-server.example/ashtestwebservice/MessageHandler.ashx?Op=responseMessage&Session=" + Globals.client.Session.ToString()
+			+ "&MessageId=" + Messageid + "&ActionButtonID=" + ActionButtonID + "&msgBody=" + msgBody;
+		StartCoroutine(Globals.client.getUrL(url, null));
+	}
+
 	public void LoginCallback(FBResult r)
 	{
 		FbDebug.Log("call login: " + FB.UserId);
+		FB.API("/me?fields=id,first_name,name,gender,picture", Facebook.HttpMethod.GET, APICallback);
+	}
+
+	/// <summary>
+	/// The profile of the player who connected: his Facebook id and name.
+	/// </summary>
+	private void APICallback(FBResult r)
+	{
+		Dictionary<string, string> profile = FBUtil.DeserializeJSONProfile(r.Text);
+		if (profile.ContainsKey("id"))
+		{
+			Globals.facebookID = profile["id"];
+		}
+		if (profile.ContainsKey("name"))
+		{
+			Globals.facebookName = profile["name"];
+		}
 	}
 }

@@ -173,6 +173,28 @@ public class TableWindowsTests
 		}
 	}
 
+	[Fact]
+	public void AGuestWhoConnectsFacebookFromATableMessageHasItAnsweredWithHisFacebookId()
+	{
+		using (Game game = Start("windows-connect"))
+		{
+			GameServer server = game.Server;
+			// A guest: no Facebook id in this run.
+			Globals.facebookID = string.Empty;
+			Sit(game);
+			PopUpMessageGame popUp = Game.Find<PopUpMessageGame>();
+			long me = server.FindUser("windows-connect").Id;
+			Environment.SetEnvironmentVariable("FB_USER", "1000031:Ann Lee");
+			server.QueueMessage(me, "{\"MessageID\":\"78\",\"messageType\":\"0\",\"Group\":\"0\",\"MessageTitle\":\"Connect\",\"MessageBody\":\"\",\"Picture\":\"http://game-server.example/pic/connect.png\","
+				+ "\"UserIDFrom\":\"0\",\"UserIDTo\":\"" + me + "\",\"Action\":[{\"ActionButtonID\":\"5\",\"Actiontype\":\"10\",\"Action\":\"\",\"IsCheckBox\":false,"
+				+ "\"MessageTitle\":\"\",\"MessageBody\":\"\",\"NotAction\":\"\",\"Picture\":\"\",\"X\":\"0\",\"Y\":\"0\",\"Z\":\"0\",\"ScaleX\":\"1\",\"ScaleY\":\"1\",\"ScaleZ\":\"1\",\"TimeLeft\":\"00:00:00\"}]}");
+			Assert.True(game.Until(() => popUp.textureBackGround.enabled));
+			Game.Click("MessageButton");
+			Assert.True(game.Until(() => server.AnswersOf(me).Contains("78:5:1000031")));
+			Globals.client.getSocketDisConected();
+		}
+	}
+
 	/// <summary>
 	/// A guest's friend from the server has no Facebook id: closing the window with nobody invited
 	/// reports nothing, the seats take taps again, a search finds him without Facebook friends, and

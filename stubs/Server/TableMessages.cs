@@ -8,7 +8,7 @@ namespace StandInServer
     {
         readonly Dictionary<long, List<string>> answers = new Dictionary<long, List<string>>();
 
-        /// <summary>The user's answers to messages (responseMessage), as "MessageId:ActionButtonID".</summary>
+        /// <summary>The user's answers to messages (responseMessage), as "MessageId:ActionButtonID", with ":msgBody" when it has one.</summary>
         public List<string> AnswersOf(long userId)
         {
             lock (sync) return Kept(answers, userId);
@@ -17,7 +17,7 @@ namespace StandInServer
         /// <summary>Keeps the user's answer to a message (responseMessage).</summary>
         void Answer(User u, Dictionary<string, string> p)
         {
-            Keep(answers, u, Get(p, "MessageId") + ":" + Get(p, "ActionButtonID"));
+            Keep(answers, u, Get(p, "MessageId") + ":" + Get(p, "ActionButtonID") + (string.IsNullOrEmpty(Get(p, "msgBody")) ? "" : ":" + Get(p, "msgBody")));
         }
 
         /// <summary>Pushes the message to a player seated at a table; false when he is not at one.</summary>
