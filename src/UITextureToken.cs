@@ -1,6 +1,7 @@
 using UnityEngine;
 using AssemblyCSharp;
 using SimpleJSON;
+using mxScratchOff;
 
 /// <summary>
 /// Passes clicks on the texture's collider on to textureToken.
