@@ -477,6 +477,7 @@ public class Popup : MonoBehaviour
 		this.Menu.EnableMenuFeturesButton = true;
 		this.PopupBackground.enabled = false;
 		this.PopupExit.enabled = false;
+		this.PopupExitCol.enabled = false;
 		this.CollectGifts1.TitleLabel.enabled = false;
 		this.CollectGifts1.LeftPicture.enabled = false;
 		this.CollectGifts1.Title.enabled = false;
@@ -626,6 +627,7 @@ public class Popup : MonoBehaviour
 		this.FreeCoins1.UIScrollBar.background.enabled = false;
 		this.PopupBackground.enabled = false;
 		this.PopupExit.enabled = false;
+		this.PopupExitCol.enabled = false;
 		this.FreeCoins1.RightPicture.enabled = false;
 		this.FreeCoins1.Title.enabled = false;
 		this.FreeCoins1.SpriteTitle.enabled = false;
@@ -711,6 +713,7 @@ public class Popup : MonoBehaviour
 		this.GiftStep1.SpriteTitle.enabled = false;
 		this.PopupBackground.enabled = false;
 		this.PopupExit.enabled = false;
+		this.PopupExitCol.enabled = false;
 	}
 
 	public void OffGift()
@@ -914,7 +917,7 @@ public class Popup : MonoBehaviour
 		this.Settings1.SpritePrivacy.enabled = true;
 		this.Settings1.LabelPrivacy.enabled = true;
 		// MutedOn being true restores the stored volumes; otherwise both sliders show zero. The
-		// stored volumes themselves are not touched.
+		// sliders' OnSliderChange writes the stored volumes, so they are put back after it.
 		if (Globals.MutedOn)
 		{
 			this.Settings1.MusicSlider.sliderValue = Globals.MusicVolume;
@@ -922,8 +925,12 @@ public class Popup : MonoBehaviour
 		}
 		else
 		{
+			float musicVolume = Globals.MusicVolume;
+			float fxVolume = Globals.FxVolume;
 			this.Settings1.MusicSlider.sliderValue = 0f;
 			this.Settings1.FxSlider.sliderValue = 0f;
+			Globals.MusicVolume = musicVolume;
+			Globals.FxVolume = fxVolume;
 		}
 		this.Settings1.MusicSlider.enabled = true;
 		this.Settings1.FxSlider.enabled = true;

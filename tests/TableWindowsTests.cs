@@ -107,6 +107,7 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => machine.PlayerGames[0].cashPlayerLabel.text == "100,500"));
 			Assert.Equal(100000 + 500, server.FindUser("1000011").Cash);
 			Assert.False(machine.PopUpGame.PopupBackground.enabled);
+			Assert.False(machine.PopUpGame.PopupExitCol.enabled);
 		}
 	}
 
@@ -131,6 +132,27 @@ public class TableWindowsTests
 			Assert.True(game.Until(() => server.AnswersOf(me).Contains("77:5")));
 			Assert.False(popUp.textureBackGround.enabled);
 			Assert.Null(GameObject.Find("MessageButton"));
+		}
+	}
+
+	[Fact]
+	public void AGuestWhoConnectsFacebookFromATableMessageHasItAnsweredWithHisFacebookId()
+	{
+		using (Game game = Game.Start(5, "windows-connect", 60000))
+		{
+			GameServer server = game.Server;
+			// A guest: no Facebook id in this run.
+			Globals.facebookID = string.Empty;
+			game.Sit();
+			PopUpMessageGame popUp = Game.Find<PopUpMessageGame>();
+			long me = server.FindUser("windows-connect").Id;
+			System.Environment.SetEnvironmentVariable("FB_USER", "1000031:Ann Lee");
+			server.QueueMessage(me, "{\"MessageID\":\"78\",\"messageType\":\"0\",\"Group\":\"0\",\"MessageTitle\":\"Connect\",\"MessageBody\":\"\",\"Picture\":\"http://game-server.example/pic/connect.png\","
+				+ "\"UserIDFrom\":\"0\",\"UserIDTo\":\"" + me + "\",\"Action\":[{\"ActionButtonID\":\"5\",\"Actiontype\":\"10\",\"Action\":\"\",\"IsCheckBox\":false,"
+				+ "\"MessageTitle\":\"\",\"MessageBody\":\"\",\"NotAction\":\"\",\"Picture\":\"\",\"X\":\"0\",\"Y\":\"0\",\"Z\":\"0\",\"ScaleX\":\"1\",\"ScaleY\":\"1\",\"ScaleZ\":\"1\",\"TimeLeft\":\"00:00:00\"}]}");
+			Assert.True(game.Until(() => popUp.textureBackGround.enabled));
+			Game.Click("MessageButton");
+			Assert.True(game.Until(() => server.AnswersOf(me).Contains("78:5:1000031")));
 		}
 	}
 
