@@ -132,10 +132,9 @@ public class SlotMachine : MonoBehaviour
 		ShowWinLine.EventWinResolt += new ShowWinLine.winResoltDelegeate(onWinResolt);
 
 		LineSelect._pressInt = 0;
-		foreach (PlayerGame playerGame in PlayerGames)
-		{
-			playerGame.existPlayer = false;
-		}
+		// The players of the join's reply sit at once: a roster the server sent while this scene
+		// loaded found no one to take it.
+		onGameStart(Globals.client.newUser.Player.ToArray());
 		JackPot.NumberJackPotLabel.text = Globals.client.newUser.Jackpot.ToString("N01", ci).Replace(".0", string.Empty);
 
 		Globals.client.GameStartEvent += GameStartEvent;

@@ -37,7 +37,7 @@ public class TableRoundsTests
 		game.Server.ShowMs = 1500;
 		game.GuestToLobby();
 		Game.Click("Level3");
-		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer));
+		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer && Machine().timeleft));
 		foreach (int line in lines)
 		{
 			Game.Click("Line" + line);

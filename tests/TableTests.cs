@@ -50,11 +50,11 @@ public class TableTests
 		Game.Click(machine);
 	}
 
-	/// <summary>Opens the machine of level 3 and waits until the player sits.</summary>
+	/// <summary>Opens the machine of level 3 and waits until the player sits and a betting round's clock runs.</summary>
 	static PlayerGame Sit()
 	{
 		Open("Level3");
-		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer));
+		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer && Machine().timeleft));
 		return Machine().PlayerGames[0];
 	}
 
@@ -218,6 +218,23 @@ public class TableTests
 				Game.Get(server, "GroupSlotHandler", "Op=UserLeft&Session=" + other.Session + "&GroupSlotId=-1");
 				Assert.True(Until(() => !seat.existPlayer && !seat.Player.enabled));
 			}
+			Globals.client.getSocketDisConected();
+		}
+	}
+
+	[Fact]
+	public void TheTableSeatsThePlayersThoughTheirRosterCameWhileItLoaded()
+	{
+		using (Game game = Start(2, "table-early"))
+		using (Other other = new Other(game.Server, "table-early-other"))
+		{
+			// The server sends the roster at once, while the client still loads the table.
+			game.Server.JoinDelayMs = 0;
+			other.Read("3datasep");
+			Open("Level3");
+			Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer && Machine().PlayerGames[1].existPlayer));
+			Assert.Equal("Guest" + game.Server.FindUser("table-early-other").Id, Machine().PlayerGames[0].Player.text);
+			Assert.Equal("Guest" + game.Server.FindUser("table-early").Id, Machine().PlayerGames[1].Player.text);
 			Globals.client.getSocketDisConected();
 		}
 	}

@@ -19,7 +19,7 @@ public class TableWindowsTests
 		return game;
 	}
 
-	/// <summary>From the Login scene (the guest's click, or the Facebook sign-in at start) to a seat at the table of level 3.</summary>
+	/// <summary>From the Login scene (the guest's click, or the Facebook sign-in at start) to a seat at the table of level 3, with a betting round's clock running.</summary>
 	static SlotMachine Sit(Game game, bool guest = true)
 	{
 		if (guest)
@@ -30,7 +30,7 @@ public class TableWindowsTests
 		Assert.True(game.Until(() => Engine.SceneName == "Menu" && GameObject.Find("Level3") != null));
 		Engine.Step(1f / 30f);
 		Game.Click("Level3");
-		Assert.True(game.Until(() => Engine.SceneName == "Slot Machine" && Game.Find<SlotMachine>().PlayerGames[0].existPlayer));
+		Assert.True(game.Until(() => Engine.SceneName == "Slot Machine" && Game.Find<SlotMachine>().PlayerGames[0].existPlayer && Game.Find<SlotMachine>().timeleft));
 		return Game.Find<SlotMachine>();
 	}
 

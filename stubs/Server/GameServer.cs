@@ -37,7 +37,7 @@ namespace StandInServer
         public int SocketPort { get; private set; }
         /// <summary>Wait after GoToLevelGroupSlot before sending 3 / 2 (the client loads its scene meanwhile).</summary>
         public int JoinDelayMs { get; set; } = 2500;
-        /// <summary>How long bets are taken after 28.</summary>
+        /// <summary>How long bets are taken after 28 (read as 28 is sent).</summary>
         public int BetTimeMs { get; set; } = 10000;
         /// <summary>Pause after the spin messages before the next 28.</summary>
         public int PauseMs { get; set; } = 3000;

@@ -141,14 +141,16 @@ namespace StandInServer
         {
             while (true)
             {
+                int betTime;
                 lock (sync)
                 {
                     if (stopped || !t.Players.Any(p => p.Announced)) { t.Running = false; t.Betting = false; return; }
                     foreach (User p in t.Players) p.Bet = null;
                     t.Betting = true;
+                    betTime = BetTimeMs;
                     Broadcast(t, 28);
                 }
-                Thread.Sleep(BetTimeMs);
+                Thread.Sleep(betTime);
                 int freeSpins;
                 List<User> bonus;
                 lock (sync) { t.Betting = false; Spin(t, out freeSpins, out bonus); }
