@@ -119,11 +119,11 @@ public sealed class Game : IDisposable
 		Click(machine);
 	}
 
-	/// <summary>From the Login scene to a seat at the table of level 3: the table.</summary>
+	/// <summary>From the Login scene to a seat at the table of level 3, with a betting round's clock running: the table.</summary>
 	public SlotMachine Sit(bool guest = true)
 	{
 		Open("Level3", guest);
-		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer));
+		Assert.True(Until(() => Engine.SceneName == "Slot Machine" && Machine().PlayerGames[0].existPlayer && Machine().timeleft));
 		return Machine();
 	}
 

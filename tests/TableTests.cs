@@ -139,6 +139,22 @@ public class TableTests
 	}
 
 	[Fact]
+	public void TheTableSeatsThePlayersThoughTheirRosterCameWhileItLoaded()
+	{
+		using (Game game = Game.Start(2, "table-early"))
+		using (OtherPlayer other = new OtherPlayer(game.Server, "table-early-other").Sit())
+		{
+			// The server sends the roster at once, while the client still loads the table.
+			game.Server.JoinDelayMs = 0;
+			other.Hear("3datasep");
+			game.Open("Level3");
+			Assert.True(game.Until(() => Engine.SceneName == "Slot Machine" && Game.Machine().PlayerGames[0].existPlayer && Game.Machine().PlayerGames[1].existPlayer));
+			Assert.Equal("Guest" + other.Id, Game.Machine().PlayerGames[0].Player.text);
+			Assert.Equal("Guest" + game.Server.FindUser("table-early").Id, Game.Machine().PlayerGames[1].Player.text);
+		}
+	}
+
+	[Fact]
 	public void J13_LeaveTheTable()
 	{
 		using (Game game = Game.Start(3, "table-j13"))
