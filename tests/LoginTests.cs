@@ -50,7 +50,7 @@ public class LoginTests
 			Game.Click("GuestLogin");
 			Assert.True(game.Until(() => notification.Reconnect.SpriteButtonCol.enabled));
 			Assert.True(notification.LabelTot.enabled);
-			Assert.Equal("GuestLogin takes no click now", Host.Click("GuestLogin"));
+			Assert.True(game.Until(() => Game.Find<GuestLogin>().GuestLoginButCol.enabled));
 
 			Environment.SetEnvironmentVariable("GAME_SERVER", server);
 			Game.Click("TryAgain");
@@ -58,6 +58,9 @@ public class LoginTests
 			game.Until(() => false, 1f);
 			Assert.False(notification.SpriteBackGround.enabled);
 			Assert.False(notification.Reconnect.LabelTryAgain.enabled);
+
+			Menu menu = game.GuestToLobby();
+			Assert.Equal(Game.Cash(game.Server.FindUser("test-device").Cash), menu.TopBackGround.UserCashLabel.text);
 		}
 	}
 

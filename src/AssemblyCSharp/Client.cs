@@ -228,10 +228,13 @@ namespace AssemblyCSharp
 				{
 					Debug.Log(Url.Split('?')[0]+"Failed");
 					// Only these three endpoints turn a request error into a global flag; every
-					// other URL just logs.
+					// other URL just logs. A failed login request also reaches the login scripts
+					// as a login with a zero session, which gives the pressed button back.
 					if(Url.Contains("LoginHandler.ashx?Op=Login"))
 					{
 						Globals.LoginFailed = true;
+						Session = Globals.GuidZero;
+						onLoginEvent();
 					}
 					
 					else if(Url.Contains("MessageHandler.ashx?Op=ActionButton"))
