@@ -126,6 +126,10 @@ public class ChooseFriends : MonoBehaviour
 			this.state = ChooseFriends.State.Idle;
 			this.temp3.Clear();
 			this.temp.Clear();
+			foreach (CheckboxToken current in this.CheckboxTokens)
+			{
+				UnityEngine.Object.Destroy(current.gameObject);
+			}
 			this.CheckboxTokens.Clear();
 			if (this.GiftStepNew.UserClients != null)
 			{
@@ -181,6 +185,10 @@ public class ChooseFriends : MonoBehaviour
 			this.state = ChooseFriends.State.Idle;
 			this.temp3.Clear();
 			this.temp.Clear();
+			foreach (CheckboxToken current in this.CheckboxTokens)
+			{
+				UnityEngine.Object.Destroy(current.gameObject);
+			}
 			this.CheckboxTokens.Clear();
 			if (this.GiftStepNew.UserClients != null)
 			{

@@ -131,6 +131,10 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 			this.state = State.Idle;
 			this.temp3.Clear();
 			this.temp.Clear();
+			foreach (CheckboxToken t in this.CheckboxTokenFriendFeed)
+			{
+				UnityEngine.Object.Destroy(t.gameObject);
+			}
 			this.CheckboxTokenFriendFeed.Clear();
 			if (this.FriendsFromServer != null)
 			{
@@ -190,6 +194,10 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 			this.state = State.Idle;
 			this.temp3.Clear();
 			this.temp.Clear();
+			foreach (CheckboxToken t in this.CheckboxTokenFriendFeed)
+			{
+				UnityEngine.Object.Destroy(t.gameObject);
+			}
 			this.CheckboxTokenFriendFeed.Clear();
 			if (this.FriendsFromServer != null)
 			{

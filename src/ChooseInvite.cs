@@ -111,7 +111,10 @@ public class ChooseInvite : MonoBehaviour
             state = State.Idle;
             temp3.Clear();
             temp.Clear();
-            // Clears only the list; tokens from an earlier build are not destroyed here.
+            foreach (var c in CheckboxTokens)
+            {
+                Destroy(c.gameObject);
+            }
             CheckboxTokens.Clear();
            
 			if (gifttStep.UserClients != null)
@@ -196,6 +199,10 @@ public class ChooseInvite : MonoBehaviour
             state = State.Idle;
             temp3.Clear();
             temp.Clear();
+            foreach (var c in CheckboxTokens)
+            {
+                Destroy(c.gameObject);
+            }
             CheckboxTokens.Clear();
             if (gifttStep.UserClients != null)
             {

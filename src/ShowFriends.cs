@@ -65,7 +65,11 @@ public class ShowFriends : MonoBehaviour {
 		if ((state == State.start)) {
 			state = State.Idle;
 			isShowFriends = false;
+			foreach (FriendToken T in FriendTokens) {
+				Destroy (T.gameObject);
+			}
 			FriendTokens.Clear ();
+			UserClientForFaceBookList.Clear ();
 			CountFriends = 0;
 			// Facebook IDs of current players, used to avoid inviting someone already listed.
 			List<string> ListID = new List<string>();

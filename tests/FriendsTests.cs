@@ -1,5 +1,7 @@
 // Job tests of the friends windows: free coins for invites, the friends list with playing at a
-// friend's table and sending a gift, the "friend online" window; then play now at a full table.
+// friend's table and sending a gift, the "friend online" window; then play now at a full table, and
+// the friends list opened again with more invitable friends than it shows.
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -73,6 +75,32 @@ public class FriendsTests
 			Assert.True(game.Until(() => Engine.SceneName == "Slot Machine"
 				&& Game.Find<SlotMachine>().PlayerGames.Any(seat => seat.existPlayer && seat.UserID == b.Id)));
 			Assert.Contains("UserID=\"" + me + "\"", b.Hear("UserID=\"" + me + "\""));
+		}
+	}
+
+	[Fact]
+	public void TheFriendsListOpenedAgainShowsEachInvitableFriendOnce()
+	{
+		using (Game game = new Game("again"))
+		{
+			Assert.True(game.Until(() => !Game.Find<PreLoader>().ShowLoader.enabled));
+			// 60 more Facebook users who do not play: with facebook.json's two, 62 invitable, of whom the list shows 50.
+			for (int i = 0; i < 60; i++)
+				Game.http.GetStringAsync("http://127.0.0.1:" + game.Server.HttpPort + "/graph/login?user=20000" + i + ":Friend" + i).Wait();
+			Environment.SetEnvironmentVariable("FB_USER", "1000001:Ann Lee");
+			Game.Click("FacebookLogin");
+			Assert.True(game.Until(() => Engine.SceneName == "Menu" && Game.Find<Menu>() != null));
+			ShowFriends show = Game.Find<ShowFriends>();
+			Popup popup = Game.Find<Popup>();
+			Engine.Step(1f / 30f);
+			Game.Click("Friends");
+			Assert.True(game.Until(() => show.FriendTokens.Count == 50 && popup.PopupExitCol.enabled));
+			Game.Click("PopUpExit");
+			Assert.True(game.Until(() => show.FriendTokens.Count == 0 && GameObject.Find("Friends").GetComponent<Collider>().enabled));
+
+			Game.Click("Friends");
+			Assert.True(game.Until(() => show.FriendTokens.Count == 50 && popup.PopupExitCol.enabled));
+			Assert.Equal(50, show.FriendTokens.Select(card => card.NameFriendLabel.text).Distinct().Count());
 		}
 	}
 
