@@ -274,12 +274,11 @@ public class ChooseFriends : MonoBehaviour
 
         bool flag = false;
 		string text = s;
-		// flag ends up reflecting only the last character, because each pass overwrites it. A name
-		// counts as Hebrew only when its final character is in the Hebrew range.
+		// A name counts as Hebrew when any of its characters is in the Hebrew range.
 		for (int i = 0; i < text.Length; i++)
 		{
 			char c = text[i];
-			flag = this.IsHebrew(c);
+			flag = flag || this.IsHebrew(c);
 		}
 
 		if (flag)

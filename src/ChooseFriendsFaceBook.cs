@@ -287,12 +287,11 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 		bool flag = false;
 
 		char c;
-		// flag keeps only the result for the last character, so a name is reversed only when it
-		// ends in a Hebrew letter.
+		// A name is reversed when any of its characters is a Hebrew letter.
 		foreach(char name in Name)
 		{
 			c = System.Convert.ToChar(name);
-			flag = this.IsHebrew(c);
+			flag = flag || this.IsHebrew(c);
 		}
 
 		if (flag)

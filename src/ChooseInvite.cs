@@ -325,10 +325,10 @@ public class ChooseInvite : MonoBehaviour
         CheckboxTokenInvite checkbox = Instantiate(CheckboxTokenPrefab) as CheckboxTokenInvite;
 
         var isHebrew = false;
-        // Only the last character decides, since each pass overwrites isHebrew.
+        // Any Hebrew character makes the name Hebrew.
         foreach(char c in s)
         {
-            isHebrew = IsHebrew(c);
+            isHebrew = isHebrew || IsHebrew(c);
         }        
         
         if(isHebrew)

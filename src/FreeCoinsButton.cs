@@ -153,7 +153,8 @@ public class FreeCoinsButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Collects the recipient ids from "to" and reports them as share type 1.
+	/// Collects the recipient ids from "to" and reports them as share type 1; a cancelled dialog
+	/// has none and reports nothing.
 	/// </summary>
 	void Callback (FBResult result)
 	{
@@ -166,7 +167,10 @@ public class FreeCoinsButton : MonoBehaviour
 			uids.Add(  (string)  jsonObject["to"][i]);
 		}
 
-		WebShares(uids, 1);	
+		if (uids.Count != 0)
+		{
+			WebShares(uids, 1);	
+		}
 	}
 
 	void WebShares(List<string> keyShare,int TypeShareID)

@@ -330,10 +330,9 @@ public class FriendToken : MonoBehaviour {
             cashFriendLabel.text = value.UserCash.ToString("N01", ci).Replace(".0", string.Empty);
             string temp = string.Empty;
             bool isHebrew = false;
-            // Only the last character decides whether the name counts as Hebrew, because each pass
-            // of the loop overwrites the flag.
+            // Any Hebrew character makes the name count as Hebrew.
             foreach (var c in value.Nickname) {
-                isHebrew = IsHebrew(c);
+                isHebrew = isHebrew || IsHebrew(c);
             }
             if (isHebrew) {
                 string result = string.Empty;

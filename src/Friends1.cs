@@ -64,10 +64,9 @@ public class Friends1 : MonoBehaviour {
         if (getpro) {
             getpro = false;
             bool isHebrew = false;
-            // As on the friend card, only the last character decides whether the name is treated
-            // as Hebrew.
+            // As on the friend card, any Hebrew character makes the name Hebrew.
             foreach (var c in myUserClientBO.Nickname) {
-                isHebrew = IsHebrew(c);
+                isHebrew = isHebrew || IsHebrew(c);
             }
             string name = myUserClientBO.Nickname;
             if (isHebrew) {
@@ -120,6 +119,7 @@ public class Friends1 : MonoBehaviour {
                     Url = myUserClientBO.PictureUrl;
                 }
                 if (Url != string.Empty) {
+                    GetTexture(UserProfilePicOrginal);
                     StartCoroutine(getUrL(Url, GetTexture));
                 }
                 else {

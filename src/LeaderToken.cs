@@ -77,7 +77,7 @@ public class LeaderToken : MonoBehaviour
 
             foreach (char c in value.Nickname)
             {
-                isHebrew = IsHebrew(c);
+                isHebrew = isHebrew || IsHebrew(c);
             }
 
             // Hebrew names are reversed character by character for the label only; the object

@@ -214,9 +214,8 @@ public class ShowLeader : MonoBehaviour
     }
 
     /// <summary>
-    /// Reverses the whole string when the last character is a Hebrew letter (only the final loop
-    /// value counts), then cuts it to 10 characters. Reversing first means the cut keeps what were
-    /// the last 10 characters.
+    /// Reverses the whole string when any character is a Hebrew letter, then cuts it to 10
+    /// characters. Reversing first means the cut keeps what were the last 10 characters.
     /// </summary>
     public void handlestring(string Nickname, UILabel UserProfileLabel)
     {
@@ -224,7 +223,7 @@ public class ShowLeader : MonoBehaviour
         bool Ishebrew = false;
         foreach (char c in Nickname)
         {
-            Ishebrew = IsHebrew(c);
+            Ishebrew = Ishebrew || IsHebrew(c);
         }
 
         if (Ishebrew)
