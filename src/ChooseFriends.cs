@@ -126,10 +126,6 @@ public class ChooseFriends : MonoBehaviour
 			this.state = ChooseFriends.State.Idle;
 			this.temp3.Clear();
 			this.temp.Clear();
-			foreach (CheckboxToken current in this.CheckboxTokens)
-			{
-				UnityEngine.Object.Destroy(current.gameObject);
-			}
 			this.CheckboxTokens.Clear();
 			if (this.GiftStepNew.UserClients != null)
 			{
@@ -185,10 +181,6 @@ public class ChooseFriends : MonoBehaviour
 			this.state = ChooseFriends.State.Idle;
 			this.temp3.Clear();
 			this.temp.Clear();
-			foreach (CheckboxToken current in this.CheckboxTokens)
-			{
-				UnityEngine.Object.Destroy(current.gameObject);
-			}
 			this.CheckboxTokens.Clear();
 			if (this.GiftStepNew.UserClients != null)
 			{

@@ -131,10 +131,6 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 			this.state = State.Idle;
 			this.temp3.Clear();
 			this.temp.Clear();
-			foreach (CheckboxToken t in this.CheckboxTokenFriendFeed)
-			{
-				UnityEngine.Object.Destroy(t.gameObject);
-			}
 			this.CheckboxTokenFriendFeed.Clear();
 			if (this.FriendsFromServer != null)
 			{
@@ -194,10 +190,6 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 			this.state = State.Idle;
 			this.temp3.Clear();
 			this.temp.Clear();
-			foreach (CheckboxToken t in this.CheckboxTokenFriendFeed)
-			{
-				UnityEngine.Object.Destroy(t.gameObject);
-			}
 			this.CheckboxTokenFriendFeed.Clear();
 			if (this.FriendsFromServer != null)
 			{

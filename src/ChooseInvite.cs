@@ -111,10 +111,7 @@ public class ChooseInvite : MonoBehaviour
             state = State.Idle;
             temp3.Clear();
             temp.Clear();
-            foreach (var c in CheckboxTokens)
-            {
-                Destroy(c.gameObject);
-            }
+            // Clears only the list; tokens from an earlier build are not destroyed here.
             CheckboxTokens.Clear();
            
 			if (gifttStep.UserClients != null)
@@ -199,10 +196,6 @@ public class ChooseInvite : MonoBehaviour
             state = State.Idle;
             temp3.Clear();
             temp.Clear();
-            foreach (var c in CheckboxTokens)
-            {
-                Destroy(c.gameObject);
-            }
             CheckboxTokens.Clear();
             if (gifttStep.UserClients != null)
             {

@@ -65,9 +65,6 @@ public class ShowFriends : MonoBehaviour {
 		if ((state == State.start)) {
 			state = State.Idle;
 			isShowFriends = false;
-			foreach (FriendToken T in FriendTokens) {
-				Destroy (T.gameObject);
-			}
 			FriendTokens.Clear ();
 			UserClientForFaceBookList.Clear ();
 			CountFriends = 0;

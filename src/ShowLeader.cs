@@ -93,14 +93,8 @@ public class ShowLeader : MonoBehaviour
             // isShowFriends stays false while the board rebuilds and goes back to true once the
             // state returns to Idle.
             isShowFriends = false;
-            // Tokens of an earlier fill that are still listed are destroyed with the list.
-            foreach (LeaderToken t in LeaderTokens)
-            {
-                if (t != null)
-                {
-                    UnityEngine.Object.Destroy(t.gameObject);
-                }
-            }
+            // Clears the list only. Tokens from an earlier fill stay as children of this
+            // transform.
             LeaderTokens.Clear();
             // Slots 2 and 3 are blanked first because a list with fewer than three players never
             // writes them. Slot 1 is not blanked, so it keeps its old contents when UserClient is
@@ -155,13 +149,6 @@ public class ShowLeader : MonoBehaviour
         if (state == ShowLeader.State.startfromserver)
         {
             isShowFriends = false;
-            foreach (LeaderToken t in LeaderTokens)
-            {
-                if (t != null)
-                {
-                    UnityEngine.Object.Destroy(t.gameObject);
-                }
-            }
             LeaderTokens.Clear();
             handlestring(string.Empty, LeaderBoard1.UserProfileLabel2);
             handlestring(string.Empty, LeaderBoard1.UserProfileLabel3);
