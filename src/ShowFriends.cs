@@ -66,6 +66,7 @@ public class ShowFriends : MonoBehaviour {
 			state = State.Idle;
 			isShowFriends = false;
 			FriendTokens.Clear ();
+			UserClientForFaceBookList.Clear ();
 			CountFriends = 0;
 			// Facebook IDs of current players, used to avoid inviting someone already listed.
 			List<string> ListID = new List<string>();
