@@ -131,6 +131,13 @@ public class LoadingLevel : MonoBehaviour
             StartCoroutine(Globals.client.getUrL(urlSocketID, NewMethod));
         }
 
+        // A lost connection (a failed request or socket) leaves for the lobby, which shows it.
+        if (Globals.NoInternetConnection)
+        {
+            Globals.client.getSocketDisConected();
+            Application.LoadLevel("Beetween");
+        }
+
         // Both flags are cleared before loading, so BlankScene is added only once per signal.
         if (finishupload || notneed)
         {
@@ -140,8 +147,8 @@ public class LoadingLevel : MonoBehaviour
         }
     }
     /// <summary>
-    /// Downloads Url and passes the body to Callback. The callback is skipped when the request
-    /// fails or returns an empty body, so the caller gets no call at all.
+    /// Downloads Url and passes the body to Callback. When the request fails or returns an empty
+    /// body, the callback is skipped and the connection is marked lost.
     /// </summary>
     public IEnumerator getUrL(string Url, GetWWW Callback)
     {
@@ -166,6 +173,10 @@ public class LoadingLevel : MonoBehaviour
         if (temp != string.Empty && Callback1 != null)
         {
             Callback1(temp);
+        }
+        else if (temp == string.Empty)
+        {
+            Globals.NoInternetConnection = true;
         }
     }
 

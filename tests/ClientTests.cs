@@ -27,11 +27,13 @@ public class ClientTests
 		WinAnnouncement_list wins = null;
 		List<BetGroupSlot> slots = null;
 		int bettingRounds = 0;
-		CountdownEvent arrived = new CountdownEvent(4);
+		string name = null;
+		CountdownEvent arrived = new CountdownEvent(5);
 		client.GameSocketID += id => { socketId = id; arrived.Signal(); };
 		client.BetEvent += (user, jackpot, lines) => { betLines = lines; arrived.Signal(); };
 		client.SpinAnnouncementEvent += (w, s, free, mat) => { wins = w; slots = s; grid = mat; arrived.Signal(); };
 		client.bettingRoundEvent += () => { bettingRounds++; arrived.Signal(); };
+		client.GameStartEvent += players => { name = players[0].UserName; arrived.Signal(); };
 
 		Thread server = new Thread(() =>
 		{
@@ -44,6 +46,13 @@ public class ClientTests
 				peer.Send(Encoding.ASCII.GetBytes("sep1500datasep3datasep7datasep12ENDMSG"));
 				Thread.Sleep(300);
 				peer.Send(Encoding.ASCII.GetBytes("15datasep" + win + "datasep" + slot + "datasep0datasep7datasep3datasep9datasep7datasep6datasep1datasep7datasep12datasep6datasep10datasep14datasep3datasep14datasep1datasep6ENDMSG28ENDMSG"));
+				// A name's two-byte letter split between two reads.
+				byte[] start = Encoding.UTF8.GetBytes("3datasep<ArrayOfPlayer><Player Location=\"0\" UserID=\"42\" UserName=\"Zoé\" TotalCash=\"100000\" /></ArrayOfPlayer>ENDMSG");
+				int split = Array.IndexOf(start, (byte)0xC3) + 1;
+				Thread.Sleep(300);
+				peer.Send(start, split, SocketFlags.None);
+				Thread.Sleep(300);
+				peer.Send(start, split, start.Length - split, SocketFlags.None);
 				Thread.Sleep(2000);
 			}
 		});
@@ -62,8 +71,52 @@ public class ClientTests
 		Assert.Equal(7, grid.getLine(1, 2));
 		Assert.Equal(9, grid.getLine(0, 0));
 		Assert.Equal(1, bettingRounds);
+		Assert.Equal("Zoé", name);
+		// The server's close disconnects the client.
+		Assert.True(SpinWait.SpinUntil(() => client.CSocket == null, 5000));
 		client.getSocketDisConected();
 		listener.Stop();
+	}
+
+	[Fact]
+	public void AConnectionThatFailsIsShownAsLost()
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		Client client = new Client();
+		Globals.NoInternetConnection = false;
+		client.getIpANdPortResult("[{\"IP\":\"127.0.0.1\",\"Port\":\"" + port + "\"}]");
+		Assert.True(Globals.NoInternetConnection);
+		Assert.Null(client.CSocket);
+		Globals.NoInternetConnection = false;
+	}
+
+	[Fact]
+	public void ALevelRequestThatFailsLeavesTheLoadingScreenForTheLobby()
+	{
+		using (Game game = new Game("loading-lost"))
+		{
+			bool socketId = false;
+			Client.eventHandlerSocketID heard = id => socketId = true;
+			Globals.client.GameSocketID += heard;
+			try
+			{
+				game.Open("Level3");
+				Assert.True(game.Until(() => socketId));
+				// The socket id's request goes out; the level request after it finds no server.
+				Thread.Sleep(200);
+				Engine.Step(1f / 30f);
+				Thread.Sleep(500);
+				Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+				Assert.True(game.Until(() => Engine.SceneName == "Menu" && Game.Find<Menu>().LabelTot.text.StartsWith("CONNECTION LOST!")));
+			}
+			finally
+			{
+				Globals.client.GameSocketID -= heard;
+			}
+		}
 	}
 
 	[Fact]

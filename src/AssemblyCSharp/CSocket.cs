@@ -17,6 +17,9 @@ namespace AssemblyCSharp
         // Data buffer for incoming data.
         private byte[] dataBuffer = new byte[BUFFER_SIZE];
 
+        // Keeps the bytes of a character split between two reads until the rest arrives.
+        private Decoder decoder = Encoding.UTF8.GetDecoder();
+
         // CallBack function for async calls to receive.
         public AsyncCallback pfnWorkerCallBack;
         
@@ -218,7 +221,9 @@ namespace AssemblyCSharp
 
                         // Finished receiving the requested data, convert it to string
                        
-                        string szData = System.Text.Encoding.UTF8.GetString(dataBuffer, 0, iRx);
+                        char[] chars = new char[decoder.GetCharCount(dataBuffer, 0, iRx)];
+                        decoder.GetChars(dataBuffer, 0, iRx, chars, 0);
+                        string szData = new string(chars);
 
                         SetStringBuilder(szData);
 
@@ -349,6 +354,7 @@ namespace AssemblyCSharp
             }
             catch (Exception e)
             {
+                ClientSocket.Close();
                 return;            
             }
             finally

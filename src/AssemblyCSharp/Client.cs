@@ -187,13 +187,19 @@ namespace AssemblyCSharp
 		
 		private WWW www;
 		
-		public void Login(String UserLogin , String  UserPassword , int Platform , String Version , String Apn , int DeviceID , String DeviceName , String Language )
+		/// <summary>
+		/// The request, for the caller to start as a coroutine. The values are escaped, and the password
+		/// is posted in a form, out of the address.
+		/// </summary>
+		public IEnumerator Login(String UserLogin , String  UserPassword , int Platform , String Version , String Apn , int DeviceID , String DeviceName , String Language )
 		{
-			string Url = "https://slots-server.example/testwebservice/LoginHandler.ashx?Op=Login" + "&UserName=" + UserLogin + "&Password=" + UserPassword + "&Platform=" + Platform + "&Version=" + Version + "&Apn=" + Apn + "&DeviceID=" + DeviceID + "&DeviceName=" + DeviceName + "&Language=" + Language + "";
-			Login(Url);
+			string Url = "https://slots-server.example/testwebservice/LoginHandler.ashx?Op=Login" + "&UserName=" + Uri.EscapeDataString(UserLogin) + "&Platform=" + Platform + "&Version=" + Uri.EscapeDataString(Version) + "&Apn=" + Uri.EscapeDataString(Apn) + "&DeviceID=" + DeviceID + "&DeviceName=" + Uri.EscapeDataString(DeviceName) + "&Language=" + Uri.EscapeDataString(Language) + "";
+			WWWForm form = new WWWForm();
+			form.AddField("Password", UserPassword);
+			return Login(Url, form);
 		}
 		
-		public IEnumerator getUrL(string Url , GetWWW Callback)
+		public IEnumerator getUrL(string Url , GetWWW Callback , WWWForm Form = null)
 		{
 			string temp = string.Empty;
 			GetWWW Callback1;
@@ -203,7 +209,7 @@ namespace AssemblyCSharp
 			lock(objLock)
 			{
 				Callback1 = Callback;
-				WWW www1 = new WWW(Url);
+				WWW www1 = Form == null ? new WWW(Url) : new WWW(Url, Form);
 				while(!www1.isDone)
 				{
 					yield return www1;
@@ -227,9 +233,9 @@ namespace AssemblyCSharp
 				else
 				{
 					Debug.Log(Url.Split('?')[0]+"Failed");
-					// Only these three endpoints turn a request error into a global flag; every
-					// other URL just logs. A failed login request also reaches the login scripts
-					// as a login with a zero session, which gives the pressed button back.
+					// Only these endpoints turn a request error into a global flag; every other
+					// URL just logs. A failed login request also reaches the login scripts as a
+					// login with a zero session, which gives the pressed button back.
 					if(Url.Contains("LoginHandler.ashx?Op=Login"))
 					{
 						Globals.LoginFailed = true;
@@ -242,7 +248,7 @@ namespace AssemblyCSharp
 						Globals.NoInternetConnection = true;
 					}
 					
-					else if(Url.Contains("BundleHandler.ashx?Op=GetAllBundle"))
+					else if(Url.Contains("BundleHandler.ashx?Op=GetAllBundle") || Url.Contains("SocketHandler.ashx"))
 					{
 						Globals.NoInternetConnection = true;
 					}
@@ -284,9 +290,9 @@ namespace AssemblyCSharp
 			onLoginEvent();
 		}
 		
-		private void Login(String Url)
+		private IEnumerator Login(String Url, WWWForm Form)
 		{
-			getUrL(Url , LoginResult ); 
+			return getUrL(Url , LoginResult , Form ); 
 			
 		}
 
@@ -386,11 +392,12 @@ namespace AssemblyCSharp
 		
 		public void getSocketConected()
 		{
+			Socket handler = null;
 			try
 			{
-				// Blocks the calling thread until the previous CSocket is released.
-				// getSocketDisConected clears the field, so calling this while connected waits
-				// indefinitely.
+				// A previous CSocket is released first: getSocketDisConected clears the field, so
+				// the wait below ends at once.
+				getSocketDisConected();
 				while(cSocket!=null){
 					Thread.Sleep(100);
 				}
@@ -412,9 +419,9 @@ namespace AssemblyCSharp
 				}
 				
 				// Only IPv4 stream sockets are created. An IPv6 literal or resolved address fails
-				// here, and the failure is swallowed by the empty catch.
+				// here, as a connection that fails.
 				IPEndPoint remoteEndPoint = new IPEndPoint(IPAddress.Parse(ip), port);
-				Socket handler = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+				handler = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 				handler.Connect(remoteEndPoint);
 				cSocket = new CSocket(this,handler);
 				// Socket reading runs on its own thread. Handlers reached from it therefore run
@@ -424,6 +431,12 @@ namespace AssemblyCSharp
 			}    
 			catch (Exception )
 			{
+				// A failed connection closes its socket and is shown as a lost connection.
+				if (handler != null)
+				{
+					handler.Close();
+				}
+				Globals.NoInternetConnection = true;
 			}
 		}
 		

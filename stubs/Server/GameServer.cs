@@ -263,7 +263,8 @@ namespace StandInServer
             }
             else
             {
-                string udid = Get(p, "UDID") ?? "";
+                // A login by name (user name and password) keeps its account under the name.
+                string udid = Get(p, "UDID") ?? Get(p, "UserName") ?? "";
                 u = users.Find(x => x.FacebookId == "" && x.Udid == udid) ?? NewUser(udid, "", null);
             }
             string session = Guid.NewGuid().ToString();
