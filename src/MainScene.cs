@@ -42,6 +42,7 @@ public class MainScene : MonoBehaviour
                 GCM.ShowToast("Registered!!!");
                 _text = "Register: " + registrationId;
                 Globals.apn = registrationId;
+                GCM.SetRegisteredOnServer(true);
             });
 
             GCM.SetUnregisteredCallback((registrationId) =>
@@ -59,7 +60,8 @@ public class MainScene : MonoBehaviour
             });
         }
         /// <summary>
-        /// Registration runs once, because tokenSent blocks it on later fixed steps.
+        /// Registration runs once, because tokenSent blocks it on later fixed steps. The id comes
+        /// later through the registered callback, which marks it registered; the login sends it.
         /// </summary>
         void FixedUpdate()
         {
@@ -70,7 +72,7 @@ public class MainScene : MonoBehaviour
                 GCM.IsRegisteredOnServer();
                 tokenSent = true;
 
-                GCM.SetRegisteredOnServer(true);
+                GCM.SetRegisteredOnServer(Globals.apn != string.Empty);
            
                 GCM.SetNotificationsEnabled(true);
             }

@@ -5,9 +5,12 @@ public class Notification : MonoBehaviour
 	public UISprite	SpriteBackGround;
 	public UILabel	LabelTot;
 	public Reconnect Reconnect;
+	private string loginText;
 	
 	// Use this for initialization
 	void Start () {
+		// The scene text is the login notice; the no-connection notice writes over it.
+		loginText=LabelTot.text;
 		SpriteBackGround.enabled=false;
 		LabelTot.enabled=false;	
 		
@@ -48,13 +51,14 @@ public class Notification : MonoBehaviour
 		// A zero wait shows the notice on a later frame, not inside this Update.
 		yield return new WaitForSeconds(0 );
 		SpriteBackGround.enabled=true;
+		LabelTot.text=loginText;
 		LabelTot.enabled=true;	
 		
 		Reconnect.SpriteButton.enabled=true;
 		Reconnect.LabelTryAgain.enabled=true;	
 		Reconnect.SpriteButtonCol.enabled=true;
-		// The login notice keeps its scene text and is taller than the no-connection box, which
-		// has no retry button.
+		// The login notice shows its scene text again and is taller than the no-connection box,
+		// which has no retry button.
 		SpriteBackGround.transform.localScale=new Vector3 ( 700 , 230 ,0);
 
 	}

@@ -116,12 +116,14 @@ public class PreLoader : MonoBehaviour
 			camera1.orthographicSize = 1f;
 		}
 
-		// The first 80 characters of the page are fetched synchronously, so the frame blocks until
-		// the request finishes or fails. An empty result marks the game offline.
-		string WWWtest = GetHtmlFromUri ("http://google.com");
-		if (WWWtest == string.Empty) {
-			Globals.NoInternetConnection = true;
-		}
+		// The first 80 characters of the page are fetched on a worker thread, so the frames go on
+		// while the request waits. An empty result marks the game offline.
+		System.Threading.ThreadPool.QueueUserWorkItem (state => {
+			string WWWtest = GetHtmlFromUri ("http://google.com");
+			if (WWWtest == string.Empty) {
+				Globals.NoInternetConnection = true;
+			}
+		});
 
 	}
 

@@ -369,6 +369,7 @@ public class InAppBundleBO
  /// Multiplier and DayUpdateChip start at 1, ChipOneTime at 0, and SubscribtionLifeTime at -1.
  /// </summary>
  private int _Multiplier=1;
+ private int _Level;
  private long _ChipOneTime=0;
  private int _DayUpdateChip=1;
  private string _FullDescription=String.Empty;
@@ -460,8 +461,8 @@ public int Multiplier
 }
 public int Level
 {
-	get {return _Multiplier;}
-	set {_Multiplier=value;}	
+	get {return _Level;}
+	set {_Level=value;}	
 }
 
 public string PictureURL
@@ -1003,15 +1004,15 @@ public enum BenefitType
 		  // Each entry must be "id,price" with at least one comma, or packSplit[1] throws. Quotes
 		  // are stripped from the id, which then serves as name, description, item id and market
 		  // product id. Every pack grants 1000 of the one currency. For example, "\"pack_a\",0.99"
-		  // becomes id pack_a at price 0.99. double.Parse reads the price with the current
-		  // culture's decimal separator, and text it cannot read throws FormatException.
+		  // becomes id pack_a at price 0.99. double.Parse reads the price with '.' as the decimal
+		  // separator in every culture, and text it cannot read throws FormatException.
 		  Soomla.Store.VirtualCurrencyPack packEasy = new Soomla.Store.VirtualCurrencyPack(
 				packSplit[0].Replace("\"", string.Empty), 
 				packSplit[0].Replace("\"", string.Empty), 
 				packSplit[0].Replace("\"", string.Empty), 
 				1000, // amount
 				MUFFIN_CURRENCY_ITEM_ID, // currency id
-				new Soomla.Store.PurchaseWithMarket(packSplit [0].Replace("\"", string.Empty), double.Parse(packSplit[1])));
+				new Soomla.Store.PurchaseWithMarket(packSplit [0].Replace("\"", string.Empty), double.Parse(packSplit[1], System.Globalization.CultureInfo.InvariantCulture)));
 		  
 		  // The dictionary is static and keyed by the raw entry, quotes included. Every instance
 		  // adds to the same dictionary and nothing clears it, and a repeated entry replaces the
