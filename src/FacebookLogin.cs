@@ -92,6 +92,11 @@ public class FacebookLogin : MonoBehaviour
         Globals.client.LoginEvent += new Client.eventHandler(LoginEvent);
     }
 
+    void OnDestroy()
+    {
+        Globals.client.LoginEvent -= new Client.eventHandler(LoginEvent);
+    }
+
     public void LoginEvent()
     {
         isLogin = true;

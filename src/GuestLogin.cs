@@ -113,4 +113,9 @@ public class GuestLogin : MonoBehaviour
 		// runs.
 		Globals.client.LoginEvent += new Client.eventHandler(this.LoginEvent);
 	}
+
+	private void OnDestroy()
+	{
+		Globals.client.LoginEvent -= new Client.eventHandler(this.LoginEvent);
+	}
 }

@@ -21,6 +21,7 @@ public class Loading : MonoBehaviour
 	}
 	
 	public LoginState fun;
+	private bool isLoadStarted;
 	
 	// Use this for initialization
 	void Start () 
@@ -73,8 +74,8 @@ public class Loading : MonoBehaviour
 	}
 	
     /// <summary>
-    /// Plays frames 1 to 8 once per pass, rescheduling itself. With Loop set, reaching frame 9
-    /// frees unused assets and starts loading the "Login" scene, then keeps playing.
+    /// Plays frames 1 to 8 once per pass, rescheduling itself. With Loop set, the first time it
+    /// reaches frame 9 it frees unused assets and starts loading the "Login" scene, then keeps playing.
     /// </summary>
     private IEnumerator Animate()
     {
@@ -89,14 +90,24 @@ public class Loading : MonoBehaviour
             else
             {
                 currentFrame = 1;
-				// clean all the Textures in the archive cach
-				System.GC.Collect();
-				Resources.UnloadUnusedAssets();
-				StartCoroutine(waitToloadLevel());
+				// The clean up and the load start once; later passes only animate.
+				if (!isLoadStarted)
+				{
+					isLoadStarted = true;
+					// clean all the Textures in the archive cach
+					System.GC.Collect();
+					Resources.UnloadUnusedAssets();
+					StartCoroutine(waitToloadLevel());
+				}
             }
         }
 
         yield return new WaitForSeconds(secondToWait);
+        // Without Loop the animation stops on frame 8; there is no frame 9.
+        if (stop)
+        {
+            yield break;
+        }
         ShowLoading.spriteName = "c0" + currentFrame;
         currentFrame++;
 		if (!stop) {

@@ -66,14 +66,14 @@ namespace AssemblyCSharp
 			try
 			{
 				// An out-of-range index, or a Line built with the parameterless constructor, lands
-				// in the catch and returns 0, not -1 like an unset cell.
+				// in the catch and returns -1, like an unset cell: no picture.
 				return _line[index];
 			}
 			catch(Exception ex)
 			{
 				
 			}
-			return 0;
+			return -1;
 		}
 	}
 }
