@@ -74,8 +74,9 @@ public class Loading : MonoBehaviour
 	}
 	
     /// <summary>
-    /// Plays frames 1 to 8 once per pass, rescheduling itself. With Loop set, the first time it
-    /// reaches frame 9 it frees unused assets and starts loading the "Login" scene, then keeps playing.
+    /// Plays frames 1 to 8 once per pass, rescheduling itself. With Loop set, the first pass that
+    /// reaches frame 9 frees unused assets and starts loading the "Login" scene, then it keeps
+    /// playing.
     /// </summary>
     private IEnumerator Animate()
     {
