@@ -45,5 +45,7 @@ public static class TutorialScenes
 		next.collider.enabled = false;
 		popUpGame.SpriteContinueCol = next.collider;
 		popUpGame.SpriteContinue = Scenes.Child<UISprite>(next, "ContinueSprite");
+		// The hand's line 25 is set by the tutorial's steps: empty in the scene.
+		Scenes.Once<Hand>("Hand").lineToken25 = Scenes.None<LineToken>();
 	}
 }

@@ -528,9 +528,11 @@ public class LineSelect : MonoBehaviour
 			}
 		if (j == 2) 
 		{
-				// Relies on step 1 having set lineToken25; reaching step 2 without it throws a
-				// NullReferenceException.
-				SlotMachine.PopUpGame.Hand.lineToken25.LineLabel.enabled = true;
+				// Step 1 keeps line 25 only with ToturialVersion 1.
+				if (SlotMachine.PopUpGame.Hand.lineToken25 != null)
+				{
+					SlotMachine.PopUpGame.Hand.lineToken25.LineLabel.enabled = true;
+				}
 				
 				SlotMachine.PopUpGame.Hand.lineToken25 = null;
 				SlotMachine.PopUpGame.LabelTot.enabled = true;

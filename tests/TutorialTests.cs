@@ -99,6 +99,30 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void LinesPickedByHandInTheRandomLinesTutorialReachItsLastLine()
+	{
+		using (Game game = new Game("tutorial-v2-lines"))
+		{
+			game.Server.TutorialVersion = 2;
+			Prompt(game);
+			Game.Click("TutorialStart");
+			Game.Click("Level1");
+			for (int step = 0; step < 4; step++)
+			{
+				Assert.True(game.Until(() => Takes("Continue")));
+				Game.Click("Continue");
+			}
+			Game.Click("ClearButton");
+			foreach (int line in new int[] { 1, 2, 4 })
+			{
+				Assert.True(game.Until(() => Takes("Line" + line)));
+				Game.Click("Line" + line);
+			}
+			Assert.True(game.Until(() => Game.Find<PopUpGame>().LabelTot1.text == "Last line!"));
+		}
+	}
+
+	[Fact]
 	public void SpinBeforeALineIsPickedWaitsForTheLines()
 	{
 		using (Game game = new Game("tutorial-early-spin"))

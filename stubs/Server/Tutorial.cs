@@ -7,8 +7,8 @@ namespace StandInServer
         /// <summary>Whether new players get the Tutorial message (on, as for a first-time player).</summary>
         public bool Tutorial { get; set; } = true;
 
-        /// <summary>The tutorial the client plays (ToturialVersion): 1, the player picks his lines where the hand points.</summary>
-        const int TutorialVersion = 1;
+        /// <summary>The tutorial the client plays (ToturialVersion): 1, the player picks his lines where the hand points; 2 or 3, he gets random lines.</summary>
+        public int TutorialVersion { get; set; } = 1;
 
         void QueueTutorial(User u)
         {
