@@ -30,6 +30,8 @@ public class ShowWinLine : MonoBehaviour
 
     public List<ShowWinLineBO> ShowWinLine1 = new List<ShowWinLineBO>();
 
+    private bool isPlaying;
+
     public Announcement Announcement;
 
     public Spinner spinner;
@@ -44,13 +46,13 @@ public class ShowWinLine : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes at most one queued result per physics step. Each result starts its own coroutine, so
-    /// queued results can play at the same time.
+    /// Takes the next queued result once the one before it has finished playing.
     /// </summary>
     private void FixedUpdate()
     {
-        if (ShowWinLine1.Count > 0)
+        if (ShowWinLine1.Count > 0 && !isPlaying)
         {
+            isPlaying = true;
             ShowWinLineBO ShowWinLine = ShowWinLine1[0];
             this.ShowWinLine1.RemoveAt(0);
             startRunLin(ShowWinLine);
@@ -327,6 +329,7 @@ public class ShowWinLine : MonoBehaviour
         yield return new WaitForSeconds(0.7f);
 
         // Raised once per result, after a final 0.7-second pause.
+        isPlaying = false;
         this.onEventWinResolt();
     }
 

@@ -200,6 +200,41 @@ public class TableTests
 		return Game.Machine();
 	}
 
+	/// <summary>A spin of the offline table whose wins are on the given lines.</summary>
+	static void SpinWinning(SlotMachine machine, params int[] lines)
+	{
+		WinAnnouncement_list wins = new WinAnnouncement_list();
+		foreach (int line in lines)
+		{
+			wins.Add(new WinAnnouncement(line, "Simple Pic", 5, new List<Photo>()));
+		}
+		machine.onSpinAnnouncement(wins, new List<BetGroupSlot>(), 0, Globals.client.newUser.BeginMatrix);
+	}
+
+	[Fact]
+	public void TheWinsOfASpinThatStopsWhileThoseBeforeItShowComeAfterThem()
+	{
+		SlotMachine machine = OfflineTable(4);
+		UILabel announcement = machine.ShowWinLine.Announcement.NumberAnnouncementLabel;
+		// How long each line's win shows, in the order they come.
+		Dictionary<string, float> shown = new Dictionary<string, float>();
+		Func<bool> note = () =>
+		{
+			if (announcement.enabled)
+			{
+				string line = announcement.text.Split(':')[0];
+				shown[line] = (shown.ContainsKey(line) ? shown[line] : 0) + Dt;
+			}
+			return false;
+		};
+		SpinWinning(machine, 1, 2, 4);
+		Assert.True(Engine.RunUntil(() => note() || shown.Count > 0, 15, Dt));
+		SpinWinning(machine, 3);
+		Engine.RunUntil(note, 10, Dt);
+		Assert.Equal(new List<string> { "Line 1", "Line 2", "Line 4", "Line 3" }, new List<string>(shown.Keys));
+		Assert.All(shown.Values, seconds => Assert.True(seconds > 1.5f));
+	}
+
 	[Fact]
 	public void TheRoundTimerLaysOutASingleLineBar()
 	{
