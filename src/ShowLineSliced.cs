@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Flashes one payline sprite for one second. A start, run, stopRun, stop state machine driven from
-/// Update runs startRunLin, and Do11 runs the same flash without it.
+/// Flashes one payline sprite for one second. A start, run, start1 (flashing), stopRun, stop state
+/// machine driven from Update runs startRunLin, and Do11 runs the same flash without it.
 /// </summary>
 public class ShowLineSliced : MonoBehaviour
 {
@@ -26,10 +26,9 @@ public class ShowLineSliced : MonoBehaviour
     {
         if (this.fun == ShowLineSliced.LineState.run)
         {
-            // Fires only once per flash. Do yields for a second, and if Update saw run on later
-            // frames it would start more coroutines. It relies on fun leaving run within the same
-            // frame or at the next check.
+            // Fires only once per flash: fun leaves run here, and Do ends the flash after a second.
             base.StartCoroutine(this.Do());
+            this.fun = ShowLineSliced.LineState.start1;
         }
 
         if (this.fun == ShowLineSliced.LineState.stopRun)
@@ -61,9 +60,8 @@ public class ShowLineSliced : MonoBehaviour
     public IEnumerator Do11()
     {
 
-        // Waits until fun is no longer stop, then flashes. While fun stays stop, the loop keeps
-        // polling every 0.01 seconds.
-        while (fun == LineState.stop)
+        // Waits while another flash runs, polling every 0.01 seconds, then flashes.
+        while (fun != LineState.stop && fun != LineState.Nuthing)
         {
             yield return new WaitForSeconds(0.01f);
         }
