@@ -26,17 +26,17 @@ public class MoveRight : MonoBehaviour
 		}
 		
 		// These run after both branches, so the page-two size and exit x are set even when page
-		// one was just shown.
+		// one was just shown; the exit keeps its height, so it stays off screen with its page.
 		if (Globals.simulate5G)
 		{
 			PayTablePic.Background2.transform.localScale = new Vector3(1145f, 650f, 0f);
-			PayTablePic.ExitPayTable2.transform.localPosition = new Vector3(445f, 265f, -500f);
+			PayTablePic.ExitPayTable2.transform.localPosition = new Vector3(445f, PayTablePic.ExitPayTable2.transform.localPosition.y, -500f);
 			
 		}
 		if (Globals.simulate4G || Globals.simulateIPad)
 		{
 			PayTablePic.Background2.transform.localScale = new Vector3(1050f, 650f, 0f);
-			PayTablePic.ExitPayTable2.transform.localPosition = new Vector3(400f, 265f, -500f);
+			PayTablePic.ExitPayTable2.transform.localPosition = new Vector3(400f, PayTablePic.ExitPayTable2.transform.localPosition.y, -500f);
 		}
 		
 	}

@@ -61,6 +61,29 @@ public class TableWindowsTests
 	}
 
 	[Fact]
+	public void OnATabletThePayTablesSecondExitLeavesWithItsPage()
+	{
+		using (Game game = Game.Start(5, "windows-paytable-tablet", 60000))
+		{
+			PayTablePic pages = game.Sit().PayTablePic;
+			Globals.simulate4G = true;
+			try
+			{
+				Game.Click("PayTable");
+				Game.Click("PayTableRight");
+				Assert.Equal(new Vector3(400f, 265f, -500f), pages.ExitPayTable2.transform.localPosition);
+				Game.Click("PayTableRight");
+				Assert.Equal(-8f, pages.Background1.transform.localPosition.y);
+				Assert.Equal(7000f, pages.ExitPayTable2.transform.localPosition.y);
+			}
+			finally
+			{
+				Globals.simulate4G = false;
+			}
+		}
+	}
+
+	[Fact]
 	public void J12_TheInGameStoreShowsTheBundlesAndAnUnpaidPurchaseLeavesTheCash()
 	{
 		using (Game game = Game.Start(5, "windows-store", 60000))
