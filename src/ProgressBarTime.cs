@@ -162,8 +162,8 @@ public class ProgressBarTime : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Blinks the first NumberLineBet indicators five times at 0.5 s steps. After the first run
-	/// animateElement stays true, so later clock blinks never hide the clock.
+	/// Blinks the first NumberLineBet indicators five times at 0.5 s steps. While it runs,
+	/// animateElement keeps a clock blink from hiding the clock.
 	/// </summary>
 	IEnumerator Animate()
 	{
@@ -247,5 +247,6 @@ public class ProgressBarTime : MonoBehaviour {
 				break;
 			}
 		}
+		animateElement = false;
 	}
 }

@@ -88,10 +88,11 @@ public class TokenBigFrame : MonoBehaviour
 	
 	void Update () 
     {
-        // Each state is consumed by switching to stop, so one request starts exactly one
-        // coroutine. Setting run again while it loops starts a second, overlapping loop.
+        // Each state is consumed by switching to stop. A run first stops the loop and any delayed
+        // stop left from before, so one loop runs and no stale stop cuts it off.
         if (fun == TokenBigFrameState.run)
         {
+            StopAllCoroutines();
             isStartTorunPic = true;
             AudioMusic.Play();
            
