@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using AssemblyCSharp;
 using System.Collections.Generic;
 using SimpleJSON;
@@ -15,6 +16,7 @@ public class TimeBonus : MonoBehaviour
     public Menu Menu;
     public ChooseGift ChooseGift;
     bool isCollect;
+    bool isSending;
 
 
     /// <summary>
@@ -35,12 +37,13 @@ public class TimeBonus : MonoBehaviour
     public Dictionary<string, string> dict = new Dictionary<string, string>();
     public Dictionary<string, string> dictAndroid = new Dictionary<string, string>();
     /// <summary>
-    /// Collecting works only once the countdown has expired; earlier clicks do nothing. Both
-    /// dictionaries are rebuilt each time, so no key survives from a previous collect.
+    /// Collecting works only once the countdown has expired and no collect request is under way;
+    /// other clicks do nothing. Both dictionaries are rebuilt each time, so no key survives from a
+    /// previous collect.
     /// </summary>
     void OnClick()
     {
-        if (Globals.client.uGameBO.RundTimeLiftDate <= DateTime.Now)
+        if (!isSending && Globals.client.uGameBO.RundTimeLiftDate <= DateTime.Now)
         {
             dict = new Dictionary<string, string>();
             dictAndroid = new Dictionary<string, string>();
@@ -122,7 +125,15 @@ public class TimeBonus : MonoBehaviour
     void SetBonusTime(int GiftId)
     {
         string _url = "https://slots-server.example/testwebservice/FriendAndGiftHandler.ashx?Op=SetBonusTime&Session=" + Globals.client.Session.ToString() + "&GiftId=" + GiftId;
-        StartCoroutine(Globals.client.getUrL(_url, SetBonusTime));
+        StartCoroutine(Send(_url));
+    }
+
+    // The request is under way until its reply is handled or it fails.
+    IEnumerator Send(string _url)
+    {
+        isSending = true;
+        yield return StartCoroutine(Globals.client.getUrL(_url, SetBonusTime));
+        isSending = false;
     }
 
     /// <summary>

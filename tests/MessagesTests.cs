@@ -123,11 +123,15 @@ public class MessagesTests
 			TimeBonus bonus = Game.Find<TimeBonus>();
 			Assert.Matches("^00:00:0[1-6]$", bonus.numberBONUSLabel.text);
 			Assert.True(game.Until(() => bonus.numberBONUSLabel.text == "Collect"));
+			// A second tap before the reply collects nothing more.
+			Prime31.Localytics.Calls.Clear();
+			Game.Click("TimeBonus");
 			Game.Click("TimeBonus");
 			Assert.True(game.Until(() => bonus.numberBONUSLabel.text != "Collect"));
 			Assert.Matches("^00:00:0[2-3]$", bonus.numberBONUSLabel.text);
 			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == "101,000"));
 			Assert.Equal(101000, user.Cash);
+			Assert.Single(Prime31.Localytics.Calls, call => call.Contains("bonus collect"));
 
 			// The server's fifth collect brings the mega bonus as well.
 			user.BonusRounds = 4;
