@@ -219,9 +219,8 @@ public class Popup : MonoBehaviour
 			webGiftBO.SmallPicture = (string)node["WebGift"][j]["SmallPicture"];
 			webGiftBO.typeShareID = (WebGiftBO.TypeShareID)node["WebGift"][j]["typeShareID"].AsInt;
 			items.WebGift.Add(webGiftBO);
-			// Each iteration overwrites Gift.webGiftBO, so after the loop it holds the last gift
-			// in the list, while giftid and GiftPicUrl below come from the first.
-			this.GiftStep1.Gift.webGiftBO = webGiftBO;
+			// The first gift is the one shown and chosen, as giftid and GiftPicUrl below.
+			this.GiftStep1.Gift.webGiftBO = items.WebGift[0];
 		}
 		// Indexing [0] assumes the server returns at least one gift; an empty WebGift array throws
 		// here and leaves the popup's exit collider disabled.

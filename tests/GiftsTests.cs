@@ -43,6 +43,9 @@ public class GiftsTests
 			ChooseFriends choose = OpenSendGifts(game, "gifts-j17", out friends);
 			Assert.Equal(friends.Select(f => f.Name), choose.CheckboxTokens.Select(row => row.Label.text));
 			Assert.True(Game.Find<GiftStep2>().GiftPicStep2.enabled);
+			// Of the server's two gifts, the first is shown and chosen.
+			Assert.Equal(1, Game.Find<GiftStep1>().Gift.webGiftBO.GiftID);
+			Assert.EndsWith("/gift.png", Game.Find<GiftStep2>().GiftPicUrl);
 			// Every friend starts chosen; "all" unchooses them all, then the player picks two.
 			Assert.All(choose.CheckboxTokens, row => Assert.True(row.Checkbox.isChecked));
 			Game.Click("CheckBoxAllGift");

@@ -330,6 +330,8 @@ namespace StandInServer
                     return me == null ? "0" : "{\"UserID\":\"" + me.Id + "\",\"MyUser\":" + UJson(me) + ",\"Friends\":[" + string.Join(",", Friends(me).Select(UJson)) + "]}";
                 case "GetGiftsAndFriendsToSendGift":
                     return "{\"WebGift\":[{\"GiftID\":\"1\",\"Amount\":\"500\",\"Description\":\"Free coins\",\"Picture\":\"" + PicBase + "gift.png\",\"GiftType\":\"1\","
+                        + "\"ProductKey\":\"0\",\"SmallPicture\":\"\",\"typeShareID\":\"6\"},"
+                        + "{\"GiftID\":\"2\",\"Amount\":\"1000\",\"Description\":\"Big coins\",\"Picture\":\"" + PicBase + "gift2.png\",\"GiftType\":\"1\","
                         + "\"ProductKey\":\"0\",\"SmallPicture\":\"\",\"typeShareID\":\"6\"}],\"UserGift\":[" + (u == null ? "" : string.Join(",", Friends(u).Select(UJson))) + "]}";
                 case "GetFriendFacebook": return "[]";
                 case "setFriendFacebook": return "true";
