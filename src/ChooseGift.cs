@@ -507,7 +507,7 @@ public class ChooseGift : MonoBehaviour
 		}
 
 
-		if (PicUrl != null)
+		if (PicUrl != null && PicUrl != string.Empty)
 		{
 			StartCoroutine(getUrL(PicUrl, GetTextureGift, giftToken));
 		}
@@ -536,9 +536,9 @@ public class ChooseGift : MonoBehaviour
 				temp = www.texture;
 
 			}
-			// Failed downloads never call the callback, so the matching isPlayerPic or isGiftPic
-			// stays false.
-			if (temp != null && Callback != null)
+			// A failed download calls back with no picture, so the matching isPlayerPic or
+			// isGiftPic still becomes true.
+			if (Callback != null)
 				Callback(t, temp);
 			www.Dispose();
 		}
@@ -550,10 +550,10 @@ public class ChooseGift : MonoBehaviour
 
 	public void GetTexture(GiftToken t, Texture2D pic)
 	{
-		// Without the shader the picture is skipped, but the flag is still set so the row is not
-		// left waiting.
+		// Without the shader or a picture the picture is skipped, but the flag is still set so the
+		// row is not left waiting.
 		var unlitShader = Shader.Find("Unlit/Transparent Colored");
-		if (unlitShader != null)
+		if (unlitShader != null && pic != null)
 		{
 			Material mat = new Material(unlitShader);
 			mat.mainTexture = pic;
@@ -567,7 +567,7 @@ public class ChooseGift : MonoBehaviour
 	public void GetTextureGift(GiftToken t, Texture2D pic)
 	{
 		var unlitShader = Shader.Find("Unlit/Transparent Colored");
-		if (unlitShader != null)
+		if (unlitShader != null && pic != null)
 		{
 			Material mat = new Material(unlitShader);
 			mat.mainTexture = pic;

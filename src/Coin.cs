@@ -53,19 +53,19 @@ public class Coin : MonoBehaviour
     }
 	
     /// <summary>
-    /// Slope a and intercept b of the line through PosCoin and (x, y). A vertical move (x equal to
-    /// PosCoin.x) divides by zero.
+    /// Step a in y per fifteenth of the way and start b, so the k-th point's y is b + k * a; a
+    /// vertical move (x equal to PosCoin.x) works as well.
     /// </summary>
     public void goTo(float x, float y)
     {
-        this.a = (y - PosCoin.y) / (x - PosCoin.x);
-        this.b = (x * PosCoin.y - PosCoin.x * y) / (x - PosCoin.x);
+        this.a = (y - PosCoin.y) / 15;
+        this.b = PosCoin.y;
         
         
-        // Fourteen points 1/15 apart, from the start up to 13/15 of the way, then x itself. From 0
-        // to 150 this gives 0,10,…,130,150, so the last step is twice as long.
+        // Fourteen points 1/15 apart, from 1/15 up to 14/15 of the way, then x itself. From 0
+        // to 150 this gives 10,20,…,140,150.
         float c = (x - PosCoin.x)  / 15;
-        for (int i = 0; i < 14; i++ )
+        for (int i = 1; i < 15; i++ )
         {            
                 float m = i*c + PosCoin.x;
                 point.Add(m);                	
@@ -92,7 +92,7 @@ public class Coin : MonoBehaviour
                 
 
                 
-                float y = (float)x * a + b; 
+                float y = (15 - point.Count) * a + b; 
                 
                 
                 coin.transform.localPosition = new Vector3(x,y,this.PosCoin.z);

@@ -129,8 +129,8 @@ public class GiftStep1 : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Puts the downloaded picture on the gift's texture; if the shader cannot be found the picture
-	/// stays unchanged.
+	/// Puts the downloaded picture on the gift's texture; if the download fails or the shader
+	/// cannot be found the picture stays unchanged.
 	/// </summary>
 	IEnumerator GetTexture(string PictureUrl, Gift gift)
     {
@@ -142,7 +142,7 @@ public class GiftStep1 : MonoBehaviour
 		Texture2D texture = url.texture;
 		Shader shader = Shader.Find("Unlit/Transparent Colored");
 			
-		if(shader != null)
+		if(shader != null && url.error == null)
 		{
 			Material material = new Material(shader);
 			material.mainTexture = texture;
@@ -151,5 +151,6 @@ public class GiftStep1 : MonoBehaviour
 			// Scale fitted to the gift slot's size in step one.
 			gift.GiftPic.transform.localScale = new Vector3(2.5f, 4.850794f, 1.0f);
 		}
+		url.Dispose();
 	}
 }

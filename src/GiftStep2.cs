@@ -73,8 +73,8 @@ public class GiftStep2 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Downloads the picture and shows it with an unlit transparent material; without the shader
-	/// the old picture stays.
+	/// Downloads the picture and shows it with an unlit transparent material; if the download fails
+	/// or without the shader the old picture stays.
 	/// </summary>
 	IEnumerator GetTexture(string PictureUrl)
     {
@@ -87,7 +87,7 @@ public class GiftStep2 : MonoBehaviour
 		Texture2D texture = url.texture;
 		Shader shader = Shader.Find("Unlit/Transparent Colored");
 			
-		if(shader != null)
+		if(shader != null && url.error == null)
 		{
 			Material material = new Material(shader);
 			material.mainTexture = texture;
@@ -96,6 +96,7 @@ public class GiftStep2 : MonoBehaviour
 			// A z scale of 0 flattens the texture to its plane.
 			GiftPicStep2.transform.localScale = new Vector3(230f, 450f, 0.0f);
 		}
+		url.Dispose();
 	}
 	
 }

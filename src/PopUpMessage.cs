@@ -602,7 +602,7 @@ public class PopUpMessage : MonoBehaviour
 					float.TryParse( colors1[3] , out aE1);
 					temp.uILabelToken.Label.color = new Color(rE1 / 255f, gE1 / 255f, bE1 / 255f, aE1 / 255f);
 					
-					if(colors[1] != null)
+					if(colors[1] != string.Empty)
 					{
 						string[] colors2 = colors[1].Split(',');
 						float  rE = -1f,
@@ -867,6 +867,7 @@ public class PopUpMessage : MonoBehaviour
 		WWW url = new WWW(PictureUrl);
 		yield return url;
 		Texture2D pictureTexture = url.texture;
+		url.Dispose();
 		
 		Shader shaderInResources = Shader.Find("Unlit/Transparent Colored");
 		if(shaderInResources != null)

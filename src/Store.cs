@@ -181,7 +181,7 @@ public class Store : MonoBehaviour {
 			tmp.ChipOneTime          = long.Parse(N [iN1] ["ChipOneTime"]);
 			tmp.DayUpdateChip        = N [iN1] ["DayUpdateChip"].AsInt;
 			tmp.FullDescription      = N [iN1] ["FullDescription"];
-			tmp.IsActive             = N [iN1] ["FullDescription"].AsBool;
+			tmp.IsActive             = N [iN1] ["IsActive"].AsBool;
 			tmp.Multiplier           = N [iN1] ["Multiplier"].AsInt;
 			tmp.SubscribtionLifeTime = N [iN1] ["SubscribtionLifeTime"].AsInt;
 			tmp.IsSelected           = N [iN1] ["IsSelected"].AsInt;
