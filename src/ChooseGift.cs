@@ -160,9 +160,19 @@ public class ChooseGift : MonoBehaviour
 		Symbol.enabled = true;
 	}
 
+	// The part of a credited amount not yet counted into the cash; it is added at once when the
+	// lobby closes before the count-up ends.
+	private long counting;
+
+	void OnDestroy()
+	{
+		Globals.client.uGameBO.UserCash += counting;
+	}
+
 	private IEnumerator sdddd(long Amount)
 	{
 		List<long> temp = new List<long>();
+		counting += Amount;
 		// Step size is one hundredth of the total, so the count-up takes about 100 steps; e.g.
 		// 12,345 gives steps of 123, ending with a 45.
 		long e = Amount / 100;
@@ -188,6 +198,7 @@ public class ChooseGift : MonoBehaviour
 		foreach (var item in temp)
 		{
 			Globals.client.uGameBO.UserCash += item;
+			counting -= item;
 			// Each step waits at least one frame, so the balance rises over many frames, not all
 			// at once.
 			yield return new WaitForSeconds(0.001f);

@@ -183,9 +183,19 @@ public class PopUpMessage : MonoBehaviour
 			}
 			
 		}
+		// The part of a credited amount not yet counted into the cash; it is added at once when the
+		// window closes before the count-up ends.
+		long counting;
+
+		void OnDestroy()
+		{
+			Globals.client.uGameBO.UserCash += counting;
+		}
+
 		IEnumerator sdddd(long Amount)
 		{
 			List<long> temp = new List<long>();
+			counting += Amount;
 			long aaa = Amount/100;
 			if(aaa == 0)
 			{
@@ -207,6 +217,7 @@ public class PopUpMessage : MonoBehaviour
 			foreach(var item in temp)
 			{
 				Globals.client.uGameBO.UserCash += item;
+				counting -= item;
 				yield return new WaitForSeconds(0.001f);
 			}
 		}

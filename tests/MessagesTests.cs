@@ -143,6 +143,25 @@ public class MessagesTests
 	}
 
 	[Fact]
+	public void ABonusStillCountingUpWhenThePlayerLeavesTheLobbyIsAllThereOnReturn()
+	{
+		using (Game game = new Game("bonus-leave"))
+		{
+			game.Server.FirstBonusTime = TimeSpan.FromSeconds(1);
+			game.GuestToLobby();
+			Assert.True(game.Until(() => Game.Find<TimeBonus>().numberBONUSLabel.text == "Collect"));
+			Game.Click("TimeBonus");
+			Assert.True(game.Until(() => Globals.client.uGameBO.UserCash > 100000));
+			Game.Click("BuyCoins");
+			Assert.True(game.Until(() => Engine.SceneName == "Store" && Game.Find<ChooseBundle>() != null));
+			Game.Click("ExitStore");
+			Assert.True(game.Until(() => Engine.SceneName == "Menu" && Game.Find<Menu>() != null));
+			Engine.Step(1f / 30f);
+			Assert.Equal("101,000", Game.Find<Menu>().TopBackGround.UserCashLabel.text);
+		}
+	}
+
+	[Fact]
 	public void CollectBeforeTheTimeIsUpAsksNothing()
 	{
 		using (Game game = new Game("early-device"))
