@@ -160,9 +160,19 @@ public class ChooseGift : MonoBehaviour
 		Symbol.enabled = true;
 	}
 
+	// The part of a credited amount not yet counted into the cash; it is added at once when the
+	// lobby closes before the count-up ends.
+	private long counting;
+
+	void OnDestroy()
+	{
+		Globals.client.uGameBO.UserCash += counting;
+	}
+
 	private IEnumerator sdddd(long Amount)
 	{
 		List<long> temp = new List<long>();
+		counting += Amount;
 		// Step size is one hundredth of the total, so the count-up takes about 100 steps; e.g.
 		// 12,345 gives steps of 123, ending with a 45.
 		long e = Amount / 100;
@@ -188,6 +198,7 @@ public class ChooseGift : MonoBehaviour
 		foreach (var item in temp)
 		{
 			Globals.client.uGameBO.UserCash += item;
+			counting -= item;
 			// Each step waits at least one frame, so the balance rises over many frames, not all
 			// at once.
 			yield return new WaitForSeconds(0.001f);
@@ -507,7 +518,7 @@ public class ChooseGift : MonoBehaviour
 		}
 
 
-		if (PicUrl != null)
+		if (PicUrl != null && PicUrl != string.Empty)
 		{
 			StartCoroutine(getUrL(PicUrl, GetTextureGift, giftToken));
 		}
@@ -536,9 +547,9 @@ public class ChooseGift : MonoBehaviour
 				temp = www.texture;
 
 			}
-			// Failed downloads never call the callback, so the matching isPlayerPic or isGiftPic
-			// stays false.
-			if (temp != null && Callback != null)
+			// A failed download calls back with no picture, so the matching isPlayerPic or
+			// isGiftPic still becomes true.
+			if (Callback != null)
 				Callback(t, temp);
 			www.Dispose();
 		}
@@ -550,10 +561,10 @@ public class ChooseGift : MonoBehaviour
 
 	public void GetTexture(GiftToken t, Texture2D pic)
 	{
-		// Without the shader the picture is skipped, but the flag is still set so the row is not
-		// left waiting.
+		// Without the shader or a picture the picture is skipped, but the flag is still set so the
+		// row is not left waiting.
 		var unlitShader = Shader.Find("Unlit/Transparent Colored");
-		if (unlitShader != null)
+		if (unlitShader != null && pic != null)
 		{
 			Material mat = new Material(unlitShader);
 			mat.mainTexture = pic;
@@ -567,7 +578,7 @@ public class ChooseGift : MonoBehaviour
 	public void GetTextureGift(GiftToken t, Texture2D pic)
 	{
 		var unlitShader = Shader.Find("Unlit/Transparent Colored");
-		if (unlitShader != null)
+		if (unlitShader != null && pic != null)
 		{
 			Material mat = new Material(unlitShader);
 			mat.mainTexture = pic;

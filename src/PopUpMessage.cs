@@ -183,9 +183,19 @@ public class PopUpMessage : MonoBehaviour
 			}
 			
 		}
+		// The part of a credited amount not yet counted into the cash; it is added at once when the
+		// window closes before the count-up ends.
+		long counting;
+
+		void OnDestroy()
+		{
+			Globals.client.uGameBO.UserCash += counting;
+		}
+
 		IEnumerator sdddd(long Amount)
 		{
 			List<long> temp = new List<long>();
+			counting += Amount;
 			long aaa = Amount/100;
 			if(aaa == 0)
 			{
@@ -207,6 +217,7 @@ public class PopUpMessage : MonoBehaviour
 			foreach(var item in temp)
 			{
 				Globals.client.uGameBO.UserCash += item;
+				counting -= item;
 				yield return new WaitForSeconds(0.001f);
 			}
 		}
@@ -602,7 +613,7 @@ public class PopUpMessage : MonoBehaviour
 					float.TryParse( colors1[3] , out aE1);
 					temp.uILabelToken.Label.color = new Color(rE1 / 255f, gE1 / 255f, bE1 / 255f, aE1 / 255f);
 					
-					if(colors[1] != null)
+					if(colors[1] != string.Empty)
 					{
 						string[] colors2 = colors[1].Split(',');
 						float  rE = -1f,
@@ -867,6 +878,7 @@ public class PopUpMessage : MonoBehaviour
 		WWW url = new WWW(PictureUrl);
 		yield return url;
 		Texture2D pictureTexture = url.texture;
+		url.Dispose();
 		
 		Shader shaderInResources = Shader.Find("Unlit/Transparent Colored");
 		if(shaderInResources != null)

@@ -123,11 +123,15 @@ public class MessagesTests
 			TimeBonus bonus = Game.Find<TimeBonus>();
 			Assert.Matches("^00:00:0[1-6]$", bonus.numberBONUSLabel.text);
 			Assert.True(game.Until(() => bonus.numberBONUSLabel.text == "Collect"));
+			// A second tap before the reply collects nothing more.
+			Prime31.Localytics.Calls.Clear();
+			Game.Click("TimeBonus");
 			Game.Click("TimeBonus");
 			Assert.True(game.Until(() => bonus.numberBONUSLabel.text != "Collect"));
 			Assert.Matches("^00:00:0[2-3]$", bonus.numberBONUSLabel.text);
 			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == "101,000"));
 			Assert.Equal(101000, user.Cash);
+			Assert.Single(Prime31.Localytics.Calls, call => call.Contains("bonus collect"));
 
 			// The server's fifth collect brings the mega bonus as well.
 			user.BonusRounds = 4;
@@ -135,6 +139,25 @@ public class MessagesTests
 			Game.Click("TimeBonus");
 			Assert.True(game.Until(() => menu.TopBackGround.UserCashLabel.text == "112,000"));
 			Assert.Equal(112000, user.Cash);
+		}
+	}
+
+	[Fact]
+	public void ABonusStillCountingUpWhenThePlayerLeavesTheLobbyIsAllThereOnReturn()
+	{
+		using (Game game = new Game("bonus-leave"))
+		{
+			game.Server.FirstBonusTime = TimeSpan.FromSeconds(1);
+			game.GuestToLobby();
+			Assert.True(game.Until(() => Game.Find<TimeBonus>().numberBONUSLabel.text == "Collect"));
+			Game.Click("TimeBonus");
+			Assert.True(game.Until(() => Globals.client.uGameBO.UserCash > 100000));
+			Game.Click("BuyCoins");
+			Assert.True(game.Until(() => Engine.SceneName == "Store" && Game.Find<ChooseBundle>() != null));
+			Game.Click("ExitStore");
+			Assert.True(game.Until(() => Engine.SceneName == "Menu" && Game.Find<Menu>() != null));
+			Engine.Step(1f / 30f);
+			Assert.Equal("101,000", Game.Find<Menu>().TopBackGround.UserCashLabel.text);
 		}
 	}
 
