@@ -544,9 +544,19 @@ public class ChooseFriendsFaceBook : MonoBehaviour
     /// 2, so 125 increments of 2; 37 gives 37 increments of 1. Any remainder goes in as the last,
     /// smaller step.
     /// </summary>
+    // The part of a reward not yet counted into the cash; it is added at once when the lobby
+    // closes before the count-up ends.
+    private long counting;
+
+    void OnDestroy()
+    {
+        Globals.client.uGameBO.UserCash += counting;
+    }
+
     private IEnumerator sdddd(int Amount)
     {
         List<int> temp = new List<int>();
+        counting += Amount;
         int Numbers = Amount / 100;
         if (Numbers == 0)
         {
@@ -568,6 +578,7 @@ public class ChooseFriendsFaceBook : MonoBehaviour
         foreach (int item in temp)
         {
             Globals.client.uGameBO.UserCash += item;
+            counting -= item;
             yield return new WaitForSeconds(0.001f);
         }
         yield break;

@@ -460,13 +460,12 @@ public class ChooseGift : MonoBehaviour
 			giftToken.SendBackGiftList.BackGifCol.enabled = false;
 		}
 		bool hebrew = false;
-        // The loop keeps only the last character's result, so a name counts as Hebrew when it ends
-        // with a Hebrew letter.
+        // A name counts as Hebrew when any of its characters is a Hebrew letter.
         if (Nickname != null)
         {
             foreach (var t in Nickname)
             {
-                hebrew = IsHebrew(t);
+                hebrew = hebrew || IsHebrew(t);
             }
         }
     

@@ -117,14 +117,24 @@ public class PreLoader : MonoBehaviour
 		}
 
 		// The first 80 characters of the page are fetched on a worker thread, so the frames go on
-		// while the request waits. An empty result marks the game offline.
-		System.Threading.ThreadPool.QueueUserWorkItem (state => {
-			string WWWtest = GetHtmlFromUri ("http://google.com");
-			if (WWWtest == string.Empty) {
-				Globals.NoInternetConnection = true;
-			}
-		});
+		// while the request waits, and a frame acts on the answer.
+		StartCoroutine (CheckConnection ());
 
+	}
+
+	/// <summary>
+	/// Waits for the worker thread's answer; an empty result marks the game offline.
+	/// </summary>
+	IEnumerator CheckConnection ()
+	{
+		string WWWtest = null;
+		System.Threading.ThreadPool.QueueUserWorkItem (state => WWWtest = GetHtmlFromUri ("http://google.com"));
+		while (WWWtest == null) {
+			yield return null;
+		}
+		if (WWWtest == string.Empty) {
+			Globals.NoInternetConnection = true;
+		}
 	}
 
 	void OnHideUnity (bool isGameShown)

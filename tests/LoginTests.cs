@@ -91,8 +91,11 @@ public class LoginTests
 	[Fact]
 	public void FailedLoginShowsTheNoticeAndTryAgainHidesIt()
 	{
+		IStoreAssets before = SoomlaStore.Assets;
 		using (Game game = new Game())
 		{
+			// The start-up's price list has come before the server goes away.
+			Assert.True(game.Until(() => SoomlaStore.Assets != before));
 			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
 			Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
 			Notification notification = Game.Find<Notification>();
