@@ -98,24 +98,10 @@ public class ClientTests
 	{
 		using (Game game = new Game("loading-lost"))
 		{
-			bool socketId = false;
-			Client.eventHandlerSocketID heard = id => socketId = true;
-			Globals.client.GameSocketID += heard;
-			try
-			{
-				game.Open("Level3");
-				Assert.True(game.Until(() => socketId));
-				// The socket id's request goes out; the level request after it finds no server.
-				Thread.Sleep(200);
-				Engine.Step(1f / 30f);
-				Thread.Sleep(500);
-				Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
-				Assert.True(game.Until(() => Engine.SceneName == "Menu" && Game.Find<Menu>().LabelTot.text.StartsWith("CONNECTION LOST!")));
-			}
-			finally
-			{
-				Globals.client.GameSocketID -= heard;
-			}
+			// The table's level request gets an empty reply.
+			game.Server.EmptyReplies.Add("GoToLevelGroupSlot");
+			game.Open("Level3");
+			Assert.True(game.Until(() => Engine.SceneName == "Menu" && Game.Find<Menu>().LabelTot.text.StartsWith("CONNECTION LOST!")));
 		}
 	}
 

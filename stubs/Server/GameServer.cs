@@ -52,6 +52,8 @@ namespace StandInServer
 
         /// <summary>Device ids whose login the server refuses with the all-zero session.</summary>
         public readonly HashSet<string> RefusedDevices = new HashSet<string>();
+        /// <summary>Ops (the .ashx query's Op) the server answers with an empty body.</summary>
+        public readonly HashSet<string> EmptyReplies = new HashSet<string>();
 
         readonly object sync = new object();
         readonly Random rnd;
@@ -208,7 +210,7 @@ namespace StandInServer
                 Dictionary<string, string> p = ParseQuery(query, false);
                 ParseQuery(body, true, p);
                 string reply;
-                lock (sync) reply = Ashx(last, Get(p, "Op") ?? "", p);
+                lock (sync) reply = EmptyReplies.Contains(Get(p, "Op") ?? "") ? "" : Ashx(last, Get(p, "Op") ?? "", p);
                 return Encoding.UTF8.GetBytes(reply);
             }
             if (path.EndsWith(".png", StringComparison.OrdinalIgnoreCase)) { type = "image/png"; return Png; }
