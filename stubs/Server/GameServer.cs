@@ -209,8 +209,8 @@ namespace StandInServer
             {
                 Dictionary<string, string> p = ParseQuery(query, false);
                 ParseQuery(body, true, p);
-                string reply;
-                lock (sync) reply = EmptyReplies.Contains(Get(p, "Op") ?? "") ? "" : Ashx(last, Get(p, "Op") ?? "", p);
+                string reply, op = Get(p, "Op") ?? "";
+                lock (sync) reply = EmptyReplies.Contains(op) ? "" : Ashx(last, op, p);
                 return Encoding.UTF8.GetBytes(reply);
             }
             if (path.EndsWith(".png", StringComparison.OrdinalIgnoreCase)) { type = "image/png"; return Png; }
