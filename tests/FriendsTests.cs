@@ -22,7 +22,7 @@ public class FriendsTests
 	}
 
 	[Fact]
-	public void J19_FreeCoinsInvitesTheChosenFacebookFriendsAndCreditsTheReward()
+	public void FreeCoinsInvitesTheChosenFacebookFriendsAndCreditsTheReward()
 	{
 		using (Game game = new Game("j19", "1000001:Ann Lee"))
 		{
@@ -50,7 +50,7 @@ public class FriendsTests
 	}
 
 	[Fact]
-	public void J20_TheFriendsListPlaysAtAFriendsTableAndSendsAGift()
+	public void TheFriendsListPlaysAtAFriendsTableAndSendsAGift()
 	{
 		using (Game game = new Game("j20-a"))
 		using (OtherPlayer b = new OtherPlayer(game.Server, "j20-b"))
@@ -107,7 +107,7 @@ public class FriendsTests
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J25_AFriendAtATableOpensTheOnlineWindowOnEnteringTheLobby(bool yes)
+	public void AFriendAtATableOpensTheOnlineWindowOnEnteringTheLobby(bool yes)
 	{
 		using (Game game = new Game("j25-" + yes))
 		using (OtherPlayer me = new OtherPlayer(game.Server, "j25-" + yes))

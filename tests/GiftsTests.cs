@@ -35,7 +35,7 @@ public class GiftsTests
 	}
 
 	[Fact]
-	public void J17_SendAGiftToTwoFriends()
+	public void SendAGiftToTwoFriends()
 	{
 		using (Game game = new Game("gifts-j17"))
 		{
@@ -101,7 +101,7 @@ public class GiftsTests
 	}
 
 	[Fact]
-	public void J18_CollectOneThenAllAndSendOneBack()
+	public void CollectOneThenAllAndSendOneBack()
 	{
 		using (Game game = new Game("gifts-j18"))
 		{

@@ -37,7 +37,7 @@ public class StoreSettingsTests
 	}
 
 	[Fact]
-	public void J23_PickABundleBuyUnpaidAndExit()
+	public void PickABundleBuyUnpaidAndExit()
 	{
 		using (Game game = new Game("store-j23"))
 		{
@@ -62,7 +62,7 @@ public class StoreSettingsTests
 	}
 
 	[Fact]
-	public void J23_AnApprovedPurchaseCreditsTheBundleAndTheLobbyReportsIt()
+	public void AnApprovedPurchaseCreditsTheBundleAndTheLobbyReportsIt()
 	{
 		using (Game game = new Game("store-paid"))
 		{
@@ -96,7 +96,7 @@ public class StoreSettingsTests
 	}
 
 	[Fact]
-	public void J24_SettingsAreKeptAcrossScenesAndTheLinksCloseTheWindow()
+	public void SettingsAreKeptAcrossScenesAndTheLinksCloseTheWindow()
 	{
 		using (Game game = new Game("settings-j24"))
 		{
@@ -163,7 +163,7 @@ public class StoreSettingsTests
 	}
 
 	[Fact]
-	public void J24_TheTableSoundsFollowTheLobbySettings()
+	public void TheTableSoundsFollowTheLobbySettings()
 	{
 		using (Game game = new Game("settings-table"))
 		{
@@ -201,7 +201,7 @@ public class StoreSettingsTests
 	}
 
 	[Fact]
-	public void J25_AnInfoButtonShowsItsMachineAndClosesTheOther()
+	public void AnInfoButtonShowsItsMachineAndClosesTheOther()
 	{
 		using (Game game = new Game("info-j25"))
 		{

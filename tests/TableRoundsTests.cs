@@ -34,7 +34,7 @@ public class TableRoundsTests
 	}
 
 	[Fact]
-	public void J8_AutoSpinBetsTheSameLinesEachRoundUntilStopped()
+	public void AutoSpinBetsTheSameLinesEachRoundUntilStopped()
 	{
 		// Seed 2 deals no free spins or bonus in the first rounds.
 		using (Game game = Sit(2, "rounds-j8", 1, 2))
@@ -69,7 +69,7 @@ public class TableRoundsTests
 	}
 
 	[Fact]
-	public void J9_ThreeScattersWinFreeSpinsPaidAtTheFreeSpinRate()
+	public void ThreeScattersWinFreeSpinsPaidAtTheFreeSpinRate()
 	{
 		// Seed 5 deals three scatters and a win on line 1 in the first spin, then three free spins of
 		// which the second wins on line 2.
@@ -98,7 +98,7 @@ public class TableRoundsTests
 	}
 
 	[Fact]
-	public void J10_TheBonusRoundPaysThePickedAmounts()
+	public void TheBonusRoundPaysThePickedAmounts()
 	{
 		// Seed 54 deals three bonus symbols on line 2 in the first spin; the round then holds 350,
 		// 50 and the zero.

@@ -13,7 +13,7 @@ public class TableTests
 	const float Dt = 0.05f;
 
 	[Fact]
-	public void J6_OpenAMachineFromTheLobby()
+	public void OpenAMachineFromTheLobby()
 	{
 		using (Game game = Game.Start(1, "table-j6"))
 		{
@@ -38,7 +38,7 @@ public class TableTests
 	}
 
 	[Fact]
-	public void J6_AMachineAboveThePlayersLevelOpensTheStore()
+	public void AMachineAboveThePlayersLevelOpensTheStore()
 	{
 		using (Game game = Game.Start(1, "table-j6-store"))
 		{
@@ -48,7 +48,7 @@ public class TableTests
 	}
 
 	[Fact]
-	public void J7_PickLinesAndSpin()
+	public void PickLinesAndSpin()
 	{
 		// Seed 14 deals a first spin that wins on line 5.
 		using (Game game = Game.Start(14, "table-j7"))
@@ -117,7 +117,7 @@ public class TableTests
 	}
 
 	[Fact]
-	public void J11_TheSeatsShowAnotherPlayerComeBetAndGo()
+	public void TheSeatsShowAnotherPlayerComeBetAndGo()
 	{
 		using (Game game = Game.Start(2, "table-j11"))
 		{
@@ -155,7 +155,7 @@ public class TableTests
 	}
 
 	[Fact]
-	public void J13_LeaveTheTable()
+	public void LeaveTheTable()
 	{
 		using (Game game = Game.Start(3, "table-j13"))
 		using (OtherPlayer other = new OtherPlayer(game.Server, "table-j13-other").Sit())

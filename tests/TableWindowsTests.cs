@@ -8,7 +8,7 @@ using Xunit;
 public class TableWindowsTests
 {
 	[Fact]
-	public void J11_ASeatsProfileAddsABuddyAndSendsAGift()
+	public void ASeatsProfileAddsABuddyAndSendsAGift()
 	{
 		using (Game game = Game.Start(5, "windows-j11", 60000))
 		{
@@ -41,7 +41,7 @@ public class TableWindowsTests
 	}
 
 	[Fact]
-	public void J12_ThePayTablePagesSwapAndClose()
+	public void ThePayTablePagesSwapAndClose()
 	{
 		using (Game game = Game.Start(5, "windows-paytable", 60000))
 		{
@@ -84,7 +84,7 @@ public class TableWindowsTests
 	}
 
 	[Fact]
-	public void J12_TheInGameStoreShowsTheBundlesAndAnUnpaidPurchaseLeavesTheCash()
+	public void TheInGameStoreShowsTheBundlesAndAnUnpaidPurchaseLeavesTheCash()
 	{
 		using (Game game = Game.Start(5, "windows-store", 60000))
 		{
@@ -111,7 +111,7 @@ public class TableWindowsTests
 	}
 
 	[Fact]
-	public void J12_InviteFacebookFriendsFromAnEmptySeat()
+	public void InviteFacebookFriendsFromAnEmptySeat()
 	{
 		using (Game game = Game.Start(5, "windows-invite", 60000, "1000011:Ann Lee"))
 		{
@@ -135,7 +135,7 @@ public class TableWindowsTests
 	}
 
 	[Fact]
-	public void J12_AMessageReachesTheTableAndItsButtonAnswersIt()
+	public void AMessageReachesTheTableAndItsButtonAnswersIt()
 	{
 		using (Game game = Game.Start(5, "windows-message", 60000))
 		{

@@ -46,7 +46,7 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void J14_ANewPlayerPlaysTheTutorialThenTheRealTable()
+	public void ANewPlayerPlaysTheTutorialThenTheRealTable()
 	{
 		using (Game game = new Game("tutorial-j14"))
 		{
