@@ -11,7 +11,7 @@ using UnityEngine;
 public class FacebookLogin : MonoBehaviour
 {
     private bool isLogin;
-    private bool isLoginFromHery;
+    private bool isLoginFromHere;
     private string idfa = string.Empty;
     public Collider FacebookButCol;
     private string deviceUniqueIdentifier;
@@ -66,7 +66,7 @@ public class FacebookLogin : MonoBehaviour
     /// </summary>
     public void Login(string udid, int Garbeg, string FacebookID, int Platform, string Version, string Apn, int DeviceID, string DeviceName, string Language, string name, string idfa)
     {
-        isLoginFromHery = true;
+        isLoginFromHere = true;
         if (!isAlredyLogin)
         {
             isAlredyLogin = true;
@@ -116,7 +116,7 @@ public class FacebookLogin : MonoBehaviour
         }
         // Both flags are needed: one shows this screen started the login, the other that the
         // client reported a result.
-        if (isLoginFromHery && isLogin)
+        if (isLoginFromHere && isLogin)
         {
             // The first-ever Facebook login is tracked once per install through PlayerPrefs.
             if (PlayerPrefs.GetInt("FacebookLogin") == 0)
@@ -153,10 +153,7 @@ public class FacebookLogin : MonoBehaviour
     /// </summary>
     void APICallback(FBResult r)
     {
-        string output = r.Text;
-        Dictionary<string, string> openGraphData = null;
-
-        openGraphData = FBUtil.DeserializeJSONProfile(output);
+        Dictionary<string, string> openGraphData = FBUtil.DeserializeJSONProfile(r.Text);
 
         if (openGraphData.ContainsKey("id"))
         {
@@ -194,8 +191,7 @@ public class FacebookLogin : MonoBehaviour
 
     void APICallbackFriends(FBResult r)
     {
-        string output = r.Text;
-        Globals.invitable_friends = FBUtil.getFriends(FBUtil.DeserializeJSONFriends(output));
+        Globals.invitable_friends = FBUtil.getFriends(FBUtil.DeserializeJSONFriends(r.Text));
     }
 
     void LoginCallback(FBResult r)

@@ -6,13 +6,13 @@ using UnityEngine;
 
 public class GuestLogin : MonoBehaviour
 {
-	private bool flag;
+	private bool loginRequested;
 
 	public Collider GuestLoginButCol;
 
 	private bool isLogin;
 
-	private bool isLoginFromHery;
+	private bool isLoginFromHere;
 
 	public Dictionary<string, string> dict = new Dictionary<string, string>();
 
@@ -31,7 +31,7 @@ public class GuestLogin : MonoBehaviour
 		dict["gender"] = "null";
 		dictAndroid["gender"] = "null";
 		Prime31.Localytics.tagEventWithAttributes("login page", dictAndroid);
-		this.flag = true;
+		this.loginRequested = true;
 	}
 
 	public void OnClick()
@@ -45,14 +45,14 @@ public class GuestLogin : MonoBehaviour
 	private void Update()
 	{
 		// The click only sets a flag, and the request is sent on the next frame from Update.
-		if (this.flag)
+		if (this.loginRequested)
 		{
-			this.flag = false;
+			this.loginRequested = false;
 			this.Login(deviceUniqueIdentifier, 3, Globals.AnroidVersion, Globals.apn, 3, "Android", "en", this.idfa);
 		}
-		// Both flags are needed: isLoginFromHery is set only once this object has sent a login,
+		// Both flags are needed: isLoginFromHere is set only once this object has sent a login,
 		// and isLogin only when the client raises LoginEvent.
-		if (this.isLoginFromHery && this.isLogin)
+		if (this.isLoginFromHere && this.isLogin)
 		{
 			// The stored value keeps the first-guest-login event to once per device, while
 			// All_logins is sent on every login.
@@ -84,7 +84,7 @@ public class GuestLogin : MonoBehaviour
 
 	public void Login(string Udid, int Platform, string Version, string Apn, int DeviceID, string DeviceName, string Language, string idfa)
 	{
-		isLoginFromHery = true;
+		isLoginFromHere = true;
 		string url = "https://game-server.example/testwebservice/LoginHandler.ashx?Op=Login&UDID=" + Udid + "&Platform=" + Platform + "&Version=" + Version + "&Apn=" + Apn + "&DeviceID=" + DeviceID + "&DeviceName=" + DeviceName + "&Language=" + Language + "&Idfa=" + idfa + "&AppId=YOUR_APP_ID";
 		base.StartCoroutine(Globals.client.getUrL(url, new Client.GetWWW(Globals.client.LoginResult)));
 	}
