@@ -43,17 +43,16 @@ public class PreLoader : MonoBehaviour
 
 	public void GetAllBundleSaleResolt (string result)
 	{
-		JSONNode all = JSON.Parse (result);
-		List<string> BundlDentailList = new List<string> ();
-		JSONNode allBundle = all;
+		JSONNode bundles = JSON.Parse (result);
+		List<string> bundleList = new List<string> ();
 		// An empty array gives an empty list, and the store is still initialized with it.
-		for (int i = 0, count = allBundle.Count;i < count ;i++) {
-			BundlDentailList.Add ((string)all [i]);
+		for (int i = 0, count = bundles.Count;i < count ;i++) {
+			bundleList.Add ((string)bundles [i]);
 		}
 
 		// The store is only initialized after the price list arrives. If the request fails or
 		// returns nothing, Initialize is never called.
-		SoomlaStore.Initialize (new MuffinRushAssets (BundlDentailList));
+		SoomlaStore.Initialize (new MuffinRushAssets (bundleList));
 	}
 
 	void Start ()
@@ -127,12 +126,12 @@ public class PreLoader : MonoBehaviour
 	/// </summary>
 	IEnumerator CheckConnection ()
 	{
-		string WWWtest = null;
-		System.Threading.ThreadPool.QueueUserWorkItem (state => WWWtest = GetHtmlFromUri ("http://google.com"));
-		while (WWWtest == null) {
+		string page = null;
+		System.Threading.ThreadPool.QueueUserWorkItem (state => page = GetHtmlFromUri ("http://google.com"));
+		while (page == null) {
 			yield return null;
 		}
-		if (WWWtest == string.Empty) {
+		if (page == string.Empty) {
 			Globals.NoInternetConnection = true;
 		}
 	}
@@ -191,8 +190,7 @@ public class PreLoader : MonoBehaviour
 
 	void APICallback (FBResult r)
 	{
-		string jsonResponse = r.Text;
-		profile = FBUtil.DeserializeJSONProfile (jsonResponse);
+		profile = FBUtil.DeserializeJSONProfile (r.Text);
 
 		if (profile.ContainsKey ("id")) {
 			Globals.facebookID = profile ["id"];
