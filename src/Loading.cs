@@ -32,7 +32,7 @@ public class Loading : MonoBehaviour
     /// Cycles sprites "c01" to "c08" forever. The modulo 9 wraps to 0, which is skipped, so "c00"
     /// only appears if currentFrame starts at 0.
     /// </summary>
-    private IEnumerator Do()
+    private IEnumerator CycleFrames()
     {
         while (true)
         {
@@ -69,7 +69,7 @@ public class Loading : MonoBehaviour
 		if (fun == LoginState.Login)
         {
 			fun=LoginState.Press;
-			StartCoroutine(Do());
+			StartCoroutine(CycleFrames());
         }
 	}
 	

@@ -23,13 +23,13 @@ public class Notification : MonoBehaviour
 		if(Globals.LoginFailed==true)
 		{
 			Globals.LoginFailed=false;
-			StartCoroutine( Animate1());	
+			StartCoroutine( ShowLoginNotice());	
 		}	
 			
 		if(Globals.NoInternetConnection==true)
 		{
 			Globals.NoInternetConnection=false;
-			StartCoroutine( Animate());	
+			StartCoroutine( ShowNoConnectionNotice());	
 		}	
 		
 		// This flag is set when the retry request returns false. It hides both the notice and the
@@ -46,7 +46,7 @@ public class Notification : MonoBehaviour
 		}
 				
 	}	
-	System.Collections.IEnumerator Animate1()
+	System.Collections.IEnumerator ShowLoginNotice()
 	{
 		// A zero wait shows the notice on a later frame, not inside this Update.
 		yield return new WaitForSeconds(0 );
@@ -62,7 +62,7 @@ public class Notification : MonoBehaviour
 		SpriteBackGround.transform.localScale=new Vector3 ( 700 , 230 ,0);
 
 	}
-	System.Collections.IEnumerator Animate()
+	System.Collections.IEnumerator ShowNoConnectionNotice()
 	{
 		yield return new WaitForSeconds(0 );
 		SpriteBackGround.enabled=true;

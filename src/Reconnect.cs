@@ -16,11 +16,11 @@ public class Reconnect : MonoBehaviour
 		if(Globals.LittleDelay==true)
 		{
 			Globals.LittleDelay=false;
-			StartCoroutine( Animate1());	
+			StartCoroutine( ShowRetryButton());	
 		}	
 	}	
 	
-	System.Collections.IEnumerator Animate1()
+	System.Collections.IEnumerator ShowRetryButton()
 	{
 		yield return new WaitForSeconds(.3f );
 		
