@@ -108,7 +108,7 @@ public class LoadingLevel : MonoBehaviour
     /// Callback for the SetSocketID reply. The reply text is ignored, and any non-empty answer
     /// moves on to the level request.
     /// </summary>
-    void NewMethod(string gar)
+    void SetSocketIDResult(string reply)
     {
         GoToLevelGroupSlot();
     }
@@ -128,7 +128,7 @@ public class LoadingLevel : MonoBehaviour
         if (isSocketID)
         {
             isSocketID = false;
-            StartCoroutine(Globals.client.getUrL(urlSocketID, NewMethod));
+            StartCoroutine(Globals.client.getUrL(urlSocketID, SetSocketIDResult));
         }
 
         // A lost connection (a failed request or socket) leaves for the lobby, which shows it.
@@ -152,7 +152,7 @@ public class LoadingLevel : MonoBehaviour
     /// </summary>
     public IEnumerator getUrL(string Url, GetWWW Callback)
     {
-        string temp = string.Empty;
+        string body = string.Empty;
         GetWWW Callback1;
         lock (objLock)
         {
@@ -165,16 +165,16 @@ public class LoadingLevel : MonoBehaviour
 
             if (www.error == null)
             {
-                temp = www.text;
+                body = www.text;
             }
             www.Dispose();
 
         }
-        if (temp != string.Empty && Callback1 != null)
+        if (body != string.Empty && Callback1 != null)
         {
-            Callback1(temp);
+            Callback1(body);
         }
-        else if (temp == string.Empty)
+        else if (body == string.Empty)
         {
             Globals.NoInternetConnection = true;
         }
@@ -208,8 +208,8 @@ public class LoadingLevel : MonoBehaviour
         {
             Globals.ToturialIUserIDOriginal = Globals.client.uGameBO.UserId;
             Globals.client.uGameBO.UserId = 1;
-            string tempToturial = "{\"ExtensionData\":{},\"BeginMatrix\":{\"ExtensionData\":{},\"_line\":[{\"ExtensionData\":{},\"_cell\":5,\"_line\":[4,12,6,2,6]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[2,13,8,7,11]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[13,6,2,10,9]}],\"_lines\":3},\"BetFree\":100,\"BetLevel\":30,\"BonosTurnTime\":15,\"Cell\":5,\"CurrentState\":8,\"ExceptionId\":0,\"Exp\":\"\",\"GroupSlotId\":1,\"Jackpot\":0,\"JackpotBuyIn\":100,\"Level\":1,\"Lines\":3,\"MaxPlayer\":6,\"NumberLineBet\":4,\"NumberOfPictures\":14,\"NumberOfPossibleLines\":25,\"PercentBetToHome\":0,\"PercentJackpotToHome\":0,\"Player\":[{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":0,\"PictureUrl\":\"\",\"PointsToTheNextStar\":5000,\"StarCurrentPoints\":2518,\"Stars\":1,\"TotalCash\":614200,\"UserID\":1,\"UserName\":\"Guest\"},{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":1,\"PictureUrl\":\"\",\"PointsToTheNextStar\":40000,\"StarCurrentPoints\":8960,\"Stars\":2,\"TotalCash\":3000,\"UserID\":111988,\"UserName\":\"Ivory\"}],\"TurnTime\":10,\"TurnTimeBuffuer\":5}";
-            GoToLevelGroupSlotResolt(tempToturial);
+            string tutorialJson = "{\"ExtensionData\":{},\"BeginMatrix\":{\"ExtensionData\":{},\"_line\":[{\"ExtensionData\":{},\"_cell\":5,\"_line\":[4,12,6,2,6]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[2,13,8,7,11]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[13,6,2,10,9]}],\"_lines\":3},\"BetFree\":100,\"BetLevel\":30,\"BonosTurnTime\":15,\"Cell\":5,\"CurrentState\":8,\"ExceptionId\":0,\"Exp\":\"\",\"GroupSlotId\":1,\"Jackpot\":0,\"JackpotBuyIn\":100,\"Level\":1,\"Lines\":3,\"MaxPlayer\":6,\"NumberLineBet\":4,\"NumberOfPictures\":14,\"NumberOfPossibleLines\":25,\"PercentBetToHome\":0,\"PercentJackpotToHome\":0,\"Player\":[{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":0,\"PictureUrl\":\"\",\"PointsToTheNextStar\":5000,\"StarCurrentPoints\":2518,\"Stars\":1,\"TotalCash\":614200,\"UserID\":1,\"UserName\":\"Guest\"},{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":1,\"PictureUrl\":\"\",\"PointsToTheNextStar\":40000,\"StarCurrentPoints\":8960,\"Stars\":2,\"TotalCash\":3000,\"UserID\":111988,\"UserName\":\"Ivory\"}],\"TurnTime\":10,\"TurnTimeBuffuer\":5}";
+            GoToLevelGroupSlotResolt(tutorialJson);
         }
         else
         {
@@ -222,21 +222,21 @@ public class LoadingLevel : MonoBehaviour
     /// Builds newUser from either the built-in JSON (Tototurial != 1) or the server reply
     /// (Tototurial == 1). The reply is also parsed into root for the player merge below.
     /// </summary>
-    public void GoToLevelGroupSlotResolt(string temp)
+    public void GoToLevelGroupSlotResolt(string reply)
     {
 
-        var root = JSON.Parse(temp);
+        var root = JSON.Parse(reply);
         //start of returning
-        string tempToturial = "{\"ExtensionData\":{},\"BeginMatrix\":{\"ExtensionData\":{},\"_line\":[{\"ExtensionData\":{},\"_cell\":5,\"_line\":[4,12,6,2,6]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[2,13,8,7,11]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[13,6,2,10,9]}],\"_lines\":3},\"BetFree\":100,\"BetLevel\":30,\"BonosTurnTime\":15,\"Cell\":5,\"CurrentState\":8,\"ExceptionId\":0,\"Exp\":\"\",\"GroupSlotId\":1,\"Jackpot\":0,\"JackpotBuyIn\":100,\"Level\":1,\"Lines\":3,\"MaxPlayer\":6,\"NumberLineBet\":4,\"NumberOfPictures\":14,\"NumberOfPossibleLines\":25,\"PercentBetToHome\":0,\"PercentJackpotToHome\":0,\"Player\":[{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":0,\"PictureUrl\":\"\",\"PointsToTheNextStar\":5000,\"StarCurrentPoints\":2518,\"Stars\":1,\"TotalCash\":614200,\"UserID\":1,\"UserName\":\"Guest\"},{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":1,\"PictureUrl\":\"\",\"PointsToTheNextStar\":40000,\"StarCurrentPoints\":8960,\"Stars\":2,\"TotalCash\":3000,\"UserID\":111988,\"UserName\":\"Ivory\"}],\"TurnTime\":10,\"TurnTimeBuffuer\":5}";
-        SimpleJSON.JSONNode N = SimpleJSON.JSON.Parse(tempToturial);
+        string tutorialJson = "{\"ExtensionData\":{},\"BeginMatrix\":{\"ExtensionData\":{},\"_line\":[{\"ExtensionData\":{},\"_cell\":5,\"_line\":[4,12,6,2,6]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[2,13,8,7,11]},{\"ExtensionData\":{},\"_cell\":5,\"_line\":[13,6,2,10,9]}],\"_lines\":3},\"BetFree\":100,\"BetLevel\":30,\"BonosTurnTime\":15,\"Cell\":5,\"CurrentState\":8,\"ExceptionId\":0,\"Exp\":\"\",\"GroupSlotId\":1,\"Jackpot\":0,\"JackpotBuyIn\":100,\"Level\":1,\"Lines\":3,\"MaxPlayer\":6,\"NumberLineBet\":4,\"NumberOfPictures\":14,\"NumberOfPossibleLines\":25,\"PercentBetToHome\":0,\"PercentJackpotToHome\":0,\"Player\":[{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":0,\"PictureUrl\":\"\",\"PointsToTheNextStar\":5000,\"StarCurrentPoints\":2518,\"Stars\":1,\"TotalCash\":614200,\"UserID\":1,\"UserName\":\"Guest\"},{\"ExtensionData\":{},\"BetLines\":[],\"FacebookID\":\"\",\"Location\":1,\"PictureUrl\":\"\",\"PointsToTheNextStar\":40000,\"StarCurrentPoints\":8960,\"Stars\":2,\"TotalCash\":3000,\"UserID\":111988,\"UserName\":\"Ivory\"}],\"TurnTime\":10,\"TurnTimeBuffuer\":5}";
+        SimpleJSON.JSONNode N = SimpleJSON.JSON.Parse(tutorialJson);
 
         if (Globals.Tototurial != 1)
         {
-            N = SimpleJSON.JSON.Parse(tempToturial);
+            N = SimpleJSON.JSON.Parse(tutorialJson);
         }
         else
         {
-            N = SimpleJSON.JSON.Parse(temp);
+            N = SimpleJSON.JSON.Parse(reply);
         }
 
 
@@ -279,35 +279,35 @@ public class LoadingLevel : MonoBehaviour
         Globals.client.newUser.NumberOfPossibleLines = N["NumberOfPossibleLines"].AsInt;
 
 
-        JSONNode ivory = N["Player"];
-        int count = ivory.Count;
-        List<Player> listaStrings = new List<Player>();
+        JSONNode playerNodes = N["Player"];
+        int count = playerNodes.Count;
+        List<Player> players = new List<Player>();
         for (int i = 0; i < count; i++)
         {
-            Player gar = new Player();
-            gar.FacebookID = (string)N["Player"][i]["FacebookID"];
-            gar.PictureUrl = (string)N["Player"][i]["PictureUrl"];
-            gar.Location = N["Player"][i]["Location"].AsInt;
+            Player player = new Player();
+            player.FacebookID = (string)N["Player"][i]["FacebookID"];
+            player.PictureUrl = (string)N["Player"][i]["PictureUrl"];
+            player.Location = N["Player"][i]["Location"].AsInt;
             // These numbers are read as strings and given to long.Parse. A missing key or
             // non-numeric text throws, and the screen stops here.
-            gar.StarCurrentPoints = long.Parse((string)N["Player"][i]["StarCurrentPoints"]);
-            gar.PointsToTheNextStar = long.Parse((string)N["Player"][i]["PointsToTheNextStar"]);
-            gar.Stars = N["Player"][i]["Stars"].AsInt;
-            gar.TotalCash = long.Parse((string)N["Player"][i]["TotalCash"]);
-            gar.UserID = long.Parse((string)N["Player"][i]["UserID"]);
-            gar.UserName = (string)N["Player"][i]["UserName"];
-            int line = ivory[i]["BetLines"].Count;
+            player.StarCurrentPoints = long.Parse((string)N["Player"][i]["StarCurrentPoints"]);
+            player.PointsToTheNextStar = long.Parse((string)N["Player"][i]["PointsToTheNextStar"]);
+            player.Stars = N["Player"][i]["Stars"].AsInt;
+            player.TotalCash = long.Parse((string)N["Player"][i]["TotalCash"]);
+            player.UserID = long.Parse((string)N["Player"][i]["UserID"]);
+            player.UserName = (string)N["Player"][i]["UserName"];
+            int betLineCount = playerNodes[i]["BetLines"].Count;
 
-            gar.BetLines = new List<int>();
+            player.BetLines = new List<int>();
 
-            for (int j = 0; j < line; j++)
+            for (int j = 0; j < betLineCount; j++)
             {
-                gar.BetLines.Add(N["Player"][i]["BetLines"][j].AsInt);
+                player.BetLines.Add(N["Player"][i]["BetLines"][j].AsInt);
             }
 
-            listaStrings.Add(gar);
+            players.Add(player);
         }
-        Globals.client.newUser.Player = listaStrings;
+        Globals.client.newUser.Player = players;
         Globals.client.newUser.TurnTime = N["TurnTime"].AsInt;
         Globals.client.newUser.TurnTimeBuffuer = N["TurnTimeBuffuer"].AsInt;
 
@@ -322,32 +322,32 @@ public class LoadingLevel : MonoBehaviour
         if (Globals.Tototurial != 1)
         {
 
-            JSONNode ivory1 = root["Player"];
-            int count1 = ivory1.Count;
-            List<Player> listaStrings1 = new List<Player>();
+            JSONNode replyPlayerNodes = root["Player"];
+            int count1 = replyPlayerNodes.Count;
+            List<Player> replyPlayers = new List<Player>();
             for (int i = 0; i < count1; i++)
             {
-                Player gar = new Player();
-                gar.FacebookID = (string)root["Player"][i]["FacebookID"];
-                gar.PictureUrl = (string)root["Player"][i]["PictureUrl"];
-                gar.Location = root["Player"][i]["Location"].AsInt;
-                gar.StarCurrentPoints = long.Parse((string)root["Player"][i]["StarCurrentPoints"]);
-                gar.PointsToTheNextStar = long.Parse((string)root["Player"][i]["PointsToTheNextStar"]);
-                gar.Stars = root["Player"][i]["Stars"].AsInt;
-                gar.TotalCash = long.Parse((string)root["Player"][i]["TotalCash"]);
-                gar.UserID = long.Parse((string)root["Player"][i]["UserID"]);
-                gar.UserName = (string)root["Player"][i]["UserName"];
-                int line1 = ivory1[i]["BetLines"].Count;
-                gar.BetLines = new List<int>();
-                for (int j = 0; j < line1; j++)
+                Player player = new Player();
+                player.FacebookID = (string)root["Player"][i]["FacebookID"];
+                player.PictureUrl = (string)root["Player"][i]["PictureUrl"];
+                player.Location = root["Player"][i]["Location"].AsInt;
+                player.StarCurrentPoints = long.Parse((string)root["Player"][i]["StarCurrentPoints"]);
+                player.PointsToTheNextStar = long.Parse((string)root["Player"][i]["PointsToTheNextStar"]);
+                player.Stars = root["Player"][i]["Stars"].AsInt;
+                player.TotalCash = long.Parse((string)root["Player"][i]["TotalCash"]);
+                player.UserID = long.Parse((string)root["Player"][i]["UserID"]);
+                player.UserName = (string)root["Player"][i]["UserName"];
+                int betLineCount = replyPlayerNodes[i]["BetLines"].Count;
+                player.BetLines = new List<int>();
+                for (int j = 0; j < betLineCount; j++)
                 {
-                    gar.BetLines.Add(root["Player"][i]["BetLines"][j].AsInt);
+                    player.BetLines.Add(root["Player"][i]["BetLines"][j].AsInt);
                 }
-                listaStrings1.Add(gar);
+                replyPlayers.Add(player);
 
             }
 
-            for (int i = 0; i < listaStrings1.Count; i++)
+            for (int i = 0; i < replyPlayers.Count; i++)
             {
                 string username = string.Empty;
                 // Uses the Facebook name when one is known, and "Guest" otherwise.
@@ -359,20 +359,20 @@ public class LoadingLevel : MonoBehaviour
                 {
                     username = "Guest";
                 }
-                if (listaStrings1[i].UserID == Globals.client.uGameBO.UserId)
+                if (replyPlayers[i].UserID == Globals.client.uGameBO.UserId)
                 {
-                    Globals.client.newUser.Player[0].FacebookID = listaStrings1[i].FacebookID;
+                    Globals.client.newUser.Player[0].FacebookID = replyPlayers[i].FacebookID;
                     Globals.client.newUser.Player[0].PictureUrl = Globals.facebookPicture;
                     Globals.client.newUser.Player[0].Location = 0;
-                    Globals.client.newUser.Player[0].StarCurrentPoints = listaStrings1[i].StarCurrentPoints;
-                    Globals.client.newUser.Player[0].PointsToTheNextStar = listaStrings1[i].PointsToTheNextStar;
-                    Globals.client.newUser.Player[0].Stars = listaStrings1[i].Stars;
+                    Globals.client.newUser.Player[0].StarCurrentPoints = replyPlayers[i].StarCurrentPoints;
+                    Globals.client.newUser.Player[0].PointsToTheNextStar = replyPlayers[i].PointsToTheNextStar;
+                    Globals.client.newUser.Player[0].Stars = replyPlayers[i].Stars;
                     // Cash comes from Globals.originalCash, not the reply, so the local balance is
                     // kept. The write-back on 319 leaves it unchanged.
                     Globals.client.newUser.Player[0].TotalCash = Globals.originalCash;
-                    Globals.client.newUser.Player[0].UserID = listaStrings1[i].UserID;
+                    Globals.client.newUser.Player[0].UserID = replyPlayers[i].UserID;
                     Globals.client.newUser.Player[0].UserName = username;
-                    Globals.client.newUser.Player[0].BetLines = listaStrings1[i].BetLines;
+                    Globals.client.newUser.Player[0].BetLines = replyPlayers[i].BetLines;
                     Globals.originalCash = Globals.client.newUser.Player[0].TotalCash;
                 }
             }
@@ -409,14 +409,14 @@ public class LoadingLevel : MonoBehaviour
         {
             url1 = "https://game-server.example/groupslot/" + MachineTypeIDentification + "4.png";
         }
-        WWW url = new WWW(url1);
+        WWW www = new WWW(url1);
 
         print("Retrieving Facebook Texture");
-        yield return url;
+        yield return www;
         print("Facebook Texture Retrieved");
 
-        Texture2D texture = url.texture;
-        url.Dispose();
+        Texture2D texture = www.texture;
+        www.Dispose();
 
         Shader shader = Shader.Find("Unlit/Transparent Colored");
 
@@ -452,13 +452,13 @@ public class LoadingLevel : MonoBehaviour
         {
             url1 = "https://game-server.example/groupslot/" + parameters.nameOfBonusAtlas + "4.png";
         }
-        WWW url2 = new WWW(url1);
+        WWW bonusWww = new WWW(url1);
         print("Retrieving Facebook Texture");
-        yield return url2;
+        yield return bonusWww;
         print("Facebook Texture Retrieved");
 
-        Texture2D texture1 = url2.texture;
-        url2.Dispose();
+        Texture2D texture1 = bonusWww.texture;
+        bonusWww.Dispose();
 
         Shader shader1 = Shader.Find("Unlit/Transparent Colored");
 

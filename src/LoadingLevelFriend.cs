@@ -64,7 +64,7 @@ public class LoadingLevelFriend : MonoBehaviour
         // Machines with built-in artwork go straight to the scene load.
         if (Globals.MachineTypeIDentification == "Atlasp" || Globals.MachineTypeIDentification == "Atlasw")
         {
-            StartCoroutine(waitToloadLevel1());
+            StartCoroutine(waitToloadLevel());
         }
         else
         {
@@ -89,12 +89,12 @@ public class LoadingLevelFriend : MonoBehaviour
         {
             finishupload = false;
             notneed = false;
-            StartCoroutine(waitToloadLevel1());
+            StartCoroutine(waitToloadLevel());
         }
     }
 
 
-    IEnumerator waitToloadLevel1()
+    IEnumerator waitToloadLevel()
     {
         yield return new WaitForSeconds(.01f);
         GC.Collect();
@@ -117,14 +117,14 @@ public class LoadingLevelFriend : MonoBehaviour
         {
             url1 = "https://game-server.example/groupslot/" + MachineTypeIDentification + "4.png";
         }
-        WWW url = new WWW(url1);
+        WWW www = new WWW(url1);
 
         print("Retrieving Facebook Texture");
-        yield return url;
+        yield return www;
         print("Facebook Texture Retrieved");
 
-        Texture2D texture = url.texture;
-        url.Dispose();
+        Texture2D texture = www.texture;
+        www.Dispose();
 
         Shader shader = Shader.Find("Unlit/Transparent Colored");
 
@@ -157,13 +157,13 @@ public class LoadingLevelFriend : MonoBehaviour
         {
             url1 = "https://game-server.example/groupslot/" + parameters.nameOfBonusAtlas + "4.png";
         }
-        WWW url2 = new WWW(url1);
+        WWW bonusWww = new WWW(url1);
         print("Retrieving Facebook Texture");
-        yield return url2;
+        yield return bonusWww;
         print("Facebook Texture Retrieved");
 
-        Texture2D texture1 = url2.texture;
-        url2.Dispose();
+        Texture2D texture1 = bonusWww.texture;
+        bonusWww.Dispose();
 
         Shader shader1 = Shader.Find("Unlit/Transparent Colored");
 
