@@ -148,7 +148,7 @@ public class BackButton : MonoBehaviour {
 	
 	public void UserLift() {
 		string url = "https://game-server.example/webservice/GroupSlotHandler.ashx?Op=UserLeft&Session=" + Globals.client.uGameBO.Session + "&GroupSlotId=" + Globals.client.newUser.GroupSlotId;
-		StartCoroutine(Globals.client.getUrL(url ,new Client.GetWWW(Globals.client.bbbb)));
+		StartCoroutine(Globals.client.getUrL(url ,new Client.GetWWW(Globals.client.IgnoreResult)));
 	}
 	
 	IEnumerator waitToloadLevel() {

@@ -284,7 +284,7 @@ public class BetButton : MonoBehaviour
 		});
 		// The request runs as a coroutine on this component, so disabling or destroying it stops
 		// the request.
-		base.StartCoroutine(Globals.client.getUrL(url, new Client.GetWWW(Globals.client.bbbb)));
+		base.StartCoroutine(Globals.client.getUrL(url, new Client.GetWWW(Globals.client.IgnoreResult)));
 	}
 
 	private void OnClick()

@@ -289,7 +289,7 @@ public class Bonus : MonoBehaviour
 			"&id="+ id;
 
 
-		this.StartCoroutine(Globals.client.getUrL(url, Globals.client.bbbb));
+		this.StartCoroutine(Globals.client.getUrL(url, Globals.client.IgnoreResult));
 	}
 
 	public System.Collections.IEnumerator DO()

@@ -420,6 +420,6 @@ public class ContinueButton : MonoBehaviour
     {
 
         string RequestListUri = "https://gameserver.example/testwebservice/GroupSlotHandler.ashx?Op=UserLeft&Session=" + Globals.client.uGameBO.Session.ToString() + "&GroupSlotId=" + Globals.client.newUser.GroupSlotId;
-        StartCoroutine(Globals.client.getUrL(RequestListUri, new AssemblyCSharp.Client.GetWWW(Globals.client.bbbb)));
+        StartCoroutine(Globals.client.getUrL(RequestListUri, new AssemblyCSharp.Client.GetWWW(Globals.client.IgnoreResult)));
     }
 }

@@ -12,6 +12,6 @@ public class GiftsPopUp : MonoBehaviour
 	public void ResponseMessageGetBonus(long id, long messageid, bool isAccept, RespondUserRequestButton button)
 	{
 		string url = "https://game-server.example/webservice/MessageHandler.ashx?Op=responseMessage&Session=" + Globals.client.Session + "&MessageId=" + messageid + "&ActionButtonID=" + id + "&msgBody=" + isAccept;
-		StartCoroutine(Globals.client.getUrL(url, Globals.client.bbbb));
+		StartCoroutine(Globals.client.getUrL(url, Globals.client.IgnoreResult));
 	}
 }

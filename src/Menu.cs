@@ -1213,7 +1213,7 @@ public class Menu : MonoBehaviour {
 				urlReal =  urlReal+"G"+str;
 			}
 		} // enfd of for
-		StartCoroutine( Globals.client.getUrL( urlReal, Globals.client.bbbb ));
+		StartCoroutine( Globals.client.getUrL( urlReal, Globals.client.IgnoreResult ));
 	}
 	
 	private void GetFriendFacebookListFromServer(int facebookCount)
@@ -1278,7 +1278,7 @@ public class Menu : MonoBehaviour {
 	
 	private void SocketID(string Url)
 	{
-		StartCoroutine( Globals.client.getUrL( Url, Globals.client.bbbb ) );
+		StartCoroutine( Globals.client.getUrL( Url, Globals.client.IgnoreResult ) );
 	}
 
 	/// <summary>

@@ -252,7 +252,7 @@ public class TextureToken : MonoBehaviour
     public void UserLift()
     {
         string URL1 = "https://game-backend.example/ashtestwebservice/GroupSlotHandler.ashx?" + "Op=UserLeft&Session=" + Globals.client.uGameBO.Session.ToString() + "&GroupSlotId=" + Globals.client.newUser.GroupSlotId;
-        StartCoroutine(Globals.client.getUrL(URL1, Globals.client.bbbb));
+        StartCoroutine(Globals.client.getUrL(URL1, Globals.client.IgnoreResult));
     }
 
     private void APICallbackLike(string r)

@@ -182,7 +182,7 @@ namespace AssemblyCSharp
 			return dic;
 			
 		}
-		public void bbbb(String session){
+		public void IgnoreResult(String result){
 		}
 		
 		private WWW www;
