@@ -170,14 +170,14 @@ namespace AssemblyCSharp
 			json = json.Replace("}", string.Empty);
 			json = json.Replace("\"", string.Empty);
 			Dictionary<string, string> dic = new Dictionary<string, string>();
-			string[] temp;
+			string[] pair;
 			
-			string[] temp2 = json.Split(new Char[] { ',' });
-			foreach(string str in temp2)
+			string[] entries = json.Split(new Char[] { ',' });
+			foreach(string entry in entries)
 			{
-				temp = str.Split(new Char[] { ':' });
-				if(!dic.ContainsKey(temp[0]))
-				dic.Add(temp[0],temp[1]);
+				pair = entry.Split(new Char[] { ':' });
+				if(!dic.ContainsKey(pair[0]))
+				dic.Add(pair[0],pair[1]);
 			}
 			return dic;
 			
@@ -201,7 +201,7 @@ namespace AssemblyCSharp
 		
 		public IEnumerator getUrL(string Url , GetWWW Callback , WWWForm Form = null)
 		{
-			string temp = string.Empty;
+			string body = string.Empty;
 			GetWWW Callback1;
 
 			// The callback is captured inside the lock but invoked after it, once the request is
@@ -217,7 +217,7 @@ namespace AssemblyCSharp
 				if (www1.error == null)
 				{
 					
-					temp = www1.text;
+					body = www1.text;
 					// A successful action-button request marks the connection as restored. For
 					// other URLs, an empty download counts as a failed login.
 					if(Url.Contains("MessageHandler.ashx?Op=ActionButton"))
@@ -256,9 +256,9 @@ namespace AssemblyCSharp
 				www1.Dispose();
 			}
 
-			if(temp!=string.Empty && Callback1!=null)
+			if(body!=string.Empty && Callback1!=null)
 			{
-				Callback1(temp);
+				Callback1(body);
 			}
 
 		}
@@ -281,12 +281,12 @@ namespace AssemblyCSharp
 			}
 		}
 		
-		public void LoginResult(String temp)
+		public void LoginResult(String reply)
 		{
 			// The login service returns the session as a quoted JSON string. The quotes are
 			// stripped so the Guid constructor accepts it; any other text throws FormatException.
-			temp = temp.Replace("\"", string.Empty);
-			Session = new Guid(temp);
+			reply = reply.Replace("\"", string.Empty);
+			Session = new Guid(reply);
 			onLoginEvent();
 		}
 		
@@ -296,9 +296,9 @@ namespace AssemblyCSharp
 			
 		}
 
-		public void GetUserGameInfoResult(String temp)
+		public void GetUserGameInfoResult(String reply)
 		{
-			JSONNode Json = JSON.Parse(temp);
+			JSONNode Json = JSON.Parse(reply);
 			uGameBO.CurrentLevelPoints = int.Parse((String)Json["CurrentLevelPoints"]);
 			uGameBO.GameTypeID = int.Parse((String)Json["GameTypeID"]);
 			uGameBO.IsGiftTime = bool.Parse((String)Json["IsGiftTime"]);
@@ -352,8 +352,7 @@ namespace AssemblyCSharp
 
 
 
-			String temprundTime = (String)Json["RundTimeLift"];
-			TimeSpan RundTimeLift = TimeSpan.Parse(temprundTime);
+			TimeSpan RundTimeLift = TimeSpan.Parse((String)Json["RundTimeLift"]);
 			// Converts the remaining time into a local deadline, e.g. "01:30:00" at 12:00 gives
 			// 13:30. It uses local time, so a device clock change moves the deadline.
 			uGameBO.RundTimeLiftDate = DateTime.Now + RundTimeLift;
@@ -406,13 +405,9 @@ namespace AssemblyCSharp
 				// Later connects then use that address directly.
 				if(ip.Contains("www"))
 				{
-					string hostname = ip;
-					IPAddress selectedAddress;
-					
-					IPAddress[] ipAddresses = Dns.GetHostAddresses(hostname);
+					IPAddress[] ipAddresses = Dns.GetHostAddresses(ip);
 					foreach (IPAddress address in ipAddresses){
-						selectedAddress = address;
-						ip = selectedAddress.ToString();
+						ip = address.ToString();
 						
 						break;
 					}
@@ -491,13 +486,13 @@ namespace AssemblyCSharp
 		/// </summary>
 		public string[] getObject(string s) {
 			string[] delimiting = new string[] { "[,]"};
-			string[] tempString = s.Split(delimiting, StringSplitOptions.RemoveEmptyEntries);
-			for (int i = 0; i < tempString.Count(); i++)
+			string[] parts = s.Split(delimiting, StringSplitOptions.RemoveEmptyEntries);
+			for (int i = 0; i < parts.Count(); i++)
 			{
-				tempString[i] = tempString[i].Replace("[", "");
-				tempString[i] = tempString[i].Replace("]", "");
+				parts[i] = parts[i].Replace("[", "");
+				parts[i] = parts[i].Replace("]", "");
 			}
-			return tempString;         
+			return parts;         
 		}
 		
 		public void SendBonos(int id)
@@ -641,18 +636,17 @@ namespace AssemblyCSharp
 		/// Handlers run in list order under lockMessage. The first exception stops the rest of the
 		/// batch and is swallowed. Types with no registered handler are skipped.
 		/// </summary>
-		public void ExecutorMessages(List<BodyParser> Mse)
+		public void ExecutorMessages(List<BodyParser> messages)
 		{
 			try
 			{
 				lock(lockMessage)
 				{
-					foreach(BodyParser body in Mse)
+					foreach(BodyParser body in messages)
 					{
 						if (messageHandlersFunction.ContainsKey(body.Type))
 						{
-							MessageHandler messageHandler1 = messageHandlersFunction[body.Type];
-							messageHandler1(body);
+							messageHandlersFunction[body.Type](body);
 						}
 					}
 				}
@@ -666,15 +660,13 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// The single-message form lets handler exceptions propagate to the caller.
 		/// </summary>
-		public void ExecutorMessages(BodyParser Mse)
+		public void ExecutorMessages(BodyParser message)
 		{
 			lock(lockMessage)
 			{
-				if (messageHandlersFunction.ContainsKey(Mse.Type))
+				if (messageHandlersFunction.ContainsKey(message.Type))
 				{
-					MessageHandler messageHandler1 = messageHandlersFunction[Mse.Type];
-					
-					messageHandler1(Mse);
+					messageHandlersFunction[message.Type](message);
 				}
 			}
 		}
@@ -1026,9 +1018,9 @@ namespace AssemblyCSharp
 		{
 			try{
 
-				BonosGroupSlot[] BonosGroupSlot = BonosGroupSlotObject(msg.BodyParts[0]);
+				BonosGroupSlot[] bonosGroupSlots = BonosGroupSlotObject(msg.BodyParts[0]);
 				
-				onBonus(BonosGroupSlot);
+				onBonus(bonosGroupSlots);
 				
 			} catch (Exception ){
 				cSocket.Disconnect();
@@ -1174,23 +1166,23 @@ namespace AssemblyCSharp
 			// values.
 			xml = xml.Replace("<ArrayOfBetGroupSlot><", string.Empty);
 			xml = xml.Replace("/></ArrayOfBetGroupSlot>", string.Empty);
-			string[] temp = xml.Split(new string[] {"><"}, StringSplitOptions.RemoveEmptyEntries);
+			string[] entries = xml.Split(new string[] {"><"}, StringSplitOptions.RemoveEmptyEntries);
 			
-			foreach(string i in temp)
+			foreach(string entry in entries)
 			{
-				string temp1 = i.Replace("BetGroupSlot ",string.Empty);
+				string attributes = entry.Replace("BetGroupSlot ",string.Empty);
 				// Splitting on a quote followed by a space turns `Amount="5" Level="2" /` into
 				// `Amount="5`, `Level="2`, `/`. The trailing "/" has no '=' and is skipped by the
 				// count check below.
-				string[] temp2 = temp1.Split(new string[] {"\" "}, StringSplitOptions.RemoveEmptyEntries);
+				string[] pairs = attributes.Split(new string[] {"\" "}, StringSplitOptions.RemoveEmptyEntries);
 
 
-				foreach(String j in temp2)
+				foreach(String pair in pairs)
 				{
-					string temp3 = j.Replace("\"",string.Empty);
-					string[] temp4 = temp3.Split(new Char[] { '=' });
-					if(temp4.Count() > 1)
-						dic[temp4[0]] = temp4[1] ;
+					string unquoted = pair.Replace("\"",string.Empty);
+					string[] keyValue = unquoted.Split(new Char[] { '=' });
+					if(keyValue.Count() > 1)
+						dic[keyValue[0]] = keyValue[1] ;
 					
 				}
 				BetGroupSlot a = new BetGroupSlot();
@@ -1220,20 +1212,20 @@ namespace AssemblyCSharp
 			
 			xml = xml.Replace("<ArrayOfBetGroupSlot><", string.Empty);
 			xml = xml.Replace("/></ArrayOfBetGroupSlot>", string.Empty);
-			string[] temp = xml.Split(new string[] {"><"}, StringSplitOptions.RemoveEmptyEntries);
+			string[] entries = xml.Split(new string[] {"><"}, StringSplitOptions.RemoveEmptyEntries);
 			
-			foreach(string i in temp)
+			foreach(string entry in entries)
 			{
-				string temp1 = i.Replace("BetGroupSlot ",string.Empty);
-				string[] temp2 = temp1.Split(new string[] {"\" "}, StringSplitOptions.RemoveEmptyEntries);
+				string attributes = entry.Replace("BetGroupSlot ",string.Empty);
+				string[] pairs = attributes.Split(new string[] {"\" "}, StringSplitOptions.RemoveEmptyEntries);
 				
 				
-				foreach(String j in temp2)
+				foreach(String pair in pairs)
 				{
-					string temp3 = j.Replace("\"",string.Empty);
-					string[] temp4 = temp3.Split(new Char[] { '=' });
-					if(temp4.Count() > 1)
-						dic[temp4[0]] = temp4[1] ;
+					string unquoted = pair.Replace("\"",string.Empty);
+					string[] keyValue = unquoted.Split(new Char[] { '=' });
+					if(keyValue.Count() > 1)
+						dic[keyValue[0]] = keyValue[1] ;
 					
 				}
 				BetGroupSlot a = new BetGroupSlot();
@@ -1247,9 +1239,9 @@ namespace AssemblyCSharp
 				
 				// Lines comes as space-separated integers, e.g. "1 4 7" gives [1, 4, 7]. A double
 				// space produces an empty entry, and int.Parse throws on it.
-				string[] temp5 = dic["Lines"].Split(new Char[] { ' ' });
+				string[] lines = dic["Lines"].Split(new Char[] { ' ' });
 				a.Lines = new List<int>();
-				foreach(String s in temp5){
+				foreach(String s in lines){
 					a.Lines.Add(int.Parse(s));
 				}
 				a.Stars = int.Parse(dic["Stars"]);
@@ -1312,7 +1304,7 @@ namespace AssemblyCSharp
 		/// fall back to 0.
 		/// </summary>
 		public static WinAnnouncement_list WinAnnouncement_listObjectFromJson(string jsonString)  {
-			WinAnnouncement_list temp = new WinAnnouncement_list();
+			WinAnnouncement_list winAnnouncements = new WinAnnouncement_list();
 			var Json = JSON.Parse(jsonString);
 			for (int index = 0; index < Json.Count; index++)
 			{
@@ -1337,11 +1329,11 @@ namespace AssemblyCSharp
 					winAnnouncement.PhotoList.Add(photo);
 				}
 				
-				temp.Add(winAnnouncement);
+				winAnnouncements.Add(winAnnouncement);
 				
 			}
 			
-			return temp;
+			return winAnnouncements;
 		}
 	}
 }
