@@ -152,8 +152,8 @@ public class BottomVip : MonoBehaviour {
 	{
 		// The Globals setup calls come before the handlers are added; each Start adds the handlers
 		// again, with no matching removal.
-		Globals.DoSamting ();
-		Globals.DoSamtingCancelled ();
+		Globals.ClearMarketPurchaseEvent ();
+		Globals.ClearMarketCancelledEvent ();
 		Globals.runOnMarketPurchaseEvent += OnMarketPurchase;
 		Globals.runOnMarketCancelledEvent += OnMarketCancelled;
 

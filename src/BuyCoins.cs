@@ -18,7 +18,7 @@ public class BuyCoins : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		Globals.DoSamting ();
+		Globals.ClearMarketPurchaseEvent ();
 
 		// Subscribes on every Start with no matching unsubscribe, so this handler stays attached
 		// to the global event for as long as the global holds it.

@@ -254,17 +254,17 @@ public class Globals : MonoSingleton<Globals>
 		}
 	}
 
-	public static void DoSamting()
+	public static void ClearMarketPurchaseEvent()
 	{
 		runOnMarketPurchaseEvent = null;
 	}
 
-	public static void DoSamtingCancelled()
+	public static void ClearMarketCancelledEvent()
 	{
 		runOnMarketCancelledEvent = null;
 	}
 
-	public static void DoSamtingFinish()
+	public static void ClearMarketFinishEvent()
 	{
 		runOnMarketFinishEvent = null;
 	}

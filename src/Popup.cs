@@ -123,7 +123,7 @@ public class Popup : MonoBehaviour
 
 	private void Start()
 	{
-		Globals.DoSamtingCancelled();
+		Globals.ClearMarketCancelledEvent();
 		Globals.runOnMarketCancelledEvent += new Globals.runOnMarketCancelled(this.Menu.OnMarketCancelled);
 		this.BottomVip.PreloaderMark.enabled = false;
 		this.PreloaderBackground.enabled = false;

@@ -571,7 +571,7 @@ public class TextureToken : MonoBehaviour
                 dict["value"] = Globals.StoreList[this.ActionButton.Action.Replace("\"", string.Empty)];
                 dictAndroid["value"] = Globals.StoreList[this.ActionButton.Action.Replace("\"", string.Empty)];
 
-                Globals.DoSamting();
+                Globals.ClearMarketPurchaseEvent();
 
                 // The purchase and cancel handlers are added with += on every Pay click. They are
                 // never removed here, so each later click adds another subscription.
@@ -582,9 +582,9 @@ public class TextureToken : MonoBehaviour
                 }
                 else
                 {
-                    // The in-game path calls DoSamtingFinish right after DoSamting and marks the
+                    // The in-game path calls ClearMarketFinishEvent right after ClearMarketPurchaseEvent and marks the
                     // store as open before the purchase starts.
-                    Globals.DoSamtingFinish();
+                    Globals.ClearMarketFinishEvent();
                     PopUpGame.storeOpen = true;
                     Globals.runOnMarketPurchaseEvent += PopUpGame.OnMarketPurchase;
                     Globals.runOnMarketCancelledEvent += PopUpGame.OnMarketCancelled;
