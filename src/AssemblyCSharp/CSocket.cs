@@ -39,10 +39,10 @@ namespace AssemblyCSharp
         [DllImport("Kernel32")]
         private static extern bool CloseHandle( IntPtr handle );
 
-        public CSocket( Client _client, Socket sec )
+        public CSocket( Client _client, Socket socket )
         {
             client = _client;
-            clientSocket = sec;
+            clientSocket = socket;
         }
 
         public Socket ClientSocket
@@ -173,11 +173,11 @@ namespace AssemblyCSharp
                 sb.Append(szData);
             }
         }
-        private void addMessage(List<BodyParser> Mse)
+        private void addMessage(List<BodyParser> messages)
         {
             try
             {            
-                client.ExecutorMessages(Mse);           
+                client.ExecutorMessages(messages);           
             }
             catch (System.Exception ex)
             {
@@ -203,8 +203,7 @@ namespace AssemblyCSharp
                     // Complete the BeginReceive() asynchronous call by EndReceive() method
                     // which will return the number of characters written to the stream 
                     // by the remote client
-                    Socket theSockId = (System.Net.Sockets.Socket)asyn.AsyncState;
-                    Socket clientSocket = theSockId;
+                    Socket clientSocket = (System.Net.Sockets.Socket)asyn.AsyncState;
                     int  iRx = 0;
                     if (!ClientSocket.Connected)
                     {
@@ -239,8 +238,8 @@ namespace AssemblyCSharp
                     WaitForData(ClientSocket);
 
                      string szDataFinalStringLoop  = GetStringBuilder();
-                     string[] abc =  {"ENDMSG"};
-                    string[] lmn = szDataFinalStringLoop.Split(abc, StringSplitOptions.RemoveEmptyEntries);
+                     string[] separators =  {endMsgString};
+                    string[] parts = szDataFinalStringLoop.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                     if (szDataFinalStringLoop.Contains(endMsgString))
                     {
                         string szFinalPacket = String.Empty;
@@ -249,22 +248,22 @@ namespace AssemblyCSharp
                             sb.Length = 0;
 
                         }
-                        int lenLmn = szDataFinalStringLoop.EndsWith(endMsgString) ? lmn.Length : lmn.Length - 1;
-                        for (int i = 0; i  < lenLmn ; i++)
+                        int completeParts = szDataFinalStringLoop.EndsWith(endMsgString) ? parts.Length : parts.Length - 1;
+                        for (int i = 0; i  < completeParts ; i++)
                         {
-                            szFinalPacket = szFinalPacket + lmn[i] + endMsgString;
+                            szFinalPacket = szFinalPacket + parts[i] + endMsgString;
                         }
                         if (!szDataFinalStringLoop.EndsWith(endMsgString))
                         {                           
-                            SetStringBuilder(lmn[lenLmn]);
+                            SetStringBuilder(parts[completeParts]);
                             
 
                         }
-                        List<BodyParser> ms = getPackets(ref szFinalPacket);
+                        List<BodyParser> packets = getPackets(ref szFinalPacket);
 
-                        if (ms != null)
+                        if (packets != null)
                         {
-                            addMessage(ms);
+                            addMessage(packets);
                         }
 
                     }
@@ -369,7 +368,7 @@ namespace AssemblyCSharp
 
             List<BodyParser> Packets = new List<BodyParser>();
 
-            int val = endMsgString.Length;
+            int endMsgLength = endMsgString.Length;
             int startPos = 0;
             int endPos = bufferInput.IndexOf(endMsgString, startPos);
             int lastPos = -1;
@@ -378,9 +377,9 @@ namespace AssemblyCSharp
             while (endPos != -1)
             {
                 //for message 'MSG'
-                string szpackets = bufferInput.Substring(startPos, endPos + val - startPos);
+                string szpackets = bufferInput.Substring(startPos, endPos + endMsgLength - startPos);
                 Packets.Add(new BodyParser(szpackets));
-                startPos = endPos + val;
+                startPos = endPos + endMsgLength;
                 lastPos = startPos;
                 if (startPos < bufferInput.Length)
                 {
