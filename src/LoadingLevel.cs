@@ -457,16 +457,16 @@ public class LoadingLevel : MonoBehaviour
         yield return bonusWww;
         print("Facebook Texture Retrieved");
 
-        Texture2D texture1 = bonusWww.texture;
+        Texture2D bonusTexture = bonusWww.texture;
         bonusWww.Dispose();
 
-        Shader shader1 = Shader.Find("Unlit/Transparent Colored");
+        Shader bonusShader = Shader.Find("Unlit/Transparent Colored");
 
-        if (shader1 != null)
+        if (bonusShader != null)
         {
 
-            Material material = new Material(shader1);
-            material.mainTexture = texture1;
+            Material material = new Material(bonusShader);
+            material.mainTexture = bonusTexture;
 
             if (!Globals.simulate4G)
             {
