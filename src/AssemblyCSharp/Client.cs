@@ -269,13 +269,13 @@ namespace AssemblyCSharp
 			{
 				www = new WWW(Url);
 				yield return www;
-				string temp = www.text;
+				string body = www.text;
 				
 				// The callback receives the text only when there is no error. The request object
 				// is shared in the www field, so overlapping calls replace it.
 				if (www.error == null && Callback!=null)
 				{
-					Callback(temp);
+					Callback(body);
 				}
 				www.Dispose();
 			}

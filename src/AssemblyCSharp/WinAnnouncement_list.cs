@@ -28,7 +28,7 @@ namespace AssemblyCSharp
 		/// Produces a bare Body element with no XML declaration and no xsi or xsd namespace
 		/// declarations.
 		/// </summary>
-		public static string WinAnnouncementXML_list(WinAnnouncement_list lobby)
+		public static string WinAnnouncementXML_list(WinAnnouncement_list winAnnouncements)
 		{
 			XmlSerializer szXmlConvertor = new XmlSerializer(typeof(WinAnnouncement_list));
 			var sb = new System.IO.StringWriter();
@@ -42,7 +42,7 @@ namespace AssemblyCSharp
 			
 			using (var writer = System.Xml.XmlWriter.Create(sb, settings))
 			{
-				szXmlConvertor.Serialize(writer, lobby, ns);
+				szXmlConvertor.Serialize(writer, winAnnouncements, ns);
 			}
 			// The writer is disposed first, so all of its output has been flushed into sb before
 			// it is read.
