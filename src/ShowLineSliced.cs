@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Flashes one payline sprite for one second. A start, run, start1 (flashing), stopRun, stop state
-/// machine driven from Update runs startRunLin, and Do11 runs the same flash without it.
+/// machine driven from Update runs startRunLin, and FlashWhenFree runs the same flash without it.
 /// </summary>
 public class ShowLineSliced : MonoBehaviour
 {
@@ -57,7 +57,7 @@ public class ShowLineSliced : MonoBehaviour
 
     }
 
-    public IEnumerator Do11()
+    public IEnumerator FlashWhenFree()
     {
 
         // Waits while another flash runs, polling every 0.01 seconds, then flashes.

@@ -45,7 +45,7 @@ public class TokenBigFrame : MonoBehaviour
     /// <summary>
     /// The delayed stop lets the animation keep playing for 0.6 seconds before the frame is hidden.
     /// </summary>
-    public IEnumerator runPic1()
+    public IEnumerator StopAfterDelay()
     {
         yield return new WaitForSeconds(0.6f);
         isStartTorunPic = false;
@@ -103,7 +103,7 @@ public class TokenBigFrame : MonoBehaviour
         if (fun == TokenBigFrameState.stopRun)
         {
             fun = TokenBigFrameState.stop;
-            StartCoroutine(runPic1());
+            StartCoroutine(StopAfterDelay());
         }
 	}
 
