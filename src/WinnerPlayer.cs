@@ -41,14 +41,14 @@ public class WinnerPlayer : MonoBehaviour
     private CultureInfo ci = new CultureInfo("en-us");
     private List<SpeedAmountBO> speedAmount = new List<SpeedAmountBO>();
 
-    public void cashLabel(long amout, int spide)
+    public void cashLabel(long amount, int steps)
     {
         // Only queues. FixedUpdate starts the counting coroutine.
-        speedAmount.Add(new SpeedAmountBO(amout, spide));
+        speedAmount.Add(new SpeedAmountBO(amount, steps));
 
     }
 
-    IEnumerator Do(long amout, int spide)
+    IEnumerator Do(long amount, int steps)
     {
         // Coroutines resume one at a time on the main thread, so the first to see Nuthing claims
         // the counter and the rest keep waiting.
@@ -58,42 +58,42 @@ public class WinnerPlayer : MonoBehaviour
         }
         Fun = GameState.win;
 
-        // Two thirds of spide steps, at least 1, e.g. spide 30 gives 20 steps, so 1000 adds 50 per
+        // Two thirds of the given steps, at least 1, e.g. steps 30 gives 20 steps, so 1000 adds 50 per
         // tick.
-        spide = spide / 3 * 2;
-        if (spide <= 0)
+        steps = steps / 3 * 2;
+        if (steps <= 0)
         {
-            spide = 1;
+            steps = 1;
         }
 
-        long uplode = amout / (long)(spide);
+        long step = amount / steps;
 
-        long UplodeDane = 0;
+        long added = 0;
 
         // An amount below the step count still advances by 1 per tick. An amount of zero or less
         // adds nothing.
-        if (uplode <= 0)
+        if (step <= 0)
         {
-            uplode = 1;
+            step = 1;
         }
-        float timeRuont = Time.realtimeSinceStartup;
-        while (UplodeDane < amout)
+        float nextStepTime = Time.realtimeSinceStartup;
+        while (added < amount)
         {
             // At most one step per 0.02 s of real time, unaffected by time scale.
-            if (timeRuont < Time.realtimeSinceStartup)
+            if (nextStepTime < Time.realtimeSinceStartup)
             {
-                timeRuont = Time.realtimeSinceStartup + 0.02f;
+                nextStepTime = Time.realtimeSinceStartup + 0.02f;
 
-                // The last step is clipped so exactly amout is added in total.
-                if (amout - UplodeDane < uplode)
+                // The last step is clipped so exactly amount is added in total.
+                if (amount - added < step)
                 {
-                    cash = cash + amout - UplodeDane;
-                    UplodeDane += amout - UplodeDane;
+                    cash = cash + amount - added;
+                    added += amount - added;
                 }
                 else
                 {
-                    cash = cash + uplode;
-                    UplodeDane += uplode;
+                    cash = cash + step;
+                    added += step;
                 }
 
                 // en-us thousands separators with one decimal, then ".0" is stripped, e.g. 12345
