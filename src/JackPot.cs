@@ -42,7 +42,7 @@ public class JackPot : MonoBehaviour
     }
     public GameState Fun = GameState.Nuthing;
 
-    private bool bol = false;
+    private bool bannerShowing = false;
 
     private List<CreateCoinBO> CreateCoin = new List<CreateCoinBO>();
 
@@ -107,10 +107,10 @@ public class JackPot : MonoBehaviour
         // first.
         while (CreateCoin.Count > 0)
         {
-            var ff = CreateCoin[0];
+            var request = CreateCoin[0];
             CreateCoin.RemoveAt(0);
 
-            StartCoroutine(Do(ff.x, ff.y, ff.winpot, ff.numcoin));
+            StartCoroutine(Do(request.x, request.y, request.winpot, request.numcoin));
 
         }
     }
@@ -144,12 +144,12 @@ public class JackPot : MonoBehaviour
 
     /// <summary>
     /// Waits until any banner already showing has ended, then alternates pic1 and pic2 every 0.2 s
-    /// while Fun stays at sts. The bol flag keeps two banners from sharing the sprite.
+    /// while Fun stays at sts. The bannerShowing flag keeps two banners from sharing the sprite.
     /// </summary>
     IEnumerator runPic(string pic1, string pic2, GameState sts)
     {
 
-        while (bol)
+        while (bannerShowing)
         {
             yield return new WaitForSeconds(0.01f);
         }
@@ -159,7 +159,7 @@ public class JackPot : MonoBehaviour
             
             JackPotBackground.spriteName = pic1;
 
-            bol = true;
+            bannerShowing = true;
             JackPotBackground.enabled = true;
 
             while (Fun == sts)
@@ -171,7 +171,7 @@ public class JackPot : MonoBehaviour
             }
 
             JackPotBackground.enabled = false;
-            bol = false;
+            bannerShowing = false;
         }
     }
 
@@ -182,19 +182,17 @@ public class JackPot : MonoBehaviour
     IEnumerator Do(float x, float y, long winpot, int numcoin)
     {
 
-        int flag = numcoin;
-
-        Coin LaseCoin = null;
-        for (int i = 0; i < flag; i++)
+        Coin lastCoin = null;
+        for (int i = 0; i < numcoin; i++)
         {
             // Unity objects compare equal to null once destroyed, so this polls every 0.01 s until
             // the previous coin is gone.
-            while (LaseCoin != null)
+            while (lastCoin != null)
             {
                  yield return new WaitForSeconds(0.01f);
             }
             Coin coin = AddToken();
-            LaseCoin = coin;
+            lastCoin = coin;
             coin.goTo(x, y);
             
         }
@@ -214,22 +212,22 @@ public class JackPot : MonoBehaviour
     public IEnumerator createcoinBonusAlone(int i, float x, float y, long winpot)
     {
 
-        int flag = 2;
+        int coinCount = 2;
 
         if (winpot > 48)
         {
-            flag = 2;
+            coinCount = 2;
         }
 
-        Coin LaseCoin = null;
-        for (int ii = 0; ii < flag; ii++)
+        Coin lastCoin = null;
+        for (int ii = 0; ii < coinCount; ii++)
         {
-            while (LaseCoin != null)
+            while (lastCoin != null)
             {
                 yield return new WaitForSeconds(0.01f);
             }
             Coin coin = AddToken();
-            LaseCoin = coin;
+            lastCoin = coin;
             coin.goTo(x, y);
 
         }
@@ -239,18 +237,18 @@ public class JackPot : MonoBehaviour
     public IEnumerator createcoinBonus(int i, float x, float y)
     {
 
-        int flag = 2;
+        int coinCount = 2;
         
 
-        Coin LaseCoin = null;
-        for (int ii = 0; ii < flag; ii++)
+        Coin lastCoin = null;
+        for (int ii = 0; ii < coinCount; ii++)
         {
-            while (LaseCoin != null)
+            while (lastCoin != null)
             {
                 yield return new WaitForSeconds(0.01f);
             }
             Coin coin = AddToken();
-            LaseCoin = coin;
+            lastCoin = coin;
             coin.goTo(x, y);
 
         }
