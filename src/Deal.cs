@@ -92,19 +92,19 @@ public class Deal : MonoBehaviour {
 		}
 	}
 	
-	int i;
+	int flipCount;
 	/// <summary>
 	/// Rotates the label from 0 to 90 degrees and back, one degree per step; the text changes at 90
 	/// degrees, while the label is edge-on.
 	/// </summary>
-	public IEnumerator runPic(bool flag) {
+	public IEnumerator runPic(bool countdown) {
 		float ofset = -1;
 		float move = 0;
-		if(flag) {
+		if(countdown) {
 			flagSign = false;
-			// i resets only for the countdown flip, so the expiry flip continues the word sequence
+			// flipCount resets only for the countdown flip, so the expiry flip continues the word sequence
 			// where it was.
-			i = 0;
+			flipCount = 0;
 		} else {
 			flagSign = true;
 		}
@@ -117,9 +117,9 @@ public class Deal : MonoBehaviour {
 			}
 			move += ofset;
 			if(move == 90) {
-				i++;
-				if(i < 7) {
-					switch(i) {
+				flipCount++;
+				if(flipCount < 7) {
+					switch(flipCount) {
 					case 1:
 						TimeLabel.text = "Amazing";
 						break;
