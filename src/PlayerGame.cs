@@ -27,7 +27,7 @@ public class PlayerGame : MonoBehaviour
 	/// Count of running cash animations. The coroutines wait while it is above zero, so only one
 	/// animates at a time.
 	/// </summary>
-	int ChingManiDO = 0;
+	int runningAnimations = 0;
 	public enum GameState
 	{
 		Nuthing,
@@ -64,16 +64,16 @@ public class PlayerGame : MonoBehaviour
 	{
 		lock (objLock)
 		{
-			Texture2D temp = null;
+			Texture2D texture = null;
 			WWW www = new WWW(Url);
 			while (!www.isDone)
 			{
 				yield return www;
 			}
 			if (www.error == null)
-				temp = www.texture;
-			if (temp != null && Callback != null)
-				Callback(temp);
+				texture = www.texture;
+			if (texture != null && Callback != null)
+				Callback(texture);
 			www.Dispose();
 		}
 	} 
@@ -190,36 +190,36 @@ public class PlayerGame : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Animates cash by ChingeChsh in up to count-2 steps of ChingeChsh/count, then adds the
+	/// Animates cash by change in up to count-2 steps of change/count, then adds the
 	/// remainder. For example, 1000 over 100 steps moves 10 per step for 98 steps, and the last 20
 	/// is added at the end.
 	/// </summary>
-	public IEnumerator Do(long ChingeChsh, long count)
+	public IEnumerator Do(long change, long count)
 	{
-		while (ChingManiDO > 0)
+		while (runningAnimations > 0)
 			yield return new WaitForSeconds(0.005f);
-		ChingManiDO++;
-		long ChingeChshNew = ChingeChsh;
-		long betwin = ChingeChsh / count;
+		runningAnimations++;
+		long remaining = change;
+		long step = change / count;
 		
 		// For deltas smaller than count, integer division gives 0, so steps of 1 or -1 are used
 		// instead.
-		if (betwin == 0)
+		if (step == 0)
 		{
-			if (ChingeChsh > 0)
-				betwin = 1;
+			if (change > 0)
+				step = 1;
 			else
-				betwin = -1;
+				step = -1;
 		}
 		
 		for (int i = 1; i < count - 1; i++)
 		{
 			
-			if (betwin > 0)
+			if (step > 0)
 			{
-				if (betwin < ChingeChshNew)
+				if (step < remaining)
 				{
-					MyChsh += betwin;
+					MyChsh += step;
 					// "N01" gives one decimal with en-us group separators, and Replace drops the
 					// ".0", so 1234 shows as "1,234".
 					cashPlayerLabel.text = MyChsh.ToString("N01",ci).Replace(".0", "");
@@ -227,21 +227,21 @@ public class PlayerGame : MonoBehaviour
 					if (UserID == Globals.client.uGameBO.UserId)
 						UserCashLabelOut.text = cashPlayerLabel.text;
 					yield return new WaitForSeconds(0.005f);
-					ChingeChshNew -= betwin;
+					remaining -= step;
 				}
 				else
 					break;
 			}
 			else
 			{
-				if (betwin > ChingeChshNew)
+				if (step > remaining)
 				{
-					MyChsh += betwin;
+					MyChsh += step;
 					cashPlayerLabel.text = MyChsh.ToString("N01",ci).Replace(".0", "");
 					if (UserID == Globals.client.uGameBO.UserId)
 						UserCashLabelOut.text = cashPlayerLabel.text;
 					yield return new WaitForSeconds(0.005f);
-					ChingeChshNew -= betwin;
+					remaining -= step;
 				}
 				else
 					break;
@@ -249,67 +249,67 @@ public class PlayerGame : MonoBehaviour
 			
 		}
 		
-		MyChsh+=ChingeChshNew;
+		MyChsh+=remaining;
 	    cashPlayerLabel.text = MyChsh.ToString("N01",ci).Replace(".0", "");
 		if (UserID == Globals.client.uGameBO.UserId)
 			UserCashLabelOut.text = cashPlayerLabel.text;
 		
-		ChingManiDO--;
+		runningAnimations--;
 	}
 	
-	object ojcLock = new object();
+	object cashAddLock = new object();
 	public IEnumerator DoAdd(long count)
 	{
-		while (ChingManiDO > 0)
+		while (runningAnimations > 0)
 			yield return new WaitForSeconds(0.005f);
-		ChingManiDO++;
+		runningAnimations++;
 		
-		long ChingeChsh = 0;
+		long change = 0;
 		// cashADD is taken and cleared together, so adds arriving during the animation wait for
 		// the next run.
-		lock (ojcLock)
+		lock (cashAddLock)
 		{
-			ChingeChsh = cashADD;
+			change = cashADD;
 			cashADD = 0;
 		}
-		long ChingeChshNew = ChingeChsh;
-		long betwin = ChingeChsh / count;
+		long remaining = change;
+		long step = change / count;
 		
-		if (betwin == 0)
+		if (step == 0)
 		{
-			if (ChingeChsh > 0)
-				betwin = 1;
+			if (change > 0)
+				step = 1;
 			else
-				betwin = -1;
+				step = -1;
 		}
 		
 		for (int i = 1; i < count - 1; i++)
 		{
 			
-			if (betwin > 0)
+			if (step > 0)
 			{
-				if (betwin < ChingeChshNew)
+				if (step < remaining)
 				{
-					MyChsh += betwin;
+					MyChsh += step;
 					cashPlayerLabel.text = MyChsh.ToString("N01",ci).Replace(".0", "");
 					if (UserID == Globals.client.uGameBO.UserId)
 						UserCashLabelOut.text = cashPlayerLabel.text;
 					yield return new WaitForSeconds(0.005f);
-					ChingeChshNew -= betwin;
+					remaining -= step;
 				}
 				else
 					break;
 			}
 			else
 			{
-				if (betwin > ChingeChshNew)
+				if (step > remaining)
 				{
-					MyChsh += betwin;
+					MyChsh += step;
 					cashPlayerLabel.text = MyChsh.ToString("N01",ci).Replace(".0", "");
 					if (UserID == Globals.client.uGameBO.UserId)
 						UserCashLabelOut.text = cashPlayerLabel.text;
 					yield return new WaitForSeconds(0.005f);
-					ChingeChshNew -= betwin;
+					remaining -= step;
 				}
 				else
 					break;
@@ -317,7 +317,7 @@ public class PlayerGame : MonoBehaviour
 			
 			
 		}
-		MyChsh+=ChingeChshNew;
+		MyChsh+=remaining;
 	    cashPlayerLabel.text = MyChsh.ToString("N01",ci).Replace(".0", "");
 		if (UserID == Globals.client.uGameBO.UserId)
 		{
@@ -327,17 +327,17 @@ public class PlayerGame : MonoBehaviour
 			Globals.client.uGameBO.UserCash = MyChsh;
 		}
 		
-		ChingManiDO--;
+		runningAnimations--;
 	}
 	
 	/// <summary>
 	/// Sets cash straight to the given value with no animation, once other animations finish.
 	/// </summary>
-	public IEnumerator Do(long ChingeChsh)
+	public IEnumerator Do(long cash)
 	{
-		while (ChingManiDO > 0)
+		while (runningAnimations > 0)
 			yield return new WaitForSeconds(0.005f);
-		MyChsh = ChingeChsh;
+		MyChsh = cash;
 		cashPlayerLabel.text = MyChsh.ToString("N01",ci).Replace(".0", "");
 		if (UserID == Globals.client.uGameBO.UserId)
 		{
