@@ -109,36 +109,36 @@ public class LineSelect : MonoBehaviour
 				// No lower bound is checked; the count only stays at or above zero if deselect
 				// runs just on selected tokens.
 				pressInt--;
-				bool hhh = false;
+				bool changed = false;
 				// Counts enabled grey elements so the last grey one can be turned back to white,
 				// undoing the most recent pick on the bar.
-				int coootG1 = 0;
+				int greyCount = 0;
 				foreach (var item in SlotMachine.ProgressBarTime.element)
 				{
 					if(item.enabled)
 					{
 						if(item.spriteName == "elementGrey")
 						{
-							coootG1++;
+							greyCount++;
 						}
 					}
 				}
-				int Countffck1 = 0;
+				int position = 0;
 				foreach (var item in SlotMachine.ProgressBarTime.element)
 				{
-					Countffck1++;
+					position++;
 					if(item.enabled)
 					{
 						// Position is 1-based, so the element whose position equals the grey count
 						// is reverted. With 3 greys, element 3 turns white. With 0 greys, the
 						// first enabled grey would match, but none exist.
-						if(Countffck1 == coootG1 || coootG1 == 0)
+						if(position == greyCount || greyCount == 0)
 						{
 							if(item.spriteName == "elementGrey")
 							{
-								if(!hhh)
+								if(!changed)
 								{
-									hhh = true ;
+									changed = true ;
 									item.spriteName = "elementWhite";
 								}
 							}
@@ -148,8 +148,8 @@ public class LineSelect : MonoBehaviour
 				
 				// Remaining picks shown to the player, e.g. NumberLineBet 4 and 1 picked gives
 				// "Select 3 more lines".
-				int linesIntoK = Globals.client.newUser.NumberLineBet - pressInt;
-				NumberLineBet.text = "Select "+linesIntoK+" more lines";
+				int linesLeft = Globals.client.newUser.NumberLineBet - pressInt;
+				NumberLineBet.text = "Select "+linesLeft+" more lines";
 				SlicedSprite.enabled = false;
 				if (lineToken.Sprite.spriteName == "color02@2x~ipad")
 					lineToken.Sprite.spriteName = "ButtEmpty@2x~ipad";
@@ -160,28 +160,28 @@ public class LineSelect : MonoBehaviour
 				BetButton.PickList.Add(Line);
 				// Disables the collider on every LineSelect sharing this line number, so the same
 				// line cannot be picked twice through another token.
-				foreach(var Line in SlotMachine.lineSelects)
+				foreach(var lineSelect in SlotMachine.lineSelects)
 				{
-					if(Line.Line == this.Line)
+					if(lineSelect.Line == this.Line)
 					{
-						Line.lineToken.Col.enabled = false;
+						lineSelect.lineToken.Col.enabled = false;
 					}
 				}
 				pressInt++;
-				bool hhh = false;
+				bool changed = false;
 				// Greys the first white enabled element, one bar step per pick, mirroring the
 				// revert in the deselect branch.
 				foreach (var item in SlotMachine.ProgressBarTime.element)
 				{
-					if (item.enabled && item.spriteName == "elementWhite" && !hhh)
+					if (item.enabled && item.spriteName == "elementWhite" && !changed)
 					{	
-						hhh = true ;
+						changed = true ;
 						item.spriteName = "elementGrey"; 
 					}
 				}
 				//NUMBERS TO LINE
-				int linesIntoK = Globals.client.newUser.NumberLineBet - pressInt;
-				NumberLineBet.text = "Select "+linesIntoK+" more lines";
+				int linesLeft = Globals.client.newUser.NumberLineBet - pressInt;
+				NumberLineBet.text = "Select "+linesLeft+" more lines";
 				SlicedSprite.enabled = true;
 				
 				// In the tutorial, a pick hides the tip popup and sets BlankLines so Update starts
@@ -228,31 +228,31 @@ public class LineSelect : MonoBehaviour
 		if (lineToken.Sprite.spriteName == "color02@2x~ipad") {
 				BetButton.PickList.Remove(Line);
 				pressInt--;
-				bool hhh = false;
-				int coootG1 = 0;
+				bool changed = false;
+				int greyCount = 0;
 				foreach (var item in SlotMachine.ProgressBarTime.element)
 				{
 					if(item.enabled)
 					{
 						if(item.spriteName == "elementGrey")
 						{
-							coootG1++;
+							greyCount++;
 						}
 					}
 				}
-				int Countffck1 = 0;
+				int position = 0;
 				foreach (var item in SlotMachine.ProgressBarTime.element)
 				{
-					Countffck1++;
+					position++;
 					if(item.enabled)
 					{
-						if(Countffck1 == coootG1 || coootG1 == 0)
+						if(position == greyCount || greyCount == 0)
 						{
 							if(item.spriteName == "elementGrey")
 							{
-								if(!hhh)
+								if(!changed)
 								{
-									hhh = true ;
+									changed = true ;
 									item.spriteName = "elementWhite";
 								}
 							}
@@ -260,8 +260,8 @@ public class LineSelect : MonoBehaviour
 					}
 				}
 				
-				int linesIntoK = Globals.client.newUser.NumberLineBet - pressInt;
-				NumberLineBet.text = "Select "+linesIntoK+" more lines";
+				int linesLeft = Globals.client.newUser.NumberLineBet - pressInt;
+				NumberLineBet.text = "Select "+linesLeft+" more lines";
 				SlicedSprite.enabled = false;
 				if (lineToken.Sprite.spriteName == "color02@2x~ipad")
 					lineToken.Sprite.spriteName = "ButtEmpty@2x~ipad";
@@ -270,26 +270,26 @@ public class LineSelect : MonoBehaviour
 		else if(pressInt < Globals.client.newUser.NumberLineBet)
 		{
 				BetButton.PickList.Add(Line);
-				foreach(var Line in SlotMachine.lineSelects)
+				foreach(var lineSelect in SlotMachine.lineSelects)
 				{
-					if(Line.Line == this.Line)
+					if(lineSelect.Line == this.Line)
 					{
-						Line.lineToken.Col.enabled = false;
+						lineSelect.lineToken.Col.enabled = false;
 					}
 				}
 				pressInt++;
-				bool hhh = false;
+				bool changed = false;
 				foreach (var item in SlotMachine.ProgressBarTime.element)
 				{
-					if (item.enabled && item.spriteName == "elementWhite" && !hhh)
+					if (item.enabled && item.spriteName == "elementWhite" && !changed)
 					{	
-						hhh = true ;
+						changed = true ;
 						item.spriteName = "elementGrey"; 
 					}
 				}
 				//NUMBERS TO LINE
-				int linesIntoK = Globals.client.newUser.NumberLineBet - pressInt;
-				NumberLineBet.text = "Select "+linesIntoK+" more lines";
+				int linesLeft = Globals.client.newUser.NumberLineBet - pressInt;
+				NumberLineBet.text = "Select "+linesLeft+" more lines";
 				SlicedSprite.enabled = true;
 				if (lineToken.Sprite.spriteName == "ButtEmpty@2x~ipad")
 					lineToken.Sprite.spriteName = "color02@2x~ipad";
@@ -403,14 +403,14 @@ public class LineSelect : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Tutorial step j: blinks this line's highlight for 2 s, then moves the popup, arrow and hand
+	/// Tutorial step: blinks this line's highlight for 2 s, then moves the popup, arrow and hand
 	/// to the next line. Step 3 starts the turn timer.
 	/// </summary>
-	IEnumerator Animate(int j)
+	IEnumerator Animate(int step)
 	{
 		SlotMachine.PopUpGame.Hand.PosCoin1 = new Vector3(-1450,-320,0);
 		SlotMachine.PopUpGame.Hand.SpriteBackHand.enabled = false;
-		if (j == 3) {
+		if (step == 3) {
 				SlotMachine.PopUpGame.Hand.SpriteBackHand.enabled = false;
 				SlotMachine.PopUpGame.LabelTot.enabled = true;
 				SlotMachine.PopUpGame.SpriteBackTot.enabled = true;
@@ -443,7 +443,7 @@ public class LineSelect : MonoBehaviour
 		SlicedSprite.enabled = true;
 		
 		SlotMachine.PopUpGame.Hand.SpriteBackHand.enabled = true;
-		if (j == 0) {
+		if (step == 0) {
 				SlotMachine.PopUpGame.LabelTot.enabled = true;
 				SlotMachine.PopUpGame.SpriteBackTot.enabled = true;
 				SlotMachine.PopUpGame.SpriteBackMark.enabled = true;
@@ -491,7 +491,7 @@ public class LineSelect : MonoBehaviour
 								
 				SlotMachine.PopUpGame.Hand.goTo(-434,136);
 			}
-		if (j == 1) {
+		if (step == 1) {
 				SlotMachine.PopUpGame.LabelTot.enabled = true;
 				SlotMachine.PopUpGame.SpriteBackTot.enabled = true;
 				SlotMachine.PopUpGame.SpriteBackMark.enabled = true;
@@ -526,7 +526,7 @@ public class LineSelect : MonoBehaviour
 				SlotMachine.PopUpGame.Hand.PosCoin1 = new Vector3(464,-89,-18);
 				SlotMachine.PopUpGame.Hand.goTo(464,-89);
 			}
-		if (j == 2) 
+		if (step == 2) 
 		{
 				// Step 1 keeps line 25 only with ToturialVersion 1.
 				if (SlotMachine.PopUpGame.Hand.lineToken25 != null)
