@@ -90,7 +90,7 @@ public class Spinner : MonoBehaviour
     /// Returns the first token with isStop set, or null. Slowdown and StartSlowdown read its
     /// position without a null check, so a spin must first mark a token in SpinningOne.
     /// </summary>
-    private Token idStapeTokens    //For find which Token is stope
+    private Token StopToken    //For find which Token is stope
         {
         get{
             foreach (Token token in Tokens)
@@ -108,9 +108,9 @@ public class Spinner : MonoBehaviour
 
     private State state;
 
-    private float ShrinkSpid = 16.5f;
+    private float spinSpeed = 16.5f;
 
-    private float ShrinkSpidDoun = 0;
+    private float slowdownDistance = 0;
 
     public
     string spinnerId = string.Empty;
@@ -193,7 +193,7 @@ public class Spinner : MonoBehaviour
 
         // This is integer division. With Size 140 and Spacing 10, the result is 150 / 70 = 2.
         // Worker later overwrites the value when a spin starts.
-        ShrinkSpid = (Size + Spacing) / 70;
+        spinSpeed = (Size + Spacing) / 70;
 
         targetPosition = 330;
 
@@ -303,7 +303,7 @@ public class Spinner : MonoBehaviour
         
     }
 
-    IEnumerator refal()
+    IEnumerator PlayStartSounds()
     {
         AudioStartSpin.Play();
         yield return new WaitForSeconds(0.3f);
@@ -340,7 +340,7 @@ public class Spinner : MonoBehaviour
         // reels.
         if (spinnerId == "spinnerId 0")
         {
-            StartCoroutine(refal());
+            StartCoroutine(PlayStartSounds());
         }
     }
 
@@ -359,7 +359,7 @@ public class Spinner : MonoBehaviour
                 if (TokenDicrund.ContainsKey(pic) && runit)
                 {
                     isStartTorunPic = true;
-                    int kkk = 0;
+                    int frame = 0;
                     if (pic == 10)
                     {
                         Tokens[i].Sprite.transform.localScale = new Vector3(181, 165, 0);
@@ -376,11 +376,11 @@ public class Spinner : MonoBehaviour
                     }
                     while (isStartTorunPic)
                     {
-                        Tokens[i].Sprite.spriteName = TokenDicrund[pic][kkk];
-                        kkk++;
+                        Tokens[i].Sprite.spriteName = TokenDicrund[pic][frame];
+                        frame++;
                         // Wraps the frame index. For example, with 10 frames, index 9 is followed
                         // by 0.
-                        kkk = kkk % TokenDicrund[pic].Count;
+                        frame = frame % TokenDicrund[pic].Count;
                         yield return new WaitForSeconds(0.11f);
                     }
                     Tokens[i].Sprite.spriteName = TokenDic[pic];
@@ -474,9 +474,9 @@ public class Spinner : MonoBehaviour
         Log = 2.1f;
 
         // With Size 140 and Spacing 10, the step is 150 / 2.1 ≈ 71.4 units per fixed step.
-        ShrinkSpid = _size / Log;
+        spinSpeed = _size / Log;
 
-        ShrinkSpidDoun = 0;
+        slowdownDistance = 0;
 
         state = State.SpinningOne;
 
@@ -521,42 +521,40 @@ public class Spinner : MonoBehaviour
         
         if (state == State.Slowdown)
         {
-            // ShrinkSpidDoun grows on every token move, so the speed is halved only on the first
+            // slowdownDistance grows on every token move, so the speed is halved only on the first
             // Slowdown frame.
-            if (ShrinkSpidDoun == 0)
+            if (slowdownDistance == 0)
             {
-                ShrinkSpid = ShrinkSpid / 2;
+                spinSpeed = spinSpeed / 2;
             }
-            Token TokenInIndex = idStapeTokens;
+            float stop = StopToken.transform.localPosition.y;
 
-            float stop = TokenInIndex.transform.localPosition.y;
-
-            bool isSpasuyal = false;
+            bool snap = false;
 
             // When the stop token is closer than one step, the reel snaps exactly onto it instead
             // of overshooting. It does so only if the preceding reel p is absent or has already
             // stopped, which keeps the reels landing in order.
-            if (stop < ShrinkSpid && stop > 0)
+            if (stop < spinSpeed && stop > 0)
             {
                 if (p == null || p.isStop)
                 {
-                    isSpasuyal = true;
+                    snap = true;
                 }
             }
 
             foreach (Token token in tokens)
             {
                 float y;
-                if (!isSpasuyal)
+                if (!snap)
 	            {
-		            y = token.transform.localPosition.y - ShrinkSpid;
+		            y = token.transform.localPosition.y - spinSpeed;
 	            }
                 else
 	            {
                     y = token.transform.localPosition.y - stop;
 	            }    
 
-              ShrinkSpidDoun += ShrinkSpid;
+              slowdownDistance += spinSpeed;
                 // Wraps tokens that pass below the strip back to the top. Length times (Size +
                 // Spacing) is the height of one full loop.
                 while (y / (Size) < -Length / 2)
@@ -622,27 +620,25 @@ public class Spinner : MonoBehaviour
                 Audiostillmoving.Play();
             }
 
-            Token TokenInIndex = idStapeTokens;
-
             // Slowdown begins when the stop token sits two rows above centre.
-            float stop = TokenInIndex.transform.localPosition.y - ((Size + Spacing) *2);
+            float stop = StopToken.transform.localPosition.y - ((Size + Spacing) *2);
 
-            bool isSpasuyal = false;
+            bool snap = false;
 
-            if (stop < ShrinkSpid && stop > 0)
+            if (stop < spinSpeed && stop > 0)
             {
                 if (p == null || p.isStop)
                 {
-                    isSpasuyal = true;
+                    snap = true;
                 }
             }
 
             foreach (Token token in tokens)
             {
                 float y;
-                if (!isSpasuyal)
+                if (!snap)
                 {
-                    y = token.transform.localPosition.y - ShrinkSpid;
+                    y = token.transform.localPosition.y - spinSpeed;
                 }
                 else
                 {
@@ -705,7 +701,7 @@ public class Spinner : MonoBehaviour
                             // condition holds.
                             if (isStoperEnd || (!isStoper))
                             {
-                                StartCoroutine(count1(0.2f));
+                                StartCoroutine(SlowdownAfter(0.2f));
                             }
                         }
                     }
@@ -732,9 +728,9 @@ public class Spinner : MonoBehaviour
             }
             // Marks the token below the first inserted one as the stop token, so the middle result
             // lands on centre.
-            int index1231 = (indexInsertPic + 1) % Tokens.Count;
+            int stopIndex = (indexInsertPic + 1) % Tokens.Count;
 
-            Tokens[index1231].isStop = true;
+            Tokens[stopIndex].isStop = true;
 
             
             for (int i1 = 0; i1 < 3; i1++)
@@ -761,7 +757,7 @@ public class Spinner : MonoBehaviour
             {
                 var token = tokens[j];
 
-                float y = token.transform.localPosition.y - ShrinkSpid;
+                float y = token.transform.localPosition.y - spinSpeed;
                     while (y / (Size) < -Length / 2)
                     {
                         y += Length * (Size + Spacing);
@@ -783,8 +779,7 @@ public class Spinner : MonoBehaviour
                     {
                         if (!tokens[beforIndex].isStop && !tokens[nextIndex].isStop && !token.isStop)
                         {
-                            int i15 = UnityEngine.Random.Range(Min, Max);
-                            token.Sprite.spriteName = TokenDic[i15];
+                            token.Sprite.spriteName = TokenDic[UnityEngine.Random.Range(Min, Max)];
                         }
                     }
                 }
@@ -845,22 +840,22 @@ public class Spinner : MonoBehaviour
             int j;
             j = 0;
             state = State.Idle;
-            int linesss = 4;
+            int reel = 4;
             if (spinnerId == "spinnerId 3")
             {
-                linesss = 3;
+                reel = 3;
             }
             if (spinnerId == "spinnerId 2")
             {
-                linesss = 2;
+                reel = 2;
             }
             if (spinnerId == "spinnerId 1")
             {
-                linesss = 1;
+                reel = 1;
             }
             if (spinnerId == "spinnerId 0")
             {
-                linesss = 0;
+                reel = 0;
             }
 
             foreach (Token token in tokens)
@@ -876,17 +871,17 @@ public class Spinner : MonoBehaviour
 
                 if (token.transform.localPosition.y == 0)
                 {
-                    token.Sprite.spriteName = TokenDic[Globals.client.newUser.BeginMatrix.getLine(linesss, 1)];
+                    token.Sprite.spriteName = TokenDic[Globals.client.newUser.BeginMatrix.getLine(reel, 1)];
                 }
 
                 if (token.transform.localPosition.y == - (Size + Spacing))
                 {
-                    token.Sprite.spriteName = TokenDic[Globals.client.newUser.BeginMatrix.getLine(linesss, 2)];
+                    token.Sprite.spriteName = TokenDic[Globals.client.newUser.BeginMatrix.getLine(reel, 2)];
                 }
 
                 if (token.transform.localPosition.y == (Size + Spacing))
                 {
-                    token.Sprite.spriteName = TokenDic[Globals.client.newUser.BeginMatrix.getLine(linesss ,0)];
+                    token.Sprite.spriteName = TokenDic[Globals.client.newUser.BeginMatrix.getLine(reel ,0)];
                 }
 
                 j++;
@@ -895,7 +890,7 @@ public class Spinner : MonoBehaviour
     }
 
 
-    private IEnumerator count1(float time)
+    private IEnumerator SlowdownAfter(float time)
     {
         yield return new WaitForSeconds(time);
         isStop = true;
