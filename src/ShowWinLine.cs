@@ -89,7 +89,7 @@ public class ShowWinLine : MonoBehaviour
         }
 
 
-        int Lasti = -1;
+        int lastLine = -1;
 
         foreach (int i in LineOn)
         {
@@ -107,7 +107,7 @@ public class ShowWinLine : MonoBehaviour
                 }
 
 
-                List<int> TokinLineLite = new List<int>();
+                List<int> frameIndexes = new List<int>();
                 if (winAnnouncement.WinType == WinAnnouncement.WinTypes.Scatered) //Scatered
                 {
                     Announcement.NumberAnnouncementLabel.text = "Win = " + winAnnouncement.Amount.ToString() + " Free Spins";
@@ -117,8 +117,7 @@ public class ShowWinLine : MonoBehaviour
                 {
                     // A flat cell index with 5 cells per row: row 2, column 3 gives 13. Tokenframe
                     // needs an entry for each index.
-                    int num = photo.Line * 5 + photo.Cell;
-                    TokinLineLite.Add(num);
+                    frameIndexes.Add(photo.Line * WinLines.Width + photo.Cell);
 
                     int cell = photo.Cell;
                     int line = photo.Line;
@@ -134,7 +133,7 @@ public class ShowWinLine : MonoBehaviour
 
                 }
 
-                foreach (int j in TokinLineLite)
+                foreach (int j in frameIndexes)
                 {
                     Tokenframe[j].TokenFrameShow.enabled = true;
                     Tokenframe[j].fun = TokenFrameSliced.TokenFrameState.run;
@@ -145,7 +144,7 @@ public class ShowWinLine : MonoBehaviour
                 AudioWinner.Play();
                 yield return new WaitForSeconds(1.7f);
 
-                foreach (int j in TokinLineLite)
+                foreach (int j in frameIndexes)
                 {
                     Tokenframe[j].TokenFrameShow.enabled = false;
                     Tokenframe[j].fun = TokenFrameSliced.TokenFrameState.stopRun;
@@ -170,11 +169,11 @@ public class ShowWinLine : MonoBehaviour
                     {
                         // Adds a short pause when the same line plays twice in a row, so the two
                         // flashes stay visible as separate events.
-                        if (i == Lasti)
+                        if (i == lastLine)
                         {
                             yield return new WaitForSeconds(0.2f);
                         }
-                        Lasti = i;
+                        lastLine = i;
                         WinAnnouncement winAnnouncement = new WinAnnouncement();
                        
                         // Throws KeyNotFoundException if a line has a sprite but no dictionary
@@ -185,8 +184,8 @@ public class ShowWinLine : MonoBehaviour
                             LineShowWinAnnouncement[i].RemoveAt(0);
                         }
 
-                        List<int> TokinLineLite = new List<int>();
-                        List<int> TokinPhotoLite = new List<int>();
+                        List<int> frameIndexes = new List<int>();
+                        List<int> photoNumbers = new List<int>();
                         if (winAnnouncement != null)
                         {
 
@@ -229,9 +228,8 @@ public class ShowWinLine : MonoBehaviour
 
                             foreach (Photo photo in winAnnouncement.PhotoList)
                             {
-                                int num = photo.Line * 5 + photo.Cell;
-                                    TokinLineLite.Add(num);
-                                    TokinPhotoLite.Add(photo.NumberOfPhoto);
+                                frameIndexes.Add(photo.Line * WinLines.Width + photo.Cell);
+                                photoNumbers.Add(photo.NumberOfPhoto);
                                 int cell = photo.Cell;
                                 int line = photo.Line;
                                 int NumberOfPhoto = photo.NumberOfPhoto;
@@ -248,7 +246,7 @@ public class ShowWinLine : MonoBehaviour
 
 
 
-                        foreach (int j in TokinLineLite)
+                        foreach (int j in frameIndexes)
                         {
                             Tokenframe[j].fun = TokenFrameSliced.TokenFrameState.run;
                             Tokenframe[j].TokenFrameShow.enabled = true;
@@ -308,7 +306,7 @@ public class ShowWinLine : MonoBehaviour
                             spinner1.isStartTorunPic = false;
                         }
 
-                        foreach (int j in TokinLineLite)
+                        foreach (int j in frameIndexes)
                         {
                             Tokenframe[j].TokenFrameShow.enabled = false;
                             Tokenframe[j].fun = TokenFrameSliced.TokenFrameState.stopRun;
