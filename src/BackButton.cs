@@ -39,9 +39,9 @@ public class BackButton : MonoBehaviour {
 		// Drains every queued message, not just the last one, answering each to the server as it
 		// is removed.
 		while(Globals.Messages.Count > 0) {
-			MessageBO tempmessage =(MessageBO)Globals.Messages[0];
+			MessageBO message = Globals.Messages[0];
 			Globals.Messages.RemoveAt(0);
-			responseMessage(tempmessage.MessageID);
+			responseMessage(message.MessageID);
 		}
 	}
 
