@@ -57,8 +57,7 @@ public class ContinueButton : MonoBehaviour
                 SlotMachine.CloseAll();
 
                 SlotMachine.PopUpGame.SpriteContinueCol.enabled = true;
-                AssemblyCSharp.Player[] p = Globals.client.newUser.Player.ToArray();
-                SlotMachine.onGameStart(p);
+                SlotMachine.onGameStart(Globals.client.newUser.Player.ToArray());
 
                 SlotMachine.onbettingRoundEvent();
                 SlotMachine.PopUpGame.SpriteBackTot1.enabled = false;
@@ -398,8 +397,8 @@ public class ContinueButton : MonoBehaviour
     public void SetActionButton(int type, string str)
     {
 
-        string RequestListUri = "https://gameserver.example/testwebservice/MessageHandler.ashx?Op=ActionButton&Session=" + Globals.client.Session.ToString() + "&type=" + type + "&str=" + str;
-        StartCoroutine(Globals.client.getUrL(RequestListUri, new AssemblyCSharp.Client.GetWWW(SetActionButtonResult)));
+        string url = "https://gameserver.example/testwebservice/MessageHandler.ashx?Op=ActionButton&Session=" + Globals.client.Session.ToString() + "&type=" + type + "&str=" + str;
+        StartCoroutine(Globals.client.getUrL(url, new AssemblyCSharp.Client.GetWWW(SetActionButtonResult)));
     }
     public void SetActionButtonResult(string result)
     {
@@ -419,7 +418,7 @@ public class ContinueButton : MonoBehaviour
     public void UserLift()
     {
 
-        string RequestListUri = "https://gameserver.example/testwebservice/GroupSlotHandler.ashx?Op=UserLeft&Session=" + Globals.client.uGameBO.Session.ToString() + "&GroupSlotId=" + Globals.client.newUser.GroupSlotId;
-        StartCoroutine(Globals.client.getUrL(RequestListUri, new AssemblyCSharp.Client.GetWWW(Globals.client.bbbb)));
+        string url = "https://gameserver.example/testwebservice/GroupSlotHandler.ashx?Op=UserLeft&Session=" + Globals.client.uGameBO.Session.ToString() + "&GroupSlotId=" + Globals.client.newUser.GroupSlotId;
+        StartCoroutine(Globals.client.getUrL(url, new AssemblyCSharp.Client.GetWWW(Globals.client.bbbb)));
     }
 }
