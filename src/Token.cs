@@ -25,11 +25,11 @@ public class Token : MonoBehaviour
     public int pic;
 
 
-    public void Init(Globals.SlotMachineToken d, UIAtlas t)
+    public void Init(Globals.SlotMachineToken token, UIAtlas atlas)
     {
-        Sprite.atlas = t;
-        Sprite.spriteName = d.Icon;
-        Info = d;
+        Sprite.atlas = atlas;
+        Sprite.spriteName = token.Icon;
+        Info = token;
         isStop = false;
 
     }
