@@ -207,7 +207,7 @@ public class BetButton : MonoBehaviour
 		Localytics.tagEventWithAttributes(nameEvent, dictAndroid);
 	}
 
-	public void SendBet(List<int> Line)
+	public void SendBet(List<int> lines)
 	{
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
 		// Counters start at 0 when the keys are missing, because PlayerPrefs.GetInt returns 0 by
@@ -263,16 +263,16 @@ public class BetButton : MonoBehaviour
 		}
 		// Lines are joined with "A", for example [3,7,12] gives "3A7A12"; an empty list gives an
 		// empty Lines value.
-		string text = string.Empty;
-		foreach (int num in Line)
+		string linesText = string.Empty;
+		foreach (int line in lines)
 		{
-			if (text == string.Empty)
+			if (linesText == string.Empty)
 			{
-				text += num;
+				linesText += line;
 			}
 			else
 			{
-				text = text + "A" + num;
+				linesText = linesText + "A" + line;
 			}
 		}
 		string url = string.Concat(new string[]
@@ -280,7 +280,7 @@ public class BetButton : MonoBehaviour
 			"https://game-host.example/ashtestwebservice/GroupSlotHandler.ashx?Op=bettingRound&Session=",
 			Globals.client.uGameBO.Session.ToString(),
 			"&Lines=",
-			text
+			linesText
 		});
 		// The request runs as a coroutine on this component, so disabling or destroying it stops
 		// the request.
