@@ -171,8 +171,8 @@ public class PopUpGame : MonoBehaviour
 		// is integer division, e.g. 3*100/8 = 37.
 		if (facebookChoosing != 0 && facebookChoosing != -1 && ChooseInvite.CheckboxTokens.Count != 0)
 		{
-			int calc = facebookChoosing*100/ChooseInvite.CheckboxTokens.Count;
-			SlotMachine.SetActionButton(28,calc.ToString());
+			int percent = facebookChoosing*100/ChooseInvite.CheckboxTokens.Count;
+			SlotMachine.SetActionButton(28,percent.ToString());
 		}
   		BackgroundHide.enabled = false;
   		
@@ -181,9 +181,9 @@ public class PopUpGame : MonoBehaviour
 		
 		// Checkboxes are disabled first so they cannot be toggled while their destruction is
 		// waiting.
-		foreach  (CheckboxTokenInvite Checkbar in ChooseInvite.CheckboxTokens)
+		foreach  (CheckboxTokenInvite checkbox in ChooseInvite.CheckboxTokens)
 		{
-			Checkbar.IsEnabled = false;
+			checkbox.IsEnabled = false;
 		}
 		
 		// This waits for friend selection to finish before tearing down the list. It polls every
