@@ -108,46 +108,46 @@ public class PopUpMessageGame : MonoBehaviour
 	/// </summary>
 	public void AddToken(ActionButtonBO ActionButton, long Messageid)
 	{
-		TextureToken temp = Instantiate(TextureTokenPrefab) as TextureToken;
-		temp.transform.parent = transform;
-		temp.PopUpMessageGame = this;
-		temp.PopUpGame = PopUpGame;
-		temp.ActionButton = ActionButton;
-		temp.Messageid = Messageid;
+		TextureToken token = Instantiate(TextureTokenPrefab) as TextureToken;
+		token.transform.parent = transform;
+		token.PopUpMessageGame = this;
+		token.PopUpGame = PopUpGame;
+		token.ActionButton = ActionButton;
+		token.Messageid = Messageid;
 
 		if (ActionButton.actionType == ActionButtonBO.ActionType.Text || ActionButton.actionType == ActionButtonBO.ActionType.TextPic)
 		{
-			temp.uILabelToken.Label.text = ActionButton.MessageTitle;
-			temp.uILabelToken.Label.transform.localPosition = new Vector3(float.Parse(ActionButton.X), float.Parse(ActionButton.Y), float.Parse(ActionButton.Z));
-			temp.uILabelToken.Label.enabled = false;
-			temp.ColButton.enabled = false;
+			token.uILabelToken.Label.text = ActionButton.MessageTitle;
+			token.uILabelToken.Label.transform.localPosition = new Vector3(float.Parse(ActionButton.X), float.Parse(ActionButton.Y), float.Parse(ActionButton.Z));
+			token.uILabelToken.Label.enabled = false;
+			token.ColButton.enabled = false;
 		}
 		else
 		{
-			temp.uILabelToken.Label.enabled = false;
-			temp.uILabelToken = null;
+			token.uILabelToken.Label.enabled = false;
+			token.uILabelToken = null;
 		}
 
 		if (ActionButton.Picture != string.Empty && ActionButton.Picture != null)
 		{
-			temp.TextureButton.UITextureTokenCol = temp.TextureButton.collider;
-			temp.TextureButton.textureToken = temp;
-			temp.TextureButton.UITextureTexture.enabled = false;
-			temp.TextureButton.transform.localPosition = new Vector3(float.Parse(ActionButton.X), float.Parse(ActionButton.Y), float.Parse(ActionButton.Z));
-			temp.TextureButton.transform.localScale = new Vector3(float.Parse(ActionButton.ScaleX), float.Parse(ActionButton.ScaleY), temp.transform.localScale.z);
-			StartCoroutine(getUrL(ActionButton.Picture, GetTexture, temp));
+			token.TextureButton.UITextureTokenCol = token.TextureButton.collider;
+			token.TextureButton.textureToken = token;
+			token.TextureButton.UITextureTexture.enabled = false;
+			token.TextureButton.transform.localPosition = new Vector3(float.Parse(ActionButton.X), float.Parse(ActionButton.Y), float.Parse(ActionButton.Z));
+			token.TextureButton.transform.localScale = new Vector3(float.Parse(ActionButton.ScaleX), float.Parse(ActionButton.ScaleY), token.transform.localScale.z);
+			StartCoroutine(getUrL(ActionButton.Picture, GetTexture, token));
 		}
 		else
 		{
-			temp.TextureButton.enabled = false;
-			temp.TextureButton = null;
+			token.TextureButton.enabled = false;
+			token.TextureButton = null;
 		}
-		if (ActionButton.actionType == ActionButtonBO.ActionType.Pic && temp.TextureButton != null)
+		if (ActionButton.actionType == ActionButtonBO.ActionType.Pic && token.TextureButton != null)
 		{
-			temp.ColButton.enabled = false;
-			temp.TextureButton.UITextureTokenCol.enabled = false;
+			token.ColButton.enabled = false;
+			token.TextureButton.UITextureTokenCol.enabled = false;
 		}
-		TextureTokens.Add(temp);
+		TextureTokens.Add(token);
 	}
 
 	public IEnumerator getUrL(string Url, GetPic Callback, TextureToken t)
@@ -174,13 +174,13 @@ public class PopUpMessageGame : MonoBehaviour
 
 	IEnumerator GetTextureBack(string PictureUrl)
 	{
-		WWW url = new WWW(PictureUrl);
-		yield return url;
+		WWW www = new WWW(PictureUrl);
+		yield return www;
 		Shader shaderInResources = Shader.Find("Unlit/Transparent Colored");
 		if (shaderInResources != null)
 		{
 			Material m = new Material(shaderInResources);
-			m.mainTexture = url.texture;
+			m.mainTexture = www.texture;
 			textureBackGround.material = m;
 		}
 		isBackGroundDane = true;
