@@ -801,45 +801,44 @@ public class SlotMachine : MonoBehaviour
 	/// </summary>
 	public void GetMessagesResolt(string result)
 	{
-		JSONNode i = JSON.Parse(result);
-		int Count = i.Count;
+		JSONNode messages = JSON.Parse(result);
+		int Count = messages.Count;
 		for (int x = 0; x < Count; x++)
 		{
-			MessageBO MB = new MessageBO();
-			MB.MessageID = long.Parse((string)i[x]["MessageID"]);
-			MB.MessageBody = (string)i[x]["MessageBody"];
-			MB.messageType = (MessageBO.MessageType)i[x]["messageType"].AsInt;
-			MB.Group = i[x]["Group"].AsInt;
-			MB.MessageTitle = (string)i[x]["MessageTitle"];
-			MB.Picture = (string)i[x]["Picture"];
-			MB.UserIDFrom = long.Parse((string)i[x]["UserIDFrom"]);
-			MB.UserIDTo = long.Parse((string)i[x]["UserIDTo"]);
-			JSONNode j = i[x]["Action"];
-			int Count1 = j.Count;
+			MessageBO message = new MessageBO();
+			message.MessageID = long.Parse((string)messages[x]["MessageID"]);
+			message.MessageBody = (string)messages[x]["MessageBody"];
+			message.messageType = (MessageBO.MessageType)messages[x]["messageType"].AsInt;
+			message.Group = messages[x]["Group"].AsInt;
+			message.MessageTitle = (string)messages[x]["MessageTitle"];
+			message.Picture = (string)messages[x]["Picture"];
+			message.UserIDFrom = long.Parse((string)messages[x]["UserIDFrom"]);
+			message.UserIDTo = long.Parse((string)messages[x]["UserIDTo"]);
+			int Count1 = messages[x]["Action"].Count;
 			for (int y = 0; y < Count1; y++)
 			{
-				ActionButtonBO AB = new ActionButtonBO();
-				AB.Action = (string)i[x]["Action"][y]["Action"];
-				AB.ActionButtonID = i[x]["Action"][y]["ActionButtonID"].AsInt;
-				AB.actionType = (ActionButtonBO.ActionType)i[x]["Action"][y]["Actiontype"].AsInt;
-				AB.IsCheckBox = i[x]["Action"][y]["IsCheckBox"].AsBool;
-				AB.MessageBody = (string)i[x]["Action"][y]["MessageBody"];
-				AB.MessageTitle = (string)i[x]["Action"][y]["MessageTitle"];
-				AB.NotAction = (string)i[x]["Action"][y]["NotAction"];
-				AB.Picture = (string)i[x]["Action"][y]["Picture"];
-				AB.Color1 = (string)i[x]["Action"][y]["Color"];
-				AB.ScaleX = (string)i[x]["Action"][y]["ScaleX"];
-				AB.ScaleY = (string)i[x]["Action"][y]["ScaleY"];
-				AB.ScaleZ = (string)i[x]["Action"][y]["ScaleZ"];
-				AB.TimeLeft = TimeSpan.Parse((string)i[x]["Action"][y]["TimeLeft"]);
-				AB.X = (string)i[x]["Action"][y]["X"];
-				AB.Y = (string)i[x]["Action"][y]["Y"];
-				AB.Z = (string)i[x]["Action"][y]["Z"];
-				MB.Action.Add(AB);
+				ActionButtonBO button = new ActionButtonBO();
+				button.Action = (string)messages[x]["Action"][y]["Action"];
+				button.ActionButtonID = messages[x]["Action"][y]["ActionButtonID"].AsInt;
+				button.actionType = (ActionButtonBO.ActionType)messages[x]["Action"][y]["Actiontype"].AsInt;
+				button.IsCheckBox = messages[x]["Action"][y]["IsCheckBox"].AsBool;
+				button.MessageBody = (string)messages[x]["Action"][y]["MessageBody"];
+				button.MessageTitle = (string)messages[x]["Action"][y]["MessageTitle"];
+				button.NotAction = (string)messages[x]["Action"][y]["NotAction"];
+				button.Picture = (string)messages[x]["Action"][y]["Picture"];
+				button.Color1 = (string)messages[x]["Action"][y]["Color"];
+				button.ScaleX = (string)messages[x]["Action"][y]["ScaleX"];
+				button.ScaleY = (string)messages[x]["Action"][y]["ScaleY"];
+				button.ScaleZ = (string)messages[x]["Action"][y]["ScaleZ"];
+				button.TimeLeft = TimeSpan.Parse((string)messages[x]["Action"][y]["TimeLeft"]);
+				button.X = (string)messages[x]["Action"][y]["X"];
+				button.Y = (string)messages[x]["Action"][y]["Y"];
+				button.Z = (string)messages[x]["Action"][y]["Z"];
+				message.Action.Add(button);
 			}
-			if (MB.Action.Count > 0)
+			if (message.Action.Count > 0)
 			{
-				Globals.Messages.Add(MB);
+				Globals.Messages.Add(message);
 			}
 		}
 	}
@@ -880,13 +879,13 @@ public class SlotMachine : MonoBehaviour
 	/// </summary>
 	private IEnumerator PostForm(string Url, WWWForm form, GetWWW Callback)
 	{
-		WWW www1 = new WWW(Url, form);
-		yield return www1;
-		string temp = www1.error == null ? www1.text : string.Empty;
-		www1.Dispose();
-		if (temp != string.Empty && Callback != null)
+		WWW www = new WWW(Url, form);
+		yield return www;
+		string reply = www.error == null ? www.text : string.Empty;
+		www.Dispose();
+		if (reply != string.Empty && Callback != null)
 		{
-			Callback(temp);
+			Callback(reply);
 		}
 	}
 
