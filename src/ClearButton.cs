@@ -19,9 +19,9 @@ public class ClearButton : MonoBehaviour
 			// moving them out of the loop does not change the result.
 			this.BetButton.PickList.Clear();
 
-            foreach (var item1 in this.BetButton.SlotMachine.ProgressBarTime.element)
+            foreach (var element in this.BetButton.SlotMachine.ProgressBarTime.element)
             {
-                item1.spriteName = "elementWhite";
+                element.spriteName = "elementWhite";
             } 
 
             if (item.lineToken.Sprite.spriteName == "color02@2x~ipad") 
@@ -51,9 +51,9 @@ public class ClearButton : MonoBehaviour
 			}			
         	this.BetButton.PickList.Clear();
 
-		    foreach (var item1 in this.BetButton.SlotMachine.ProgressBarTime.element)
+		    foreach (var element in this.BetButton.SlotMachine.ProgressBarTime.element)
 		    {
-		        item1.spriteName = "elementWhite";
+		        element.spriteName = "elementWhite";
 		    } 
 
 		    if (item.lineToken.Sprite.spriteName == "color02@2x~ipad") 
