@@ -53,7 +53,7 @@ public class AddBuddyGame : MonoBehaviour {
 	
 	public IEnumerator getUrL(string Url, GetWWW Callback)
 	{
-		string temp = string.Empty;
+		string text = string.Empty;
 		lock (objLock1)
 		{
 			www = new WWW(Url);
@@ -64,12 +64,12 @@ public class AddBuddyGame : MonoBehaviour {
 			
 			if (www.error == null)
 			{
-				temp = www.text;
+				text = www.text;
 			}
 			www.Dispose();
 		}
-		if (temp != string.Empty && Callback != null)
-			Callback(temp);
+		if (text != string.Empty && Callback != null)
+			Callback(text);
 	}
 	
 	private void setAddFriendshipResult(string result)

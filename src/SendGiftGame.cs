@@ -64,7 +64,7 @@ public class SendGiftGame : MonoBehaviour {
 
 	public IEnumerator getUrL(String Url, GetWWW Callback)
 	{
-		string temp = String.Empty;
+		string text = String.Empty;
 		// A lock cannot contain yield in C#, so this does not compile as written.
 		lock (objLock1) {
 			www = new WWW (Url);
@@ -72,14 +72,14 @@ public class SendGiftGame : MonoBehaviour {
 				yield return www;
 			}
 			if(www.error == null){
-				temp = www.text;
+				text = www.text;
 			}
 			www.Dispose();
 		}
 
 		// The callback is skipped for an empty body or a failed request.
-		if (temp != String.Empty && Callback != null) {
-			Callback (temp);
+		if (text != String.Empty && Callback != null) {
+			Callback (text);
 		}
 	}
 
