@@ -56,9 +56,9 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 
 	public bool flag = true;
 
-	private List<UserClientBO> temp = new List<UserClientBO>();
+	private List<UserClientBO> friendsWithFacebook = new List<UserClientBO>();
 
-	private List<UserClientBO> temp3 = new List<UserClientBO>();
+	private List<UserClientBO> friendsWithoutFacebook = new List<UserClientBO>();
 
 	private object objLock = new object();
 
@@ -72,7 +72,7 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 
 	private bool IsHebrew(char c)
 	{
-		return c >= '\u05d0' && c <= '\u05ea';
+		return c >= FirstHebChar && c <= LastHebChar;
 	}
 
 	private void Start()
@@ -103,22 +103,22 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Removes and returns one entry of temp. The caller checks that temp is not empty, since an
-	/// empty list would throw here.
+	/// Removes and returns one entry of friendsWithFacebook. The caller checks that it is not
+	/// empty, since an empty list would throw here.
 	/// </summary>
 	public UserClientBO randomFriend()
 	{
 		UserClientBO ret = null;
-		if (this.temp.Count == 1)
+		if (this.friendsWithFacebook.Count == 1)
 		{
-			ret = this.temp[0];
+			ret = this.friendsWithFacebook[0];
 		}
 		else
 		{
 			// Range with int bounds excludes the upper bound, so the index runs from 0 to Count-1.
-			ret = this.temp[UnityEngine.Random.Range(0, this.temp.Count)];
+			ret = this.friendsWithFacebook[UnityEngine.Random.Range(0, this.friendsWithFacebook.Count)];
 		}
-		this.temp.Remove(ret);
+		this.friendsWithFacebook.Remove(ret);
 		return ret;
 	}
 
@@ -129,8 +129,8 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 		if (this.state == State.start)
 		{
 			this.state = State.Idle;
-			this.temp3.Clear();
-			this.temp.Clear();
+			this.friendsWithoutFacebook.Clear();
+			this.friendsWithFacebook.Clear();
 			this.CheckboxTokenFriendFeed.Clear();
 			if (this.FriendsFromServer != null)
 			{
@@ -138,11 +138,11 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 				{
 					if (item.FacebookID == string.Empty || item.FacebookID == null)
 					{
-						this.temp3.Add(item);
+						this.friendsWithoutFacebook.Add(item);
 					}
 					else
 					{
-						this.temp.Add(item);
+						this.friendsWithFacebook.Add(item);
 					}
 				}
 			}
@@ -154,42 +154,40 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 					userClientBO.Nickname = dictionary["name"];
 					userClientBO.FacebookID = dictionary["id"];
 					userClientBO.PictureUrl = dictionary["url"];
-					this.temp.Add(userClientBO);
+					this.friendsWithFacebook.Add(userClientBO);
 				}
 			}
 			this.FreeCoins1.UIScrollBar.foreground.enabled = true;
 			this.FreeCoins1.UIScrollBar.background.enabled = true;
 			List<UserClientBO> list = new List<UserClientBO>();
 			// Picks at most 50 friends with a social-network ID at random. Friends without one
-			// (temp3) are all added after this step, so they are never capped.
+			// (friendsWithoutFacebook) are all added after this step, so they are never capped.
 			for (int i = 0; i < 50; i++)
 			{
-				if (this.temp.Count > 0)
+				if (this.friendsWithFacebook.Count > 0)
 				{
-					UserClientBO item2 = new UserClientBO();
-					item2 = this.randomFriend();
-					list.Add(item2);
+					list.Add(this.randomFriend());
 				}
 			}
-			list.AddRange(this.temp3);
+			list.AddRange(this.friendsWithoutFacebook);
 			// Sorts by Nickname through CompareTo, which throws when the first Nickname of a pair
 			// is null.
 			list.Sort(new Comparison<UserClientBO>(this.sortUserClientBO));
-			foreach (UserClientBO userClientBO2 in list)
+			foreach (UserClientBO friend in list)
 			{
 				// Entries named exactly "Guest" get no row.
-				if (!(userClientBO2.Nickname == "Guest"))
+				if (!(friend.Nickname == "Guest"))
 				{
-					this.AddToken(userClientBO2.Nickname, userClientBO2.FacebookID, userClientBO2.PictureUrl);
+					this.AddToken(friend.Nickname, friend.FacebookID, friend.PictureUrl);
 				}
 			}
-			base.StartCoroutine(this.refMeh());
+			base.StartCoroutine(this.LayOutTokens());
 		}
 		if (this.state == State.startSearch)
 		{
 			this.state = State.Idle;
-			this.temp3.Clear();
-			this.temp.Clear();
+			this.friendsWithoutFacebook.Clear();
+			this.friendsWithFacebook.Clear();
 			this.CheckboxTokenFriendFeed.Clear();
 			if (this.FriendsFromServer != null)
 			{
@@ -197,44 +195,44 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 				IEnumerable<UserClientBO> enumerable = from item in this.FriendsFromServer
 				where item.Nickname.ToLower().Contains(this.SearchQuery.ToLower())
 				select item;
-				foreach (UserClientBO userClientBO3 in enumerable)
+				foreach (UserClientBO friend in enumerable)
 				{
-					if (userClientBO3.FacebookID == string.Empty || userClientBO3.FacebookID == null)
+					if (friend.FacebookID == string.Empty || friend.FacebookID == null)
 					{
-						this.temp3.Add(userClientBO3);
+						this.friendsWithoutFacebook.Add(friend);
 					}
 					else
 					{
-						this.temp.Add(userClientBO3);
+						this.friendsWithFacebook.Add(friend);
 					}
 				}
 			}
 			if (Globals.invitable_friends != null)
 			{
-				foreach (Dictionary<string, string> dictionary2 in Globals.invitable_friends)
+				foreach (Dictionary<string, string> dictionary in Globals.invitable_friends)
 				{
-					UserClientBO userClientBO4 = new UserClientBO();
-					userClientBO4.Nickname = dictionary2["name"];
-					userClientBO4.FacebookID = dictionary2["id"];
-					userClientBO4.PictureUrl = dictionary2["url"];
-					this.temp.Add(userClientBO4);
+					UserClientBO userClientBO = new UserClientBO();
+					userClientBO.Nickname = dictionary["name"];
+					userClientBO.FacebookID = dictionary["id"];
+					userClientBO.PictureUrl = dictionary["url"];
+					this.friendsWithFacebook.Add(userClientBO);
 				}
 			}
 			this.FreeCoins1.UIScrollBar.foreground.enabled = true;
 			this.FreeCoins1.UIScrollBar.background.enabled = true;
-			this.temp.AddRange(this.temp3);
-			this.temp.Sort(new Comparison<UserClientBO>(this.sortUserClientBO));
-			IEnumerable<UserClientBO> enumerable2 = from item in this.temp
+			this.friendsWithFacebook.AddRange(this.friendsWithoutFacebook);
+			this.friendsWithFacebook.Sort(new Comparison<UserClientBO>(this.sortUserClientBO));
+			IEnumerable<UserClientBO> enumerable2 = from item in this.friendsWithFacebook
 			where item.Nickname.ToLower().Contains(this.SearchQuery.ToLower())
 			select item;
-			foreach (UserClientBO userClientBO5 in enumerable2)
+			foreach (UserClientBO friend in enumerable2)
 			{
-				if (!(userClientBO5.Nickname == "Guest"))
+				if (!(friend.Nickname == "Guest"))
 				{
-					this.AddToken(userClientBO5.Nickname, userClientBO5.FacebookID, userClientBO5.PictureUrl);
+					this.AddToken(friend.Nickname, friend.FacebookID, friend.PictureUrl);
 				}
 			}
-			base.StartCoroutine(this.refMeh());
+			base.StartCoroutine(this.LayOutTokens());
 		}
 	}
 
@@ -243,7 +241,7 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 		return p1.Nickname.CompareTo(p2.Nickname);
 	}
 
-	private IEnumerator refMeh()
+	private IEnumerator LayOutTokens()
 	{
 		float y = 0f;
 		foreach (CheckboxToken t in this.CheckboxTokenFriendFeed)
@@ -275,27 +273,24 @@ public class ChooseFriendsFaceBook : MonoBehaviour
     public void AddToken(string Name, string facebookid, string picurl)
 	{
         CheckboxToken checkboxToken = (CheckboxToken)UnityEngine.Object.Instantiate(this.CheckboxTokenPrefab);
-		string text2 = string.Empty;
-		bool flag = false;
+		string reversed = string.Empty;
+		bool isHebrew = false;
 
-		char c;
 		// A name is reversed when any of its characters is a Hebrew letter.
-		foreach(char name in Name)
+		foreach(char c in Name)
 		{
-			c = System.Convert.ToChar(name);
-			flag = flag || this.IsHebrew(c);
+			isHebrew = isHebrew || this.IsHebrew(c);
 		}
 
-		if (flag)
+		if (isHebrew)
 		{
-			// Reverses the whole string character by character. An empty Name leaves flag false
+			// Reverses the whole string character by character. An empty Name leaves isHebrew false
 			// and the name unchanged.
-			foreach (char c2 in Name)
+			foreach (char c in Name)
 			{
-                c = System.Convert.ToChar(c2);
-				text2 = c + text2;
+				reversed = c + reversed;
 			}
-			Name = text2;
+			Name = reversed;
 		}
 		checkboxToken.Label.text = Name;
 		checkboxToken.transform.parent = base.transform;
@@ -303,12 +298,9 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 		checkboxToken.FreeCoinsCheckBox.ChooseFriendsFaceBook = this;
 		checkboxToken.FreeCoinsCheckBox.FreeCoins1 = this.FreeCoins1;
 		checkboxToken.transform.localScale = new Vector3(120f, 120f, 1f);
-		string text3 = string.Empty;
-
-		text3 = picurl;
 		// A row with no picture URL is marked as having its picture at once. Otherwise the flag is
 		// set when the download callback runs.
-		if (text3 != string.Empty)
+		if (picurl != string.Empty)
 		{
 			base.StartCoroutine(this.getUrL(picurl, new GetPic(this.GetTexture), checkboxToken));
 		}
@@ -321,10 +313,9 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 
     public IEnumerator getUrL(string Url, GetPic Callback, CheckboxToken t)
 	{
-		object obj = this.objLock;
 		// The lock is held across yields inside an iterator and is taken and released on the main
 		// thread, so it does not order the downloads.
-		lock (obj)
+		lock (this.objLock)
 		{
             Texture2D temp = null;
             WWW www = new WWW(Url);
@@ -345,7 +336,6 @@ public class ChooseFriendsFaceBook : MonoBehaviour
             www.Dispose();
 			www = null;
 		}
-		obj = null;
 		yield break;
 	}
 
@@ -461,10 +451,10 @@ public class ChooseFriendsFaceBook : MonoBehaviour
         }
 	}
 
-	private void CallAppRequestAsDirectRequest(List<string> facebook1)
+	private void CallAppRequestAsDirectRequest(List<string> ids)
 	{
 		AppsFlyer.trackEvent("invite friends", "invite friends");
-		this.facebook = facebook1;
+		this.facebook = ids;
 		foreach (string text in this.facebook)
 		{
 			// Joins the IDs with commas and then splits them again for the request.
@@ -502,19 +492,19 @@ public class ChooseFriendsFaceBook : MonoBehaviour
 		this.Popup.Menu.WebShareJson(keyShare, TypeShareID, new Menu.GetWWW(this.SendAskResult));
 	}
 
-	public void SendAskResult(string temp1)
+	public void SendAskResult(string reply)
 	{
-		int num = 0;
+		int coins = 0;
 		// The server reply is expected to be a plain integer coin amount. Anything that does not
 		// parse, or is 0 or less, gives no sound and no reward.
-		if (int.TryParse(temp1, out num))
+		if (int.TryParse(reply, out coins))
 		{
-			if (num > 0)
+			if (coins > 0)
 			{
                 this.AudioCashWinning.Play();
 
-                base.StartCoroutine(this.sdddd(num));
-				base.StartCoroutine(this.Symbol1());
+                base.StartCoroutine(this.CountUpCash(coins));
+				base.StartCoroutine(this.BlinkSymbol());
 			}
 		}
 	}
@@ -522,7 +512,7 @@ public class ChooseFriendsFaceBook : MonoBehaviour
     /// <summary>
     /// Blinks the symbol three times, at half-second intervals, and leaves it shown.
     /// </summary>
-    private IEnumerator Symbol1()
+    private IEnumerator BlinkSymbol()
     {
 		this.Symbol.enabled = false;
 		yield return new WaitForSeconds(0.5f);
@@ -553,29 +543,29 @@ public class ChooseFriendsFaceBook : MonoBehaviour
         Globals.client.uGameBO.UserCash += counting;
     }
 
-    private IEnumerator sdddd(int Amount)
+    private IEnumerator CountUpCash(int Amount)
     {
-        List<int> temp = new List<int>();
+        List<int> steps = new List<int>();
         counting += Amount;
-        int Numbers = Amount / 100;
-        if (Numbers == 0)
+        int step = Amount / 100;
+        if (step == 0)
         {
-            Numbers = 1;
+            step = 1;
         }
         while (Amount > 0)
         {
-            if (Amount > Numbers)
+            if (Amount > step)
             {
-                temp.Add(Numbers);
-                Amount -= Numbers;
+                steps.Add(step);
+                Amount -= step;
             }
             else
             {
-                temp.Add(Amount);
+                steps.Add(Amount);
                 Amount = 0;
             }
         }
-        foreach (int item in temp)
+        foreach (int item in steps)
         {
             Globals.client.uGameBO.UserCash += item;
             counting -= item;
