@@ -44,11 +44,11 @@ public class ChooseFriends : MonoBehaviour
 
 	public ChooseFriends.State state;
 
-	private List<UserClientBO> temp = new List<UserClientBO>();
+	private List<UserClientBO> friendsWithFacebook = new List<UserClientBO>();
 
 	public UIDraggablePanel ScroolView1;
 
-	private List<UserClientBO> temp3 = new List<UserClientBO>();
+	private List<UserClientBO> friendsWithoutFacebook = new List<UserClientBO>();
 
 	public int CountFriends;
 
@@ -106,17 +106,17 @@ public class ChooseFriends : MonoBehaviour
 
 	public UserClientBO randomFriend()
 	{
-		UserClientBO uRUserClientBO = null;
-		if (this.temp.Count == 1)
+		UserClientBO friend = null;
+		if (this.friendsWithFacebook.Count == 1)
 		{
-			uRUserClientBO = this.temp[0];
+			friend = this.friendsWithFacebook[0];
 		}
 		else
 		{
-			uRUserClientBO = this.temp[UnityEngine.Random.Range(0, this.temp.Count)];
+			friend = this.friendsWithFacebook[UnityEngine.Random.Range(0, this.friendsWithFacebook.Count)];
 		}
-		this.temp.Remove(uRUserClientBO);
-		return uRUserClientBO;
+		this.friendsWithFacebook.Remove(friend);
+		return friend;
 	}
 
 	private void Update()
@@ -124,8 +124,8 @@ public class ChooseFriends : MonoBehaviour
 		if (this.state == ChooseFriends.State.start)
 		{
 			this.state = ChooseFriends.State.Idle;
-			this.temp3.Clear();
-			this.temp.Clear();
+			this.friendsWithoutFacebook.Clear();
+			this.friendsWithFacebook.Clear();
 			this.CheckboxTokens.Clear();
 			if (this.GiftStepNew.UserClients != null)
 			{
@@ -135,52 +135,50 @@ public class ChooseFriends : MonoBehaviour
 				{
 					if (current.FacebookID == string.Empty || current.FacebookID == null)
 					{
-						this.temp3.Add(current);
+						this.friendsWithoutFacebook.Add(current);
 					}
 					else
 					{
-						this.temp.Add(current);
+						this.friendsWithFacebook.Add(current);
 					}
 				}
 
                 if (Globals.invitable_friends != null)
-                    foreach (Dictionary<string, string> current5 in Globals.invitable_friends)
+                    foreach (Dictionary<string, string> invitable in Globals.invitable_friends)
                     {
-                        UserClientBO uRUserClientBO = new UserClientBO();
-                        uRUserClientBO.Nickname = current5["name"];
-                        uRUserClientBO.FacebookID = current5["id"];
-                        uRUserClientBO.PictureUrl = current5["url"];
-                        this.temp.Add(uRUserClientBO);
+                        UserClientBO friend = new UserClientBO();
+                        friend.Nickname = invitable["name"];
+                        friend.FacebookID = invitable["id"];
+                        friend.PictureUrl = invitable["url"];
+                        this.friendsWithFacebook.Add(friend);
                     }
                 List<UserClientBO> list = new List<UserClientBO>();
 				// Takes at most 50 random entries from the social-network pool, contacts plus
-				// invitable friends. Contacts without a FacebookID (temp3) are all added
+				// invitable friends. Contacts without a FacebookID (friendsWithoutFacebook) are all added
 				// afterwards, so only the social pool is capped.
 				for (int j = 0; j < 50; j++)
 				{
-					if (this.temp.Count > 0)
+					if (this.friendsWithFacebook.Count > 0)
 					{
-						UserClientBO uRUserClientBO2 = new UserClientBO();
-						uRUserClientBO2 = this.randomFriend();
-						list.Add(uRUserClientBO2);
+						list.Add(this.randomFriend());
 					}
 				}
-				list.AddRange(this.temp3);
+				list.AddRange(this.friendsWithoutFacebook);
 				// Sorting happens after sampling, so the visible list is alphabetical while which
 				// social friends appear changes each time the screen opens.
 				list.Sort(new Comparison<UserClientBO>(this.sortUserClientBO));
-				foreach (UserClientBO uRUserClientBO3 in list)
+				foreach (UserClientBO friend in list)
 				{
-					this.AddToken(uRUserClientBO3.Nickname, uRUserClientBO3.PictureUrl, uRUserClientBO3.FacebookID, uRUserClientBO3.UserID.ToString());
+					this.AddToken(friend.Nickname, friend.PictureUrl, friend.FacebookID, friend.UserID.ToString());
 				}
 			}
-			base.StartCoroutine(this.refMeh());
+			base.StartCoroutine(this.LayOutTokens());
 		}
 		if (this.state == ChooseFriends.State.startSearch)
 		{
 			this.state = ChooseFriends.State.Idle;
-			this.temp3.Clear();
-			this.temp.Clear();
+			this.friendsWithoutFacebook.Clear();
+			this.friendsWithFacebook.Clear();
 			this.CheckboxTokens.Clear();
 			if (this.GiftStepNew.UserClients != null)
 			{
@@ -191,45 +189,45 @@ public class ChooseFriends : MonoBehaviour
 				IEnumerable<UserClientBO> enumerable = from item in this.GiftStepNew.UserClients
 				where item.Nickname.ToLower().Contains(this.SearchQuery.ToLower())
 				select item;
-				foreach (UserClientBO current6 in enumerable)
+				foreach (UserClientBO friend in enumerable)
 				{
-					if (current6.FacebookID == string.Empty || current6.FacebookID == null)
+					if (friend.FacebookID == string.Empty || friend.FacebookID == null)
 					{
-						this.temp3.Add(current6);
+						this.friendsWithoutFacebook.Add(friend);
 					}
 					else
 					{
-						this.temp.Add(current6);
+						this.friendsWithFacebook.Add(friend);
 					}
 				}
 			}
 
             if (Globals.invitable_friends != null)
-                foreach (Dictionary<string, string> current10 in Globals.invitable_friends)
+                foreach (Dictionary<string, string> invitable in Globals.invitable_friends)
 				{
-					UserClientBO uRUserClientBO4 = new UserClientBO();
-					uRUserClientBO4.Nickname = current10["name"];
-					uRUserClientBO4.FacebookID = current10["id"];
-					uRUserClientBO4.PictureUrl = current10["url"];
-					this.temp.Add(uRUserClientBO4);
+					UserClientBO friend = new UserClientBO();
+					friend.Nickname = invitable["name"];
+					friend.FacebookID = invitable["id"];
+					friend.PictureUrl = invitable["url"];
+					this.friendsWithFacebook.Add(friend);
 				}
 			// In search mode the invitable friends and contacts without a FacebookID are merged
 			// into one list and filtered by SearchQuery below. There is no 50-entry cap in this
 			// branch.
-			this.temp.AddRange(this.temp3);
-			this.temp.Sort(new Comparison<UserClientBO>(this.sortUserClientBO));
-			IEnumerable<UserClientBO> enumerable2 = from item in this.temp
+			this.friendsWithFacebook.AddRange(this.friendsWithoutFacebook);
+			this.friendsWithFacebook.Sort(new Comparison<UserClientBO>(this.sortUserClientBO));
+			IEnumerable<UserClientBO> enumerable2 = from item in this.friendsWithFacebook
 			where item.Nickname.ToLower().Contains(this.SearchQuery.ToLower())
 			select item;
-			foreach (UserClientBO current12 in enumerable2)
+			foreach (UserClientBO friend in enumerable2)
 			{
-				this.AddToken(current12.Nickname, current12.PictureUrl, current12.FacebookID, current12.UserID.ToString());
+				this.AddToken(friend.Nickname, friend.PictureUrl, friend.FacebookID, friend.UserID.ToString());
 			}
-			base.StartCoroutine(this.refMeh());
+			base.StartCoroutine(this.LayOutTokens());
 		}
 	}
 
-	private IEnumerator refMeh()
+	private IEnumerator LayOutTokens()
 	{
         float y = 0f;
         foreach (CheckboxToken t in CheckboxTokens)
@@ -257,34 +255,32 @@ public class ChooseFriends : MonoBehaviour
 
     private bool IsHebrew(char c)
 	{
-		return c >= '\u05d0' && c <= '\u05ea';
+		return c >= FirstHebChar && c <= LastHebChar;
 	}
 
 	public void AddToken(string s, string pic, string facebookid, string Userid)
 	{
 		CheckboxToken checkboxToken = UnityEngine.Object.Instantiate(this.CheckboxTokenPrefab) as CheckboxToken;
 
-        bool flag = false;
-		string text = s;
+        bool isHebrew = false;
 		// A name counts as Hebrew when any of its characters is in the Hebrew range.
-		for (int i = 0; i < text.Length; i++)
+		for (int i = 0; i < s.Length; i++)
 		{
-			char c = text[i];
-			flag = flag || this.IsHebrew(c);
+			char c = s[i];
+			isHebrew = isHebrew || this.IsHebrew(c);
 		}
 
-		if (flag)
+		if (isHebrew)
 		{
-			string text2 = string.Empty;
-			string text3 = s;
+			string reversed = string.Empty;
 			// Reverses the whole string character by character, e.g. "abc" becomes "cba", so a
 			// right-to-left name shows in reading order in the label.
-			for (int j = 0; j < text3.Length; j++)
+			for (int j = 0; j < s.Length; j++)
 			{
-				char c2 = text3[j];
-				text2 = c2 + text2;
+				char c2 = s[j];
+				reversed = c2 + reversed;
 			}
-			s = text2;
+			s = reversed;
 		}
 		checkboxToken.Label.text = s;
 		checkboxToken.PlayerPicString = pic;
@@ -293,11 +289,9 @@ public class ChooseFriends : MonoBehaviour
 		checkboxToken.FreeCoinsCheckBox.ChooseFriends = this;
 		checkboxToken.Userid = Userid;
 		checkboxToken.transform.localScale = new Vector3(120f, 120f, 1f);
-		string url = string.Empty;
-		url = pic;
-		if (url != string.Empty)
+		if (pic != string.Empty)
 		{
-			base.StartCoroutine(this.getUrL(url, new GetPic(this.GetTexture), checkboxToken));
+			base.StartCoroutine(this.getUrL(pic, new GetPic(this.GetTexture), checkboxToken));
 		}
 		else
 		{
@@ -394,8 +388,8 @@ public class ChooseFriends : MonoBehaviour
 
 	public void OnClick()
 	{
-		List<string> list = new List<string>();
-		List<string> list2 = new List<string>();
+		List<string> userIds = new List<string>();
+		List<string> facebookIds = new List<string>();
 		foreach (CheckboxToken current in this.CheckboxTokens)
 		{
 			if (current.Checkbox.isChecked)
@@ -405,34 +399,34 @@ public class ChooseFriends : MonoBehaviour
 				// "-1" with a FacebookID goes to the request list only.
 				if (current.Userid != "-1" && !(current.facebookid == string.Empty) && current.facebookid != null)
 				{
-					list.Add(current.Userid);
-					list2.Add(current.facebookid);
+					userIds.Add(current.Userid);
+					facebookIds.Add(current.facebookid);
 				}
 				if (current.Userid != "-1")
 				{
 					if (current.facebookid == string.Empty || current.facebookid == null)
 					{
-						list.Add(current.Userid);
+						userIds.Add(current.Userid);
 					}
 				}
 				if (current.Userid == "-1" && !(current.facebookid == string.Empty) && current.facebookid != null)
 				{
-					list2.Add(current.facebookid);
+					facebookIds.Add(current.facebookid);
 				}
 			}
 		}
-		if (list.Count != 0)
+		if (userIds.Count != 0)
 		{
-			this.setGiftToMyFriends(list, int.Parse(Globals.giftid), list2);
+			this.setGiftToMyFriends(userIds, int.Parse(Globals.giftid), facebookIds);
 		}
-		if (list2.Count != 0)
+		if (facebookIds.Count != 0)
 		{
-			this.CallAppRequestAsDirectRequest(list2);
+			this.CallAppRequestAsDirectRequest(facebookIds);
 		}
 		AppsFlyer.trackEvent("send gifts", "send gifts");
 		// The count can include the same person twice, once in each list, for game users who also
 		// have a FacebookID.
-		int count = list2.Count + list.Count;
+		int count = facebookIds.Count + userIds.Count;
 		this.dict = new Dictionary<string, string>();
 		this.dictAndroid = new Dictionary<string, string>();
 		this.dict["action"] = "sent";
@@ -446,15 +440,15 @@ public class ChooseFriends : MonoBehaviour
 		Localytics.tagEventWithAttributes("send gifts", this.dictAndroid);
 		// The popup closes here only when a server gift was sent. Pure social requests close it
 		// from Callback after the request dialog returns.
-		if (list.Count != 0)
+		if (userIds.Count != 0)
 		{
 			this.Popup.OffGiftNew();
 		}
 	}
 
-	private void CallAppRequestAsDirectRequest(List<string> facebook1)
+	private void CallAppRequestAsDirectRequest(List<string> ids)
 	{
-		facebook = facebook1;
+		facebook = ids;
 		foreach (string current in this.facebook)
 		{
 			// DirectRequestTo builds up a comma-joined id string, e.g. "1,2,3". It is only reset
@@ -470,7 +464,7 @@ public class ChooseFriends : MonoBehaviour
 		}
 		if (string.IsNullOrEmpty(this.DirectRequestTo))
 		{
-			// Reached when facebook1 is empty and no earlier ids remain. OnClick only calls this
+			// Reached when ids is empty and no earlier ids remain. OnClick only calls this
 			// with a non-empty list.
 			throw new ArgumentException("\"To Comma Ids\" must be specificed", "to");
 		}
