@@ -10,7 +10,7 @@ using Facebook;
 
 /// <summary>
 /// Builds the friend list shown in the invite/gift popup, driven by the state field: Update
-/// rebuilds the tokens when state becomes start or startSearch, then refMeh lays them out.
+/// rebuilds the tokens when state becomes start or startSearch, then LayOutTokens lays them out.
 /// </summary>
 public class ChooseInvite : MonoBehaviour
 {
@@ -27,8 +27,8 @@ public class ChooseInvite : MonoBehaviour
 	public int CountFriendsNoFacebook = 0;
 	public int countCheckbox = 0;
 	public bool flag = true;
-	private List<UserClientBO> temp = new List<UserClientBO>();
-	private List<UserClientBO> temp3 = new List<UserClientBO>();
+	private List<UserClientBO> friendsWithFacebook = new List<UserClientBO>();
+	private List<UserClientBO> friendsWithoutFacebook = new List<UserClientBO>();
 	
 	private object objLock =  new object();
 	private object objLock2 = new object();
@@ -80,22 +80,22 @@ public class ChooseInvite : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes and returns a random entry from temp. Throws on an empty list.
+    /// Removes and returns a random entry from friendsWithFacebook. Throws on an empty list.
     /// </summary>
     public UserClientBO randomFriend()
     {
-        UserClientBO temp1 = null;
-        if (temp.Count == 1)
+        UserClientBO friend = null;
+        if (friendsWithFacebook.Count == 1)
         {
-            temp1 = temp[0];
+            friend = friendsWithFacebook[0];
         }
         else
         {
-            temp1 = temp[UnityEngine.Random.Range(0, temp.Count)];
+            friend = friendsWithFacebook[UnityEngine.Random.Range(0, friendsWithFacebook.Count)];
         }
 
-        temp.Remove(temp1);
-        return temp1;
+        friendsWithFacebook.Remove(friend);
+        return friend;
     }
 
     void Update()
@@ -109,8 +109,8 @@ public class ChooseInvite : MonoBehaviour
             Popup.isChooseFriends = false;
             // Set to Idle first so the rebuild runs once per request, not every frame.
             state = State.Idle;
-            temp3.Clear();
-            temp.Clear();
+            friendsWithoutFacebook.Clear();
+            friendsWithFacebook.Clear();
             // Clears only the list; tokens from an earlier build are not destroyed here.
             CheckboxTokens.Clear();
            
@@ -119,15 +119,15 @@ public class ChooseInvite : MonoBehaviour
 				foreach (UserClientBO item in  gifttStep.UserClients)
 				{
 					
-					// Users without a FacebookID go to temp3 and are always shown; the rest go
-					// into the random pool.
+					// Users without a FacebookID go to friendsWithoutFacebook and are always shown; the
+					// rest go into the random pool.
 					if(item.FacebookID == string.Empty || item.FacebookID == null)
 					{
-						temp3.Add(item);
+						friendsWithoutFacebook.Add(item);
 					}
 					else
 					{
-						temp.Add(item);
+						friendsWithFacebook.Add(item);
 					}
 				}
 			}
@@ -151,34 +151,32 @@ public class ChooseInvite : MonoBehaviour
                     
                     tempBO.PictureUrl = item["url"];
                     
-                    temp.Add(tempBO);
+                    friendsWithFacebook.Add(tempBO);
                 }                
                 
             }
             
             
             
-            List<UserClientBO> temp2 = new List<UserClientBO>();
+            List<UserClientBO> chosen = new List<UserClientBO>();
             
             // At most 50 pool entries are drawn at random; with fewer, all of them are taken in
             // random order.
             for (int i = 0; i < 50; i++ )
             {
-                if(temp.Count > 0)
+                if(friendsWithFacebook.Count > 0)
                 {
-                    UserClientBO tempb = new UserClientBO();
-                    tempb = randomFriend();
-                    temp2.Add(tempb);
+                    chosen.Add(randomFriend());
                 }                                
             }
 
             // Users without a FacebookID are added after the draw, so the 50 cap never limits
             // them.
-            temp2.AddRange(temp3); 
+            chosen.AddRange(friendsWithoutFacebook); 
             
-            temp2.Sort(sortUserClientBO);
+            chosen.Sort(sortUserClientBO);
 			
-            foreach (var item in temp2)
+            foreach (var item in chosen)
             {
                 // Guest accounts never get a token.
                 if (item.Nickname != "Guest")
@@ -187,15 +185,15 @@ public class ChooseInvite : MonoBehaviour
                 }
             }
             Popup.isChooseFriends = true;
-            StartCoroutine(refMeh());
+            StartCoroutine(LayOutTokens());
         }
 
         if (state == State.startSearch)
         {
             Popup.isChooseFriends = false;
             state = State.Idle;
-            temp3.Clear();
-            temp.Clear();
+            friendsWithoutFacebook.Clear();
+            friendsWithFacebook.Clear();
             CheckboxTokens.Clear();
             if (gifttStep.UserClients != null)
             {
@@ -204,18 +202,18 @@ public class ChooseInvite : MonoBehaviour
 
                 // Case-insensitive substring match on Nickname; an empty SearchQuery matches
                 // everyone.
-                var temp2 = from item in gifttStep.UserClients where item.Nickname.ToLower().Contains(SearchQuery.ToLower()) select item;
+                var matches = from item in gifttStep.UserClients where item.Nickname.ToLower().Contains(SearchQuery.ToLower()) select item;
 
 
-                foreach (var item in temp2)
+                foreach (var item in matches)
                 {
                     if (item.FacebookID == string.Empty || item.FacebookID == null)
                     {
-                        temp3.Add(item);
+                        friendsWithoutFacebook.Add(item);
                     }
                     else
                     {
-                        temp.Add(item);
+                        friendsWithFacebook.Add(item);
                     }
                 }
             }
@@ -235,22 +233,22 @@ public class ChooseInvite : MonoBehaviour
                     
                     tempBO.PictureUrl = item["url"];
                     
-                    temp.Add(tempBO);
+                    friendsWithFacebook.Add(tempBO);
                 }
             }
                 
-            temp.AddRange(temp3);
+            friendsWithFacebook.AddRange(friendsWithoutFacebook);
             
-            temp.Sort(sortUserClientBO);
+            friendsWithFacebook.Sort(sortUserClientBO);
             
             
             
             // Filters a second time because the invitable friends added above were not
             // filtered yet.
-            var temp4 = from item in temp where item.Nickname.ToLower().Contains(SearchQuery.ToLower()) select item;
+            var found = from item in friendsWithFacebook where item.Nickname.ToLower().Contains(SearchQuery.ToLower()) select item;
             
             
-            foreach (var item in temp4)
+            foreach (var item in found)
             {
                 if (item.Nickname != "Guest")
                 {
@@ -259,7 +257,7 @@ public class ChooseInvite : MonoBehaviour
             }
 
             Popup.isChooseFriends = true;
-            StartCoroutine(refMeh());           
+            StartCoroutine(LayOutTokens());           
         }
 
 
@@ -270,7 +268,7 @@ public class ChooseInvite : MonoBehaviour
     /// enabling the send controls and resetting the scroll view so the new layout is in place
     /// first.
     /// </summary>
-    IEnumerator refMeh()
+    IEnumerator LayOutTokens()
     {
         
         float y = 0;
@@ -356,15 +354,11 @@ public class ChooseInvite : MonoBehaviour
 
         checkbox.transform.localScale = new Vector3(120f,120f,1f);
         
-        var temp = string.Empty;
-        
-        temp = checkbox.PlayerPicString;
-        
         // Tokens without a picture URL count as done at once; the others are marked in GetTexture
         // after download.
-        if(temp != string.Empty)
+        if(pic != string.Empty)
         {
-            StartCoroutine(getUrL(temp,GetTexture,checkbox));
+            StartCoroutine(getUrL(pic,GetTexture,checkbox));
         }
         else
         {
@@ -542,11 +536,8 @@ public class ChooseInvite : MonoBehaviour
     public IEnumerator getUrL1(string Url, string Key, string Data,GetWWW Callback)
     {
         string temp = string.Empty;
-        GetWWW Callback1;
         lock (objLock2)
         {
-            Callback1 = Callback;
-            
             WWWForm form = new WWWForm();
             form.AddField(Key, Data);
             
@@ -564,9 +555,9 @@ public class ChooseInvite : MonoBehaviour
 
             www1.Dispose();
         }
-        if (temp != string.Empty && Callback1 != null)
+        if (temp != string.Empty && Callback != null)
         {
-           Callback1.Invoke(temp);
+           Callback.Invoke(temp);
         }
     }
 
