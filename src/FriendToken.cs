@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 using Facebook;
 using SimpleJSON;
-using UnityEngine;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using Prime31;
@@ -72,7 +71,7 @@ public class FriendToken : MonoBehaviour {
         Globals.client.GameSocketID -= SocketID;
     }
 
-    private void NewMethod(string gar) {
+    private void SetSocketIDResult(string result) {
         GoToLevelGroupSlot(_UserClient.UserID);
     }
 
@@ -215,26 +214,26 @@ public class FriendToken : MonoBehaviour {
                 this.ShowFriends.Popup.BottomVip.PreloaderMark.enabled = false;
             }
             else {
-                int Cells = (int)jsonObject["Cell"].AsInt;
-                int Lines = (int)jsonObject["Lines"].AsInt;
+                int Cells = jsonObject["Cell"].AsInt;
+                int Lines = jsonObject["Lines"].AsInt;
 
                 Globals.client.newUser.BeginMatrix = new AssemblyCSharp.MatrixGame(Lines, Cells);
                 // The matrix holds Lines rows of Cells values, read from
                 // BeginMatrix._line[i]._line[j]. setLine takes the column first: (j, i).
                 for (int i = 0; i < Lines; i++) {
                     for (int j = 0; j < Cells; j++) {
-                        Globals.client.newUser.BeginMatrix.setLine(j, i, (int)jsonObject["BeginMatrix"]["_line"][i]["_line"][j].AsInt);
+                        Globals.client.newUser.BeginMatrix.setLine(j, i, jsonObject["BeginMatrix"]["_line"][i]["_line"][j].AsInt);
                     }
                 }
-                Globals.client.newUser.BetFree = (int)jsonObject["BetFree"].AsInt;
-                Globals.client.newUser.BonosTurnTime = (int)jsonObject["BonosTurnTime"].AsInt;
-                Globals.client.newUser.BetLevel = (int)jsonObject["BetLevel"].AsInt;
+                Globals.client.newUser.BetFree = jsonObject["BetFree"].AsInt;
+                Globals.client.newUser.BonosTurnTime = jsonObject["BonosTurnTime"].AsInt;
+                Globals.client.newUser.BetLevel = jsonObject["BetLevel"].AsInt;
                 Globals.client.newUser.CurrentState = (AssemblyCSharp.NewUserGroupSlot.GameState)jsonObject["CurrentState"].AsInt;
-                Globals.client.newUser.MaxPlayer = (int)jsonObject["MaxPlayer"].AsInt;
-                Globals.client.newUser.NumberLineBet = (int)jsonObject["NumberLineBet"].AsInt;
-                Globals.client.newUser.NumberOfPictures = (int)jsonObject["NumberOfPictures"].AsInt;
-                Globals.client.newUser.NumberOfPossibleLines = (int)jsonObject["NumberOfPossibleLines"].AsInt;
-                Globals.client.newUser.Level = (int)jsonObject["Level"].AsInt;
+                Globals.client.newUser.MaxPlayer = jsonObject["MaxPlayer"].AsInt;
+                Globals.client.newUser.NumberLineBet = jsonObject["NumberLineBet"].AsInt;
+                Globals.client.newUser.NumberOfPictures = jsonObject["NumberOfPictures"].AsInt;
+                Globals.client.newUser.NumberOfPossibleLines = jsonObject["NumberOfPossibleLines"].AsInt;
+                Globals.client.newUser.Level = jsonObject["Level"].AsInt;
 
                 JSONNode Player = jsonObject["Player"];
                 int countPlayers = Player.Count;
@@ -243,13 +242,13 @@ public class FriendToken : MonoBehaviour {
                     AssemblyCSharp.Player playerBO1 = new AssemblyCSharp.Player();
                     playerBO1.FacebookID = (string)jsonObject["Player"][j]["FacebookID"];
                     playerBO1.PictureUrl = (string)jsonObject["Player"][j]["PictureUrl"];
-                    playerBO1.Location = (int)jsonObject["Player"][j]["Location"].AsInt;
+                    playerBO1.Location = jsonObject["Player"][j]["Location"].AsInt;
                     // These fields come from the server as strings and are read with long.Parse. A
                     // missing or non-numeric value throws, and the rest of the table state is not
                     // read.
                     playerBO1.StarCurrentPoints = long.Parse((string)jsonObject["Player"][j]["StarCurrentPoints"]);
                     playerBO1.PointsToTheNextStar = long.Parse((string)jsonObject["Player"][j]["PointsToTheNextStar"]);
-                    playerBO1.Stars = (int)jsonObject["Player"][j]["Stars"].AsInt;
+                    playerBO1.Stars = jsonObject["Player"][j]["Stars"].AsInt;
                     playerBO1.TotalCash = long.Parse((string)jsonObject["Player"][j]["TotalCash"]);
                     playerBO1.UserID = long.Parse((string)jsonObject["Player"][j]["UserID"]);
                     playerBO1.UserName = (string)jsonObject["Player"][j]["UserName"];
@@ -257,18 +256,18 @@ public class FriendToken : MonoBehaviour {
                     int countBetLines = Player[j]["BetLines"].Count;
                     playerBO1.BetLines = new List<int>();
                     for (int l = 0; l < countBetLines; l++) {
-                        playerBO1.BetLines.Add((int)jsonObject["Player"][j]["BetLines"][l].AsInt);
+                        playerBO1.BetLines.Add(jsonObject["Player"][j]["BetLines"][l].AsInt);
                     }
                     listPlayer_.Add(playerBO1);
                 }
                 Globals.client.newUser.Player = listPlayer_;
-                Globals.client.newUser.TurnTime = (int)jsonObject["TurnTime"].AsInt;
-                Globals.client.newUser.TurnTimeBuffuer = (int)jsonObject["TurnTimeBuffuer"].AsInt;
-                Globals.client.newUser.Jackpot = (int)jsonObject["Jackpot"].AsInt;
+                Globals.client.newUser.TurnTime = jsonObject["TurnTime"].AsInt;
+                Globals.client.newUser.TurnTimeBuffuer = jsonObject["TurnTimeBuffuer"].AsInt;
+                Globals.client.newUser.Jackpot = jsonObject["Jackpot"].AsInt;
                 Globals.client.newUser.GroupSlotId = long.Parse((string)jsonObject["GroupSlotId"]);
-                Globals.client.newUser.JackpotBuyIn = (int)jsonObject["JackpotBuyIn"].AsInt;
-                Globals.client.newUser.PercentBetToHome = (int)jsonObject["PercentBetToHome"].AsInt;
-                Globals.client.newUser.PercentJackpotToHome = (int)jsonObject["PercentJackpotToHome"].AsInt;
+                Globals.client.newUser.JackpotBuyIn = jsonObject["JackpotBuyIn"].AsInt;
+                Globals.client.newUser.PercentBetToHome = jsonObject["PercentBetToHome"].AsInt;
+                Globals.client.newUser.PercentJackpotToHome = jsonObject["PercentJackpotToHome"].AsInt;
 
                 Globals.LevelFriend = Globals.client.newUser.Level;
 
@@ -354,12 +353,10 @@ public class FriendToken : MonoBehaviour {
             else {
                 this.NameFriendLabel.text = temp;
             }
-            string url = string.Empty;
-            url = value.PictureUrl;
             // When there is no picture URL, the picture is marked as done at once. When there is
             // one, it is marked done only when the download succeeds.
-            if (url != string.Empty) {
-                StartCoroutine(getUrL(url, GetTexture1));
+            if (value.PictureUrl != string.Empty) {
+                StartCoroutine(getUrL(value.PictureUrl, GetTexture1));
             }
             else {
                 isPlayerPic = true;
@@ -387,7 +384,7 @@ public class FriendToken : MonoBehaviour {
         }
         if (isSocketID) {
             isSocketID = false;
-            StartCoroutine(Globals.client.getUrL(urlSocketID, NewMethod));
+            StartCoroutine(Globals.client.getUrL(urlSocketID, SetSocketIDResult));
         }
         // Either flag starts the additive load of "BlankScene". GetTexture sets finishupload after
         // the bonus atlas gets its material.
