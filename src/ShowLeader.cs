@@ -42,7 +42,7 @@ public class ShowLeader : MonoBehaviour
     public ShowLeader.State state;
 
     /// <summary>
-    /// Counts finished refMeh runs. Only the first run sets flagformefriends.
+    /// Counts finished LayOutTokens runs. Only the first run sets flagformefriends.
     /// </summary>
     public int i;
 
@@ -60,7 +60,7 @@ public class ShowLeader : MonoBehaviour
     /// </summary>
     private bool IsHebrew(char c)
     {
-        return c >= 'א' && c <= 'ת';
+        return c >= FirstHebChar && c <= LastHebChar;
     }
 
     public void GetMyRowNumberBestByTotalMoneyNew()
@@ -143,7 +143,7 @@ public class ShowLeader : MonoBehaviour
             }
             state = ShowLeader.State.Idle;
             isShowFriends = true;
-            StartCoroutine(refMeh());
+            StartCoroutine(LayOutTokens());
         }
 
         if (state == ShowLeader.State.startfromserver)
@@ -158,9 +158,9 @@ public class ShowLeader : MonoBehaviour
             getpicture(string.Empty, string.Empty, LeaderBoard1.UserProfilePic3);
             UserClient.Sort((UserClientBO p1, UserClientBO p2) => p2.UserCash.CompareTo(p1.UserCash));
             int index = 1;
-            // This local shadows the field i. Tokens are numbered from LeadelAllButton.start
-            // instead of by position in the sorted list.
-            int i = LeadelAllButton.start;
+            // Tokens are numbered from LeadelAllButton.start instead of by position in the sorted
+            // list.
+            int rank = LeadelAllButton.start;
 
             foreach (UserClientBO item in UserClient)
             {
@@ -187,8 +187,8 @@ public class ShowLeader : MonoBehaviour
 
                 if (index > 3)
                 {
-                    item.NumberLeader = i;
-                    i++;
+                    item.NumberLeader = rank;
+                    rank++;
                     AddToken(item);
                 }
                 index++;
@@ -196,7 +196,7 @@ public class ShowLeader : MonoBehaviour
 
             state = ShowLeader.State.Idle;
             isShowFriends = true;
-            StartCoroutine(refMeh1());
+            StartCoroutine(LayOutServerTokens());
         }
     }
 
@@ -206,7 +206,6 @@ public class ShowLeader : MonoBehaviour
     /// </summary>
     public void handlestring(string Nickname, UILabel UserProfileLabel)
     {
-        string result = string.Empty;
         bool Ishebrew = false;
         foreach (char c in Nickname)
         {
@@ -215,19 +214,18 @@ public class ShowLeader : MonoBehaviour
 
         if (Ishebrew)
         {
-            string temp = string.Empty;
+            string reversed = string.Empty;
             foreach (char x in Nickname)
             {
-                temp = x + temp;
+                reversed = x + reversed;
             }
 
-            Nickname = temp;
+            Nickname = reversed;
         }
 
         if (Nickname.Length > 10)
         {
-            result = Nickname.Substring(0, 10);
-            UserProfileLabel.text = result;
+            UserProfileLabel.text = Nickname.Substring(0, 10);
         }
         else
         {
@@ -249,10 +247,9 @@ public class ShowLeader : MonoBehaviour
             }
             else
             {
-                string text = PictureUrl;
-                if (text != string.Empty)
+                if (PictureUrl != string.Empty)
                 {
-                    base.StartCoroutine(getUrL(text, new GetPic(GetTexture), UserProfilePic));
+                    base.StartCoroutine(getUrL(PictureUrl, new GetPic(GetTexture), UserProfilePic));
                 }
                 else
                 {
@@ -298,9 +295,9 @@ public class ShowLeader : MonoBehaviour
         this.isPlayerPic = true;
     }
 
-    public void GetTextureNew(string FacebookID, UITexture UserProfilePic)
+    public void GetTextureNew(string PictureUrl, UITexture UserProfilePic)
     {
-        StartCoroutine(getUrL(FacebookID, new GetPic(GetTexture), UserProfilePic));
+        StartCoroutine(getUrL(PictureUrl, new GetPic(GetTexture), UserProfilePic));
     }
 
     /// <summary>
@@ -338,7 +335,7 @@ public class ShowLeader : MonoBehaviour
     /// Lays tokens out left to right, 160 units apart, starting at 0. The controls are enabled
     /// again only after a short wait, so they become active after the new layout.
     /// </summary>
-    private IEnumerator refMeh()
+    private IEnumerator LayOutTokens()
     {
         float x = 0f;
         int index = 0;
@@ -367,7 +364,7 @@ public class ShowLeader : MonoBehaviour
         yield break;
     }
 
-    private IEnumerator refMeh1()
+    private IEnumerator LayOutServerTokens()
     {
         float x = 0f;
         int index = 0;
@@ -394,7 +391,7 @@ public class ShowLeader : MonoBehaviour
     {
         LeaderToken leaderToken = UnityEngine.Object.Instantiate(LeaderTokenPrefab) as LeaderToken;
         leaderToken.UserClient = userClient;
-        // Reparented under this object so the local positions set in refMeh are relative to the
+        // Reparented under this object so the local positions set in LayOutTokens are relative to the
         // board.
         leaderToken.transform.parent = base.transform;
         leaderToken.transform.localScale = new Vector3(1f, 1f, 1f);
