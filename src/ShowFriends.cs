@@ -79,28 +79,28 @@ public class ShowFriends : MonoBehaviour {
 			this.Friends1.UIScrollBar.foreground.enabled = true;
 			this.Friends1.UIScrollBar.background.enabled = true;
 			
-			List<UserClientBO> ListUserClient = new List<UserClientBO>();
-			List<UserClientBO> ListUserClient2 = new List<UserClientBO>();
+			List<UserClientBO> playersWithLevel = new List<UserClientBO>();
+			List<UserClientBO> playersWithoutLevel = new List<UserClientBO>();
 			
 			// Players with a level come first, then level-0 ones, each group sorted by nickname.
 			foreach  (UserClientBO UCBO in UserClient) { 
 				if (UCBO.LevelGame != 0)
 				{
-					ListUserClient.Add(UCBO);
+					playersWithLevel.Add(UCBO);
 				}
 				else
 				{
-					ListUserClient2.Add(UCBO);
+					playersWithoutLevel.Add(UCBO);
 				}
 			}
 			
 			
-			ListUserClient.Sort ( (UserClientBO p1, UserClientBO p2) => p1.Nickname.CompareTo (p2.Nickname) );
-			ListUserClient2.Sort ( (UserClientBO p1, UserClientBO p2) => p1.Nickname.CompareTo (p2.Nickname) );
+			playersWithLevel.Sort ( (UserClientBO p1, UserClientBO p2) => p1.Nickname.CompareTo (p2.Nickname) );
+			playersWithoutLevel.Sort ( (UserClientBO p1, UserClientBO p2) => p1.Nickname.CompareTo (p2.Nickname) );
 			
 			
 			
-			foreach  (UserClientBO UCBO in ListUserClient) { 
+			foreach  (UserClientBO UCBO in playersWithLevel) { 
 				
 				
 				
@@ -119,7 +119,7 @@ public class ShowFriends : MonoBehaviour {
 			}
 			
 			
-			foreach  (UserClientBO UCBO in ListUserClient2) { 
+			foreach  (UserClientBO UCBO in playersWithoutLevel) { 
 				
 				
 				
@@ -143,14 +143,12 @@ public class ShowFriends : MonoBehaviour {
 			
 			
 
-			int countFriends =0;
-			
 			// Remaining room up to fifty, e.g. 42 counted friends leave 8 invite slots; zero or
 			// less adds none.
-			countFriends = 50 - CountFriends;
+			int freeSlots = 50 - CountFriends;
 			
 			
-			int count1 = countFriends;
+			int slotCount = freeSlots;
 			if(Globals.invitable_friends != null)
 			{
 				foreach (Dictionary<string,string> s in Globals.invitable_friends) {
@@ -160,43 +158,40 @@ public class ShowFriends : MonoBehaviour {
 					if(  !ListID.Contains(s["id"]))
 					{		
 						
-						// Shadows the UserClient field inside this block only.
-						UserClientBO UserClient = new UserClientBO();
-						UserClient.Nickname = s["name"];
-						UserClient.FacebookID= s["id"];
+						UserClientBO invitee = new UserClientBO();
+						invitee.Nickname = s["name"];
+						invitee.FacebookID= s["id"];
 						
-						UserClient.PictureUrl = s["url"];
-						
-						
-						UserClient.UserCash = 0;
-						UserClient.Stars =1;
-						UserClient.LevelGame = 0;
+						invitee.PictureUrl = s["url"];
 						
 						
+						invitee.UserCash = 0;
+						invitee.Stars =1;
+						invitee.LevelGame = 0;
 						
-						UserClientForFaceBookList.Add (UserClient);
 						
-					}
-					
-				}
-				
-				List<UserClientBO> ListUserClient1 = new List<UserClientBO>();
-				
-				for (int i = 0; i<count1; i++) {
-					if (countFriends > 0 && UserClientForFaceBookList.Count > 0) {
-						UserClientBO NewUserClient = new UserClientBO();
-						NewUserClient = randomFriend ();
-						ListUserClient1.Add (NewUserClient);
 						
-						countFriends--;
+						UserClientForFaceBookList.Add (invitee);
 						
 					}
 					
 				}
 				
+				List<UserClientBO> invitees = new List<UserClientBO>();
 				
-				ListUserClient1.Sort ( (UserClientBO p1, UserClientBO p2) => p1.Nickname.CompareTo (p2.Nickname) );
-				foreach  (UserClientBO UCBO in ListUserClient1) { 
+				for (int i = 0; i<slotCount; i++) {
+					if (freeSlots > 0 && UserClientForFaceBookList.Count > 0) {
+						invitees.Add (randomFriend ());
+						
+						freeSlots--;
+						
+					}
+					
+				}
+				
+				
+				invitees.Sort ( (UserClientBO p1, UserClientBO p2) => p1.Nickname.CompareTo (p2.Nickname) );
+				foreach  (UserClientBO UCBO in invitees) { 
 					
 					
 					
@@ -210,12 +205,12 @@ public class ShowFriends : MonoBehaviour {
 			isShowFriends = true;
 			
 			
-			StartCoroutine(refMeh ());
+			StartCoroutine(LayOutTokens ());
 		}
 	}
 	
 	
-	IEnumerator refMeh()
+	IEnumerator LayOutTokens()
 	{
 		
 		float x = 0.0f;
