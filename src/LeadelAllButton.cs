@@ -68,31 +68,31 @@ public class LeadelAllButton : MonoBehaviour
     public void GetFriendListInfoForLeaderAllResult(string resolt)
     {
 
-        JSONNode jssss = JSON.Parse(resolt);
+        JSONNode json = JSON.Parse(resolt);
 
         BestResultTopListBO ReturnvalueFromResult = new BestResultTopListBO();
 
-        ReturnvalueFromResult.From = long.Parse(jssss["From"]);
+        ReturnvalueFromResult.From = long.Parse(json["From"]);
 
-        var jsTop2 = jssss["Top3"];
+        var jsTop3 = json["Top3"];
 
-        int Count2 = jsTop2.Count;
+        int CountTop3 = jsTop3.Count;
 
         ReturnvalueFromResult.Top3 = new List<UserClientBO>();
 
-        for (int i = 0; i < Count2; i++)
+        for (int i = 0; i < CountTop3; i++)
         {
 
             UserClientBO userBO = new UserClientBO();
 
-            userBO.StarPointsToTheNextLevel = long.Parse(jssss["Top3"][i]["StarPointsToTheNextLevel"]);
-            userBO.StarCurrentLevelPoints = long.Parse(jssss["Top3"][i]["StarCurrentLevelPoints"]);
-            userBO.Stars = jssss["Top3"][i]["Stars"].AsInt;
-            userBO.PictureUrl = jssss["Top3"][i]["PictureUrl"];
-            userBO.UserID = long.Parse(jssss["Top3"][i]["UserID"]);
-            userBO.Nickname = jssss["Top3"][i]["Nickname"];
-            userBO.UserCash = long.Parse(jssss["Top3"][i]["UserCash"]);
-            userBO.FacebookID = jssss["Top3"][i]["FacebookID"];
+            userBO.StarPointsToTheNextLevel = long.Parse(json["Top3"][i]["StarPointsToTheNextLevel"]);
+            userBO.StarCurrentLevelPoints = long.Parse(json["Top3"][i]["StarCurrentLevelPoints"]);
+            userBO.Stars = json["Top3"][i]["Stars"].AsInt;
+            userBO.PictureUrl = json["Top3"][i]["PictureUrl"];
+            userBO.UserID = long.Parse(json["Top3"][i]["UserID"]);
+            userBO.Nickname = json["Top3"][i]["Nickname"];
+            userBO.UserCash = long.Parse(json["Top3"][i]["UserCash"]);
+            userBO.FacebookID = json["Top3"][i]["FacebookID"];
 
             ReturnvalueFromResult.Top3.Add(userBO);
         }
@@ -101,7 +101,7 @@ public class LeadelAllButton : MonoBehaviour
         // This is the same list object as Top3, so the BestResult loop below also grows Top3.
         ShowLeader.UserClient = ReturnvalueFromResult.Top3;
 
-        var jsBestResult = jssss["BestResult"];
+        var jsBestResult = json["BestResult"];
 
         int CountBest = jsBestResult.Count;
 
@@ -111,14 +111,14 @@ public class LeadelAllButton : MonoBehaviour
         {
 
             UserClientBO userBO = new UserClientBO();
-            userBO.StarPointsToTheNextLevel = long.Parse(jssss["BestResult"][i]["StarPointsToTheNextLevel"]);
-            userBO.StarCurrentLevelPoints = long.Parse(jssss["BestResult"][i]["StarCurrentLevelPoints"]);
-            userBO.Stars = jssss["BestResult"][i]["Stars"].AsInt;
-            userBO.PictureUrl = jssss["BestResult"][i]["PictureUrl"];
-            userBO.UserID = long.Parse(jssss["BestResult"][i]["UserID"]);
-            userBO.Nickname = jssss["BestResult"][i]["Nickname"];
-            userBO.UserCash = long.Parse(jssss["BestResult"][i]["UserCash"]);
-            userBO.FacebookID = jssss["BestResult"][i]["FacebookID"];
+            userBO.StarPointsToTheNextLevel = long.Parse(json["BestResult"][i]["StarPointsToTheNextLevel"]);
+            userBO.StarCurrentLevelPoints = long.Parse(json["BestResult"][i]["StarCurrentLevelPoints"]);
+            userBO.Stars = json["BestResult"][i]["Stars"].AsInt;
+            userBO.PictureUrl = json["BestResult"][i]["PictureUrl"];
+            userBO.UserID = long.Parse(json["BestResult"][i]["UserID"]);
+            userBO.Nickname = json["BestResult"][i]["Nickname"];
+            userBO.UserCash = long.Parse(json["BestResult"][i]["UserCash"]);
+            userBO.FacebookID = json["BestResult"][i]["FacebookID"];
 
             ShowLeader.UserClient.Add(userBO);
             ReturnvalueFromResult.BestResult.Add(userBO);
