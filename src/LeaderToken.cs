@@ -69,8 +69,6 @@ public class LeaderToken : MonoBehaviour
             LabelCash.text = value.UserCash.ToString("N01",ci).Replace(".0",string.Empty);
             LabelNumber.text = value.NumberLeader.ToString();
 
-            string test = string.Empty;
-
             string Nickname = value.Nickname;
 
             bool isHebrew = false;
@@ -100,15 +98,13 @@ public class LeaderToken : MonoBehaviour
             // Names are cut to their first 10 characters, after any reversal.
             if (Nickname.Length > 10)
             {
-                test = Nickname.Substring(0, 10);
-
-                LabelName.text = test;
+                LabelName.text = Nickname.Substring(0, 10);
             }
             else
             {
                 LabelName.text = Nickname;
             }
-            string FacebookPicUrl = string.Empty;
+            string pictureUrl = string.Empty;
 
             // isPlayerPic marks the picture step as settled. It is set at once when no download
             // starts, and by GetTexture when one finishes.
@@ -125,10 +121,10 @@ public class LeaderToken : MonoBehaviour
                     }
                     else
                     {
-                        FacebookPicUrl = value.PictureUrl;
+                        pictureUrl = value.PictureUrl;
 
-                        if (FacebookPicUrl != string.Empty)
-                            StartCoroutine(getUrL(FacebookPicUrl, GetTexture));
+                        if (pictureUrl != string.Empty)
+                            StartCoroutine(getUrL(pictureUrl, GetTexture));
                         else
                         {
                             isPlayerPic = true;
@@ -154,10 +150,10 @@ public class LeaderToken : MonoBehaviour
         
     }
 
-    public void GetTextureNew(string FacebookID)
+    public void GetTextureNew(string PictureUrl)
     {
 
-        StartCoroutine(getUrL(FacebookID, GetTexture));
+        StartCoroutine(getUrL(PictureUrl, GetTexture));
 
     }
 
@@ -240,7 +236,7 @@ public class LeaderToken : MonoBehaviour
         if (shader != null)
         {
             Material material = new Material(shader);
-            material.mainTexture = (Texture)pic;
+            material.mainTexture = pic;
 
                
             TexturePic.material = material;
