@@ -26,9 +26,9 @@ public class InputSerchFreeCoins : MonoBehaviour
 	/// <summary>
 	/// NGUI passes false when the field loses focus, so the search runs then.
 	/// </summary>
-	private void OnSelect(bool text) 
+	private void OnSelect(bool selected) 
 	{
-		if(text == false)
+		if(selected == false)
 		{
 			SerchButtonFree.OnClick();
 		}
@@ -37,11 +37,8 @@ public class InputSerchFreeCoins : MonoBehaviour
 	
 	private void OnInput(string Text)
 	{	
-		string a = "";
-		a = Label.text;
 		// Reshapes the label's whole text for Arabic display on every input.
-		a = ArabicSupport.ArabicFixer.Fix(a, true, false);
-		Label.text = a;
+		Label.text = ArabicSupport.ArabicFixer.Fix(Label.text, true, false);
 
 	}
 }

@@ -26,9 +26,9 @@ public class InputSerchSendGift : MonoBehaviour
 	/// <summary>
 	/// NGUI passes false on losing focus; the gift search runs only then.
 	/// </summary>
-	private void OnSelect(bool text) 
+	private void OnSelect(bool selected) 
 	{
-		if(text == false)
+		if(selected == false)
 		{
 			SerchButton.OnClick();
 		}
@@ -37,11 +37,8 @@ public class InputSerchSendGift : MonoBehaviour
 	
 	private void OnInput(string Text)
 	{	
-		string a = "";
-		a = Label.text;
 		// The label's full text is reshaped for Arabic each time, not just the typed part.
-		a = ArabicSupport.ArabicFixer.Fix(a, true, false);
-		Label.text = a;
+		Label.text = ArabicSupport.ArabicFixer.Fix(Label.text, true, false);
 
 	}
 }

@@ -26,9 +26,9 @@ public class InputSerchSendInvite : MonoBehaviour
 	/// <summary>
 	/// The invite search runs when focus leaves the field (NGUI passes false).
 	/// </summary>
-	private void OnSelect(bool text) 
+	private void OnSelect(bool selected) 
 	{
-		if(text == false)
+		if(selected == false)
 		{
 			SerchButtonInvite.OnClick();
 		}
@@ -37,10 +37,7 @@ public class InputSerchSendInvite : MonoBehaviour
 
 	private void OnInput(string Text)
 	{	
-		string a = "";
-		a = Label.text;
 		// Reshapes the whole label text for Arabic; the typed text argument is unused.
-		a = ArabicSupport.ArabicFixer.Fix(a, true, false);
-		Label.text = a;
+		Label.text = ArabicSupport.ArabicFixer.Fix(Label.text, true, false);
 	}
 }

@@ -72,10 +72,9 @@ public class SerchButton : MonoBehaviour {
 		} else {
 			ChooseFriends.state = ChooseFriends.State.startSearch;
 		}
-		string str = InputSerchSendGift.Label.text;
 		// Reshapes the label for right-to-left display only after SearchQuery was copied, so the
 		// query keeps the raw text.
-		InputSerchSendGift.Label.text = ArabicFixer.Fix (str, true, false);
+		InputSerchSendGift.Label.text = ArabicFixer.Fix (InputSerchSendGift.Label.text, true, false);
 		
 	}
 

@@ -81,9 +81,8 @@ public class SerchButtonFree : MonoBehaviour
 		}
 		
 		
-		string str = InputSerchFreeCoins.Label.text;
 		// ArabicFixer is applied after SearchQuery is read, so the search uses unshaped text.
-		InputSerchFreeCoins.Label.text = ArabicFixer.Fix (str, true, false);
+		InputSerchFreeCoins.Label.text = ArabicFixer.Fix (InputSerchFreeCoins.Label.text, true, false);
 		
 	}
 	

@@ -44,9 +44,8 @@ public class SerchButtonInvite : MonoBehaviour {
 		} else {
 			ChooseInvite.state = ChooseInvite.State.startSearch;
 		}
-		string str = InputSerchSendInvite.Label.text;
 		// Shaping for right-to-left text happens after the query is taken.
-		InputSerchSendInvite.Label.text = ArabicFixer.Fix (str, true, false);
+		InputSerchSendInvite.Label.text = ArabicFixer.Fix (InputSerchSendInvite.Label.text, true, false);
 		
 	}
 	
