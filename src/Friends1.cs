@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 using Facebook;
 using SimpleJSON;
-using UnityEngine;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using Prime31;
@@ -98,10 +97,8 @@ public class Friends1 : MonoBehaviour {
                 Star.spriteName = "d5@2x~iphone";
                 Star.transform.localScale = new Vector3(150, 30, 0);
             }
-            string temp = string.Empty;
             if (name.Length > 15) {
-                temp = name.Substring(0, 15);
-                UserProfileLabel.text = temp;
+                UserProfileLabel.text = name.Substring(0, 15);
             }
             else {
                 UserProfileLabel.text = name;
@@ -131,8 +128,8 @@ public class Friends1 : MonoBehaviour {
             }
         }
     }
-    public void GetTextureNew(string FacebookID) {
-        StartCoroutine(getUrL(FacebookID, GetTexture));  
+    public void GetTextureNew(string PictureUrl) {
+        StartCoroutine(getUrL(PictureUrl, GetTexture));  
     }
     private object objLock = new object();
 
