@@ -182,16 +182,16 @@ public class FreeCoinsButton : MonoBehaviour
 	/// The reply is read as a coin amount. Non-numeric, zero or negative values skip the sound and
 	/// the animation.
 	/// </summary>
-	void WebSharesResult(string temp1)
+	void WebSharesResult(string reply)
 	{
-		int num = 0;
-		if(int.TryParse(temp1, out num))
+		int coins = 0;
+		if(int.TryParse(reply, out coins))
 		{
-			if(num>0)
+			if(coins>0)
 			{
 				AudioCashWinning.Play();		
-				StartCoroutine(CountUpCash(num));
-				StartCoroutine(Symbol1());
+				StartCoroutine(CountUpCash(coins));
+				StartCoroutine(BlinkSymbol());
 			}
 		}
 	}
@@ -205,7 +205,7 @@ public class FreeCoinsButton : MonoBehaviour
 	/// <summary>
 	/// Blinks the symbol three times at 0.5 s per phase and always ends visible.
 	/// </summary>
-	IEnumerator Symbol1()
+	IEnumerator BlinkSymbol()
 	{
 		this.Symbol.enabled = false;
 		yield return new WaitForSeconds(0.5f);
@@ -226,28 +226,28 @@ public class FreeCoinsButton : MonoBehaviour
 	/// </summary>
 	IEnumerator CountUpCash(int Amount)
 	{
-		List<int> temp = new List<int>();
-		int temp1 = Amount / 100;
-		if(temp1 == 0)
+		List<int> steps = new List<int>();
+		int stepSize = Amount / 100;
+		if(stepSize == 0)
 		{
-			temp1 = 1;
+			stepSize = 1;
 		}
 		while(Amount > 0)
 		{
-			if(Amount > temp1)
+			if(Amount > stepSize)
 			{
-				temp.Add(temp1);
-				Amount -= temp1;
+				steps.Add(stepSize);
+				Amount -= stepSize;
 			}
 			else
 			{
-				temp.Add(Amount);
+				steps.Add(Amount);
 				Amount = 0;
 			}
 		}
-		foreach(int temp2 in temp)
+		foreach(int step in steps)
 		{
-			Globals.client.uGameBO.UserCash+=temp2;
+			Globals.client.uGameBO.UserCash+=step;
 			yield return new WaitForSeconds(0.001f);
 		}
 	}
