@@ -19,15 +19,15 @@ public class ChooseInviteCheckBox : MonoBehaviour
         if (this.ChooseInvite != null && this.ChooseInvite.flag)
         {
             this.ChooseInvite.flag = false;
-            int temp = 0;
+            int count = 0;
             foreach (var item in this.ChooseInvite.CheckboxTokens)
             {
                 if (item.Checkbox.isChecked)
                 {                    
-                    temp++;            
+                    count++;            
                 }                              
             }
-            this.Invite1.LabelNumbers.text = (temp * Globals.giftidamount).ToString("N01", ci).Replace(".0", string.Empty);
+            this.Invite1.LabelNumbers.text = (count * Globals.giftidamount).ToString("N01", ci).Replace(".0", string.Empty);
         }
     }
     /// <summary>

@@ -40,9 +40,9 @@ public class LeftLeader : MonoBehaviour
                 // empty before the redraw.
                 while (ShowLeader.LeaderTokens.Count > 0)
                 {
-                    LeaderToken d1 = ShowLeader.LeaderTokens[0];
-                    ShowLeader.LeaderTokens.Remove(d1);
-                    StartCoroutine(d1.harablaben());
+                    LeaderToken token = ShowLeader.LeaderTokens[0];
+                    ShowLeader.LeaderTokens.Remove(token);
+                    StartCoroutine(token.harablaben());
                 }
                 ShowLeader.LeaderTokens.Clear();
 
@@ -66,9 +66,9 @@ public class LeftLeader : MonoBehaviour
 
             while (ShowLeader.LeaderTokens.Count > 0)
             {
-                LeaderToken d1 = ShowLeader.LeaderTokens[0];
-                ShowLeader.LeaderTokens.Remove(d1);
-                StartCoroutine(d1.harablaben());
+                LeaderToken token = ShowLeader.LeaderTokens[0];
+                ShowLeader.LeaderTokens.Remove(token);
+                StartCoroutine(token.harablaben());
             }
             ShowLeader.LeaderTokens.Clear();
 

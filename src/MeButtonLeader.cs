@@ -34,19 +34,19 @@ public class MeButtonLeader : MonoBehaviour
         {
             // Ranks are 1-based and follow list order.
             int CounterNumberLeader=1;
-            foreach (UserClientBO UserClientBO in ShowLeader.UserClient)
+            foreach (UserClientBO user in ShowLeader.UserClient)
             {
-                UserClientBO.NumberLeader = CounterNumberLeader;
+                user.NumberLeader = CounterNumberLeader;
                 CounterNumberLeader++;
             }
-            foreach (UserClientBO UserClientBO in ShowLeader.UserClient)
+            foreach (UserClientBO user in ShowLeader.UserClient)
             {
-                if (UserClientBO.UserID == Globals.client.uGameBO.UserId)
+                if (user.UserID == Globals.client.uGameBO.UserId)
                 {
                     // The window starts 4 before the player's rank, so rank 20 gives rows 16 to
                     // 24. Ranks below 9 fix the start at 3.
-                    newstart = UserClientBO.NumberLeader - 4;
-                    if (UserClientBO.NumberLeader < 9)
+                    newstart = user.NumberLeader - 4;
+                    if (user.NumberLeader < 9)
                     {
                         newstart = 3;
                     }
