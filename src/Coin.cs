@@ -13,13 +13,13 @@ public class Coin : MonoBehaviour
 
 	public int PlayerID;
 
-    private CoinState fun = CoinState.Nuthing;	
+    private CoinState state = CoinState.Nuthing;	
 	
 	private List<float> point = new List<float>(); 
 	
-    private float b;  
+    private float startY;  
 	
-    private float a;
+    private float stepY;
 	
     public enum CoinState
     {
@@ -38,53 +38,52 @@ public class Coin : MonoBehaviour
     void FixedUpdate()
     {
 		
-        if (fun == CoinState.start)
+        if (state == CoinState.start)
         { 
             coin.transform.localPosition = new Vector3(PosCoin.x,PosCoin.y,PosCoin.z);
             coin.enabled = true;	
-            fun = CoinState.run;			
+            state = CoinState.run;			
         } 
 		
-        if (fun == CoinState.run)
+        if (state == CoinState.run)
         {
-            StartCoroutine(Do());
-            fun = CoinState.run1;
+            StartCoroutine(Fly());
+            state = CoinState.run1;
         }
     }
 	
     /// <summary>
-    /// Step a in y per fifteenth of the way and start b, so the k-th point's y is b + k * a; a
-    /// vertical move (x equal to PosCoin.x) works as well.
+    /// Step stepY in y per fifteenth of the way and start startY, so the k-th point's y is
+    /// startY + k * stepY; a vertical move (x equal to PosCoin.x) works as well.
     /// </summary>
     public void goTo(float x, float y)
     {
-        this.a = (y - PosCoin.y) / 15;
-        this.b = PosCoin.y;
+        this.stepY = (y - PosCoin.y) / 15;
+        this.startY = PosCoin.y;
         
         
         // Fourteen points 1/15 apart, from 1/15 up to 14/15 of the way, then x itself. From 0
         // to 150 this gives 10,20,…,140,150.
-        float c = (x - PosCoin.x)  / 15;
+        float stepX = (x - PosCoin.x)  / 15;
         for (int i = 1; i < 15; i++ )
         {            
-                float m = i*c + PosCoin.x;
-                point.Add(m);                	
+                point.Add(i*stepX + PosCoin.x);                	
         }        		
 		point.Add(x);
-		fun = CoinState.start;			
+		state = CoinState.start;			
     }
 	
-    IEnumerator Do()
+    IEnumerator Fly()
     {    		          
-        float timeRuont = Time.realtimeSinceStartup;
+        float nextMoveTime = Time.realtimeSinceStartup;
 		        
         while (point.Count > 0)
         {	        
 			// Moves at most every 0.03 s of real time, so game time scaling does not slow the
 			// flight.
-			if(timeRuont < Time.realtimeSinceStartup)
+			if(nextMoveTime < Time.realtimeSinceStartup)
 			{
-                timeRuont = Time.realtimeSinceStartup + 0.03f;
+                nextMoveTime = Time.realtimeSinceStartup + 0.03f;
                 
                 float x = point[0];
                 
@@ -92,7 +91,7 @@ public class Coin : MonoBehaviour
                 
 
                 
-                float y = (15 - point.Count) * a + b; 
+                float y = (15 - point.Count) * stepY + startY; 
                 
                 
                 coin.transform.localPosition = new Vector3(x,y,this.PosCoin.z);
@@ -106,7 +105,7 @@ public class Coin : MonoBehaviour
         
         coin.enabled = false;
         
-        fun = CoinState.stop;
+        state = CoinState.stop;
         
 		// The coin object is destroyed, so goTo cannot be used again afterwards.
 		NGUITools.DestroyImmediate(coin.gameObject);
