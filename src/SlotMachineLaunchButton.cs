@@ -16,8 +16,8 @@ public class SlotMachineLaunchButton : MonoBehaviour
 	
 	public Dictionary<string, string> dict = new Dictionary<string, string>();
 	public Dictionary<string, string> dictAndroid = new Dictionary<string, string>();
-	bool flag = false;
-	bool press = false;
+	bool launchPending = false;
+	bool goToStore = false;
 	
 	#region Start
 	
@@ -70,7 +70,7 @@ public class SlotMachineLaunchButton : MonoBehaviour
 			
 			// The scene change is deferred to Update, which acts on this flag once and then clears
 			// it.
-			flag = true;
+			launchPending = true;
 			Globals.fxVolume1 = Globals.FxVolume;
 			Globals.MusicVolume1 = Globals.MusicVolume;
 		}
@@ -88,7 +88,7 @@ public class SlotMachineLaunchButton : MonoBehaviour
 	
 	void Update ()
 	{
-		if (flag)
+		if (launchPending)
 		{
 			// Opens when the player's level reaches this machine and the machine is at level 8 or
 			// below, or for the two listed user ids at any reached level, or when this level
@@ -99,15 +99,15 @@ public class SlotMachineLaunchButton : MonoBehaviour
 				Globals.Instance.SelectMachineType(MachineTypeID);
 				Application.LoadLevelAsync("Loading");
 			}else{
-			// A locked machine sends the player to the store on this same frame, through the press
+			// A locked machine sends the player to the store on this same frame, through the goToStore
 			// branch below.
-			press=true;
+			goToStore=true;
 			}
-			flag= false;
+			launchPending= false;
 		}
 		
-		if (press) {
-			press = false;
+		if (goToStore) {
+			goToStore = false;
 			Globals.mutedOn1 = Globals.MutedOn;
 			
 			// Collect and unload before the store scene loads, to drop the assets of the current
