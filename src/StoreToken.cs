@@ -56,11 +56,10 @@ public class StoreToken : MonoBehaviour {
 				// 250 bonus give 25%. With 0 base the result is NaN or infinity.
 				double additionalamount = double.Parse(value.AdditionalAmount.ToString());
 				double bundlechipsamountdouble = double.Parse(value.BundleChipsAmount.ToString());
-				double precent = (additionalamount / bundlechipsamountdouble);
-				double tesstt = precent * 100;
+				double bonusPercent = (additionalamount / bundlechipsamountdouble) * 100;
 				// Non-coin bundles and bundles with no bonus hide the plus, equals and percent
 				// art; the coin icon is hidden only for non-coin bundles.
-				if(value.BundleType != 0 || tesstt <= 0){
+				if(value.BundleType != 0 || bonusPercent <= 0){
 						this.Label.text = value.BundleChipsAmount.ToString("N01", ci).Replace(".0",string.Empty);
 					if (value.BundleType != 0){
 						this.CoinPic.enabled = false;
@@ -76,7 +75,7 @@ public class StoreToken : MonoBehaviour {
 						this.LabelPlus.enabled = true;
 						this.Labelequle.enabled = true;
 						// The percent is not rounded, so 1/3 shows as 33.3333333333333%.
-						this.LabelPercent.text = tesstt + "%"; 
+						this.LabelPercent.text = bonusPercent + "%"; 
 				}
 				// A nonpositive total shows an empty label instead of 0.
 				if (bundlechipsamount <= 0)
