@@ -27,16 +27,16 @@ public class StoreCheckBox : MonoBehaviour {
 					this.dictAndroid.Add("Purchase ammount","Default");
 				}
 
-		foreach (StoreToken tmp in ChooseBundle.StoreTokens) {
-			if (tmp.count!=0) {
-				tmp.Checkbox.isChecked=true;
+		foreach (StoreToken token in ChooseBundle.StoreTokens) {
+			if (token.count!=0) {
+				token.Checkbox.isChecked=true;
 			}
-			if (tmp.Checkbox.isChecked) {
+			if (token.Checkbox.isChecked) {
 						// "N01" with en-us gives a grouped value such as 1,500.0, and dropping
 						// ".0" leaves 1,500. starPoint must be an integer string or int.Parse
 						// throws.
-						StarLabel.text = int.Parse(tmp.starPoint).ToString("N01", ci).Replace(".0",string.Empty); 
-				ChooseBundle.StoreTokenChoze=tmp;
+						StarLabel.text = int.Parse(token.starPoint).ToString("N01", ci).Replace(".0",string.Empty); 
+				ChooseBundle.StoreTokenChoze=token;
 			}
 		}
 	}
@@ -50,17 +50,17 @@ public class StoreCheckBox : MonoBehaviour {
 	{
 		// If several tokens are checked, each one fires an analytics event and the last one in the
 		// list becomes the choice.
-		foreach (StoreToken tmp in ChooseBundle.StoreTokens) {
-			if (tmp.Checkbox.isChecked) {
+		foreach (StoreToken token in ChooseBundle.StoreTokens) {
+			if (token.Checkbox.isChecked) {
 				this.dict = new Dictionary<string, string> ();
 				this.dictAndroid = new Dictionary<string, string> ();
-				this.dict ["Package name"] = tmp.InAppBundleFacebookSlots.FacebookDescription;
-				this.dictAndroid ["Package name"] = tmp.InAppBundleFacebookSlots.FacebookDescription;
-				this.dict ["Purchase ammount"] = tmp.InAppBundleFacebookSlots.BundlePrice;
-				this.dictAndroid ["Purchase ammount"] = tmp.InAppBundleFacebookSlots.BundlePrice;
+				this.dict ["Package name"] = token.InAppBundleFacebookSlots.FacebookDescription;
+				this.dictAndroid ["Package name"] = token.InAppBundleFacebookSlots.FacebookDescription;
+				this.dict ["Purchase ammount"] = token.InAppBundleFacebookSlots.BundlePrice;
+				this.dictAndroid ["Purchase ammount"] = token.InAppBundleFacebookSlots.BundlePrice;
 				Prime31.Localytics.tagEventWithAttributes ("Select a Package", this.dictAndroid);
-				StarLabel.text = int.Parse(tmp.starPoint).ToString("N01", ci).Replace(".0",string.Empty);
-				ChooseBundle.StoreTokenChoze=tmp;
+				StarLabel.text = int.Parse(token.starPoint).ToString("N01", ci).Replace(".0",string.Empty);
+				ChooseBundle.StoreTokenChoze=token;
 			}
 		}
 	}
