@@ -29,13 +29,13 @@ public class iButton : MonoBehaviour
 		
 	}
 	
-	void Tourn(bool bol)
+	void ShowBlock(bool visible)
 	{
-		this.infoBlock.Background.enabled = bol;
-		this.infoBlock.BettingLines.enabled = bol;
-		this.infoBlock.MaxJackpot.enabled = bol;
-		this.infoBlock.PerBetLine.enabled = bol;
-		this.infoBlock.TotalLines.enabled = bol;
+		this.infoBlock.Background.enabled = visible;
+		this.infoBlock.BettingLines.enabled = visible;
+		this.infoBlock.MaxJackpot.enabled = visible;
+		this.infoBlock.PerBetLine.enabled = visible;
+		this.infoBlock.TotalLines.enabled = visible;
 	}
 	
 	public void OnClick()
@@ -56,12 +56,12 @@ public class iButton : MonoBehaviour
 				
 			    // Others are closed before this block is shown.
 			    this.blocks.TournOff();
-			    Tourn(true);
+			    ShowBlock(true);
 		    }
 		
 	    }else{
 	    
-		    Tourn(false);
+		    ShowBlock(false);
 		
 	    }
     }

@@ -22,19 +22,19 @@ public class iStarButton : MonoBehaviour
 	
 	}
 
-    void Touoff(bool bol, StarToken lastStarToken)
+    void ShowStarLabels(bool visible, StarToken starToken)
     {
-        lastStarToken.StarLabel1.enabled = bol;
-        lastStarToken.StarLabel2.enabled = bol;
-        lastStarToken.StarLabel3.enabled = bol;
-        lastStarToken.StarLabel4.enabled = bol;
-        lastStarToken.StarLabel5.enabled = bol;
+        starToken.StarLabel1.enabled = visible;
+        starToken.StarLabel2.enabled = visible;
+        starToken.StarLabel3.enabled = visible;
+        starToken.StarLabel4.enabled = visible;
+        starToken.StarLabel5.enabled = visible;
     }
 	
-	void Tourn(bool bol)
+	void ShowPopUp(bool visible)
 	{
-		this.StarToken.iPopUpLabel.enabled = bol;
-		this.StarToken.iPopUp.enabled = bol;
+		this.StarToken.iPopUpLabel.enabled = visible;
+		this.StarToken.iPopUp.enabled = visible;
 	}
 	
 	public void OnClick()
@@ -45,22 +45,22 @@ public class iStarButton : MonoBehaviour
 
             this.ChooseStar.TournOff();
 
-            Tourn(true);
+            ShowPopUp(true);
 
-            Touoff(false, this.StarToken);
+            ShowStarLabels(false, this.StarToken);
 
             // Labels are restored only when a different star was chosen before.
             if (this.ChooseStar.lastStarToken != null && this.ChooseStar.LastChooseStar != iStarButtonId)
             {
-                Touoff(true, this.ChooseStar.lastStarToken);
+                ShowStarLabels(true, this.ChooseStar.lastStarToken);
             }
             this.ChooseStar.LastChooseStar = iStarButtonId;
         }
         else
         {
 
-            Tourn(false);
-            Touoff(true, this.ChooseStar.lastStarToken);
+            ShowPopUp(false);
+            ShowStarLabels(true, this.ChooseStar.lastStarToken);
         }
         // Recorded in both branches, so the next click treats this token as the last one.
         this.ChooseStar.lastStarToken = this.StarToken;
