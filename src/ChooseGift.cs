@@ -141,7 +141,7 @@ public class ChooseGift : MonoBehaviour
 		CollectGifts1.Label.text = giftShareResponse.Amount.ToString("N01", ci).Replace(".0", string.Empty);
 		if (giftShareResponse.Amount > 0) {
 			AudioCashWinning.Play();
-			StartCoroutine(sdddd(giftShareResponse.Amount));
+			StartCoroutine(CountUpCash(giftShareResponse.Amount));
 			StartCoroutine(Symbol1());
 		}
 	}
@@ -169,33 +169,33 @@ public class ChooseGift : MonoBehaviour
 		Globals.client.uGameBO.UserCash += counting;
 	}
 
-	private IEnumerator sdddd(long Amount)
+	private IEnumerator CountUpCash(long Amount)
 	{
-		List<long> temp = new List<long>();
+		List<long> steps = new List<long>();
 		counting += Amount;
 		// Step size is one hundredth of the total, so the count-up takes about 100 steps; e.g.
 		// 12,345 gives steps of 123, ending with a 45.
-		long e = Amount / 100;
+		long step = Amount / 100;
 		// Amounts under 100 divide to zero, which would never shrink Amount, so the step is raised
 		// to 1, one step per coin.
-		if (e == 0)
+		if (step == 0)
 		{
-			e = 1;
+			step = 1;
 		}
 		while (Amount > 0)
 		{
-			if (Amount > e)
+			if (Amount > step)
 			{
-				temp.Add(e);
-				Amount -= e;
+				steps.Add(step);
+				Amount -= step;
 			}
 			else
 			{
-				temp.Add(Amount);
+				steps.Add(Amount);
 				Amount = 0 ;
 			}
 		}
-		foreach (var item in temp)
+		foreach (var item in steps)
 		{
 			Globals.client.uGameBO.UserCash += item;
 			counting -= item;
@@ -231,19 +231,19 @@ public class ChooseGift : MonoBehaviour
 			Popup.SendEventsToLocalytics(dict, dictAndroid);
 			// Maps each GiftID to the users it goes back to, so each gift type costs one share
 			// call.
-			var j = new Dictionary<int, List<string>>();
+			var giftBackUsers = new Dictionary<int, List<string>>();
 			foreach (var t in GiftTokens)
 			{
 				if (t.myGiftBO.isGiftBack)
 				{
-					if (!j.ContainsKey(t.myGiftBO.GiftID))
+					if (!giftBackUsers.ContainsKey(t.myGiftBO.GiftID))
 					{
-						j.Add(t.myGiftBO.GiftID, new List<string>());
+						giftBackUsers.Add(t.myGiftBO.GiftID, new List<string>());
 					}
-					j[t.myGiftBO.GiftID].Add(t.myGiftBO.UserID.ToString());
+					giftBackUsers[t.myGiftBO.GiftID].Add(t.myGiftBO.UserID.ToString());
 				}
 			}
-			foreach (var item in j)
+			foreach (var item in giftBackUsers)
 			{
 				setGiftToMyFriends(item.Value, item.Key);
 			}
@@ -293,7 +293,7 @@ public class ChooseGift : MonoBehaviour
 		if (giftShareResponse.Amount > 0)
 		{
 			AudioCashWinning.Play();
-			StartCoroutine(sdddd(giftShareResponse.Amount));
+			StartCoroutine(CountUpCash(giftShareResponse.Amount));
 			StartCoroutine(Symbol1());
 		}
 	}

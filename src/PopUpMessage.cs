@@ -179,7 +179,7 @@ public class PopUpMessage : MonoBehaviour
 
 			if(response.Amount > 0)
 			{
-				StartCoroutine(sdddd(response.Amount));
+				StartCoroutine(CountUpCash(response.Amount));
 			}
 			
 		}
@@ -192,29 +192,29 @@ public class PopUpMessage : MonoBehaviour
 			Globals.client.uGameBO.UserCash += counting;
 		}
 
-		IEnumerator sdddd(long Amount)
+		IEnumerator CountUpCash(long Amount)
 		{
-			List<long> temp = new List<long>();
+			List<long> steps = new List<long>();
 			counting += Amount;
-			long aaa = Amount/100;
-			if(aaa == 0)
+			long step = Amount/100;
+			if(step == 0)
 			{
-				aaa = 1;
+				step = 1;
 			}
 			while(Amount > 0)
 			{
-				if(Amount > aaa)
+				if(Amount > step)
 				{
-					temp.Add(aaa);
-					Amount = Amount - aaa;
+					steps.Add(step);
+					Amount = Amount - step;
 				}
 				else
 				{
-					temp.Add(Amount);
+					steps.Add(Amount);
 					Amount = 0;
 				}
 			}
-			foreach(var item in temp)
+			foreach(var item in steps)
 			{
 				Globals.client.uGameBO.UserCash += item;
 				counting -= item;
