@@ -398,23 +398,23 @@ public class PopUpMessage : MonoBehaviour
 		temp.GoStore = GoStore;
 		temp.ActionButton = ActionButton; 
 		temp.Messageid = Messageid;
-		List<UserClientBO> UserClientBO = new List<UserClientBO>();
-		List<UserClientBO> FbFrends = new List<UserClientBO>();
+		List<UserClientBO> giftFriends = new List<UserClientBO>();
+		List<UserClientBO> fbFriends = new List<UserClientBO>();
 		if(ActionButton.actionType == ActionButtonBO.ActionType.PicFriendInvite)
 		{
-				FbFrends = Globals.MakeFacebookInvitable_FriendsOnly();
+				fbFriends = Globals.MakeFacebookInvitable_FriendsOnly();
 		}
 		
 		bool load = false;
 		
 		if(ActionButton.actionType == ActionButtonBO.ActionType.FrameFriendInvite)
 		{
-			FbFrends = Globals.MakeFacebookInvitable_FriendsOnly();
+			fbFriends = Globals.MakeFacebookInvitable_FriendsOnly();
 			
 			temp.ColButton.enabled = false;
 			if(ActionButton.Action != "-1")
 			{
-				if(FbFrends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(fbFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
@@ -429,16 +429,16 @@ public class PopUpMessage : MonoBehaviour
 		}	
 		if(ActionButton.actionType == ActionButtonBO.ActionType.PicFriendGift)
 		{
-			UserClientBO = Globals.AllFriendsForPoUp;
+			giftFriends = Globals.AllFriendsForPoUp;
 		}	
 		if(ActionButton.actionType == ActionButtonBO.ActionType.FrameFriendInvite)
 		{
-			FbFrends = Globals.MakeFacebookInvitable_FriendsOnly();
+			fbFriends = Globals.MakeFacebookInvitable_FriendsOnly();
 			
 			temp.ColButton.enabled = false;
 			if(ActionButton.Action != "-1")
 			{
-				if(FbFrends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(fbFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
@@ -453,11 +453,11 @@ public class PopUpMessage : MonoBehaviour
 		}
 		if(ActionButton.actionType == ActionButtonBO.ActionType.FrameFriendGift)
 		{
-			UserClientBO = Globals.AllFriendsForPoUp;
+			giftFriends = Globals.AllFriendsForPoUp;
 			temp.ColButton.enabled = false;
 			if(ActionButton.Action != "-1")
 			{
-				if(UserClientBO.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(giftFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
@@ -474,17 +474,17 @@ public class PopUpMessage : MonoBehaviour
 		{
 			if(ActionButton.Action != "-1")
 			{
-				if(UserClientBO.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(giftFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
 				else
 				{
-					string templ = string.Empty;
-					if(UserClientBO[int.Parse(ActionButton.Action)].FacebookID != null && UserClientBO[int.Parse(ActionButton.Action)].FacebookID != string.Empty ||
-					   UserClientBO[int.Parse(ActionButton.Action)].PictureUrl != null && UserClientBO[int.Parse(ActionButton.Action)].PictureUrl != string.Empty)
+					string pictureUrl = string.Empty;
+					if(giftFriends[int.Parse(ActionButton.Action)].FacebookID != null && giftFriends[int.Parse(ActionButton.Action)].FacebookID != string.Empty ||
+					   giftFriends[int.Parse(ActionButton.Action)].PictureUrl != null && giftFriends[int.Parse(ActionButton.Action)].PictureUrl != string.Empty)
 					{
-						if(UserClientBO[int.Parse(ActionButton.Action)].FacebookID != null && UserClientBO[int.Parse(ActionButton.Action)].FacebookID != string.Empty)
+						if(giftFriends[int.Parse(ActionButton.Action)].FacebookID != null && giftFriends[int.Parse(ActionButton.Action)].FacebookID != string.Empty)
 						{
 							temp.TextureButton = Instantiate(temp.TextureButton) as UITextureToken;
 							temp.TextureButton.transform.parent = transform;
@@ -499,19 +499,19 @@ public class PopUpMessage : MonoBehaviour
 							                                                      float.Parse(ActionButton.ScaleY),
 							                                                      temp.transform.localScale.z);
 							
-							temp.GetTextureFacebook(UserClientBO[int.Parse(ActionButton.Action)].PictureUrl);
+							temp.GetTextureFacebook(giftFriends[int.Parse(ActionButton.Action)].PictureUrl);
 							load = true;
 						}
 						else
 						{
-							templ = UserClientBO[int.Parse(ActionButton.Action)].PictureUrl;
+							pictureUrl = giftFriends[int.Parse(ActionButton.Action)].PictureUrl;
 						}
 					}
 					else
 					{
-						templ = ActionButton.Picture;
+						pictureUrl = ActionButton.Picture;
 					}
-					ActionButton.Picture = templ;
+					ActionButton.Picture = pictureUrl;
 				}
 			}
 			else
@@ -525,7 +525,7 @@ public class PopUpMessage : MonoBehaviour
 		{
 			if(ActionButton.Action != "-1")
 			{
-				if(FbFrends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(fbFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
@@ -544,7 +544,7 @@ public class PopUpMessage : MonoBehaviour
 					                                                      float.Parse(ActionButton.ScaleY),
 					                                                      temp.transform.localScale.z);
 					
-					temp.GetTextureFacebook(FbFrends[int.Parse(ActionButton.Action)].PictureUrl);
+					temp.GetTextureFacebook(fbFriends[int.Parse(ActionButton.Action)].PictureUrl);
 					load = true;
 				}
 			}
@@ -643,10 +643,10 @@ public class PopUpMessage : MonoBehaviour
 			
 			if(ActionButton.actionType ==  ActionButtonBO.ActionType.TextFriendInvite)
 			{
-				FbFrends = Globals.MakeFacebookInvitable_FriendsOnly();
+				fbFriends = Globals.MakeFacebookInvitable_FriendsOnly();
 				if(ActionButton.Action != "-1")
 				{
-					if(FbFrends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+					if(fbFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 					{
 						temp.uILabelToken.Label.text = string.Empty;
 					}
@@ -655,15 +655,15 @@ public class PopUpMessage : MonoBehaviour
 						string nickname = string.Empty;
 						if(ActionButton.MessageTitle.Contains("<NAME>"))
 						{
-							string FRname = string.Empty;
-							if(FbFrends[int.Parse(ActionButton.Action)].Nickname.Length > 11)
+							string shortName = string.Empty;
+							if(fbFriends[int.Parse(ActionButton.Action)].Nickname.Length > 11)
 							{
-								FRname = FbFrends[int.Parse(ActionButton.Action)].Nickname.Substring(0, 11);
-								nickname = ArabicFixer.Fix(FRname , false, false);
+								shortName = fbFriends[int.Parse(ActionButton.Action)].Nickname.Substring(0, 11);
+								nickname = ArabicFixer.Fix(shortName , false, false);
 							}
 							else
 							{
-								nickname = ArabicFixer.Fix(FbFrends[int.Parse(ActionButton.Action)].Nickname , false, false);
+								nickname = ArabicFixer.Fix(fbFriends[int.Parse(ActionButton.Action)].Nickname , false, false);
 							}
 							temp.uILabelToken.Label.text = nickname ;
 						}
@@ -680,10 +680,10 @@ public class PopUpMessage : MonoBehaviour
 			}
 			if(ActionButton.actionType == ActionButtonBO.ActionType.TextFriendGift)
 			{
-				UserClientBO = Globals.AllFriendsForPoUp;
+				giftFriends = Globals.AllFriendsForPoUp;
 				if(ActionButton.Action != "-1")
 				{
-					if(UserClientBO.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+					if(giftFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 					{
 						temp.uILabelToken.Label.text = string.Empty;
 					}
@@ -692,21 +692,21 @@ public class PopUpMessage : MonoBehaviour
 						string nickname = string.Empty;
 						if(ActionButton.MessageTitle.Contains("<NAME>"))
 						{
-							string FRname = string.Empty;
-							if(UserClientBO[int.Parse(ActionButton.Action)].Nickname.Length > 11)
+							string shortName = string.Empty;
+							if(giftFriends[int.Parse(ActionButton.Action)].Nickname.Length > 11)
 							{
-								FRname = UserClientBO[int.Parse(ActionButton.Action)].Nickname.Substring(0, 11);
-								nickname = ArabicFixer.Fix(FRname , false, false);
+								shortName = giftFriends[int.Parse(ActionButton.Action)].Nickname.Substring(0, 11);
+								nickname = ArabicFixer.Fix(shortName , false, false);
 							}
 							else
 							{
-								nickname = ArabicFixer.Fix(UserClientBO[int.Parse(ActionButton.Action)].Nickname , false, false);
+								nickname = ArabicFixer.Fix(giftFriends[int.Parse(ActionButton.Action)].Nickname , false, false);
 							}
 							temp.uILabelToken.Label.text = nickname ;
 						}
 						else if(ActionButton.MessageTitle.Contains("<LEVEL>"))
 						{ 
-							string level = UserClientBO[int.Parse(ActionButton.Action)].Level.ToString();
+							string level = giftFriends[int.Parse(ActionButton.Action)].Level.ToString();
 							if(level == "1" || level == "-1")
 								level = "''Party''";
 							if(level == "2")
