@@ -38,7 +38,7 @@ public class PopUpMessage : MonoBehaviour
 	public bool 							isFaecbookLogin = false;
 	private bool 							isLoginFromHery = false;
 	private string 							idfa =string.Empty ;
-	List<UserClientBO> 						temp = new List<UserClientBO>();
+	List<UserClientBO> 						friendsToPick = new List<UserClientBO>();
 	int 									ActionButtonIDR = -1;
 	long 									MessageidR = -1;
 	string                                  msgBody = string.Empty;
@@ -77,21 +77,21 @@ public class PopUpMessage : MonoBehaviour
 	public UserClientBO randomFriend()
 	{
 		UserClientBO returnValue = null;
-		if(temp.Count == 1)
+		if(friendsToPick.Count == 1)
 		{
-			returnValue = temp[0];
+			returnValue = friendsToPick[0];
 		}
 		else
 		{
-			returnValue = temp[UnityEngine.Random.Range(0,temp.Count)];
+			returnValue = friendsToPick[UnityEngine.Random.Range(0,friendsToPick.Count)];
 		}
 		
-		temp.Remove(returnValue);
+		friendsToPick.Remove(returnValue);
 		return returnValue;
 	}
 	public void RandomFriends(long Messageid, int ActionButtonID, string msgbody)
 	{
-        temp.Clear();
+        friendsToPick.Clear();
 		UserClients = Globals.FriendsFromServer;
 		if(UserClients!= null)
 		{
@@ -103,7 +103,7 @@ public class PopUpMessage : MonoBehaviour
 				}
 				else
 				{
-					temp.Add(item);					
+					friendsToPick.Add(item);					
 				}
 			}
 		}
@@ -118,13 +118,13 @@ public class PopUpMessage : MonoBehaviour
 				client.Nickname = item["name"];
 				client.FacebookID = item["id"];
 				client.PictureUrl = item["url"];
-				temp.Add(client);
+				friendsToPick.Add(client);
 			}
 		}
 		List<UserClientBO> sendTo = new List<UserClientBO>();
 		for (int i = 0; i < 50; i++) 
 		{
-			if(temp.Count > 0)
+			if(friendsToPick.Count > 0)
 			{
 			UserClientBO client = new UserClientBO();
 				client = randomFriend();
