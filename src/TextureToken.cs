@@ -188,12 +188,12 @@ public class TextureToken : MonoBehaviour
     void CallFBPay(string bundleid)
     {
 
-        string array = "https://game-backend.example/ashtestwebservice/payments_get_items1.ashx?order_info=" + bundleid;
+        string url = "https://game-backend.example/ashtestwebservice/payments_get_items1.ashx?order_info=" + bundleid;
 
         FacebookDelegate method = CallFBPayresolt;
         // The amount passed is fixed at 1, and the item details come from the order_info URL built
         // from bundleid. Outside full screen the window is resized to 1920x1080 at 75 Hz.
-        FB.Canvas.Pay(array, "purchaseitem", 1, null, null, null, null, null, method);
+        FB.Canvas.Pay(url, "purchaseitem", 1, null, null, null, null, null, method);
         if (!Screen.fullScreen)
         {
             Screen.SetResolution(1920, 1080, false, 75);
@@ -213,11 +213,11 @@ public class TextureToken : MonoBehaviour
         if (lstatus == "completed")
         {
             Globals.BuyFromStore = true;
-            string array = (string)lResultObject["signed_request"];
-            string arrayString = string.Empty;
+            string signedRequest = (string)lResultObject["signed_request"];
+            string url = string.Empty;
 
-            arrayString = "https://game-backend.example/ashtestwebservice/BundleHandler.ashx?" + "Op=ShoppingAtTheFacebookStore&Session=" + Globals.client.Session.ToString() + "&BundleID=" + this.ActionButton.Action.Replace("\"", string.Empty) + "&signature=" + array;
-            StartCoroutine(Globals.client.getUrL(arrayString, Globals.ShoppingAtTheFacebookStoreresolt));
+            url = "https://game-backend.example/ashtestwebservice/BundleHandler.ashx?" + "Op=ShoppingAtTheFacebookStore&Session=" + Globals.client.Session.ToString() + "&BundleID=" + this.ActionButton.Action.Replace("\"", string.Empty) + "&signature=" + signedRequest;
+            StartCoroutine(Globals.client.getUrL(url, Globals.ShoppingAtTheFacebookStoreresolt));
         }
     }
 
@@ -262,7 +262,7 @@ public class TextureToken : MonoBehaviour
 
     public void OnClick()
     {
-        string MessageBodyArry = string.Empty;
+        string responseBody = string.Empty;
 
         // An unchecked share checkbox turns every action except ShareGoToLevel into
         // CloseSpecialForShare, so the switch below then logs a "share" event with status "off"
@@ -326,7 +326,7 @@ public class TextureToken : MonoBehaviour
                     }
                     else
                     {
-                        responseMessage(MessageBodyArry);
+                        responseMessage(responseBody);
                     }
                 OnAll();
                 break;
@@ -371,7 +371,7 @@ public class TextureToken : MonoBehaviour
                 }, (Dictionary<string, string>)null);
 
                 RemoveLastMessage();
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
 
                 OnAll();
                 break;
@@ -409,7 +409,7 @@ public class TextureToken : MonoBehaviour
                     PopUpGame.OnClick("InviteFriends");
                 else
                     FreeCoinsButton.OnClick();
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 OnAll();
                 break;
 
@@ -419,7 +419,7 @@ public class TextureToken : MonoBehaviour
                 OnAll();
                 if (PopUpMessage != null)
                 {
-                    PopUpMessage.RandomFriends(this.Messageid, this.ActionButton.ActionButtonID, MessageBodyArry);
+                    PopUpMessage.RandomFriends(this.Messageid, this.ActionButton.ActionButtonID, responseBody);
                 }
                 else
                 {
@@ -430,7 +430,7 @@ public class TextureToken : MonoBehaviour
             // The message is answered before the external link opens, because opening it may take
             // the player out of the app.
             case ActionButtonBO.ActionType.Review:
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 Application.OpenURL(this.ActionButton.Action);
                 OnAll();
                 break;
@@ -467,7 +467,7 @@ public class TextureToken : MonoBehaviour
                     PopUpGame.OnClick("Store");
                 else
                     GoStore.OnClick();
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 OnAll();
                 break;
 
@@ -475,7 +475,7 @@ public class TextureToken : MonoBehaviour
             // player away from the pop-up instead.
             case ActionButtonBO.ActionType.GoToLobby:
                 RemoveLastMessage();
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 PopUpGame.SlotMachine.BackButton.OnClick();
                 break;
 
@@ -484,7 +484,7 @@ public class TextureToken : MonoBehaviour
                 RemoveLastMessage();
                 // The message is answered first, because OnAll below destroys this token and
                 // with it any request it would start afterwards.
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 // For these two store links, the listed user IDs only get the pop-up closed, and
                 // every other user gets the link opened. In this case OnAll runs only for those
                 // listed users.
@@ -539,7 +539,7 @@ public class TextureToken : MonoBehaviour
                 RemoveLastMessage();
                 if (SendGiftsButton != null)
                     SendGiftsButton.OnClick();
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 OnAll();
                 break;
 
@@ -598,7 +598,7 @@ public class TextureToken : MonoBehaviour
                 SoomlaStore.BuyMarketItem(ActionButton.Action.Replace("\"", string.Empty), ActionButton.Action.Replace("\"", string.Empty));
 
                 RemoveLastMessage();
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 OnAll();
 
                 break;
@@ -654,7 +654,7 @@ public class TextureToken : MonoBehaviour
                     PopUpMessageGame.SendEventsToLocalytics(dict, dictAndroid);
                 }
 
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
 
                 if (this.ActionButton.MessageBody != string.Empty)
                 {
@@ -821,7 +821,7 @@ public class TextureToken : MonoBehaviour
                 }
 
                 RemoveLastMessage();
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 OnAll();
                 break;
 
@@ -855,7 +855,7 @@ public class TextureToken : MonoBehaviour
                     PopUpMessageGame.SendEventsToLocalytics(dict, dictAndroid);
                 }
 
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 OnAll();
                 break;
             case ActionButtonBO.ActionType.CloseSpecialForShare:
@@ -886,7 +886,7 @@ public class TextureToken : MonoBehaviour
                     PopUpMessageGame.SendEventsToLocalytics(dict, dictAndroid);
                 }
 
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 OnAll();
                 break;
 
@@ -918,7 +918,7 @@ public class TextureToken : MonoBehaviour
                     PopUpMessageGame.SendEventsToLocalytics(dict, dictAndroid);
                 }
 
-                responseMessage(MessageBodyArry);
+                responseMessage(responseBody);
                 OnAll();
                 break;
         }
