@@ -241,33 +241,33 @@ public class Menu : MonoBehaviour {
 	/// </summary>
 	protected void Callback(FBResult result)
 	{
-		string Question = result.Text;
+		string linkText = result.Text;
 		
-		if (Question.Contains("request_ids="))
+		if (linkText.Contains("request_ids="))
 		{
-			string[] Array1 = Question.Split('&');
+			string[] pairs = linkText.Split('&');
 			
-			string[] Array2 = Array1;
+			string[] pair = pairs;
 			// If several pairs match, the last one wins.
-			foreach (string t in Array1)
+			foreach (string t in pairs)
 			{
 				if (t.Contains("request_ids="))
 				{
-					Array2 = t.Split('=');
+					pair = t.Split('=');
 				}
 				
-			} // end of foreach (string t in Array1)
-			string strX = string.Empty;
+			} // end of foreach (string t in pairs)
+			string requestIds = string.Empty;
 			
 			// Reads the value after '=', so this assumes the matched pair had one.
-			strX = Array2[1];
+			requestIds = pair[1];
 			
 			
-			string[] Array3 = strX.Split('%');
-			inviteid = Array3[0];
+			string[] parts = requestIds.Split('%');
+			inviteid = parts[0];
 			
 			
-		} // end of   if (Question.Contains("request_ids="))
+		} // end of   if (linkText.Contains("request_ids="))
 		
 		
 	}
@@ -498,8 +498,7 @@ public class Menu : MonoBehaviour {
 		
 		// Fill ratio of the level bar. For example 250 / 1000 = 0.25. Zero points-to-next gives
 		// Infinity or NaN.
-		float FGNewValue = (float)Globals.client.uGameBO.CurrentLevelPoints / (float)Globals.client.uGameBO.PointsToTheNextLevel;
-		Foreground.fillAmount = FGNewValue;
+		Foreground.fillAmount = (float)Globals.client.uGameBO.CurrentLevelPoints / (float)Globals.client.uGameBO.PointsToTheNextLevel;
 		GetMyGiftsCountAppId();
 		// Settings colliders start off so the closed settings panel takes no clicks.
 		foreach(Collider c in Settings1.coll)
@@ -518,11 +517,7 @@ public class Menu : MonoBehaviour {
 	{
 		Dictionary<string, string> dicX = new Dictionary<string, string>();
 		
-		string ResulX = r.Text;
-		
-		
-		
-		Globals.friendFacebook = FBUtil.getFriendsForFacebook1(FBUtil.DeserializeJSONFriends(ResulX));
+		Globals.friendFacebook = FBUtil.getFriendsForFacebook1(FBUtil.DeserializeJSONFriends(r.Text));
 		
 		int AllFriendsCount = -1;
 		
@@ -696,11 +691,11 @@ public class Menu : MonoBehaviour {
 		
 		// Reads the sender id of the Facebook request and reports it to the server as share type
 		// 13.
-		JSONNode T = JSON.Parse(r.Text);
+		JSONNode json = JSON.Parse(r.Text);
 		
-		string tt2 = (string)T["from"]["id"];
+		string senderId = (string)json["from"]["id"];
 		List<string> KeyShare = new List<string>();
-		KeyShare.Add(tt2);
+		KeyShare.Add(senderId);
 		SendAsk(KeyShare,13);
 	}
 	public void SendAsk(List<string> keyShare,int TypeShareID)
@@ -719,7 +714,7 @@ public class Menu : MonoBehaviour {
 	/// Shows the connection-lost prompt after 0.3 s. It reuses the tutorial start button, and
 	/// switching StartToturial.id to "Reconnect" changes what that button does.
 	/// </summary>
-	private IEnumerator Animate()
+	private IEnumerator ShowConnectionLost()
 	{
 		yield return new WaitForSeconds (0.3f);
 		SpriteBackGround.enabled  = true;
@@ -754,7 +749,7 @@ public class Menu : MonoBehaviour {
 	/// Restores the hidden tutorial start layout, matching the AllreadyCallFaceBook branch in
 	/// Update.
 	/// </summary>
-	private IEnumerator Animate1()
+	private IEnumerator HideConnectionLost()
 	{
 		yield return new WaitForSeconds (0f);
 		SpriteBackGround.enabled  = false;
@@ -796,13 +791,13 @@ public class Menu : MonoBehaviour {
 		if(Globals.NoInternetConnection)
 		{
 			Globals.NoInternetConnection = false;
-			StartCoroutine( Animate());
+			StartCoroutine( ShowConnectionLost());
 		}
 		
 		if(Globals.YesInternetConnection)
 		{
 			Globals.YesInternetConnection = false;
-			StartCoroutine( Animate1());
+			StartCoroutine( HideConnectionLost());
 		}
 		
 		
