@@ -164,13 +164,13 @@ public class Popup : MonoBehaviour
 		{
 			MyGiftBO item = new MyGiftBO();
 			item.FacebookID = (string)node[i]["FacebookID"];
-			string s = (string)node[i]["Description"];
-			int asInt = node[i]["Multiplier"].AsInt;
+			string description = (string)node[i]["Description"];
+			int multiplier = node[i]["Multiplier"].AsInt;
 			// Description is reduced to its digits only, then multiplied by Multiplier; e.g. "500
 			// coins" with Multiplier 3 gives 500 * 3 = "$1500". A description with no digits makes
 			// Convert.ToInt32 throw on the empty string, and digits past int range overflow.
-			int num2 = Convert.ToInt32(Regex.Replace(s, "[^\\d]", string.Empty));
-			item.Description = "$" + asInt * num2;
+			int amount = Convert.ToInt32(Regex.Replace(description, "[^\\d]", string.Empty));
+			item.Description = "$" + multiplier * amount;
 			item.GiftID = node[i]["GiftID"].AsInt;
 			item.GiftUserId = node[i]["GiftUserId"].AsInt;
 			item.isGiftBack = node[i]["isGiftBack"].AsBool;
@@ -1049,17 +1049,17 @@ public class Popup : MonoBehaviour
 		StarInfoBO starInfoBO = new StarInfoBO();
 		starInfoBO.Star = new List<StarBO>();
 		InAppBundleFacebookSlotsBO inAppBundleFacebookSlotsBO = new InAppBundleFacebookSlotsBO();
-		string text = (string)node["Star2"];
+		string bundleText = (string)node["Star2"];
 		// A bundle that is absent is sent as JSON null, which casts to the string "null". In that
 		// case the slot is set to null and BottomVip receives nothing for it.
-		if (text != "null")
+		if (bundleText != "null")
 		{
-			string s = (string)node["Star2"]["SaleEndFormat"];
+			string saleEndText = (string)node["Star2"]["SaleEndFormat"];
 			DateTime saleEnd;
 			// The sale end must be in the exact form day/month/year with a 12-hour clock and
 			// AM/PM, e.g. "05/03/2020 07:30:00 PM". Anything else, including a 24-hour time, is
 			// stored as DateTime.MaxValue, so the sale never ends.
-			if (!DateTime.TryParseExact(s, "dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture, DateTimeStyles.None, out saleEnd))
+			if (!DateTime.TryParseExact(saleEndText, "dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture, DateTimeStyles.None, out saleEnd))
 			{
 				inAppBundleFacebookSlotsBO.SaleEnd = DateTime.MaxValue;
 			}
@@ -1093,12 +1093,12 @@ public class Popup : MonoBehaviour
 			starInfoBO.Star2 = null;
 		}
 		InAppBundleFacebookSlotsBO inAppBundleFacebookSlotsBO2 = new InAppBundleFacebookSlotsBO();
-		string text2 = (string)node["Star3"];
-		if (text2 != "null")
+		string bundleText2 = (string)node["Star3"];
+		if (bundleText2 != "null")
 		{
-			string s2 = (string)node["Star3"]["SaleEndFormat"];
+			string saleEndText2 = (string)node["Star3"]["SaleEndFormat"];
 			DateTime saleEnd2;
-			if (!DateTime.TryParseExact(s2, "dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture, DateTimeStyles.None, out saleEnd2))
+			if (!DateTime.TryParseExact(saleEndText2, "dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture, DateTimeStyles.None, out saleEnd2))
 			{
 				inAppBundleFacebookSlotsBO2.SaleEnd = DateTime.MaxValue;
 			}
@@ -1130,12 +1130,12 @@ public class Popup : MonoBehaviour
 			starInfoBO.Star3 = null;
 		}
 		InAppBundleFacebookSlotsBO inAppBundleFacebookSlotsBO3 = new InAppBundleFacebookSlotsBO();
-		string text3 = (string)node["Star4"];
-		if (text3 != "null")
+		string bundleText3 = (string)node["Star4"];
+		if (bundleText3 != "null")
 		{
-			string s3 = (string)node["Star4"]["SaleEndFormat"];
+			string saleEndText3 = (string)node["Star4"]["SaleEndFormat"];
 			DateTime saleEnd3;
-			if (!DateTime.TryParseExact(s3, "dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture, DateTimeStyles.None, out saleEnd3))
+			if (!DateTime.TryParseExact(saleEndText3, "dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture, DateTimeStyles.None, out saleEnd3))
 			{
 				inAppBundleFacebookSlotsBO3.SaleEnd = DateTime.MaxValue;
 			}
@@ -1167,12 +1167,12 @@ public class Popup : MonoBehaviour
 			starInfoBO.Star4 = null;
 		}
 		InAppBundleFacebookSlotsBO inAppBundleFacebookSlotsBO4 = new InAppBundleFacebookSlotsBO();
-		string text4 = (string)node["Star5"];
-		if (text4 != "null")
+		string bundleText4 = (string)node["Star5"];
+		if (bundleText4 != "null")
 		{
-			string s4 = (string)node["Star5"]["SaleEndFormat"];
+			string saleEndText4 = (string)node["Star5"]["SaleEndFormat"];
 			DateTime saleEnd4;
-			if (!DateTime.TryParseExact(s4, "dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture, DateTimeStyles.None, out saleEnd4))
+			if (!DateTime.TryParseExact(saleEndText4, "dd/MM/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture, DateTimeStyles.None, out saleEnd4))
 			{
 				inAppBundleFacebookSlotsBO4.SaleEnd = DateTime.MaxValue;
 			}
