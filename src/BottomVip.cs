@@ -277,8 +277,7 @@ public class BottomVip : MonoBehaviour {
 		Facebook.FacebookDelegate FBPay = CallFBPayresolt;
 
 		FB.Canvas.Pay(url, "purchaseitem", 1, null, null, null, null, null, FBPay);
-		bool isFullScreen = Screen.fullScreen;
-		if(!isFullScreen) Screen.SetResolution(1920, 1080, false, 75);
+		if(!Screen.fullScreen) Screen.SetResolution(1920, 1080, false, 75);
 	}
 
     /// <summary>
@@ -290,9 +289,9 @@ public class BottomVip : MonoBehaviour {
         PreloaderMark.enabled = false;
         var N = JSON.Parse(r.Text);
 
-        string herif = N["status"];
+        string status = N["status"];
 
-        if (herif == "completed")
+        if (status == "completed")
         {
 
             string signed_request = N["signed_request"];
