@@ -28,10 +28,9 @@ public class TimeBonus : MonoBehaviour
     {
         get
         {
-            float a = Globals.client.uGameBO.RundToBigGiftTime;
-            float b = Globals.client.uGameBO.MagaRundToBigGiftTime;
-            float c = a / b;
-            return c;
+            float rounds = Globals.client.uGameBO.RundToBigGiftTime;
+            float maxRounds = Globals.client.uGameBO.MagaRundToBigGiftTime;
+            return rounds / maxRounds;
         }
     }
     public Dictionary<string, string> dict = new Dictionary<string, string>();
@@ -143,20 +142,20 @@ public class TimeBonus : MonoBehaviour
     void SetBonusTime(string result)
     {
         var json = JSON.Parse(result);
-        MyGiftBO MyGif = new MyGiftBO();
+        MyGiftBO myGift = new MyGiftBO();
         if (json["FacebookID"] != null)
         {
-            MyGif.FacebookID = (String)json["FacebookID"];
+            myGift.FacebookID = (String)json["FacebookID"];
         }
-        MyGif.Description = (String)json["Description"];
-        MyGif.GiftID = json["GiftID"].AsInt;
-        MyGif.GiftType = (GiftShareResponseBO.GiftTypes)json["GiftType"].AsInt;
-        MyGif.GiftUserId = json["GiftUserId"].AsInt;
-        MyGif.isGiftBack = json["isGiftBack"].AsBool;
-        MyGif.Nickname = (String)json["Nickname"];
-        MyGif.PicUrl = (String)json["PicUrl"];
-        MyGif.UserID = long.Parse((String)json["UserID"]);
-        MyGif.UserPictureUrl = (String)json["UserPictureUrl"];
+        myGift.Description = (String)json["Description"];
+        myGift.GiftID = json["GiftID"].AsInt;
+        myGift.GiftType = (GiftShareResponseBO.GiftTypes)json["GiftType"].AsInt;
+        myGift.GiftUserId = json["GiftUserId"].AsInt;
+        myGift.isGiftBack = json["isGiftBack"].AsBool;
+        myGift.Nickname = (String)json["Nickname"];
+        myGift.PicUrl = (String)json["PicUrl"];
+        myGift.UserID = long.Parse((String)json["UserID"]);
+        myGift.UserPictureUrl = (String)json["UserPictureUrl"];
 
         // The round counter wraps after passing the maximum. Example: with a maximum of 5, it
         // reaches 5 and the label shows MEGA BONUS; the next collect makes it 6, which resets it
@@ -181,7 +180,7 @@ public class TimeBonus : MonoBehaviour
         this.Background.transform.localPosition = new Vector3(this.Background.transform.localPosition.x, -4f, this.Background.transform.localPosition.z);
         isCollect = false;
         
-        ChooseGift.ApplyMyGift(MyGif.GiftUserId, 1);
+        ChooseGift.ApplyMyGift(myGift.GiftUserId, 1);
 
         int megaGiftUserID = json["MegaBonusGiftUserID"].AsInt;
 
