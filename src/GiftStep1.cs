@@ -134,15 +134,15 @@ public class GiftStep1 : MonoBehaviour
 	/// </summary>
 	IEnumerator GetTexture(string PictureUrl, Gift gift)
     {
-		WWW url = new WWW(PictureUrl);
+		WWW www = new WWW(PictureUrl);
 		print ("Retrieving Facebook Texture");
-		yield return url; 
+		yield return www; 
 		print ("Facebook Texture Retrieved");
 		
-		Texture2D texture = url.texture;
+		Texture2D texture = www.texture;
 		Shader shader = Shader.Find("Unlit/Transparent Colored");
 			
-		if(shader != null && url.error == null)
+		if(shader != null && www.error == null)
 		{
 			Material material = new Material(shader);
 			material.mainTexture = texture;
@@ -151,6 +151,6 @@ public class GiftStep1 : MonoBehaviour
 			// Scale fitted to the gift slot's size in step one.
 			gift.GiftPic.transform.localScale = new Vector3(2.5f, 4.850794f, 1.0f);
 		}
-		url.Dispose();
+		www.Dispose();
 	}
 }

@@ -79,15 +79,15 @@ public class GiftStep2 : MonoBehaviour
 	IEnumerator GetTexture(string PictureUrl)
     {
 		
-		WWW url = new WWW(PictureUrl);
+		WWW www = new WWW(PictureUrl);
 		print ("Retrieving Facebook Texture");
-		yield return url; 
+		yield return www; 
 		print ("Facebook Texture Retrieved");
 		
-		Texture2D texture = url.texture;
+		Texture2D texture = www.texture;
 		Shader shader = Shader.Find("Unlit/Transparent Colored");
 			
-		if(shader != null && url.error == null)
+		if(shader != null && www.error == null)
 		{
 			Material material = new Material(shader);
 			material.mainTexture = texture;
@@ -96,7 +96,7 @@ public class GiftStep2 : MonoBehaviour
 			// A z scale of 0 flattens the texture to its plane.
 			GiftPicStep2.transform.localScale = new Vector3(230f, 450f, 0.0f);
 		}
-		url.Dispose();
+		www.Dispose();
 	}
 	
 }

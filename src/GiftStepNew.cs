@@ -76,12 +76,12 @@ public class GiftStepNew : MonoBehaviour
 	IEnumerator GetTexture(string PictureUrl)
     {
 		
-		WWW url = new WWW(PictureUrl);
+		WWW www = new WWW(PictureUrl);
 		print ("Retrieving Facebook Texture");
-		yield return url; 
+		yield return www; 
 		print ("Facebook Texture Retrieved");
 		
-		Texture2D texture = url.texture;
+		Texture2D texture = www.texture;
 		Shader shader = Shader.Find("Unlit/Transparent Colored");
 			
 		if(shader != null)

@@ -57,12 +57,12 @@ private object objLock = new object();
 		// The lock spans yield points but the coroutine resumes on the main thread, so it does not
 		// order concurrent downloads.
 		lock(objLock)	{
-	    Texture2D temp= null;
+	    Texture2D texture= null;
 	    WWW www = new WWW(Url);	
 	    while (!www.isDone) {yield return www;}
-	    if(www.error == null) {temp = www.texture;}
+	    if(www.error == null) {texture = www.texture;}
 		// On error or an empty texture the callback is skipped, so isPlayerPic stays false.
-		if (temp!=null && Callback != null) {Callback(temp);}
+		if (texture!=null && Callback != null) {Callback(texture);}
 		www.Dispose();
 	    }
 
