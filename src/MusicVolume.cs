@@ -20,7 +20,7 @@ public class MusicVolume : MonoBehaviour
 	/// <summary>
 	/// Static, so all instances share it. False means music was switched off by a click.
 	/// </summary>
-	static	public bool flags = true;
+	static	public bool musicOn = true;
 
 	void Start () 
 	{	
@@ -51,13 +51,13 @@ public class MusicVolume : MonoBehaviour
 		// MusicVolume2 so switching on can restore it.
 		if(Globals.MutedOn)
 		{
-			if(Globals.MusicVolume>0 && flags==true)
+			if(Globals.MusicVolume>0 && musicOn==true)
 			{
 	            MessageIcon.spriteName = "M_Icon@2x~ipad x";
 				Globals.MusicVolume2 = Globals.MusicVolume;
 				this.SoundOnOff.AudioMusic.volume = 0;
 				Globals.MusicVolume = 0;
-				flags =false;
+				musicOn =false;
 				dict = new Dictionary<string, string>();
 				dictAndroid = new Dictionary<string, string>();
 				// A present Settings1 is logged as the lobby, otherwise as the table.
@@ -86,7 +86,7 @@ public class MusicVolume : MonoBehaviour
 				MessageIcon.spriteName = "M_Icon@2x~ipad";
 				SoundOnOff.AudioMusic.volume = Globals.MusicVolume2;
 				Globals.MusicVolume = Globals.MusicVolume2;
-				flags = true;
+				musicOn = true;
 				dict = new Dictionary<string, string>();
 				dictAndroid = new Dictionary<string, string>();
 				
@@ -118,9 +118,9 @@ public class MusicVolume : MonoBehaviour
 		SoundOnOff.AudioMusic.volume = volume;
 		Globals.MusicVolume = volume;
 		// Moving the slider clears a click mute, so the next click mutes again.
-		if(flags==false)
+		if(musicOn==false)
 		{
-			flags = true;
+			musicOn = true;
 		}
 		if(Globals.FxVolume>0 ||  Globals.MusicVolume>0)
 		{
