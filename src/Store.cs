@@ -57,8 +57,7 @@ public class Store : MonoBehaviour {
 	{
 		var N = JSON.Parse(result);
 		
-		var TmpiN6 = N;
-		for (var iN6 = 0; iN6 < TmpiN6.Count; iN6++) {
+		for (var iN6 = 0; iN6 < N.Count; iN6++) {
 			
 			MessageBO tmp = new MessageBO ();
 			// long.Parse throws on a missing or non-numeric field, unlike the AsInt reads, which
@@ -72,8 +71,7 @@ public class Store : MonoBehaviour {
 			tmp.UserIDTo = long.Parse(N [iN6] ["UserIDTo"]);
 
 
-			var TmpiN7 = N[iN6]["Action"];
-			for (int i = 0; i < TmpiN7.Count; i++) {
+			for (int i = 0; i < N[iN6]["Action"].Count; i++) {
 				ActionButtonBO tmp1 = new ActionButtonBO();
 				tmp1.Action = N [iN6] ["Action"] [i] ["Action"];
 				tmp1.ActionButtonID =N [iN6] ["Action"] [i] ["ActionButtonID"].AsInt;
@@ -161,8 +159,7 @@ public class Store : MonoBehaviour {
 	public void GetAllBundleResolt (string result) {
 		var N = JSON.Parse(result);
 		List<InAppBundleBO> bundleItems = new List<InAppBundleBO>();
-		var TmpiN1 = N;
-		for (var iN1 = 0; iN1 < TmpiN1.Count; iN1++) 
+		for (var iN1 = 0; iN1 < N.Count; iN1++) 
 		{
 			InAppBundleBO tmp = new InAppBundleBO ();
 			tmp.BundleChipsAmount    = long.Parse(N [iN1] ["BundleChipsAmount"]);
