@@ -28,7 +28,7 @@ public class CollectGiftButton : MonoBehaviour
         if (this.Popup.funMessageStateCollectGift == Popup.MessageState.NotMessageCame)
         {
             this.Popup.funMessageStateCollectGift = Popup.MessageState.Nuthing;
-            OnClick1();
+            OpenPopup();
         }
     }
     
@@ -46,7 +46,7 @@ public class CollectGiftButton : MonoBehaviour
     }
     
     
-    private void OnClick1()
+    private void OpenPopup()
     {
         this.Popup.OnClick("Collect Gifts");
         dict["action"] = "opened";

@@ -27,7 +27,7 @@ public class SendGiftsButton : MonoBehaviour {
 		// from reopening every frame.
 		if(Popup.funMessageStateSendGift == Popup.MessageState.NotMessageCame){
 			Popup.funMessageStateSendGift = Popup.MessageState.Nuthing;
-			OnClick1();
+			OpenPopup();
 		}
 	}
 
@@ -37,7 +37,7 @@ public class SendGiftsButton : MonoBehaviour {
 		Popup.Menu.SetActionButton (Menu.otherbuttonstatus.sentgifts, "0");
 	}
 
-	private void OnClick1()
+	private void OpenPopup()
 	{
 		Popup.OnClick ("Send Gifts");
 		

@@ -29,7 +29,7 @@ public class SendGiftsNew : MonoBehaviour {
 		// from reopening every frame.
 		if(Popup.funMessageStateSendGift == Popup.MessageState.NotMessageCame){
 			Popup.funMessageStateSendGift = Popup.MessageState.Nuthing;
-			OnClick1();
+			OpenPopup();
 		}
 	}
 
@@ -39,7 +39,7 @@ public class SendGiftsNew : MonoBehaviour {
 		Popup.Menu.SetActionButton (Menu.otherbuttonstatus.sentgifts, "0");
 	}
 
-	private void OnClick1()
+	private void OpenPopup()
 	{
 		Popup.OnClick ("Send Gifts New");
 
