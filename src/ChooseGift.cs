@@ -77,7 +77,7 @@ public class ChooseGift : MonoBehaviour
 				FacebookIds.Add(giftToken.myGiftBO.FacebookID);
 			}
 			ApplyMyGift(giftToken.myGiftBO.GiftUserId, 1);
-			StartCoroutine(Symbol2(giftToken));
+			StartCoroutine(BlinkRewardThenRemove(giftToken));
 		}
 
 	}
@@ -86,7 +86,7 @@ public class ChooseGift : MonoBehaviour
 	/// Blinks the reward label and coin three times over 3.5 s, then removes the token and re-lays
 	/// out the list.
 	/// </summary>
-	private IEnumerator Symbol2(GiftToken giftToken)
+	private IEnumerator BlinkRewardThenRemove(GiftToken giftToken)
 	{
 		CollectGifts1.Label.enabled = false;
 		CollectGifts1.Coin.enabled = false;
@@ -142,11 +142,11 @@ public class ChooseGift : MonoBehaviour
 		if (giftShareResponse.Amount > 0) {
 			AudioCashWinning.Play();
 			StartCoroutine(CountUpCash(giftShareResponse.Amount));
-			StartCoroutine(Symbol1());
+			StartCoroutine(BlinkSymbol());
 		}
 	}
 
-	IEnumerator Symbol1() {
+	IEnumerator BlinkSymbol() {
 		Symbol.enabled = false;
 		yield return new WaitForSeconds(0.5f);
 		Symbol.enabled = true;
@@ -294,7 +294,7 @@ public class ChooseGift : MonoBehaviour
 		{
 			AudioCashWinning.Play();
 			StartCoroutine(CountUpCash(giftShareResponse.Amount));
-			StartCoroutine(Symbol1());
+			StartCoroutine(BlinkSymbol());
 		}
 	}
 
