@@ -135,10 +135,10 @@ public class BuyCoins : MonoBehaviour {
 
 	private void CallFBPay(string bundleid)
 	{
-		string test = "https://game-api.example/testwebservice/payments_get_items1.ashx?order_info=" + bundleid;
+		string url = "https://game-api.example/testwebservice/payments_get_items1.ashx?order_info=" + bundleid;
 		
 		FacebookDelegate Fd=new FacebookDelegate(this.CallFBPayresolt);
-		FB.Canvas.Pay(test, "purchaseitem", 1, null, null, null,null, null,Fd);
+		FB.Canvas.Pay(url, "purchaseitem", 1, null, null, null,null, null,Fd);
 		
 		if (Screen.fullScreen==false) 
 		{

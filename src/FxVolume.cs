@@ -18,13 +18,13 @@ public class FxVolume : MonoBehaviour
 	/// </summary>
 	void OnSliderChange(float volume)
 	{
-		foreach(UIButtonSound UIButtonSound in SoundOnOff.ChooseLevelSound)
+		foreach(UIButtonSound buttonSound in SoundOnOff.ChooseLevelSound)
 		{
-			UIButtonSound.volume = volume;
+			buttonSound.volume = volume;
 		}
-		foreach(UIButtonSound UIButtonSound in SoundOnOff.ChooseBetSound)
+		foreach(UIButtonSound buttonSound in SoundOnOff.ChooseBetSound)
 		{
-			UIButtonSound.volume = volume;
+			buttonSound.volume = volume;
 		}
 
 		foreach(AudioSource FxElement in SoundOnOff.FxElements)

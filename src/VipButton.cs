@@ -43,9 +43,7 @@ public class VipButton : MonoBehaviour
 	{
 		// bool.Parse accepts only "true" or "false" (case-insensitive, surrounding whitespace
 		// allowed). Any other reply throws a FormatException.
-		bool myBool = bool.Parse(result);
-		
-		if(myBool == false)
+		if(bool.Parse(result) == false)
 		{
 		    // From the VIP popup, settings close and the plan page opens in the browser. Otherwise
 		    // the event is tracked and the Vip popup opens.
