@@ -907,24 +907,21 @@ public class PopUpMessage : MonoBehaviour
 				if(TextureTokens[i].uILabelToken != null)
 				{
 					TextureTokens[i].uILabelToken.isDateTimeLabel = false;
-					UILabelToken temp = TextureTokens[i].uILabelToken;
-					StartCoroutine(harablaben(temp));
+					StartCoroutine(harablaben(TextureTokens[i].uILabelToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].uICheckboxToken != null)
 				{
-					UICheckboxToken temp = TextureTokens[i].uICheckboxToken;
-					StartCoroutine(harablaben1(temp));
+					StartCoroutine(harablaben1(TextureTokens[i].uICheckboxToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].TextureButton != null)
 				{
-					UITextureToken temp = TextureTokens[i].TextureButton;
-					StartCoroutine(harablaben2(temp));
+					StartCoroutine(harablaben2(TextureTokens[i].TextureButton));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
@@ -952,24 +949,21 @@ public class PopUpMessage : MonoBehaviour
 				if(TextureTokens[i].uILabelToken != null)
 				{
 					TextureTokens[i].uILabelToken.isDateTimeLabel = false;
-					UILabelToken temp = TextureTokens[i].uILabelToken;
-					StartCoroutine(harablaben(temp));
+					StartCoroutine(harablaben(TextureTokens[i].uILabelToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].uICheckboxToken != null)
 				{
-					UICheckboxToken temp = TextureTokens[i].uICheckboxToken;
-					StartCoroutine(harablaben1(temp));
+					StartCoroutine(harablaben1(TextureTokens[i].uICheckboxToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].TextureButton != null)
 				{
-					UITextureToken temp = TextureTokens[i].TextureButton;
-					StartCoroutine(harablaben2(temp));
+					StartCoroutine(harablaben2(TextureTokens[i].TextureButton));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
