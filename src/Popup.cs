@@ -205,9 +205,9 @@ public class Popup : MonoBehaviour
 		JSONNode node = JSON.Parse(result);
 		WebUserGiftBO items = new WebUserGiftBO();
 		items.WebGift = new List<WebGiftBO>();
-		JSONNode jSONNode = node["WebGift"];
+		JSONNode webGifts = node["WebGift"];
 		int j = 0;
-		for (int num = jSONNode.Count; j < num; j++)
+		for (int num = webGifts.Count; j < num; j++)
 		{
 			WebGiftBO webGiftBO = new WebGiftBO();
 			webGiftBO.Amount = long.Parse((string)node["WebGift"][j]["Amount"]);
@@ -227,9 +227,9 @@ public class Popup : MonoBehaviour
 		this.GiftStep1.Gift.giftid = items.WebGift[0].GiftID;
 		this.GiftStep1.Gift.GiftPicUrl = items.WebGift[0].Picture;
 		items.UserGift = new List<UserClientBO>();
-		JSONNode jSONNode2 = node["UserGift"];
+		JSONNode userGifts = node["UserGift"];
 		int l = 0;
-		for (int num2 = jSONNode2.Count; l < num2; l++)
+		for (int num2 = userGifts.Count; l < num2; l++)
 		{
 			UserClientBO userClientBO = new UserClientBO();
 			userClientBO.FacebookID = (string)node["UserGift"][l]["FacebookID"];
@@ -265,7 +265,7 @@ public class Popup : MonoBehaviour
 		JSONNode node = JSON.Parse(resolt);
 		FriendListinfoBO items = new FriendListinfoBO();
 		items.UserID = long.Parse((string)node["UserID"]);
-		JSONNode jSONNode = node["Friends"];
+		JSONNode friends = node["Friends"];
 		UserClientBO userClientBO = new UserClientBO();
 		userClientBO.Level = node["MyUser"]["Level"].AsInt;
 		userClientBO.LevelGame = node["MyUser"]["LevelGame"].AsInt;
@@ -281,7 +281,7 @@ public class Popup : MonoBehaviour
 		// that the profile data is ready.
 		this.Friends1.myUserClientBO = userClientBO;
 		this.Friends1.getpro = true;
-		int count = jSONNode.Count;
+		int count = friends.Count;
 		items.Friends = new List<UserClientBO>();
 		for (int i = 0; i < count; i++)
 		{
@@ -318,7 +318,7 @@ public class Popup : MonoBehaviour
 		JSONNode node = JSON.Parse(resolt);
 		FriendListinfoBO items = new FriendListinfoBO();
 		items.UserID = long.Parse((string)node["UserID"]);
-		JSONNode jSONNode = node["Friends"];
+		JSONNode friends = node["Friends"];
 		UserClientBO userClientBO = new UserClientBO();
 		userClientBO.FacebookID = (string)node["MyUser"]["FacebookID"];
 		userClientBO.Nickname = (string)node["MyUser"]["Nickname"];
@@ -328,7 +328,7 @@ public class Popup : MonoBehaviour
 		userClientBO.Stars = node["MyUser"]["Stars"].AsInt;
 		userClientBO.UserID = long.Parse((string)node["MyUser"]["UserID"]);
 		userClientBO.UserCash = long.Parse((string)node["MyUser"]["UserCash"]);
-		int count = jSONNode.Count;
+		int count = friends.Count;
 		items.Friends = new List<UserClientBO>();
 		for (int i = 0; i < count; i++)
 		{
@@ -1203,8 +1203,8 @@ public class Popup : MonoBehaviour
 		{
 			starInfoBO.Star5 = null;
 		}
-		JSONNode jSONNode = node["Star"];
-		int count = jSONNode.Count;
+		JSONNode stars = node["Star"];
+		int count = stars.Count;
 		for (int i = 0; i < count; i++)
 		{
 			StarBO item = new StarBO();
