@@ -23,13 +23,13 @@ public class RespondUserRequestButton : MonoBehaviour
 	
 	public delegate void GetPic(RespondUserRequestButton t , Texture2D pic );
 	
-	public void Active(UserClientBO client, GiftsPopUp giftsPopUp, Menu menu, bool IsFrindInvite, bool IsFriendGift)
+	public void Active(UserClientBO client, GiftsPopUp giftsPopUp, Menu menu, bool friendInvite, bool friendGift)
 	{
 		Client = client;
 		GiftsPopUp = giftsPopUp;
 		Menu = menu;
-		isFriendInvite = IsFrindInvite;
-		isFriendGift = IsFriendGift;
+		isFriendInvite = friendInvite;
+		isFriendGift = friendGift;
 		Header.text = ArabicFixer.Fix(Client.Nickname , false, false);
 		Header.supportEncoding = false;
 		NoPicture.enabled = false;
