@@ -38,7 +38,7 @@ public class PopUpMessage : MonoBehaviour
 	public bool 							isFaecbookLogin = false;
 	private bool 							isLoginFromHery = false;
 	private string 							idfa =string.Empty ;
-	List<UserClientBO> 						temp = new List<UserClientBO>();
+	List<UserClientBO> 						friendsToPick = new List<UserClientBO>();
 	int 									ActionButtonIDR = -1;
 	long 									MessageidR = -1;
 	string                                  msgBody = string.Empty;
@@ -77,21 +77,21 @@ public class PopUpMessage : MonoBehaviour
 	public UserClientBO randomFriend()
 	{
 		UserClientBO returnValue = null;
-		if(temp.Count == 1)
+		if(friendsToPick.Count == 1)
 		{
-			returnValue = temp[0];
+			returnValue = friendsToPick[0];
 		}
 		else
 		{
-			returnValue = temp[UnityEngine.Random.Range(0,temp.Count)];
+			returnValue = friendsToPick[UnityEngine.Random.Range(0,friendsToPick.Count)];
 		}
 		
-		temp.Remove(returnValue);
+		friendsToPick.Remove(returnValue);
 		return returnValue;
 	}
 	public void RandomFriends(long Messageid, int ActionButtonID, string msgbody)
 	{
-        temp.Clear();
+        friendsToPick.Clear();
 		UserClients = Globals.FriendsFromServer;
 		if(UserClients!= null)
 		{
@@ -103,7 +103,7 @@ public class PopUpMessage : MonoBehaviour
 				}
 				else
 				{
-					temp.Add(item);					
+					friendsToPick.Add(item);					
 				}
 			}
 		}
@@ -118,13 +118,13 @@ public class PopUpMessage : MonoBehaviour
 				client.Nickname = item["name"];
 				client.FacebookID = item["id"];
 				client.PictureUrl = item["url"];
-				temp.Add(client);
+				friendsToPick.Add(client);
 			}
 		}
 		List<UserClientBO> sendTo = new List<UserClientBO>();
 		for (int i = 0; i < 50; i++) 
 		{
-			if(temp.Count > 0)
+			if(friendsToPick.Count > 0)
 			{
 			UserClientBO client = new UserClientBO();
 				client = randomFriend();
@@ -179,7 +179,7 @@ public class PopUpMessage : MonoBehaviour
 
 			if(response.Amount > 0)
 			{
-				StartCoroutine(sdddd(response.Amount));
+				StartCoroutine(CountUpCash(response.Amount));
 			}
 			
 		}
@@ -192,29 +192,29 @@ public class PopUpMessage : MonoBehaviour
 			Globals.client.uGameBO.UserCash += counting;
 		}
 
-		IEnumerator sdddd(long Amount)
+		IEnumerator CountUpCash(long Amount)
 		{
-			List<long> temp = new List<long>();
+			List<long> steps = new List<long>();
 			counting += Amount;
-			long aaa = Amount/100;
-			if(aaa == 0)
+			long step = Amount/100;
+			if(step == 0)
 			{
-				aaa = 1;
+				step = 1;
 			}
 			while(Amount > 0)
 			{
-				if(Amount > aaa)
+				if(Amount > step)
 				{
-					temp.Add(aaa);
-					Amount = Amount - aaa;
+					steps.Add(step);
+					Amount = Amount - step;
 				}
 				else
 				{
-					temp.Add(Amount);
+					steps.Add(Amount);
 					Amount = 0;
 				}
 			}
-			foreach(var item in temp)
+			foreach(var item in steps)
 			{
 				Globals.client.uGameBO.UserCash += item;
 				counting -= item;
@@ -398,23 +398,23 @@ public class PopUpMessage : MonoBehaviour
 		temp.GoStore = GoStore;
 		temp.ActionButton = ActionButton; 
 		temp.Messageid = Messageid;
-		List<UserClientBO> UserClientBO = new List<UserClientBO>();
-		List<UserClientBO> FbFrends = new List<UserClientBO>();
+		List<UserClientBO> giftFriends = new List<UserClientBO>();
+		List<UserClientBO> fbFriends = new List<UserClientBO>();
 		if(ActionButton.actionType == ActionButtonBO.ActionType.PicFriendInvite)
 		{
-				FbFrends = Globals.MakeFacebookInvitable_FriendsOnly();
+				fbFriends = Globals.MakeFacebookInvitable_FriendsOnly();
 		}
 		
 		bool load = false;
 		
 		if(ActionButton.actionType == ActionButtonBO.ActionType.FrameFriendInvite)
 		{
-			FbFrends = Globals.MakeFacebookInvitable_FriendsOnly();
+			fbFriends = Globals.MakeFacebookInvitable_FriendsOnly();
 			
 			temp.ColButton.enabled = false;
 			if(ActionButton.Action != "-1")
 			{
-				if(FbFrends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(fbFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
@@ -429,16 +429,16 @@ public class PopUpMessage : MonoBehaviour
 		}	
 		if(ActionButton.actionType == ActionButtonBO.ActionType.PicFriendGift)
 		{
-			UserClientBO = Globals.AllFriendsForPoUp;
+			giftFriends = Globals.AllFriendsForPoUp;
 		}	
 		if(ActionButton.actionType == ActionButtonBO.ActionType.FrameFriendInvite)
 		{
-			FbFrends = Globals.MakeFacebookInvitable_FriendsOnly();
+			fbFriends = Globals.MakeFacebookInvitable_FriendsOnly();
 			
 			temp.ColButton.enabled = false;
 			if(ActionButton.Action != "-1")
 			{
-				if(FbFrends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(fbFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
@@ -453,11 +453,11 @@ public class PopUpMessage : MonoBehaviour
 		}
 		if(ActionButton.actionType == ActionButtonBO.ActionType.FrameFriendGift)
 		{
-			UserClientBO = Globals.AllFriendsForPoUp;
+			giftFriends = Globals.AllFriendsForPoUp;
 			temp.ColButton.enabled = false;
 			if(ActionButton.Action != "-1")
 			{
-				if(UserClientBO.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(giftFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
@@ -474,17 +474,17 @@ public class PopUpMessage : MonoBehaviour
 		{
 			if(ActionButton.Action != "-1")
 			{
-				if(UserClientBO.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(giftFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
 				else
 				{
-					string templ = string.Empty;
-					if(UserClientBO[int.Parse(ActionButton.Action)].FacebookID != null && UserClientBO[int.Parse(ActionButton.Action)].FacebookID != string.Empty ||
-					   UserClientBO[int.Parse(ActionButton.Action)].PictureUrl != null && UserClientBO[int.Parse(ActionButton.Action)].PictureUrl != string.Empty)
+					string pictureUrl = string.Empty;
+					if(giftFriends[int.Parse(ActionButton.Action)].FacebookID != null && giftFriends[int.Parse(ActionButton.Action)].FacebookID != string.Empty ||
+					   giftFriends[int.Parse(ActionButton.Action)].PictureUrl != null && giftFriends[int.Parse(ActionButton.Action)].PictureUrl != string.Empty)
 					{
-						if(UserClientBO[int.Parse(ActionButton.Action)].FacebookID != null && UserClientBO[int.Parse(ActionButton.Action)].FacebookID != string.Empty)
+						if(giftFriends[int.Parse(ActionButton.Action)].FacebookID != null && giftFriends[int.Parse(ActionButton.Action)].FacebookID != string.Empty)
 						{
 							temp.TextureButton = Instantiate(temp.TextureButton) as UITextureToken;
 							temp.TextureButton.transform.parent = transform;
@@ -499,19 +499,19 @@ public class PopUpMessage : MonoBehaviour
 							                                                      float.Parse(ActionButton.ScaleY),
 							                                                      temp.transform.localScale.z);
 							
-							temp.GetTextureFacebook(UserClientBO[int.Parse(ActionButton.Action)].PictureUrl);
+							temp.GetTextureFacebook(giftFriends[int.Parse(ActionButton.Action)].PictureUrl);
 							load = true;
 						}
 						else
 						{
-							templ = UserClientBO[int.Parse(ActionButton.Action)].PictureUrl;
+							pictureUrl = giftFriends[int.Parse(ActionButton.Action)].PictureUrl;
 						}
 					}
 					else
 					{
-						templ = ActionButton.Picture;
+						pictureUrl = ActionButton.Picture;
 					}
-					ActionButton.Picture = templ;
+					ActionButton.Picture = pictureUrl;
 				}
 			}
 			else
@@ -525,7 +525,7 @@ public class PopUpMessage : MonoBehaviour
 		{
 			if(ActionButton.Action != "-1")
 			{
-				if(FbFrends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+				if(fbFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 				{
 					ActionButton.Picture = string.Empty ;
 				}
@@ -544,7 +544,7 @@ public class PopUpMessage : MonoBehaviour
 					                                                      float.Parse(ActionButton.ScaleY),
 					                                                      temp.transform.localScale.z);
 					
-					temp.GetTextureFacebook(FbFrends[int.Parse(ActionButton.Action)].PictureUrl);
+					temp.GetTextureFacebook(fbFriends[int.Parse(ActionButton.Action)].PictureUrl);
 					load = true;
 				}
 			}
@@ -643,10 +643,10 @@ public class PopUpMessage : MonoBehaviour
 			
 			if(ActionButton.actionType ==  ActionButtonBO.ActionType.TextFriendInvite)
 			{
-				FbFrends = Globals.MakeFacebookInvitable_FriendsOnly();
+				fbFriends = Globals.MakeFacebookInvitable_FriendsOnly();
 				if(ActionButton.Action != "-1")
 				{
-					if(FbFrends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+					if(fbFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 					{
 						temp.uILabelToken.Label.text = string.Empty;
 					}
@@ -655,15 +655,15 @@ public class PopUpMessage : MonoBehaviour
 						string nickname = string.Empty;
 						if(ActionButton.MessageTitle.Contains("<NAME>"))
 						{
-							string FRname = string.Empty;
-							if(FbFrends[int.Parse(ActionButton.Action)].Nickname.Length > 11)
+							string shortName = string.Empty;
+							if(fbFriends[int.Parse(ActionButton.Action)].Nickname.Length > 11)
 							{
-								FRname = FbFrends[int.Parse(ActionButton.Action)].Nickname.Substring(0, 11);
-								nickname = ArabicFixer.Fix(FRname , false, false);
+								shortName = fbFriends[int.Parse(ActionButton.Action)].Nickname.Substring(0, 11);
+								nickname = ArabicFixer.Fix(shortName , false, false);
 							}
 							else
 							{
-								nickname = ArabicFixer.Fix(FbFrends[int.Parse(ActionButton.Action)].Nickname , false, false);
+								nickname = ArabicFixer.Fix(fbFriends[int.Parse(ActionButton.Action)].Nickname , false, false);
 							}
 							temp.uILabelToken.Label.text = nickname ;
 						}
@@ -680,10 +680,10 @@ public class PopUpMessage : MonoBehaviour
 			}
 			if(ActionButton.actionType == ActionButtonBO.ActionType.TextFriendGift)
 			{
-				UserClientBO = Globals.AllFriendsForPoUp;
+				giftFriends = Globals.AllFriendsForPoUp;
 				if(ActionButton.Action != "-1")
 				{
-					if(UserClientBO.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
+					if(giftFriends.ElementAtOrDefault(int.Parse(ActionButton.Action)) == null)
 					{
 						temp.uILabelToken.Label.text = string.Empty;
 					}
@@ -692,21 +692,21 @@ public class PopUpMessage : MonoBehaviour
 						string nickname = string.Empty;
 						if(ActionButton.MessageTitle.Contains("<NAME>"))
 						{
-							string FRname = string.Empty;
-							if(UserClientBO[int.Parse(ActionButton.Action)].Nickname.Length > 11)
+							string shortName = string.Empty;
+							if(giftFriends[int.Parse(ActionButton.Action)].Nickname.Length > 11)
 							{
-								FRname = UserClientBO[int.Parse(ActionButton.Action)].Nickname.Substring(0, 11);
-								nickname = ArabicFixer.Fix(FRname , false, false);
+								shortName = giftFriends[int.Parse(ActionButton.Action)].Nickname.Substring(0, 11);
+								nickname = ArabicFixer.Fix(shortName , false, false);
 							}
 							else
 							{
-								nickname = ArabicFixer.Fix(UserClientBO[int.Parse(ActionButton.Action)].Nickname , false, false);
+								nickname = ArabicFixer.Fix(giftFriends[int.Parse(ActionButton.Action)].Nickname , false, false);
 							}
 							temp.uILabelToken.Label.text = nickname ;
 						}
 						else if(ActionButton.MessageTitle.Contains("<LEVEL>"))
 						{ 
-							string level = UserClientBO[int.Parse(ActionButton.Action)].Level.ToString();
+							string level = giftFriends[int.Parse(ActionButton.Action)].Level.ToString();
 							if(level == "1" || level == "-1")
 								level = "''Party''";
 							if(level == "2")
@@ -907,24 +907,21 @@ public class PopUpMessage : MonoBehaviour
 				if(TextureTokens[i].uILabelToken != null)
 				{
 					TextureTokens[i].uILabelToken.isDateTimeLabel = false;
-					UILabelToken temp = TextureTokens[i].uILabelToken;
-					StartCoroutine(harablaben(temp));
+					StartCoroutine(harablaben(TextureTokens[i].uILabelToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].uICheckboxToken != null)
 				{
-					UICheckboxToken temp = TextureTokens[i].uICheckboxToken;
-					StartCoroutine(harablaben1(temp));
+					StartCoroutine(harablaben1(TextureTokens[i].uICheckboxToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].TextureButton != null)
 				{
-					UITextureToken temp = TextureTokens[i].TextureButton;
-					StartCoroutine(harablaben2(temp));
+					StartCoroutine(harablaben2(TextureTokens[i].TextureButton));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
@@ -952,24 +949,21 @@ public class PopUpMessage : MonoBehaviour
 				if(TextureTokens[i].uILabelToken != null)
 				{
 					TextureTokens[i].uILabelToken.isDateTimeLabel = false;
-					UILabelToken temp = TextureTokens[i].uILabelToken;
-					StartCoroutine(harablaben(temp));
+					StartCoroutine(harablaben(TextureTokens[i].uILabelToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].uICheckboxToken != null)
 				{
-					UICheckboxToken temp = TextureTokens[i].uICheckboxToken;
-					StartCoroutine(harablaben1(temp));
+					StartCoroutine(harablaben1(TextureTokens[i].uICheckboxToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].TextureButton != null)
 				{
-					UITextureToken temp = TextureTokens[i].TextureButton;
-					StartCoroutine(harablaben2(temp));
+					StartCoroutine(harablaben2(TextureTokens[i].TextureButton));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
