@@ -69,7 +69,7 @@ public class BackButton : MonoBehaviour {
 		// The steps after this run on every exit, tutorial or not.
 		Globals.mutedOn1 = Globals.MutedOn;
 		clearButton.allclear();
-		UserLift();
+		SendUserLeft();
 		Globals.client.getSocketDisConected();
 
 		// Atlas references are dropped before the collect and unload so those atlases are no
@@ -134,7 +134,7 @@ public class BackButton : MonoBehaviour {
 
 		Globals.mutedOn1 = Globals.MutedOn;
 		clearButton.allclear();
-		UserLift();
+		SendUserLeft();
 		Globals.client.getSocketDisConected();
 		
 		CleanAllAtlases();
@@ -146,7 +146,7 @@ public class BackButton : MonoBehaviour {
 	}
 	
 	
-	public void UserLift() {
+	public void SendUserLeft() {
 		string url = "https://game-server.example/webservice/GroupSlotHandler.ashx?Op=UserLeft&Session=" + Globals.client.uGameBO.Session + "&GroupSlotId=" + Globals.client.newUser.GroupSlotId;
 		StartCoroutine(Globals.client.getUrL(url ,new Client.GetWWW(Globals.client.IgnoreResult)));
 	}

@@ -99,7 +99,7 @@ public class ChooseBundle : MonoBehaviour {
 		ColBuyButoon.enabled = false;
 		StarLabel.enabled = false;
 		VipLabel.enabled = false;
-		// The prefab's parts are hidden so clones start hidden until refMeh shows them.
+		// The prefab's parts are hidden so clones start hidden until LayOutTokens shows them.
 		StoreTokenPrefab.Checkbox.checkSprite.enabled = false;
 		StoreTokenPrefab.Background.enabled = false;
 		StoreTokenPrefab.Label.enabled = false;
@@ -167,7 +167,7 @@ public class ChooseBundle : MonoBehaviour {
 			state = State.Idle;
 
 
-			StartCoroutine(refMeh());
+			StartCoroutine(LayOutTokens());
 				}
 	}
 
@@ -175,7 +175,7 @@ public class ChooseBundle : MonoBehaviour {
 	/// Stacks the rows 100 units apart from y 0 downward, e.g. 0, -100, -200, shifted to x 50 on 4G
 	/// or iPad, then shows the buy controls after a short delay.
 	/// </summary>
-	private IEnumerator refMeh()	{
+	private IEnumerator LayOutTokens()	{
 		float y = 0.0f;
 		int index = 0;
 		foreach (var t in StoreTokens) {
@@ -327,13 +327,13 @@ public class ChooseBundle : MonoBehaviour {
 		while (StoreTokens.Count > 0) {
 			StoreToken t = StoreTokens[0];
 			StoreTokens.RemoveAt(0);
-			StartCoroutine(harablaben(t));
+			StartCoroutine(DestroyToken(t));
 		}
 
 		StoreTokens.Clear ();
 	}
 	
-	public IEnumerator harablaben(StoreToken t)	{
+	public IEnumerator DestroyToken(StoreToken t)	{
 		NGUITools.DestroyImmediate(t.gameObject);
 		yield return new WaitForSeconds(0.01f);
 	}

@@ -107,7 +107,7 @@ public class ChooseGift : MonoBehaviour
 		CollectGifts1.Coin.enabled = true;
 		yield return new WaitForSeconds(0.5f);
 
-		StartCoroutine(Popup.harablaben(giftToken));
+		StartCoroutine(Popup.DestroyToken(giftToken));
 
 
 
@@ -115,7 +115,7 @@ public class ChooseGift : MonoBehaviour
 		CollectGifts1.MyGifts.Remove(giftToken.myGiftBO);
 		GiftTokens.Remove(giftToken);
 		Menu.GetMyGiftsCountAppId();
-		StartCoroutine(refMeh());
+		StartCoroutine(LayOutTokens());
 		CollectGifts1.Label.enabled = false;
 		CollectGifts1.Coin.enabled = false;
 
@@ -405,7 +405,7 @@ public class ChooseGift : MonoBehaviour
     		// Resetting to Idle stops the list from being rebuilt every frame.
     		state = State.Idle;
 
-    		StartCoroutine(refMeh());
+    		StartCoroutine(LayOutTokens());
 
 		}
 	}
@@ -413,7 +413,7 @@ public class ChooseGift : MonoBehaviour
 	/// <summary>
 	/// Stacks rows downward 80 units apart, starting at 0.
 	/// </summary>
-	IEnumerator refMeh() {
+	IEnumerator LayOutTokens() {
 		float Y = 0;
 		int index = 0;
 

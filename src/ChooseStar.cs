@@ -104,7 +104,7 @@ public class ChooseStar : MonoBehaviour
 			// StarObject is emptied after use, so a new start needs a freshly filled list.
 			StarObject.Clear();
 			this.isShowStars = true;
-			StartCoroutine(refMeh());
+			StartCoroutine(LayOutTokens());
 		}
 		
 
@@ -127,7 +127,7 @@ public class ChooseStar : MonoBehaviour
 
 	}
 	
-    IEnumerator refMeh()
+    IEnumerator LayOutTokens()
     {       
         float y = 0;
 		int index = 0;

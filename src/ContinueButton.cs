@@ -406,7 +406,7 @@ public class ContinueButton : MonoBehaviour
         {
             MonoSingleton<Globals>.Instance.SelectMachineType(Globals.MachineTypeIDentification);
             Globals.mutedOn1 = Globals.MutedOn;
-            UserLift();
+            SendUserLeft();
            
             Globals.client.getSocketDisConected();
             
@@ -415,7 +415,7 @@ public class ContinueButton : MonoBehaviour
             Application.LoadLevelAsync("Loading");
         }
     }
-    public void UserLift()
+    public void SendUserLeft()
     {
 
         string url = "https://gameserver.example/testwebservice/GroupSlotHandler.ashx?Op=UserLeft&Session=" + Globals.client.uGameBO.Session.ToString() + "&GroupSlotId=" + Globals.client.newUser.GroupSlotId;

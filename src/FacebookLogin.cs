@@ -32,7 +32,7 @@ public class FacebookLogin : MonoBehaviour
         return strToEncrypt;
     }
 
-    public void OnClick1(bool click)
+    public void StartLogin(bool click)
     {
         if (click)
         {
@@ -56,7 +56,7 @@ public class FacebookLogin : MonoBehaviour
     }
     public void OnClick()
     {
-        OnClick1(true);
+        StartLogin(true);
         FacebookButtonPress = true;
     }
 

@@ -56,7 +56,7 @@ public class FreeCoinsButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Polls the popup state each frame. Resetting it to Nuthing before OnClick1 makes each message
+	/// Polls the popup state each frame. Resetting it to Nuthing before OpenPopup makes each message
 	/// trigger the open only once.
 	/// </summary>
 	void Update () 
@@ -64,12 +64,12 @@ public class FreeCoinsButton : MonoBehaviour
 		if(Popup.funMessageStateFreeCoins == Popup.MessageState.NotMessageCame)
 		{
 			Popup.funMessageStateFreeCoins = Popup.MessageState.Nuthing;
-			OnClick1();
+			OpenPopup();
 		}
 	}
 
 	/// <summary>
-	/// Only requests the popup through menu action 17. The real opening happens in OnClick1 once
+	/// Only requests the popup through menu action 17. The real opening happens in OpenPopup once
 	/// the state change arrives.
 	/// </summary>
 	public void OnClick()
@@ -79,7 +79,7 @@ public class FreeCoinsButton : MonoBehaviour
 		this.Popup.Menu.SetActionButton(17,"0");
 	}
 
-	public void OnClick1()
+	public void OpenPopup()
 	{	
 		dict = new Dictionary<string, string>();
 		dictAndroid = new Dictionary<string, string>();

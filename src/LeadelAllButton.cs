@@ -176,7 +176,7 @@ public class LeadelAllButton : MonoBehaviour
                 // int.Parse throws if a token's number label is not an integer.
                 if (int.Parse(Token1.LabelNumber.text) > ShowLeader.StartIndex && int.Parse(Token1.LabelNumber.text) < ShowLeader.LastIndex)
                 {
-                    StartCoroutine(harablaben(Token1));
+                    StartCoroutine(DestroyToken(Token1));
                 }
             }
         }
@@ -225,7 +225,7 @@ public class LeadelAllButton : MonoBehaviour
                 foreach (var Token1 in ShowLeader.LeaderTokens)
                 {
 
-                    StartCoroutine(harablaben(Token1));
+                    StartCoroutine(DestroyToken(Token1));
                 }
                 // The list is emptied at once while the destroy coroutines run.
                 ShowLeader.LeaderTokens.Clear();
@@ -252,7 +252,7 @@ public class LeadelAllButton : MonoBehaviour
                 foreach (var Token1 in ShowLeader.LeaderTokens)
                 {
 
-                    StartCoroutine(harablaben(Token1));
+                    StartCoroutine(DestroyToken(Token1));
                 }
             }
 
@@ -270,7 +270,7 @@ public class LeadelAllButton : MonoBehaviour
                 foreach (var Token1 in ShowLeader.LeaderTokens)
                 {
 
-                    StartCoroutine(harablaben(Token1));
+                    StartCoroutine(DestroyToken(Token1));
                 }
                 ShowLeader.LeaderTokens.Clear();
             }
@@ -288,7 +288,7 @@ public class LeadelAllButton : MonoBehaviour
     /// DestroyImmediate runs before the first yield, so the object is gone by the time
     /// StartCoroutine returns.
     /// </summary>
-    public IEnumerator harablaben(LeaderToken t)
+    public IEnumerator DestroyToken(LeaderToken t)
     {
 
         NGUITools.DestroyImmediate(t.gameObject);

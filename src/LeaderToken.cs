@@ -171,7 +171,7 @@ public class LeaderToken : MonoBehaviour
     /// Marks the token destroyed, then waits up to 40 steps of 0.01 s for a pending picture before
     /// destroying the object.
     /// </summary>
-    public IEnumerator harablaben()
+    public IEnumerator DestroyToken()
     {
         isDistroyd = true;
 
@@ -198,7 +198,7 @@ public class LeaderToken : MonoBehaviour
 
     /// <summary>
     /// Calls Callback only when the download had no error and produced a texture. On failure it is
-    /// never called, so isPlayerPic stays false and harablaben waits all 40 steps.
+    /// never called, so isPlayerPic stays false and DestroyToken waits all 40 steps.
     /// </summary>
     public IEnumerator getUrL(string Url, GetPic Callback)
     {

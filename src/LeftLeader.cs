@@ -42,7 +42,7 @@ public class LeftLeader : MonoBehaviour
                 {
                     LeaderToken token = ShowLeader.LeaderTokens[0];
                     ShowLeader.LeaderTokens.Remove(token);
-                    StartCoroutine(token.harablaben());
+                    StartCoroutine(token.DestroyToken());
                 }
                 ShowLeader.LeaderTokens.Clear();
 
@@ -68,7 +68,7 @@ public class LeftLeader : MonoBehaviour
             {
                 LeaderToken token = ShowLeader.LeaderTokens[0];
                 ShowLeader.LeaderTokens.Remove(token);
-                StartCoroutine(token.harablaben());
+                StartCoroutine(token.DestroyToken());
             }
             ShowLeader.LeaderTokens.Clear();
 
@@ -96,7 +96,7 @@ public class LeftLeader : MonoBehaviour
         
     }
 
-    public IEnumerator harablaben(LeaderToken t)
+    public IEnumerator DestroyToken(LeaderToken t)
     {
 
         NGUITools.DestroyImmediate(t.gameObject);

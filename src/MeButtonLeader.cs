@@ -60,7 +60,7 @@ public class MeButtonLeader : MonoBehaviour
                     // Only tokens strictly between the old start and last index are destroyed.
                     if (int.Parse(leader.LabelNumber.text) > ShowLeader.StartIndex && int.Parse(leader.LabelNumber.text) < ShowLeader.LastIndex)
                     {
-                        StartCoroutine(harablaben(leader));
+                        StartCoroutine(DestroyToken(leader));
                     }
                 }
             }
@@ -73,7 +73,7 @@ public class MeButtonLeader : MonoBehaviour
             if (ShowLeader.LeaderTokens != null)
             {
                 foreach (LeaderToken leader in ShowLeader.LeaderTokens)
-                    StartCoroutine(harablaben(leader));
+                    StartCoroutine(DestroyToken(leader));
 
                 ShowLeader.LeaderTokens.Clear();
             }
@@ -91,7 +91,7 @@ public class MeButtonLeader : MonoBehaviour
         }
     }
 
-    public IEnumerator harablaben(LeaderToken t)
+    public IEnumerator DestroyToken(LeaderToken t)
     {
         if (t != null)
         {

@@ -165,7 +165,7 @@ public class PlayerGame : MonoBehaviour
 		ViewProfile.middlenumber = resolt;
 	}
 	
-	void OnClick1()
+	void OpenPopup()
 	{
 		dict = new Dictionary<string, string>();
 		dictAndroid = new Dictionary<string, string>();
@@ -435,7 +435,7 @@ public class PlayerGame : MonoBehaviour
 		if (PopUpGame.funMessageStateInviteInGame == PopUpGame.MessageState.NotMessageCame)
 		{
 			PopUpGame.funMessageStateInviteInGame = PopUpGame.MessageState.Nuthing;
-			OnClick1();
+			OpenPopup();
 		}   
 	}
 }

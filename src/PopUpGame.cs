@@ -200,7 +200,7 @@ public class PopUpGame : MonoBehaviour
 		{
 			var t = ChooseInvite.CheckboxTokens[0];
 			ChooseInvite.CheckboxTokens.RemoveAt(0);
-			StartCoroutine(harablaben(t)); 
+			StartCoroutine(DestroyToken(t)); 
 		}
 		
 		// This has no effect, because the loop above already emptied the list.
@@ -251,7 +251,7 @@ public class PopUpGame : MonoBehaviour
 	/// Destroys a checkbox only after its player picture has loaded. Destroying it earlier would
 	/// leave the picture load pointing at a destroyed object.
 	/// </summary>
-	public  IEnumerator harablaben(CheckboxTokenInvite t)
+	public  IEnumerator DestroyToken(CheckboxTokenInvite t)
 	{
 		while (!t.isPlayerPic)
 		{

@@ -36,7 +36,7 @@ public class PopUpMessage : MonoBehaviour
 	public int 								ActionButtonId ;
 	public long 							Messageid;
 	public bool 							isFaecbookLogin = false;
-	private bool 							isLoginFromHery = false;
+	private bool 							isLoginFromHere = false;
 	private string 							idfa =string.Empty ;
 	List<UserClientBO> 						friendsToPick = new List<UserClientBO>();
 	int 									ActionButtonIDR = -1;
@@ -275,9 +275,9 @@ public class PopUpMessage : MonoBehaviour
 	  
    void Update()
 	{
-		if(isLoginFromHery && Globals.client.Session != Globals.GuidZero)
+		if(isLoginFromHere && Globals.client.Session != Globals.GuidZero)
 		{
-			isLoginFromHery = false;
+			isLoginFromHere = false;
 			getUserGameInfo(Globals.client.Session.ToString());
 		}
 		if(isFaecbookLogin && Globals.facebookID != string.Empty)
@@ -907,21 +907,21 @@ public class PopUpMessage : MonoBehaviour
 				if(TextureTokens[i].uILabelToken != null)
 				{
 					TextureTokens[i].uILabelToken.isDateTimeLabel = false;
-					StartCoroutine(harablaben(TextureTokens[i].uILabelToken));
+					StartCoroutine(DestroyToken(TextureTokens[i].uILabelToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].uICheckboxToken != null)
 				{
-					StartCoroutine(harablaben1(TextureTokens[i].uICheckboxToken));
+					StartCoroutine(DestroyToken(TextureTokens[i].uICheckboxToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].TextureButton != null)
 				{
-					StartCoroutine(harablaben2(TextureTokens[i].TextureButton));
+					StartCoroutine(DestroyToken(TextureTokens[i].TextureButton));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
@@ -930,7 +930,7 @@ public class PopUpMessage : MonoBehaviour
 				{
 					TextureToken temp = TextureTokens[i];
 					TextureTokens.RemoveAt(i);
-					StartCoroutine(harablaben3(temp));
+					StartCoroutine(DestroyToken(temp));
 				}
 			}
 		}
@@ -949,21 +949,21 @@ public class PopUpMessage : MonoBehaviour
 				if(TextureTokens[i].uILabelToken != null)
 				{
 					TextureTokens[i].uILabelToken.isDateTimeLabel = false;
-					StartCoroutine(harablaben(TextureTokens[i].uILabelToken));
+					StartCoroutine(DestroyToken(TextureTokens[i].uILabelToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].uICheckboxToken != null)
 				{
-					StartCoroutine(harablaben1(TextureTokens[i].uICheckboxToken));
+					StartCoroutine(DestroyToken(TextureTokens[i].uICheckboxToken));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
 			{
 				if(TextureTokens[i].TextureButton != null)
 				{
-					StartCoroutine(harablaben2(TextureTokens[i].TextureButton));
+					StartCoroutine(DestroyToken(TextureTokens[i].TextureButton));
 				}
 			}
 			for(int i = 0; i < TextureTokens.Count;i++)
@@ -972,7 +972,7 @@ public class PopUpMessage : MonoBehaviour
 				{
 					TextureToken temp = TextureTokens[i];
 					TextureTokens.RemoveAt(i);
-					StartCoroutine(harablaben3(temp));
+					StartCoroutine(DestroyToken(temp));
 				}
 			}
 		}
@@ -1016,22 +1016,22 @@ public class PopUpMessage : MonoBehaviour
 		}
 		yield return new WaitForSeconds(0.01f);
 	}
-	public IEnumerator harablaben(UILabelToken t)
+	public IEnumerator DestroyToken(UILabelToken t)
 	{
 		NGUITools.DestroyImmediate(t.gameObject);
 		yield return new WaitForSeconds(0.01f);
 	}
-	public IEnumerator harablaben1(UICheckboxToken t)
+	public IEnumerator DestroyToken(UICheckboxToken t)
 	{
 		NGUITools.DestroyImmediate(t.gameObject);
 		yield return new WaitForSeconds(0.01f);
 	}
-	public IEnumerator harablaben2(UITextureToken t)
+	public IEnumerator DestroyToken(UITextureToken t)
 	{
 		NGUITools.DestroyImmediate(t.gameObject);
 		yield return new WaitForSeconds(0.01f);
 	}
-	public IEnumerator harablaben3(TextureToken t)
+	public IEnumerator DestroyToken(TextureToken t)
 	{
 		NGUITools.DestroyImmediate(t.gameObject);
 		yield return new WaitForSeconds(0.01f);
@@ -1070,7 +1070,7 @@ public class PopUpMessage : MonoBehaviour
 			"&FacebookID=" + FacebookID + "&Platform=" + Platform + "&Version=" + Version
 				+ "&Apn=" + Apn + "&DeviceID=" + DeviceID + "&DeviceName=" + DeviceName + "&Language=" + Language +  "&Idfa=" + idfa + "&AppId=" + "YOUR_APP_ID" ;
 		Globals.client.Session = Globals.GuidZero;
-		isLoginFromHery = true;
+		isLoginFromHere = true;
 		
 		StartCoroutine(Globals.client.getUrL(url, Globals.client.LoginResult));
 	}

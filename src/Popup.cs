@@ -375,7 +375,7 @@ public class Popup : MonoBehaviour
 		{
 			FriendToken t = this.ShowFriends.FriendTokens[0];
 			this.ShowFriends.FriendTokens.RemoveAt(0);
-			base.StartCoroutine(this.harablaben(t));
+			base.StartCoroutine(this.DestroyToken(t));
 		}
 		this.ShowFriends.FriendTokens.Clear();
 		this.Menu.EnableLevelsButton = true;
@@ -414,7 +414,7 @@ public class Popup : MonoBehaviour
 		{
 			FriendToken t = this.ShowFriends.FriendTokens[0];
 			this.ShowFriends.FriendTokens.RemoveAt(0);
-			base.StartCoroutine(this.harablaben(t));
+			base.StartCoroutine(this.DestroyToken(t));
 		}
 		this.ShowFriends.FriendTokens.Clear();
 		this.showfriends(UserID);
@@ -426,7 +426,7 @@ public class Popup : MonoBehaviour
 	/// download never writes into a destroyed object. If the picture never loads, this coroutine
 	/// polls forever and the token is never destroyed.
 	/// </summary>
-	public IEnumerator harablaben(FriendToken t)
+	public IEnumerator DestroyToken(FriendToken t)
 	{
 		while (!t.isPlayerPic)
 		{
@@ -467,7 +467,7 @@ public class Popup : MonoBehaviour
 		// Each gift token waits for both its gift and player pictures before it is destroyed.
 		foreach (GiftToken t in this.ChooseGift.GiftTokens)
 		{
-			base.StartCoroutine(this.harablaben(t));
+			base.StartCoroutine(this.DestroyToken(t));
 		}
 		this.CollectGifts1.MyGifts.Clear();
 		this.bol = true;
@@ -500,7 +500,7 @@ public class Popup : MonoBehaviour
 		{
 			StarToken t = this.ChooseStar.StarTokens[0];
 			this.ChooseStar.StarTokens.RemoveAt(0);
-			base.StartCoroutine(this.harablaben(t));
+			base.StartCoroutine(this.DestroyToken(t));
 		}
 		this.ChooseStar.StarTokens.Clear();
 		this.ChooseStar.starTokenList.Clear();
@@ -545,7 +545,7 @@ public class Popup : MonoBehaviour
 	/// <summary>
 	/// Leader, star tokens have no pictures to wait for and are destroyed at once.
 	/// </summary>
-	public IEnumerator harablaben(LeaderToken t)
+	public IEnumerator DestroyToken(LeaderToken t)
 	{
 		NGUITools.DestroyImmediate(t.gameObject);
 		yield return new WaitForSeconds(0.01f);
@@ -560,7 +560,7 @@ public class Popup : MonoBehaviour
 		{
 			foreach (LeaderToken t in this.ShowLeader.LeaderTokens)
 			{
-				base.StartCoroutine(this.harablaben(t));
+				base.StartCoroutine(this.DestroyToken(t));
 			}
 		}
 		this.LeaderBoard1.SpriteBackGround1.enabled = false;
@@ -656,7 +656,7 @@ public class Popup : MonoBehaviour
 		{
 			CheckboxToken t = this.ChooseFriendsFaceBook.CheckboxTokenFriendFeed[0];
 			this.ChooseFriendsFaceBook.CheckboxTokenFriendFeed.RemoveAt(0);
-			base.StartCoroutine(this.harablaben(t));
+			base.StartCoroutine(this.DestroyToken(t));
 		}
 		this.ChooseFriendsFaceBook.CheckboxTokenFriendFeed.Clear();
 		// The search field's label is reset to its placeholder text for the next opening.
@@ -683,7 +683,7 @@ public class Popup : MonoBehaviour
 		{
 			CheckboxToken t = this.ChooseFriends.CheckboxTokens[0];
 			this.ChooseFriends.CheckboxTokens.RemoveAt(0);
-			base.StartCoroutine(this.harablaben(t));
+			base.StartCoroutine(this.DestroyToken(t));
 		}
 		this.ChooseFriends.CheckboxTokens.Clear();
 		this.Menu.EnableLevelsButton = true;
@@ -732,7 +732,7 @@ public class Popup : MonoBehaviour
 		{
 			CheckboxToken t = this.ChooseFriends.CheckboxTokens[0];
 			this.ChooseFriends.CheckboxTokens.RemoveAt(0);
-			base.StartCoroutine(this.harablaben(t));
+			base.StartCoroutine(this.DestroyToken(t));
 		}
 		this.ChooseFriends.CheckboxTokens.Clear();
 		this.Menu.EnableLevelsButton = true;
@@ -822,7 +822,7 @@ public class Popup : MonoBehaviour
 		}
 	}
 
-	public IEnumerator harablaben(CheckboxToken t)
+	public IEnumerator DestroyToken(CheckboxToken t)
 	{
 		while (!t.isPlayerPic)
 		{
@@ -833,7 +833,7 @@ public class Popup : MonoBehaviour
 		yield break;
 	}
 
-	public IEnumerator harablaben(GiftToken t)
+	public IEnumerator DestroyToken(GiftToken t)
 	{
 		while (!t.isGiftPic || !t.isPlayerPic)
 		{
@@ -844,7 +844,7 @@ public class Popup : MonoBehaviour
 		yield break;
 	}
 
-	public IEnumerator harablaben(StarToken t)
+	public IEnumerator DestroyToken(StarToken t)
 	{
 		NGUITools.DestroyImmediate(t.gameObject);
 		yield return new WaitForSeconds(0.01f);

@@ -173,7 +173,7 @@ public class PreLoader : MonoBehaviour
 	private void SetInit ()
 	{
 		FB.GetAuthResponse (LoginCallback);
-		facebookLogin.OnClick1 (false);
+		facebookLogin.StartLogin (false);
 	}
 
 	void LoginCallback (FBResult r)

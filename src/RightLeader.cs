@@ -36,7 +36,7 @@ public class RightLeader : MonoBehaviour {
 					LeaderToken t = ShowLeader.LeaderTokens[0];
 					
 					ShowLeader.LeaderTokens.Remove(t);
-					StartCoroutine(t.harablaben());
+					StartCoroutine(t.DestroyToken());
 				}
 				ShowLeader.LeaderTokens.Clear();
 				ShowLeader.StartIndex += 7;
@@ -54,7 +54,7 @@ public class RightLeader : MonoBehaviour {
 					LeaderToken t = ShowLeader.LeaderTokens[0];
 					
 					ShowLeader.LeaderTokens.Remove(t);
-					StartCoroutine(t.harablaben());
+					StartCoroutine(t.DestroyToken());
 				}
 				ShowLeader.LeaderTokens.Clear();
 				LeadelAllButton.start += 7;
@@ -64,7 +64,7 @@ public class RightLeader : MonoBehaviour {
 		}
 	}
 
-	public IEnumerator harablaben(LeaderToken t)
+	public IEnumerator DestroyToken(LeaderToken t)
 	{
 		// Marks the token, then waits until its player picture has loaded before destroying the
 		// object.

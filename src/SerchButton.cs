@@ -104,7 +104,7 @@ public class SerchButton : MonoBehaviour {
 		{
 			CheckboxToken t = ChooseFriends.CheckboxTokens[0];
 			ChooseFriends.CheckboxTokens.RemoveAt(0);
-			StartCoroutine(harablaben(t));	
+			StartCoroutine(DestroyToken(t));	
 		}
 		ChooseFriends.CheckboxTokens.Clear();
 		
@@ -116,7 +116,7 @@ public class SerchButton : MonoBehaviour {
 	/// Waits until the token's picture is ready before destroying it, so a pending load never
 	/// writes into a destroyed object.
 	/// </summary>
-	public IEnumerator harablaben( CheckboxToken t)
+	public IEnumerator DestroyToken( CheckboxToken t)
 	{
 		while (!t.isPlayerPic) {
 

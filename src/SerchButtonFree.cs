@@ -106,7 +106,7 @@ public class SerchButtonFree : MonoBehaviour
 		while( ChooseFriendsFaceBook.CheckboxTokenFriendFeed.Count > 0) {
 			CheckboxToken t = ChooseFriendsFaceBook.CheckboxTokenFriendFeed [0];
 			ChooseFriendsFaceBook.CheckboxTokenFriendFeed.RemoveAt (0);
-			StartCoroutine (harablaben (t));	
+			StartCoroutine (DestroyToken (t));	
 		}
 		ChooseFriendsFaceBook.CheckboxTokenFriendFeed.Clear ();
 
@@ -119,7 +119,7 @@ public class SerchButtonFree : MonoBehaviour
 	/// Destroys a token only once isPlayerPic is true; a picture that never loads keeps this
 	/// coroutine polling.
 	/// </summary>
-	public IEnumerator harablaben (CheckboxToken t)
+	public IEnumerator DestroyToken (CheckboxToken t)
 	{
 		while (!t.isPlayerPic) {
 			

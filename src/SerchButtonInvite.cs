@@ -72,7 +72,7 @@ public class SerchButtonInvite : MonoBehaviour {
 		{
 			CheckboxTokenInvite t = ChooseInvite.CheckboxTokens[0];
 			ChooseInvite.CheckboxTokens.RemoveAt(0);
-			StartCoroutine(harablaben(t));	
+			StartCoroutine(DestroyToken(t));	
 		}
 		ChooseInvite.CheckboxTokens.Clear();
 		
@@ -83,7 +83,7 @@ public class SerchButtonInvite : MonoBehaviour {
 	/// <summary>
 	/// Waits for the picture to load before destroying the token.
 	/// </summary>
-	public IEnumerator harablaben( CheckboxTokenInvite t)
+	public IEnumerator DestroyToken( CheckboxTokenInvite t)
 	{
 		while (!t.isPlayerPic) {
 			

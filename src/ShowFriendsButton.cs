@@ -29,7 +29,7 @@ public class ShowFriendsButton : MonoBehaviour
 		if (this.Popup.funMessageStateShowFriends == Popup.MessageState.NotMessageCame) 
 		{
 			this.Popup.funMessageStateShowFriends = Popup.MessageState.Nuthing;
-			OnClick1();
+			OpenPopup();
 		}
 	}
 	
@@ -41,7 +41,7 @@ public class ShowFriendsButton : MonoBehaviour
 		this.Popup.Menu.SetActionButton (18, "0");
 	}
 	
-	private void OnClick1()
+	private void OpenPopup()
 	{
 		
 		dict = new Dictionary<string, string>();

@@ -249,7 +249,7 @@ public class TextureToken : MonoBehaviour
         }
     }
 
-    public void UserLift()
+    public void SendUserLeft()
     {
         string URL1 = "https://game-backend.example/ashtestwebservice/GroupSlotHandler.ashx?" + "Op=UserLeft&Session=" + Globals.client.uGameBO.Session.ToString() + "&GroupSlotId=" + Globals.client.newUser.GroupSlotId;
         StartCoroutine(Globals.client.getUrL(URL1, Globals.client.IgnoreResult));
@@ -712,7 +712,7 @@ public class TextureToken : MonoBehaviour
                 Globals.Instance.SelectMachineType(NextLevelSlotMachineID);
                 Globals.mutedOn1 = Globals.MutedOn;
                 if (Globals.client.newUser != null)
-                    UserLift();
+                    SendUserLeft();
                 Globals.client.getSocketDisConected();
                 System.GC.Collect();
                 Resources.UnloadUnusedAssets();
